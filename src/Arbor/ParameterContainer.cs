@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Arbor
+{
+	/// <summary>
+	/// ParameterContainer
+	/// </summary>
+	[AddComponentMenu("Arbor/ParameterContainer")]
+    public class ParameterContainer : ParameterContainerInternal
+    {
+    }
+}

@@ -1,0 +1,72 @@
+using Aries.Common;
+using Aries.Http;
+using Aries.Utility;
+using Alice.Config;
+using Alice.Constant.Sound;
+using Alice.Controller.Common;
+using Alice.Controller.Common.SelectionControllerParams;
+using Alice.Entity.MstObject;
+using Alice.EventHandler.Card;
+using Alice.EventHandler.CardMerge;
+using Alice.Manager.Bgm;
+using Alice.Model.Card;
+using Alice.Model.Gvg;
+using Alice.Model.Mst;
+using Alice.Model.User;
+using Alice.Model.Util;
+using Alice.Net.Http.Card;
+using Alice.Util;
+using Alice.View.Card;
+using Alice.View.Card.FilterPopup;
+using Alice.View.CardMerge;
+using Alice.View.User;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using RenvaNix.Core.Common;
+using RenvaNix.Manager.Sound;
+using UnityEngine.UI;
+
+namespace Alice.Controller.Common
+{
+    /// <summary>
+    /// Same selection bookkeeping as the material screen but with no counter display.
+    /// </summary>
+    public class LimitBreakBaseSelectionController : BaseController, ICardMergeSelectMaterialEventHandler
+    {
+        public MaterialSelectionHeaderParts materialSelectionHeaderParts;
+        public CardViewList materialCardGroupParts;
+
+        [SerializeField]
+        private List<int> selectCardIdList = new List<int>();
+
+        // Use this for initialization
+        private void Start()
+        {
+        }
+
+        public void OnSelect(int cardDataId)
+        {
+            // Negative ids are rejected and only logged.
+            if (cardDataId < 0)
+            {
+                Debug.LogError("装備idが存在いない");
+                return;
+            }
+
+            // No cap or duplicate check here; the list holds whatever the handlers receive.
+            selectCardIdList.Add(cardDataId);
+        }
+
+        public void OnUnSelect(int cardDataId)
+        {
+            if (cardDataId < 0)
+            {
+                Debug.LogError("装備idが存在いない");
+                return;
+            }
+
+            selectCardIdList.Remove(cardDataId);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using Aries.DataStore.Local;
+using Aries.ExtensionMethod;
+using UnityEngine;
+using RenvaNix.Core.Local;
+
+namespace Alice.Data.Card
+{
+	/// <summary>
+	/// Stores the id of the merge base card between screens.
+	/// </summary>
+	[Serializable]
+	public class CardMergeBaseValue : StoredValueBase
+	{
+		/// <summary>カードデータID</summary>
+		public int cardDataId;
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using Aries.DataStore.Local;
+using Aries.ExtensionMethod;
+using UnityEngine;
+using RenvaNix.Core.Local;
+
+namespace Alice.Data.Character
+{
+	/// <summary>
+	/// Stores a character master id as a value.
+	/// </summary>
+	[Serializable]
+	public class CharacterMergeCashValue : StoredValueBase
+	{
+		public int characterMstId;
+	}
+}

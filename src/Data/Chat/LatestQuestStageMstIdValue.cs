@@ -1,0 +1,17 @@
+using System;
+using Aries.DataStore.Local;
+using Aries.ExtensionMethod;
+using UnityEngine;
+using RenvaNix.Core.Local;
+
+namespace Alice.Data.Chat
+{
+	/// <summary>
+	/// Stores the last quest stage master id.
+	/// </summary>
+	[Serializable]
+	public class LatestQuestStageMstIdValue : StoredValueBase
+	{
+		public int questStageMstId;
+	}
+}

@@ -1,0 +1,18 @@
+namespace Alice.Data.GvgBattle
+{
+    /// <summary>
+    /// 部隊の並び順
+    /// </summary>
+    public enum PartySequenceType
+    {
+        /// <summary>
+        /// 表部隊
+        /// </summary>
+        Front = 1,
+
+        /// <summary>
+        /// 裏部隊
+        /// </summary>
+        Back,
+    }
+}

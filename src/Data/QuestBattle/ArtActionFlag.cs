@@ -1,0 +1,18 @@
+namespace Alice.Data.QuestBattle
+{
+    /// <summary>
+    /// 必殺技のアクションを制御するフラグ
+    /// </summary>
+    public enum ArtActionFlag
+    {
+        /// <summary>
+        /// 必殺技予約中
+        /// </summary>
+        Prepare = 1,
+
+        /// <summary>
+        /// 必殺技発動中
+        /// </summary>
+        Execute,
+    }
+}

@@ -1,0 +1,22 @@
+using RenvaNix.Core.Local;
+
+namespace Alice.Data.QuestOutBattle
+{
+    /// <summary>
+    /// Same fields as AreaMapListRecord.
+    /// </summary>
+    public class AreaMapList : RecordBase
+    {
+        public int questMapMstId { get; set; }
+
+        public int questAreaMstId { get; set; }
+
+        public int areaStatus { get; set; }
+
+        public bool questCampaign { get; set; }
+
+        public int totalCount { get; set; }
+
+        public int clearCount { get; set; }
+    }
+}

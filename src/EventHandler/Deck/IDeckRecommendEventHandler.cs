@@ -1,0 +1,12 @@
+using UnityEngine.EventSystems;
+
+namespace Alice.EventHandler.Deck
+{
+    public interface IDeckRecommendEventHandler : IEventSystemHandler
+    {
+        /// <summary>
+        /// Takes no arguments.
+        /// </summary>
+        void OnRecommend();
+    }
+}

@@ -1,0 +1,21 @@
+namespace Alice.Model.Character
+{
+    /// <summary>
+    /// キャラクター一覧画面の絞り込み検索用の武器種類Data
+    /// </summary>
+    public enum CharacterWeaponType
+    {
+        /// <summary>
+        /// All is 0, and the weapons match CardDetailType 1 to 8.
+        /// </summary>
+        All = 0,
+        Instrument = 1,
+        Grimoire = 2,
+        Talisman = 3,
+        Stick = 4,
+        Sword = 5,
+        Hammer = 6,
+        Gun = 7,
+        Spear = 8
+    }
+}

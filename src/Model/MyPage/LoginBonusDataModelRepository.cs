@@ -1,0 +1,49 @@
+using Aries.Common;
+using Aries.Http;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using RenvaNix.Util;
+using Alice.Net.Http.MyPage;
+
+namespace Alice.Model.MyPage {
+
+  //----------------------------------------
+  // ログインボーナスリポジトリを表すクラス
+  //----------------------------------------
+  public class LoginBonusDataModelRepository : AriesSingleton<LoginBonusDataModelRepository>
+  {
+    public IEnumerator GetAllLoginBonusDataModel(Action<List<LoginBonusDataModel>> callback, Action<IEnumerable<TelvonexResError>> onError = null)
+    {
+      List<LoginBonusDataModel> loginBonusDataModelList = null;
+
+      // サーバーから
+      if (CollectionUtil.IsNullOrEmpty(loginBonusDataModelList))
+      {
+        // The list starts as null, so this request is always sent; the check above never skips it.
+        LoginBonusApi.GetLoginBonusData((res) =>
+         {
+           // 全て取得
+           loginBonusDataModelList = res.loginBonusDataList.Select(x => LoginBonusDataModelFactory.Instance.Create(x)).ToList();
+
+           // もしデータが存在しなかったら
+           if (loginBonusDataModelList == null)
+           {
+             Debug.Log("ログインボーナスデータが存在しません。");
+           }
+         }, onError);
+      }
+
+      // データがセットされるまで待ちます。
+      yield return new WaitWhile(() => CollectionUtil.IsNullOrEmpty(loginBonusDataModelList));
+
+      // The wait ends only once the list has at least one entry, so an empty server list or a
+      // failed request keeps this coroutine waiting and the callback is never called.
+      callback(loginBonusDataModelList);
+    }
+
+  }
+
+}

@@ -1,0 +1,14 @@
+using Alice.Data.QuestBattle;
+using Alice.DevelopTools;
+using Aries.Common;
+
+namespace Alice.Model.QuestBattle
+{
+  public class QuestBattleGuildModelFactory : AriesSingleton<QuestBattleGuildModelFactory>
+  {
+    public QuestBattleGuildModel Create(QuestBattleGuildRecord record)
+    {
+      return new QuestBattleGuildModel(record);
+    }
+  }
+}

@@ -1,0 +1,26 @@
+/// <summary>
+/// 掲示板 Api
+/// </summary>
+namespace Alice.Net.Http.Bbs
+{
+    /// <summary>返信を通報</summary>
+    public class BbsReportReplyReq : Http.Common.AppReqBase
+    {
+        /// <summary>掲示板スレッドデータID</summary>
+        public int bbsThreadDataId;
+        /// <summary>掲示板返信データID</summary>
+        public int bbsReplyDataId;
+        /// <summary>通報理由</summary>
+        public string reason;
+    }
+
+    /// <summary>返信を通報</summary>
+    public class BbsReportReplyRes : Http.Common.AppResBase
+    {
+        /// <summary>通報処理が成功したかどうか</summary>
+        public bool isSuccess { get; private set; }
+
+        /// <summary>通報処理が失敗した理由</summary>
+        public string message { get; private set; }
+    }
+}

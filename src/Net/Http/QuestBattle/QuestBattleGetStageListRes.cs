@@ -1,0 +1,11 @@
+using Alice.Net.Http.Common;
+namespace Alice.Net.Http.QuestBattle
+{
+	/// <summary>
+	/// Stage list reply. It declares no fields of its own.
+	/// </summary>
+	[DumpAttribute, MsgpackTypemap]
+	public class QuestBattleGetStageListRes : AppResBase
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using Alice.Net.Http.Common;
+namespace Alice.Net.Http.QuestBattle
+{
+	/// <summary>
+	/// Stage reward request with no parameters.
+	/// </summary>
+	public class QuestBattleGetStageRewardReq : AppReqBase
+	{
+	}
+}

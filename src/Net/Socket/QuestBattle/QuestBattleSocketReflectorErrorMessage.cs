@@ -1,0 +1,14 @@
+namespace Alice.Net.Socket.QuestBattle
+{
+    /// <summary>
+    /// Reflectorからのエラー一覧
+    /// </summary>
+    public enum QuestBattleSocketReflectorErrorMessage
+    {
+        /// <summary> 入室してないルームに対しての操作（＝ルームに入ってない自分がIDを指定して呼び出す） </summary>
+        E_NOT_JOINED_ROOM,
+
+        /// <summary> リクエストのjsonが不正 </summary>
+        E_INVALID_MESSAGE_FORMAT,
+    }
+}

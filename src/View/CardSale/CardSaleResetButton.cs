@@ -1,0 +1,26 @@
+using EnhancedUI.EnhancedScroller;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using RenvaNix.Core.Extension;
+using Alice.View.Card;
+using Alice.Model.Card;
+using Alice.Config;
+using Alice.Model;
+using Alice.View.Common;
+using Alice.Model.Collection;
+using Alice.EventHandler.CardSale;
+
+namespace Alice.View.CardSale
+{
+	/// <summary>
+	/// Forwards the reset-selection click to its handler.
+	/// </summary>
+	public class CardSaleResetButton : BaseButton<IResetSelectCardEventHandler>
+    {
+        public override void Execute(IResetSelectCardEventHandler controller)
+		{
+			controller.OnClickResetSelectCard();
+		}
+    }
+}

@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Aries;
+using Alice.Manager;
+using Alice.Manager.AssetBundle;
+using Alice.Manager.Screen;
+using Alice.Manager.Network;
+using Alice.Manager.Common;
+using Alice.Manager.Battle;
+using Alice.Manager.Effect;
+using Alice.Config;
+using Alice.Config.AssetBundle;
+using Alice.Config.Card;
+using Alice.Config.Logic;
+using Alice.Config.Battle;
+using Alice.Config.Effect;
+using Alice.Control;
+using Alice.Control.Battle;
+using Alice.Control.Ranking;
+using Alice.Control.Friend;
+using Alice.Control.Guild;
+using Alice.Control.Scene;
+using Alice.Control.Card;
+using Alice.Control.QuestBattle;
+using Alice.Control.Common;
+using Alice.Control.Shop;
+using Alice.Control.Gacha;
+using Alice.Control.Quest;
+using Alice.Control.Remen;
+using Alice.Control.CardMerge;
+using Alice.Model;
+using Alice.Model.Common;
+using Alice.Model.Card;
+using Alice.Model.Battle;
+using Alice.Model.Quest;
+using Alice.Model.Friend;
+using Alice.Model.Guild;
+using Alice.Model.Battle.SkillAction;
+using Alice.Model.Battle.ActionLogDisplay;
+using Alice.View;
+using Alice.View.Common;
+using Alice.View.Card;
+using Alice.View.GameCommon;
+using Alice.View.Friend;
+using Alice.View.Battle;
+using Alice.View.Setting;
+using Alice.View.QuestBattle;
+using Alice.View.CardMerge;
+using Alice.View.Gacha;
+using Alice.View.Quest;
+using Alice.View.Remen;
+using Alice.Control.Information;
+
+namespace Alice.View.Common
+{
+	/// <summary>
+	/// 設定したテキストを子のTextにもコピーする
+	/// </summary>
+	public class CopyChildrenText : Text
+	{
+        /// <summary>
+        /// Stays null until Setup is called, and until then text is set only on this component.
+        /// </summary>
+        IEnumerable<Text> targets;
+
+		/// <summary>
+		/// Setting text here also writes the same value to every child Text found by Setup.
+		/// </summary>
+		public override string text
+		{
+			get {
+				return base.text;
+			}
+			set {
+				if (targets != null) {
+					foreach (var target in targets) {
+						// GetComponentsInChildren also returns this component, and writing to it
+						// would call this setter again without end.
+						if (object.ReferenceEquals(target, this))
+							continue;
+						target.text = value;
+					}
+				}
+				base.text = value;
+			}
+		}
+
+		/// <summary>
+		/// The child list is a snapshot; children added later are not updated until Setup is called
+		/// again.
+		/// </summary>
+		public void Setup () {
+			targets = GetComponentsInChildren<Text>();
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using Alice.View.Common;
+using Alice.EventHandler.Gacha;
+
+namespace Alice.View.Gacha
+{
+    public class GachaConversationSkipButton : BaseButton<IGachaEventHandler>
+    {
+        public override void Execute(IGachaEventHandler controller)
+        {
+            controller.OnGachaConversationSkipButtonClick();
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using Alice.Data.Gacha;
+using UnityEngine;
+
+namespace Alice.View.Gacha
+{
+    public class GachaRateProbabilityGridView : MonoBehaviour
+    {
+        [SerializeField]
+        GachaRateProbabilityElementView gachaRateProbabilityElementViewPrefab = null;
+
+        /// <summary>
+        /// Adds one cell for each record in array order; earlier cells are never cleared, so
+        /// repeated calls append more.
+        /// </summary>
+        public void SetUI(GachaRarityRateDataRecord[] rarityRate)
+        {
+            foreach (var record in rarityRate)
+            {
+                var go = Instantiate(gachaRateProbabilityElementViewPrefab);
+                go.gameObject.SetActive(false);
+                go.transform.SetParent(gameObject.transform, false);
+                go.SetUI(record);
+                go.gameObject.SetActive(true);
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using Alice.View.Common;
+using Alice.EventHandler.Gacha;
+
+namespace Alice.View.Gacha
+{
+	/// <summary>
+	/// Forwards a click to the handler to open the legal page.
+	/// </summary>
+	public class GachaWebViewLegalButton : BaseButton<IGachaEventHandler>
+	{
+		public override void Execute(IGachaEventHandler controller)
+		{
+			controller.OnGachaLegalButtonClick();
+		}
+	}
+}

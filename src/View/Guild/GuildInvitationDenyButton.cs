@@ -1,0 +1,25 @@
+using Alice.EventHandler.Guild;
+using Alice.Model.Guild;
+using Alice.View.Common;
+
+namespace Alice.View.Guild
+{
+ /// <summary>
+ /// Refuses the invitation set through SetGuildInvitedToGuildModel; it stays null until that is
+ /// called.
+ /// </summary>
+ public class GuildInvitationDenyButton : BaseButton<IGuildInvitedEventHandler>
+ {
+  private GuildInvitedToGuildModel guildInvitedToGuildModel;
+  
+  public override void Execute(IGuildInvitedEventHandler controller)
+  {
+   controller.OnClickInvitationDenyButton(guildInvitedToGuildModel);
+  }
+  
+  public void SetGuildInvitedToGuildModel(GuildInvitedToGuildModel guildInvitedToGuildModel)
+  {
+   this.guildInvitedToGuildModel = guildInvitedToGuildModel;
+  }
+ }
+}

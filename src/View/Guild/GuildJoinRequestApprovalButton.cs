@@ -1,0 +1,25 @@
+using Alice.EventHandler.Guild;
+using Alice.Model.Guild;
+using Alice.View.Common;
+
+namespace Alice.View.Guild
+{
+ /// <summary>
+ /// Approves the join request set through SetGuildJoinRequestModel; it stays null until that is
+ /// called.
+ /// </summary>
+ public class GuildJoinRequestApprovalButton : BaseButton<IGuildReceiveJoinRequestEventHandler>
+ {
+  private GuildJoinRequestModel guildJoinRequestModel;
+  
+  public override void Execute(IGuildReceiveJoinRequestEventHandler controller)
+  {
+   controller.OnClickGuildJoinRequestApprovalButton(guildJoinRequestModel);
+  }
+  
+  public void SetGuildJoinRequestModel(GuildJoinRequestModel guildJoinRequestModel)
+  {
+   this.guildJoinRequestModel = guildJoinRequestModel;
+  }
+ }
+}

@@ -1,0 +1,37 @@
+using System;
+
+using Alice.Model;
+using Alice.Model.Guild;
+using Alice.View.Common;
+using Alice.View.Room;
+
+using UnityEngine;
+
+using static Alice.View.Guild.GuildMemberList;
+
+namespace Alice.View.Guild
+{
+    public class GuildMemberListPopUpParts : PopupView
+    {
+        [SerializeField] private GuildMemberListParts guildMemberListParts;
+        
+        /// <summary>
+        /// A null payload aborts the show. Any non-GuildModel payload reaches Initialize as null.
+        /// </summary>
+        public override void Show<T>(Transform container, T data, Action action = null)
+        {
+            if (data == null)
+            {
+                return;
+            }
+
+            // ギルドのモデルを受け取る
+            var model = data as GuildModel;
+            
+            // HiddenButton opens the member list as a read-only view.
+            guildMemberListParts.Initialize(ViewType.HiddenButton, model);
+
+            base.DoShow(container, action);
+        }
+    }
+}

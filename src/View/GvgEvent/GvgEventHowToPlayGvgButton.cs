@@ -1,0 +1,30 @@
+using Alice.Common;
+using Alice.Data.Base;
+using Alice.EventHandler.GvgEvent;
+using Alice.Model.Event;
+using Alice.Net.Http.Event;
+using Alice.Questing.Common;
+using Alice.Repository.Event;
+using Alice.Router;
+using Alice.View.Common;
+using Alice.View.Common.Alert;
+using Alice.View.Common.EEModel.Mission;
+using Alice.View.VideoPlayer;
+using UnityEngine;
+
+namespace Alice.View.GvgEvent
+{
+    /// <summary>
+    /// Gvgイベント遊び方を開くボタン
+    /// </summary>
+    public class GvgEventHowToPlayGvgButton : BaseButton<IGvgEventEventHandler>
+    {
+        /// <summary>
+        /// All behaviour lives in the handler. This button only forwards the click.
+        /// </summary>
+        public override void Execute(IGvgEventEventHandler controller)
+        {
+            controller.OnHowToPlayButtonClicked();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Alice.Common;
+using Alice.Data.Base;
+using Alice.EventHandler.GvgEvent;
+using Alice.Model.Event;
+using Alice.Net.Http.Event;
+using Alice.Questing.Common;
+using Alice.Repository.Event;
+using Alice.Router;
+using Alice.View.Common;
+using Alice.View.Common.Alert;
+using Alice.View.Common.EEModel.Mission;
+using UnityEngine;
+using UnityEngine.UI;
+using RenvaNix.Util;
+
+namespace Alice.View.GvgEvent
+{
+    /// <summary>
+    /// Gvgイベントランキングを開くボタン
+    /// </summary>
+    public class GvgEventRankingButton : BaseButton<IGvgEventEventHandler>
+    {
+        /// <summary>
+        /// This only forwards the click. The handler opens the ranking.
+        /// </summary>
+        public override void Execute(IGvgEventEventHandler controller)
+        {
+            controller.OnRankingButtonClicked();
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Alice.Config;
+using Alice.Controller.Card.Detail.Job;
+using Alice.Controller.Category;
+using Alice.Controller.Common;
+using Alice.Controller.MaterialSelect;
+using Alice.ControllerExtension.CommonModules;
+using Alice.EventHandler.Job;
+using Alice.EventHandler.Scene.Job;
+using Alice.Model.Character;
+using Alice.Model.Common;
+using Alice.Util;
+using Alice.View.Common;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Alice.View.Job
+{
+    /// <summary>
+    /// 職業限界突破選択画面の「スキップする」ボタン
+    /// </summary>
+    [RequireComponent(typeof(Image))]
+    public class CharacterLimitBreakSkipButton : BaseButton<IJobLimitBreakSelectionEventHandler>
+    {
+        /// <summary>
+        /// クリックした時の処理
+        /// </summary>
+        /// <param name="controller"></param>
+        public override void Execute(IJobLimitBreakSelectionEventHandler controller)
+        {
+            controller.OnCharacterLimitBreakSkip();
+        }
+    }
+}

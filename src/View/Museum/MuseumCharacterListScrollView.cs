@@ -1,0 +1,61 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Alice.View.Museum
+{
+	public class MuseumCharacterListScrollView : MonoBehaviour
+	{
+		[SerializeField]
+		private MuseumCharaterButton[] museumCharaterButton;
+
+		private float museumCharaterButtonWidth;
+
+		private void Start()
+		{
+			// The scroll step is taken once from the first button's sizeDelta.y, so the array must
+			// hold at least one button by Start.
+			museumCharaterButtonWidth = museumCharaterButton[0].GetComponent<RectTransform>().sizeDelta.y;
+		}
+
+		public void Initialize(int selectedCharacterUniqueId)
+		{
+			foreach (var button in museumCharaterButton)
+			{
+				// Every button is updated, and only the matching one also moves the scroll
+				// position.
+				var result = button.ActivateIconLightRoll(selectedCharacterUniqueId);
+
+				if (result)
+				{
+					// The sibling index is used as the button's position in the row.
+					SetFocusCharaIcon(button.gameObject.transform.GetSiblingIndex());
+				}
+			}
+		}
+
+		public void SetUI(int selectedCharacterUniqueId)
+		{
+			foreach (var button in museumCharaterButton)
+			{
+				button.ActivateIconLightRoll(selectedCharacterUniqueId);
+			}
+		}
+
+		public void SetAllIconLightRollActive(bool isActive)
+		{
+			foreach (var button in museumCharaterButton)
+			{
+				button.SetIconLightRollActive(isActive);
+			}
+		}
+
+		private void SetFocusCharaIcon(int siblingIndex)
+		{
+			var pos = GetComponent<ScrollRect>().content.localPosition;
+			// Moves the content left by step times index, relative to its current x. With a step
+			// of 100 and index 3, x drops by 300. Repeated calls add up.
+			GetComponent<ScrollRect>().content.localPosition =
+				new Vector3(pos.x - museumCharaterButtonWidth * siblingIndex, pos.y, pos.z);
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Aries.Coroutines;
+using Alice.Model.Banner;
+
+namespace Alice.View.MyPage
+{
+    public class MyPageBannerParts : MonoBehaviour
+    {
+		[SerializeField]
+	    private GameObject bannerPrefab;
+	    [SerializeField]
+	    private GameObject bannerContent;
+	    /// <summary>
+	    /// No code shown here removes entries, so a second SetView waits on this condition until
+	    /// something empties the list.
+	    /// </summary>
+	    private List<GameObject> bannerList = new List<GameObject>();
+	    public IEnumerator SetView(List<BannerDataModel> bannerDataModelList)
+	    {
+		    // Waits until previous banners are cleared before building new ones.
+		    yield return new WaitUntil(() => bannerList.Count == 0);
+		    foreach (var bannerDataModel in bannerDataModelList)
+		    {
+			    var o = Instantiate(bannerPrefab, Vector3.zero, Quaternion.identity);
+			    o.transform.SetParent(bannerContent.transform, false);
+			    bannerList.Add(o);
+			    var myPageBannerDetailParts = o.GetComponent<MyPageBannerDetailParts>();
+				myPageBannerDetailParts.Setup(bannerDataModel);
+				// Each sprite load finishes before the next banner is created, so banners appear
+				// one at a time in list order.
+				yield return bannerDataModel.GetAsyncLoadSprite(sprite => myPageBannerDetailParts.SetImage(sprite));
+			}
+	    }
+    }
+}

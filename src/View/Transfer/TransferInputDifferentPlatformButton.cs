@@ -1,0 +1,28 @@
+using UnityEngine;
+using Alice.View.Common;
+
+namespace Alice.View.Transfer
+{
+    // 引き継ぎ情報を入力する場所でのボタン制御Clsss
+    public class TransferInputDifferentPlatformButton : Alice.View.Common.BaseButton<EventHandler.Transfer.ITransferInputEventHandler>
+    {
+        [SerializeField]
+        private Alice.View.Common.PopupView popupView;
+
+        private Alice.View.Common.PopupView GetPopupView()
+        {
+            // ReferenceEquals skips Unity's destroyed-object check, so only a truly unassigned
+            // field falls back to the component on this object.
+            if (ReferenceEquals(null, this.popupView))
+            {
+                this.popupView = this.GetComponent<Alice.View.Common.PopupView>();
+            }
+            return this.popupView;
+        }
+
+        public override void Execute(EventHandler.Transfer.ITransferInputEventHandler controller)
+        {
+            controller.OnDifferentPlatformWarningButtonClick(this.GetPopupView());
+        }
+    }
+}
