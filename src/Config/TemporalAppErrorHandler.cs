@@ -255,7 +255,7 @@ namespace Alice.Config
                     {
                         return;
                     }
-                    SingletonMonoBehaviour<LoginModel>.Instance.ClearSessionId();
+                    RenvaNix.Core.Common.SingletonMonoBehaviour<LoginModel>.Instance.ClearSessionId();
                     errorPopupSingleton = true;
                     string message = "由於放置時間過久，將回到標題畫面";
                     Action OnClick = () =>
@@ -278,7 +278,7 @@ namespace Alice.Config
                     {
                         return;
                     }
-                    SingletonMonoBehaviour<LoginModel>.Instance.ClearSessionId();
+                    RenvaNix.Core.Common.SingletonMonoBehaviour<LoginModel>.Instance.ClearSessionId();
                     errorPopupSingleton = true;
 
                     string errorMessage = "發生預期外錯誤。\n回到標題畫面。";

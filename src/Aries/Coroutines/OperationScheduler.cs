@@ -33,7 +33,7 @@ namespace Aries.Coroutines
 		public static void AddFirst(IOperation ope)
 		{
 			// Sanity checks
-			if (ope.State != OperationState.Created)
+			if (ope.State != OperationState.Unused)
 			{
 				return;
 			}
@@ -159,7 +159,7 @@ namespace Aries.Coroutines
 		public static void Enqueue(IOperation ope)
 		{
 			// Sanity checks
-			if (ope.State != OperationState.Created) return;
+			if (ope.State != OperationState.Unused) return;
 
 			// Prepare
 			if (!ope.IsDone())

@@ -78,7 +78,7 @@ namespace Aries.Http
 		/// <summary>
 		/// force defaults to false; the bool result reports whether a retry was made.
 		/// </summary>
-		bool Retry(bool force = false);
+		bool Retry(bool forcedly = false);
 
 		/// <summary>
 		/// キャンセル

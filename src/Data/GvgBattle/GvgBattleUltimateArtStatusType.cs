@@ -10,6 +10,7 @@ namespace Alice.Data.GvgBattle
         /// declaration order.
         /// </summary>
         OutTime = 0,
+        DefaultIndex = OutTime,
         PreEffect,
         PrePare,
         WaitExec,

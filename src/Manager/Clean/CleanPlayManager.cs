@@ -1,4 +1,4 @@
-using Alice.Config.AppDefine;
+using static Alice.Config.AppDefine;
 using UnityEngine;
 using System.Collections;
 using SPFX;

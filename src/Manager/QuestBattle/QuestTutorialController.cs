@@ -33,6 +33,7 @@ using UniRx;
 using RenvaNix.Core.Common;
 using RenvaNix.Core.Extension;
 using RenvaNix.Manager.Sound;
+using Gallanex.View.Common;
 
 namespace Alice.Manager.QuestBattle
 {

@@ -176,7 +176,7 @@ namespace Alice.Model.Bbs
 			record.toNumber = model.ToNumber;
 			record.userId = model.UserId;
 			// DeleteFlag, receiveCount and thread id are left as the record already had them.
-			AriesSingleton<Rdb>.Instance.LocalInsertData( record );
+			AriesSingleton<Rdb>.Instance.LocalInsertData<BbsReplyDataRecord>( record );
 		}
 
 		/// <summary>

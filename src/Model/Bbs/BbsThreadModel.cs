@@ -117,7 +117,7 @@ namespace Alice.Model.Bbs
 			Id = threadData.bbsThreadDataId;
 			Title = threadData.title;
 			KanaName = threadData.kanaName;
-			FavoritePridelorMember = threadData.favoritePridelorMember;
+			FavoritePridelorMember = threadData.favoriteAkbMember;
 			UserId = threadData.userId;
 			// The icon comes from the thread record itself, not from the user record as replies
 			// do.

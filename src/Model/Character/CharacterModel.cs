@@ -36,7 +36,7 @@ namespace Alice.Model.Character {
             this.characterAbilityMstModelList = characterAbilityMstModelList;
         }
         public bool IsFrontRole {
-            get { return characterMstRecord.rolePosition == (int)RolePosition.front; }
+            get { return characterMstRecord.rolePosition == (int)RolePositionType.Front; }
         }
 
         public int CharacterDataId {

@@ -159,7 +159,7 @@ namespace Alice.Model.Guild
         /// <summary>
         /// DBマスタID
         /// </summary>
-        public int FavoriteAkbMember { get { return guildData.favoriteAkbMember; } }
+        public int FavoriteAkbMember { get { return guildData.favoritePridelorMember; } }
 
         /// <summary>
         /// ギルドマスター名

@@ -152,7 +152,7 @@ namespace Alice.Model.Guild
         /// <summary>
         /// DBマスタID
         /// </summary>
-        public int FavoriteAkbMember { get { return guildDataRecord.favoriteAkbMember; } }
+        public int FavoriteAkbMember { get { return guildDataRecord.favoritePridelorMember; } }
 
         /// <summary>
         /// ギルドマスター名

@@ -41,8 +41,8 @@ namespace Alice.Model.Guild
             {
                 switch (GuildOwnDataModel.GuildRoleMstId)
                 {
-                case (int)GuildRoleMstId.Leader:
-                case (int)GuildRoleMstId.Manager:
+                case (int)GuildRoleType.Master:
+                case (int)GuildRoleType.SubMaster:
                     return true;
                 default:
                     return false;

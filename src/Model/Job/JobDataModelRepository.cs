@@ -75,10 +75,7 @@ namespace Alice.Model.Job
         {
             // Looks for the first stored record whose jobMstId matches; null when none does.
             var jobDataRecord = AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.GetDataSync<JobDataRecord>(
-                (record) =>
-                {
-                    return record.jobMstId == jobMstId;
-                }).FirstOrDefault();
+                (record) => record.jobMstId == jobMstId).FirstOrDefault();
 
             return AriesSingleton<JobDataModelFactory>.Instance.Create(jobDataRecord);
         }

@@ -79,7 +79,7 @@ namespace Alice.Model.Mst
         /// <summary> AKBMST ID </summary>
         public int PridelorMemberMstId
         {
-            get { return this.tipsMstRecord.pridelorMemberMstId; }
+            get { return this.tipsMstRecord.akbMemberMstId; }
         }
 
         /// <summary> リソース名 </summary>

@@ -111,7 +111,7 @@ namespace Alice.Model.MyPage
     {
       get
       {
-        return loginBonusMstRecord.pridelorMemberMstId;
+        return loginBonusMstRecord.akbMemberMstId;
       }
     }
 

@@ -30,12 +30,12 @@ namespace Alice.Model.QuestBattle
       }
     }
 
-    public Config.Battle.SideType Side
+    public Alice.Config.Battle.SideType Side
     {
       get
       {
         // The stored int is read as the side enum, so the side codes must match its values.
-        return (Config.Battle.SideType)record.side;
+        return (Alice.Config.Battle.SideType)record.side;
       }
     }
 

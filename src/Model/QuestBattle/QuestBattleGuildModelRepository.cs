@@ -13,7 +13,7 @@ namespace Alice.Model.QuestBattle
 {
   public class QuestBattleGuildModelRepository : AriesSingleton<QuestBattleGuildModelRepository>
   {
-    public QuestBattleGuildModel FindBySide(Config.Battle.SideType side)
+    public QuestBattleGuildModel FindBySide(Alice.Config.Battle.SideType side)
     {
       // The side's enum value is matched against guildDataId, so guild data ids must equal the
       // side values.
@@ -24,12 +24,12 @@ namespace Alice.Model.QuestBattle
     public QuestBattleGuildModel FindOwn()
     {
       // Lhs is this player's side and Rhs is the enemy's.
-      return FindBySide(Config.Battle.SideType.Lhs);
+      return FindBySide(Alice.Config.Battle.SideType.Lhs);
     }
 
     public QuestBattleGuildModel FindEnemy()
     {
-      return FindBySide(Config.Battle.SideType.Rhs);
+      return FindBySide(Alice.Config.Battle.SideType.Rhs);
     }
   }
 }

@@ -18,7 +18,7 @@ namespace Alice.Model.QuestBattle
             var enemyRewardRecords = default(System.Collections.Generic.IEnumerable<QuestBattleEnemyRewardRecord>);
             // guildDataId holds the side; only enemy members get reward records, and allied
             // members get a null sequence.
-            if (member.guildDataId == (int) SideType.EnemySide)
+            if (member.guildDataId == (int) SideType.Rhs)
             {
                 // Matches rewards by enemyDataId against the member's userId. The Where is lazy,
                 // so rewards are read when enumerated, not at creation.

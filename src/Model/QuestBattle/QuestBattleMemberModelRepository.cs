@@ -86,7 +86,7 @@ namespace Alice.Model.QuestBattle
             // Only allied-side records are searched, so an enemy record with the same userId is
             // never returned.
             var member = AriesSingleton<QuestBattleDataManager>.Instance.QuestBattleGuildMember
-                .FirstOrDefault(r => r.guildDataId == (int) SideType.AlliedSide && r.userId == ownUserId);
+                .FirstOrDefault(r => r.guildDataId == (int) SideType.Lhs && r.userId == ownUserId);
             return AriesSingleton<QuestBattleMemberModelFactory>.Instance.Create(member);
         }
 
@@ -98,7 +98,7 @@ namespace Alice.Model.QuestBattle
         {
             // Members flagged isChangedMember are excluded, leaving those currently in play.
             var members = AriesSingleton<QuestBattleDataManager>.Instance.QuestBattleGuildMember
-                .Where(r => r.guildDataId == (int) SideType.AlliedSide && r.isChangedMember == false);
+                .Where(r => r.guildDataId == (int) SideType.Lhs && r.isChangedMember == false);
 
             return members.Select(r => AriesSingleton<QuestBattleMemberModelFactory>.Instance.Create(r));
         }

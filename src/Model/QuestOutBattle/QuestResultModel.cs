@@ -25,8 +25,8 @@ namespace Alice.Model.QuestOutBattle
         QuestResultViewType questResultViewType = QuestResultViewType.EnemyReward;
 
         public QuestResultModel(
-            global::Alice.Model.Quest.Common.QuestStageMstModel questStageMstModel,
-            global::Alice.Model.Quest.Common.AliceQuestAreaMstModel questAreaMstModel,
+            QuestStageMstModel questStageMstModel,
+            AliceQuestAreaMstModel questAreaMstModel,
             UserLevelupMstModel userLevelupMstModel,
             QuestResultDataModel questResultDataModel,
             QuestRelationshipConfigModel relationshipConfigModel,

@@ -5,7 +5,7 @@ using Aries.Common;
 using System.Collections.Generic;
 using Alice.Constant;
 using Alice.Model.Common.Resource;
-using Alice.Model.Common.ObjectModel;
+using static Alice.Model.Common.ObjectModel;
 
 namespace Alice.Model.Shop
 {
@@ -30,7 +30,7 @@ namespace Alice.Model.Shop
             return !itemShopDetailMstRecord.isDeleted;
         }
         public int ObjectId { get { return itemShopDetailMstRecord.objectId; } }
-        public ObjectType ObjectType { get { return itemShopDetailMstRecord.objectType; } }
+        public ObjectType ObjectType { get { return (ObjectType)itemShopDetailMstRecord.objectType; } }
     }
 
     public class ItemShopDetailMstModelFactory : AriesSingleton<ItemShopDetailMstModelFactory>

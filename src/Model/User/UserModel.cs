@@ -149,7 +149,7 @@ namespace Alice.Model.User
         public bool IsTutorial()
         {
             // Both the tutorial-pending and tutorial-in-progress statuses count as tutorial.
-            return GameStatus == GameStatusType.introductionTutorial 
+            return GameStatus == GameStatusType.introductionTutorialIsNotStart 
                 || GameStatus == GameStatusType.doingIntroductionTutorial;
         }
 
@@ -353,7 +353,7 @@ namespace Alice.Model.User
         /// <value>The favorite akb member1.</value>
         public int FavoriteAkbMember1
         {
-            get { return userDataRecord.favoriteAkbMember1; }
+            get { return userDataRecord.favoritePridelorMember1; }
         }
 
         /// <summary>
@@ -362,7 +362,7 @@ namespace Alice.Model.User
         /// <value>The favorite akb member2.</value>
         public int FavoriteAkbMember2
         {
-            get { return userDataRecord.favoriteAkbMember2; }
+            get { return userDataRecord.favoritePridelorMember2; }
         }
 
         /// <summary>
@@ -371,7 +371,7 @@ namespace Alice.Model.User
         /// <value>The favorite akb member3.</value>
         public int FavoriteAkbMember3
         {
-            get { return userDataRecord.favoriteAkbMember3; }
+            get { return userDataRecord.favoritePridelorMember3; }
         }
 
         /// <summary>

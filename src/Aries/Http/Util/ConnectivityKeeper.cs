@@ -5,7 +5,7 @@ using System.Collections;
 
 namespace Aries.Http.Util
 {
-    public class ConnectivityKeeper : SingletonMonoBehaviour<ConnectivityKeeper>
+    public class ConnectivityKeeper : RenvaNix.Core.Common.SingletonMonoBehaviour<ConnectivityKeeper>
     {
         private static bool atcivated = false;
         private static string url;

@@ -18,7 +18,7 @@ namespace Alice.Net.Http.Coin
     /// callback per slot is kept, so overlapping calls are dropped with a warning rather than
     /// queued.
     /// </summary>
-    public class CoinApi : Aries.Common.SingletonMonoBehaviour<CoinApi>, IPurchaseGameLibAlertEventHandler, IPurchaseGameLibBalanceEventHandler, IPurchaseGameLibEventHandler, IPurchaseGameLibProductEventHandler, IPurchaseGameLibShopProductEventHandler
+    public class CoinApi : RenvaNix.Core.Common.SingletonMonoBehaviour<CoinApi>, IPurchaseGameLibAlertEventHandler, IPurchaseGameLibBalanceEventHandler, IPurchaseGameLibEventHandler, IPurchaseGameLibProductEventHandler, IPurchaseGameLibShopProductEventHandler
     {
         //シークエンス
         PurchaseGameLibProductSequence productSequence;

@@ -22,9 +22,9 @@ namespace Alice.Net.Http.Common
 
 		private static int totalConnectionCount;
 
-		public static ITelvonexAPI<Req, Res> Post<Req, Res>(string url, Req req, Action<Res> onSuccess, Action<IEnumerable<TelvonexResError>> onError, bool isBackgroundConnection = false) where Req : AppReqBase where Res : AppResBase
+		public static ITelvonexAPI<Req, Res> Post<Req, Res>(string url, Req request, Action<Res> onSuccess, Action<IEnumerable<TelvonexResError>> onError = null, bool isBackgroundConnection = false) where Req : AppReqBase where Res : AppResBase
 		{
-			return post(url, req, onSuccess, onError, isBackgroundConnection);
+			return post(url, request, onSuccess, onError, isBackgroundConnection);
 		}
 
 		public static void ResetConnectionCount()
@@ -82,7 +82,7 @@ namespace Alice.Net.Http.Common
 		/// Overload with no request body. It also passes an optional handler for connection
 		/// failures.
 		/// </summary>
-		public static ITelvonexAPI<TelvonexEmptyReq, Res> Post<Res>(string url, Action<Res> onSuccess, Action<IEnumerable<TelvonexResError>> onError, bool isBackgroundConnection = false, Action<ITelvonexAPI, AriesHttpException> onConnectError = null) where Res : AppResBase
+		public static ITelvonexAPI<TelvonexEmptyReq, Res> Post<Res>(string url, Action<Res> onSuccess, Action<IEnumerable<TelvonexResError>> onError = null, bool isBackgroundConnection = false, Action<ITelvonexAPI, AriesHttpException> onConnectError = null) where Res : AppResBase
 		{
 			return post(url, onSuccess, onError, isBackgroundConnection, onConnectError);
 		}

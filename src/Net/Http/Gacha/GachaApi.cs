@@ -108,7 +108,7 @@ namespace Alice.Net.Http.Gacha
                 
                 // Goes through the shared coin slot. If another coin request is pending, this call
                 // is dropped and callback never runs.
-                SingletonMonoBehaviour<CoinApi>.Instance.GetCoinFromGameLib(() =>
+                RenvaNix.Core.Common.SingletonMonoBehaviour<CoinApi>.Instance.GetCoinFromGameLib(() =>
                 {
                     //※GameLibから最新の残高を取得
                     callback(res);

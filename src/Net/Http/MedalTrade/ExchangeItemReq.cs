@@ -93,7 +93,7 @@ namespace Alice.Net.Http.MedalTrade
                 }
                 // The caller's callback waits until coins are reloaded, so the shown currency is
                 // current when it runs; if that reload never calls back, neither does this.
-                SingletonMonoBehaviour<CoinApi>.Instance.GetCoinFromGameLib(() => {
+                RenvaNix.Core.Common.SingletonMonoBehaviour<CoinApi>.Instance.GetCoinFromGameLib(() => {
                     callBack(res);
                 });
             };

@@ -139,7 +139,7 @@ namespace Alice.Net.Http.PresentBox
                 CharacterApi.OnResetCache();
                 // The caller's callback is delayed until coin balances are reloaded, so it sees
                 // up-to-date coins as well.
-                SingletonMonoBehaviour<CoinApi>.Instance.GetCoinFromGameLib(() =>
+                RenvaNix.Core.Common.SingletonMonoBehaviour<CoinApi>.Instance.GetCoinFromGameLib(() =>
                 {
                     if (callback != null)
                     {

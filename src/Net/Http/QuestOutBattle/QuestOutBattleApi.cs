@@ -203,7 +203,7 @@ namespace Alice.Net.Http.QuestOutBattle
                 // The caller's onSuccess is not chained with += here but runs only inside the coin
                 // fetch's completion callback, so screens receiving the result see the coin count
                 // already refreshed. If GetCoinFromGameLib never calls back, onSuccess never runs.
-                SingletonMonoBehaviour<CoinApi>.Instance.GetCoinFromGameLib(() => {
+                RenvaNix.Core.Common.SingletonMonoBehaviour<CoinApi>.Instance.GetCoinFromGameLib(() => {
                     if (onSuccess != null) {
                         onSuccess(res);
                     }

@@ -48,7 +48,7 @@ namespace Alice.Net.Http.Tutorial
                 GetUserMiniTutorialDataUrl,
                 saveCallback + callback,
                 onError:onError,
-                waiting: false
+                isBackgroundConnection: true
             );
         }
 
@@ -99,7 +99,7 @@ namespace Alice.Net.Http.Tutorial
                 req,
                 saveCallback + callback,
                 onError: onError,
-                waiting: false
+                isBackgroundConnection: true
             );
         }
     }

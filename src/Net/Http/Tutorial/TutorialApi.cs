@@ -93,7 +93,7 @@ namespace Alice.Net.Http.Tutorial
                     req,
                     saveCallback + callback,
                     onError: onError,
-                    waiting: false
+                    isBackgroundConnection: true
                 );
         }
         /// <summary>
@@ -114,7 +114,7 @@ namespace Alice.Net.Http.Tutorial
                     GetNextTutorialMstIdUrl,
                     saveCallback + callback,
                     onError,
-                    waiting: false
+                    isBackgroundConnection: true
                 );
         }
 
@@ -160,7 +160,7 @@ namespace Alice.Net.Http.Tutorial
                 req,
                 saveCallback + callback,
                 onError: onError,
-                waiting: false);
+                isBackgroundConnection: true);
         }
 
         //--------------------------------------------------
@@ -195,7 +195,7 @@ namespace Alice.Net.Http.Tutorial
                 GetTutorialQuestInfoUrl,
                 saveCallback + callback,
                 onError: onError,
-                waiting: false);
+                isBackgroundConnection: true);
         }
 
         //--------------------------------------------------
@@ -231,7 +231,7 @@ namespace Alice.Net.Http.Tutorial
                 GetTutorialQuestResultInfoUrl,
                 saveCallback + callback,
                 onError: onError,
-                waiting: false);
+                isBackgroundConnection: true);
         }
 
         //--------------------------------------------------
@@ -281,7 +281,7 @@ namespace Alice.Net.Http.Tutorial
                 req,
                 saveCallback + callback,
                 onError: onError,
-                waiting: false
+                isBackgroundConnection: true
                 );
         }
 
@@ -329,7 +329,7 @@ namespace Alice.Net.Http.Tutorial
                 req,
                 saveCallback + callback,
                 onError: onError,
-                waiting: false
+                isBackgroundConnection: true
                 );
         }
         
@@ -371,7 +371,7 @@ namespace Alice.Net.Http.Tutorial
                 AgreeLegalDocumentUrl,
                 saveCallback,
                 onError: onError,
-                waiting: false
+                isBackgroundConnection: true
             );
         }
         
@@ -418,7 +418,7 @@ namespace Alice.Net.Http.Tutorial
                 req,
                 saveCallback + callback,
                 onError: onError,
-                waiting: false
+                isBackgroundConnection: true
                 );
         }
 
@@ -518,7 +518,7 @@ namespace Alice.Net.Http.Tutorial
                 DebugInitDataUrl,
                 saveCallback + callback,
                 onError: onError,
-                waiting: false
+                isBackgroundConnection: true
                 );
         }
     }

@@ -64,7 +64,7 @@ namespace Alice.Net.Http.Tutorial
                 req,
                 saveCallback + callback,
                 onError: onError,
-                waiting: false);
+                isBackgroundConnection: true);
         }
 
         //--------------------------------------------------
@@ -91,7 +91,7 @@ namespace Alice.Net.Http.Tutorial
                 req,
                 saveCallback + callback,
                 onError: onError,
-                waiting: false);
+                isBackgroundConnection: true);
         }
     }
 }

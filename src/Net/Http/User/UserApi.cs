@@ -44,7 +44,7 @@ namespace Alice.Net.Http.User
                 GetUserDataUrl,
                 saveCallback + callback,
                 onError: onError,
-                waiting: false);
+                isBackgroundConnection: true);
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace Alice.Net.Http.User
                 req,
                 saveCallback,
                 onError: onError,
-                waiting: false
+                isBackgroundConnection: true
                 );
         }
 

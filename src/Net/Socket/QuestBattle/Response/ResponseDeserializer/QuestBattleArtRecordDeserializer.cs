@@ -28,8 +28,8 @@ namespace Alice.Net.Socket.QuestBattle.Response.ResponseDeserializer {
               ret.artMstId = (int)this.readInt(reader);
               ret.guildDataId = (int)this.readInt(reader);
               ret.name = (string)this.readString(reader);
-ret.startTime = (long)this.readTimeString(reader);
-ret.endTime = (long)this.readTimeString(reader);
+ret.startTime = (System.DateTime)this.readTimeString(reader);
+ret.endTime = (System.DateTime)this.readTimeString(reader);
 			return ret;
 		}
 

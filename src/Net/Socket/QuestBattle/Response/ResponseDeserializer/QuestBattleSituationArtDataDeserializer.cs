@@ -27,8 +27,8 @@ namespace Alice.Net.Socket.QuestBattle.Response.ResponseDeserializer {
               ret.artMstId = (int)this.readInt(reader);
               ret.guildDataId = (int)this.readInt(reader);
               ret.name = (string)this.readString(reader);
-ret.startTime = (long)this.readTimeString(reader);
-ret.endTime = (long)this.readTimeString(reader);
+ret.startTime = (System.DateTime)this.readTimeString(reader);
+ret.endTime = (System.DateTime)this.readTimeString(reader);
               // initiator is the last value and must stay after endTime.
               ret.initiator = (int)this.readInt(reader);
 			return ret;

@@ -24,7 +24,7 @@ namespace Alice.Net.Socket.QuestBattle.Response.ResponseDeserializer {
 			// デシリアライズ宣言
 			QuestBattleSituationGeneralData ret = new QuestBattleSituationGeneralData();
               // Parsed with readTimeString, like the art start and end times.
-              ret.time = (long)this.readTimeString(reader);
+              ret.time = (System.DateTime)this.readTimeString(reader);
 			return ret;
 		}
 

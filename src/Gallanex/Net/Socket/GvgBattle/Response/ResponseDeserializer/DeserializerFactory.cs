@@ -1,4 +1,4 @@
-namespace Gallanex.Net.Socket.GvgBattle.Response.ResponseDeserializer
+namespace Alice.Net.Socket.GvgBattle.Response.ResponseDeserializer
 {
 	/// <summary>
 	/// Hands out one shared deserializer per message type, so every nested read reuses the same

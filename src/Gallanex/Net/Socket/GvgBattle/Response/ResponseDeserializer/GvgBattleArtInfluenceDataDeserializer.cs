@@ -1,7 +1,8 @@
 using Gallanex.Data.GvgBattle;
+using Alice.Data.GvgBattle;
 using MsgPack;
 
-namespace Gallanex.Net.Socket.GvgBattle.Response.ResponseDeserializer
+namespace Alice.Net.Socket.GvgBattle.Response.ResponseDeserializer
 {
 	/// <summary>
 	/// Reads one art influence entry as twelve fields in fixed order; the order must match the

@@ -1,7 +1,8 @@
 using Gallanex.Data.GvgBattle;
+using Alice.Data.GvgBattle;
 using MsgPack;
 
-namespace Gallanex.Net.Socket.GvgBattle.Response.ResponseDeserializer
+namespace Alice.Net.Socket.GvgBattle.Response.ResponseDeserializer
 {
 	/// <summary>
 	/// Reads the siege state for one guild: id, current and maximum hp, and the time window.

@@ -1,7 +1,8 @@
 using Gallanex.Data.GvgBattle;
+using Alice.Data.GvgBattle;
 using MsgPack;
 
-namespace Gallanex.Net.Socket.GvgBattle.Response.ResponseDeserializer
+namespace Alice.Net.Socket.GvgBattle.Response.ResponseDeserializer
 {
 	/// <summary>
 	/// Reads one guild's battle state; pointRate is the only float, so the field types must match

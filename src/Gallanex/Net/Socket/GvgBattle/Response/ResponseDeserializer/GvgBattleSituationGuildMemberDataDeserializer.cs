@@ -1,7 +1,8 @@
 using Gallanex.Data.GvgBattle;
+using Alice.Data.GvgBattle;
 using MsgPack;
 
-namespace Gallanex.Net.Socket.GvgBattle.Response.ResponseDeserializer
+namespace Alice.Net.Socket.GvgBattle.Response.ResponseDeserializer
 {
 	/// <summary>
 	/// Reads one member as twenty-one ints in fixed order, grouped as identity and stats, AI and

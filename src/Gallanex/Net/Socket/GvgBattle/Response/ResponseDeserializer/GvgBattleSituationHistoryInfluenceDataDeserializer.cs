@@ -1,7 +1,8 @@
 using Gallanex.Data.GvgBattle;
+using Alice.Data.GvgBattle;
 using MsgPack;
 
-namespace Gallanex.Net.Socket.GvgBattle.Response.ResponseDeserializer
+namespace Alice.Net.Socket.GvgBattle.Response.ResponseDeserializer
 {
 	/// <summary>
 	/// Reads the full battle situation snapshot; the nested blocks must be read in exactly this

@@ -1,8 +1,9 @@
 using Gallanex.Net.Socket.GvgBattle.Response;
 using Gallanex.Data.GvgBattle;
+using Alice.Data.GvgBattle;
 using MsgPack;
 
-namespace Gallanex.Net.Socket.GvgBattle.Response.ResponseDeserializer
+namespace Alice.Net.Socket.GvgBattle.Response.ResponseDeserializer
 {
 	/// <summary>
 	/// Same layout as the art prepare reply: a single list of art influence entries.

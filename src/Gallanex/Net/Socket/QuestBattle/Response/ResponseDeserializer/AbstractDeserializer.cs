@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using MsgPack;
 using Ionic.Zlib;
 
-namespace Gallanex.Net.Socket.QuestBattle.Response.ResponseDeserializer{
+namespace Alice.Net.Socket.QuestBattle.Response.ResponseDeserializer{
 public abstract class AbstractDeserializer<T> : Deserializer<T> where T : class
 {
 	public abstract T deserialize( MsgPackReader reader );

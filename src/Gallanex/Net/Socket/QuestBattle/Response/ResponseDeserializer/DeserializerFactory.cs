@@ -1,4 +1,4 @@
-namespace Gallanex.Net.Socket.QuestBattle.Response.ResponseDeserializer{
+namespace Alice.Net.Socket.QuestBattle.Response.ResponseDeserializer{
 
 /// <summary>
 /// Hands out one cached decoder per message kind; each getter creates its decoder on first use and

@@ -1,7 +1,8 @@
 using Gallanex.Data.QuestBattle;
+using Alice.Data.QuestBattle;
 using MsgPack;
 
-namespace Gallanex.Net.Socket.QuestBattle.Response.ResponseDeserializer{
+namespace Alice.Net.Socket.QuestBattle.Response.ResponseDeserializer{
 public class QuestBattleArtInfluenceDataDeserializer : AbstractDeserializer<QuestBattleArtInfluenceData>{
 
 	public override QuestBattleArtInfluenceData deserialize( MsgPackReader reader )

@@ -1,0 +1,40 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace RenvaNix.Util
+{
+	/// <summary>
+	/// Helpers for collections.
+	/// </summary>
+	public static class CollectionUtil
+	{
+		/// <summary>
+		/// True for null or for a collection with no element.
+		/// </summary>
+		public static bool IsNullOrEmpty(this IEnumerable collection)
+		{
+			if (collection == null) return true;
+			var c = collection as ICollection;
+			if (c != null) return c.Count == 0;
+			var e = collection.GetEnumerator();
+			return !e.MoveNext();
+		}
+
+		/// <summary>
+		/// Destroys the GameObject of every element, then empties the list.
+		/// </summary>
+		public static void DestroyAllAndClear<T>(this List<T> list) where T : Component
+		{
+			if (list == null) return;
+			foreach (var elem in list)
+			{
+				if (elem != null)
+				{
+					Object.Destroy(elem.gameObject);
+				}
+			}
+			list.Clear();
+		}
+	}
+}

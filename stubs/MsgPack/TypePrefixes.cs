@@ -1,0 +1,43 @@
+// Stand-in for the MsgPack library's MsgPack.TypePrefixes: the MessagePack format bytes that name a value's type.
+namespace MsgPack
+{
+	public enum TypePrefixes : byte
+	{
+		PositiveFixNum = 0x00,
+		FixMap = 0x80,
+		FixArray = 0x90,
+		FixRaw = 0xa0,
+		Nil = 0xc0,
+		False = 0xc2,
+		True = 0xc3,
+		Bin8 = 0xc4,
+		Bin16 = 0xc5,
+		Bin32 = 0xc6,
+		Ext8 = 0xc7,
+		Ext16 = 0xc8,
+		Ext32 = 0xc9,
+		Float = 0xca,
+		Double = 0xcb,
+		UInt8 = 0xcc,
+		UInt16 = 0xcd,
+		UInt32 = 0xce,
+		UInt64 = 0xcf,
+		Int8 = 0xd0,
+		Int16 = 0xd1,
+		Int32 = 0xd2,
+		Int64 = 0xd3,
+		FixExt1 = 0xd4,
+		FixExt2 = 0xd5,
+		FixExt4 = 0xd6,
+		FixExt8 = 0xd7,
+		FixExt16 = 0xd8,
+		Raw8 = 0xd9,
+		Raw16 = 0xda,
+		Raw32 = 0xdb,
+		Array16 = 0xdc,
+		Array32 = 0xdd,
+		Map16 = 0xde,
+		Map32 = 0xdf,
+		NegativeFixNum = 0xe0,
+	}
+}

@@ -1,0 +1,20 @@
+// Stand-in for Unity's UnityEngine.EventSystems.UIBehaviour: the base of the UI components; its messages are protected virtual so that UI classes and the game's subclasses override them.
+namespace UnityEngine.EventSystems
+{
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        protected virtual void Awake() { }
+
+        protected virtual void OnEnable() { }
+
+        protected virtual void Start() { }
+
+        protected virtual void OnDisable() { }
+
+        protected virtual void OnDestroy() { }
+
+        public virtual bool IsActive() { return isActiveAndEnabled; }
+
+        protected virtual void OnRectTransformDimensionsChange() { }
+    }
+}
