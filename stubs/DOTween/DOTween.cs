@@ -28,21 +28,6 @@ namespace DG.Tweening
                 (a, b, t) => (int)Math.Round(a + (b - a) * (double)t));
         }
 
-        public static TweenerCore<Vector2, Vector2, VectorOptions> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
-        {
-            return TweenManager.Create<Vector2, Vector2, VectorOptions>(getter, setter, endValue, duration, Interp.Vector2);
-        }
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
-        {
-            return TweenManager.Create<Vector3, Vector3, VectorOptions>(getter, setter, endValue, duration, Interp.Vector3);
-        }
-
-        public static TweenerCore<Color, Color, ColorOptions> To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
-        {
-            return TweenManager.Create<Color, Color, ColorOptions>(getter, setter, endValue, duration, Interp.Color);
-        }
-
         /// <summary>Completes every active tween; returns how many were completed.</summary>
         public static int CompleteAll(bool withCallbacks = false)
         {

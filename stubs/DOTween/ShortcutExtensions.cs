@@ -132,11 +132,6 @@ namespace DG.Tweening
             return AxisTween(target, () => target.position, v => target.position = v, 0, endValue, duration, snapping);
         }
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return AxisTween(target, () => target.position, v => target.position = v, 1, endValue, duration, snapping);
-        }
-
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             return Vector3Tween(target, () => target.localPosition, v => target.localPosition = Snap(v, snapping), endValue, duration);
@@ -150,11 +145,6 @@ namespace DG.Tweening
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
             return AxisTween(target, () => target.localPosition, v => target.localPosition = v, 1, endValue, duration, snapping);
-        }
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return AxisTween(target, () => target.localPosition, v => target.localPosition = v, 2, endValue, duration, snapping);
         }
 
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform target, Vector3 endValue, float duration)
@@ -202,14 +192,6 @@ namespace DG.Tweening
         public static TweenerCore<Quaternion, Quaternion, NoOptions> DOLocalRotateQuaternion(this Transform target, Quaternion endValue, float duration)
         {
             var t = TweenManager.Create<Quaternion, Quaternion, NoOptions>(() => target.localRotation, q => target.localRotation = q, endValue, duration,
-                q => q, q => q, Interp.Quaternion);
-            t.target = target;
-            return t;
-        }
-
-        public static TweenerCore<Quaternion, Quaternion, NoOptions> DORotateQuaternion(this Transform target, Quaternion endValue, float duration)
-        {
-            var t = TweenManager.Create<Quaternion, Quaternion, NoOptions>(() => target.rotation, q => target.rotation = q, endValue, duration,
                 q => q, q => q, Interp.Quaternion);
             t.target = target;
             return t;
@@ -282,21 +264,6 @@ namespace DG.Tweening
             return FadeTween(target, () => target.color, c => target.color = c, endValue, duration);
         }
 
-        public static TweenerCore<Color, Color, ColorOptions> DOColor(this SpriteRenderer target, Color endValue, float duration)
-        {
-            return ColorTween(target, () => target.color, c => target.color = c, endValue, duration);
-        }
-
-        public static TweenerCore<Color, Color, ColorOptions> DOFade(this Material target, float endValue, float duration)
-        {
-            return FadeTween(target, () => target.color, c => target.color = c, endValue, duration);
-        }
-
-        public static TweenerCore<Color, Color, ColorOptions> DOColor(this Material target, Color endValue, float duration)
-        {
-            return ColorTween(target, () => target.color, c => target.color = c, endValue, duration);
-        }
-
         public static TweenerCore<float, float, FloatOptions> DOFloat(this Material target, float endValue, string property, float duration)
         {
             return FloatTween(target, () => target.GetFloat(property), v => target.SetFloat(property, v), endValue, duration);
@@ -325,9 +292,5 @@ namespace DG.Tweening
             return DOTween.Kill(target, complete);
         }
 
-        public static int DOKill(this Material target, bool complete = false)
-        {
-            return DOTween.Kill(target, complete);
-        }
     }
 }

@@ -12,8 +12,6 @@ namespace DG.Tweening
         public object target;
         public float timeScale = 1f;
 
-        public TweenCallback onPlay;
-        public TweenCallback onPause;
         public TweenCallback onStart;
         public TweenCallback onUpdate;
         public TweenCallback onComplete;
@@ -36,8 +34,6 @@ namespace DG.Tweening
         internal float elapsedDelay;
         internal float position;
         internal Sequence parent;
-
-        public bool IsComplete() { return isComplete; }
 
         /// <summary>Length of all loops; infinite loops give PositiveInfinity.</summary>
         internal float FullDuration

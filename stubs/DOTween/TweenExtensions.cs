@@ -1,5 +1,5 @@
 // Stand-in for DOTween's TweenSettingsExtensions and TweenExtensions: the chained settings (SetEase, SetDelay, SetLoops, SetUpdate, OnComplete, ...), Sequence building and the control calls (Kill, Complete, Play, Pause, IsPlaying, WaitForCompletion).
-using DG.Tweening.Core;
+using System;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -22,14 +22,14 @@ namespace DG.Tweening
 
         public static T SetLoops<T>(this T t, int loops) where T : Tween
         {
-            if (t != null) t.loops = loops == 0 ? 1 : loops;
+            if (t != null) t.loops = loops == 0 ? 1 : Math.Max(-1, loops);
             return t;
         }
 
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
         {
             if (t == null) return t;
-            t.loops = loops == 0 ? 1 : loops;
+            t.loops = loops == 0 ? 1 : Math.Max(-1, loops);
             t.loopType = loopType;
             return t;
         }
@@ -43,12 +43,6 @@ namespace DG.Tweening
         public static T SetId<T>(this T t, object id) where T : Tween
         {
             if (t != null) t.id = id;
-            return t;
-        }
-
-        public static T SetTarget<T>(this T t, object target) where T : Tween
-        {
-            if (t != null) t.target = target;
             return t;
         }
 
@@ -67,12 +61,6 @@ namespace DG.Tweening
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween
         {
             if (t != null) t.onStart = action;
-            return t;
-        }
-
-        public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null) t.onPlay = action;
             return t;
         }
 
@@ -131,12 +119,6 @@ namespace DG.Tweening
             return s;
         }
 
-        public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback)
-        {
-            if (s == null || !s.active || callback == null) return s;
-            s.AddCallback(atPosition, callback);
-            return s;
-        }
     }
 
     public static class TweenExtensions
@@ -153,30 +135,17 @@ namespace DG.Tweening
             if (t != null) t.DoComplete();
         }
 
-        public static void Complete(this Tween t, bool withCallbacks)
-        {
-            if (t != null) t.DoComplete(withCallbacks);
-        }
-
         public static T Play<T>(this T t) where T : Tween
         {
             if (t == null || !t.active) return t;
-            if (!t.isPlaying && !t.isComplete)
-            {
-                t.isPlaying = true;
-                if (t.onPlay != null) t.onPlay();
-            }
+            if (!t.isComplete) t.isPlaying = true;
             return t;
         }
 
         public static T Pause<T>(this T t) where T : Tween
         {
             if (t == null || !t.active) return t;
-            if (t.isPlaying)
-            {
-                t.isPlaying = false;
-                if (t.onPause != null) t.onPause();
-            }
+            t.isPlaying = false;
             return t;
         }
 
@@ -201,13 +170,6 @@ namespace DG.Tweening
         {
             if (t == null) return 0f;
             return includeLoops ? t.FullDuration : t.duration;
-        }
-
-        public static float Elapsed(this Tween t, bool includeLoops = true)
-        {
-            if (t == null) return 0f;
-            if (includeLoops || t.duration <= 0f) return t.position;
-            return t.position % t.duration;
         }
 
         /// <summary>A coroutine that ends when the tween completes or is killed.</summary>

@@ -60,6 +60,7 @@ namespace EnhancedUI.EnhancedScroller
         IEnhancedScrollerDelegate _delegate;
         ScrollRect _scrollRect;
         RectTransform _container;
+        RectTransform _recycledCellViewContainer;
         readonly List<EnhancedScrollerCellView> _activeCellViews = new List<EnhancedScrollerCellView>();
         readonly List<EnhancedScrollerCellView> _recycledCellViews = new List<EnhancedScrollerCellView>();
         readonly List<float> _cellViewSizes = new List<float>();
@@ -127,6 +128,12 @@ namespace EnhancedUI.EnhancedScroller
             layoutGroup.spacing = spacing;
             layoutGroup.padding = padding;
             _scrollRect.content = _container;
+
+            // Recycled cells wait under an inactive object of their own until they are reused.
+            var recycled = new GameObject("Recycled Cells", typeof(RectTransform));
+            recycled.transform.SetParent(transform, false);
+            _recycledCellViewContainer = recycled.GetComponent<RectTransform>();
+            recycled.SetActive(false);
         }
 
         float ViewSize
@@ -263,7 +270,7 @@ namespace EnhancedUI.EnhancedScroller
             cellView.active = false;
             cellView.dataIndex = 0;
             cellView.cellIndex = 0;
-            cellView.gameObject.SetActive(false);
+            cellView.transform.SetParent(_recycledCellViewContainer, false);
             _recycledCellViews.Add(cellView);
         }
     }

@@ -1,4 +1,5 @@
 using Alice.View.Common;
+using SELVARIA.Controller;
 
 namespace AG.Controller
 {

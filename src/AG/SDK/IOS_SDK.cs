@@ -1,5 +1,6 @@
 using UnityEngine;
 using AG.Controller;
+using SELVARIA.Controller;
 using Aries.Http;
 
 namespace AG.SDK

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Alice.Config;
+using static Alice.Config.AppDefine;
 using Alice.Controller.Common;
 using Alice.EventHandler.Bbs;
 using Alice.Model.Bbs;
@@ -457,7 +458,7 @@ namespace Alice.Controller.Bbs
     public void OnShowConversation(int id, int number)
     {
       this.bbsReplyPopupView.GetComponent<CanvasGroup>().DOFade(1, 0.6f);
-      this.bbsReplyPopupView.gameObject.transform.DOLocalMove(Vector3.zero, this.TransitionTime).SetEase(Ease.OutCirc);
+      this.bbsReplyPopupView.gameObject.transform.DOLocalMove(Vector3.zero, TransitionTime).SetEase(Ease.OutCirc);
       this.bbsReplyPopupView.Setup(this.bbsThreadDataId, number);
       this.bbsReplyPopupView.LoadData();
       this.bbsReplyPopupView.gameObject.SetActive(true);
@@ -473,10 +474,10 @@ namespace Alice.Controller.Bbs
     /// </summary>
     public void OnResBackButton()
     {
-      this.bbsReplyPopupView.GetComponent<CanvasGroup>().DOFade(0, this.TransitionTime);
+      this.bbsReplyPopupView.GetComponent<CanvasGroup>().DOFade(0, TransitionTime);
       // The view is slid off to the left and faded instead of deactivated. OnShowConversation
       // moves it back to the origin.
-      this.bbsReplyPopupView.gameObject.transform.DOLocalMove(new Vector3(-1200, 0, 0), this.TransitionTime).SetEase(Ease.InCirc);
+      this.bbsReplyPopupView.gameObject.transform.DOLocalMove(new Vector3(-1200, 0, 0), TransitionTime).SetEase(Ease.InCirc);
       this.resViewBackButton.SetActive(false);
       this.bbsReplyPopupViewOpen = false;
       this.mainView.SetBottomButtonActive(true);
@@ -556,7 +557,7 @@ namespace Alice.Controller.Bbs
       {
         this.titleText.text = "聊天・討論串";
       }
-      else if (category == BbsThreadCategoryType.Unknown)
+      else if (category == BbsThreadCategoryType.Undefined)
       {
         this.titleText.text = "討論串";
       }

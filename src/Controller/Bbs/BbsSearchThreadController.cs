@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Alice.Config;
+using static Alice.Config.AppDefine;
 using Alice.Controller.Common;
 using Alice.EventHandler.Bbs;
 using Alice.EventHandler.Common;

@@ -28,6 +28,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Battle.View.Gimmick.BossLevel;
 using RenvaNix.Core.Extension;
+using RenvaNix.Core.Common;
 
 namespace Alice.Controller.Character
 {

@@ -157,7 +157,7 @@ namespace Alice.Controller.Chat {
 			this.fixedMessageModelList = AriesSingleton<ChatFixedMessageDataModelRepository>.Instance.GetAll();
 			// With no fixed messages cached, they are fetched first and the callback runs only
 			// after they arrive; on error the callback is never called.
-			if (CollectionUtil.IsNullOrEmpty<ChatFixedMessageDataModel>(this.fixedMessageModelList)) {
+			if (CollectionUtil.IsNullOrEmpty(this.fixedMessageModelList)) {
 				ChatApi.GetFixedMessageList(delegate(GetFixedMessageListRes res) {
 					this.fixedMessageModelList = AriesSingleton<ChatFixedMessageDataModelRepository>.Instance.GetAll();
 					callback();
@@ -222,9 +222,9 @@ namespace Alice.Controller.Chat {
 			// is requested only after IsOpen becomes true.
 			RenvaNix.Core.Common.SingletonMonoBehaviour<EventMaskCanvas>.Instance.Show(MaskType.Api, TipsMstModel.TipsType.Quest);
 			MultiLine reflectorUrl = NetHelper.Instance.ChatMultiLine;
-			Aries.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Open(reflectorUrl);
+			RenvaNix.Core.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Open(reflectorUrl);
 			this.chat.ReflectorUrl = reflectorUrl;
-			yield return new WaitUntil(() => Aries.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.IsOpen());
+			yield return new WaitUntil(() => RenvaNix.Core.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.IsOpen());
 			RenvaNix.Core.Common.SingletonMonoBehaviour<EventMaskCanvas>.Instance.Hide(MaskType.Api);
 			this.normalChatTop = (NormalChatTopPopupView)chatTop;
 			// A positive directUserId opens straight into a one-to-one chat with that user;
@@ -1040,13 +1040,13 @@ namespace Alice.Controller.Chat {
 			if (this.chat.EnteredRoomId > 0) {
 				this.chat.ExitRoom(this.chat.EnteredRoomId, delegate(ChatRoom r) {
 					if (chatTop != null) {
-						Aries.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Close();
+						RenvaNix.Core.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Close();
 						this.controller.OnHidePopup(chatTop, null, null);
 					}
 				});
 				return;
 			}
-			Aries.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Close();
+			RenvaNix.Core.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Close();
 			this.controller.OnHidePopup(chatTop, null, null);
 		}
 
@@ -1055,13 +1055,13 @@ namespace Alice.Controller.Chat {
 		public void OnCloseWholePopup(PopupView popupView) {
 			if (this.chat.EnteredRoomId > 0) {
 				this.chat.ExitRoom(this.chat.EnteredRoomId, delegate(ChatRoom r) {
-					Aries.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Close();
+					RenvaNix.Core.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Close();
 					this.controller.OnHidePopup(popupView, null, null);
 					this.controller.OnHidePopup(this.normalChatTop, null, null);
 				});
 				return;
 			}
-			Aries.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Close();
+			RenvaNix.Core.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Close();
 			this.controller.OnHidePopup(popupView, null, null);
 			this.controller.OnHidePopup(this.normalChatTop, null, null);
 		}
@@ -1211,7 +1211,7 @@ namespace Alice.Controller.Chat {
 		public void OnReportMessage(Message message, string report, PopupView popupView) {
 			// The report text goes through the same word filter as room names before it is sent.
 			this.FilterString(report, delegate {
-				ChatApi.ReportMessage(message.messageId, message.roomId, report, delegate(ReportMessageRes res) {
+				ChatApi.ReportMessage(message.messageId, message.roomId, report, delegate(Alice.Net.Http.Chat.ReportMessageRes res) {
 					GeneralPopupView.InitData data = new GeneralPopupView.InitData("已檢舉" + message.userName + "\n的留言。", null, null);
 					this.controller.OnShowPopup<GeneralPopupView.InitData>("CommonOKPopup", data, null);
 					this.controller.OnHidePopup(popupView, null, null);

@@ -531,9 +531,9 @@ namespace Alice.Controller.Common
 
             if(pagePopupName == "CardSortingPopupParts")
             {
-                OnShowPopup<CardSortingPopupParts.InitData>(
+                OnShowPopup<Alice.View.CardMerge.CardSortingPopupParts.InitData>(
                     pagePopupName,
-                    new CardSortingPopupParts.InitData(GetCardPageType(), objectType),
+                    new Alice.View.CardMerge.CardSortingPopupParts.InitData(GetCardPageType(), objectType),
                     null);
                 return;
             }

@@ -834,7 +834,7 @@ namespace Alice.Controller.Common
                     OnShowPopup(pagePopupName, new CardRefinePopupParts.InitData(GetCardPageType(), GetObjectType(pageType)), null);
                     break;
                 case "CardSortingPopupParts":
-                    OnShowPopup(pagePopupName, new CardSortingPopupParts.InitData(GetCardPageType(), GetObjectType(pageType)), null);
+                    OnShowPopup(pagePopupName, new Alice.View.CardMerge.CardSortingPopupParts.InitData(GetCardPageType(), GetObjectType(pageType)), null);
                     break;
                 default:
                     base.OnShowPopup(pagePopupName, null);

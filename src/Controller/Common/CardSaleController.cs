@@ -388,7 +388,7 @@ namespace Alice.Controller.Common
             //　ソートポップ表示
             else if (pagePopupName == "CardSortingPopupParts")
             {
-                base.OnShowPopup(pagePopupName, new CardSortingPopupParts.InitData(CardPageType.Sale, objectType), null);
+                base.OnShowPopup(pagePopupName, new Alice.View.CardMerge.CardSortingPopupParts.InitData(CardPageType.Sale, objectType), null);
             }
             //　売却対象カードに高レアリティのカードを含む場合のポップ表示
             else if (pagePopupName == "CardHighRarityIncludedPopupParts")

@@ -527,7 +527,7 @@ namespace Alice.Controller.Common
             }
             else if (pagePopupName == "CardSortingPopupParts")
             {
-                OnShowPopup<CardSortingPopupParts.InitData>(pagePopupName, new CardSortingPopupParts.InitData(GetCardPageType(), GetObjectType(pageType)));
+                OnShowPopup<Alice.View.CardMerge.CardSortingPopupParts.InitData>(pagePopupName, new Alice.View.CardMerge.CardSortingPopupParts.InitData(GetCardPageType(), GetObjectType(pageType)));
             }
             else
             {

@@ -20,6 +20,9 @@ namespace Alice.Controller.Common
         public bool isPause;
         public string cueName;
         public TalkMotion talkMotion = TalkMotion.Talk;
+        public float sTime;
+        public string bgm = string.Empty;
+        public bool isClear;
     }
 
     public class NavigatorTalkControllerExtension : MonoBehaviour

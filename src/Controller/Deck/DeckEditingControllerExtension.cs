@@ -223,8 +223,8 @@ namespace Alice.Controller.Deck
                 {                
                     // A filter error is treated the same as a banned word, so a name is saved only
                     // on a clear pass.
-                    if (result == KeywordFilter.Result.BLACK ||
-                        result == KeywordFilter.Result.ERROR
+                    if (result == QuaviNex.KeywordFilter.Result.BLACK ||
+                        result == QuaviNex.KeywordFilter.Result.ERROR
                     )
                     {
                         BaseController.Instance.OnShowPopup("CommonOKPopup",

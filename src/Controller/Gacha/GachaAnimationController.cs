@@ -955,7 +955,7 @@ namespace Alice.Controller.Gacha
         {
             this.gachaGeneralView.GachaTransitionView.GachaMainPageView.GachaPickupView.GachaPickupTimerManager.StopTimer();
 
-            this.OnShowPopup(gachaWebViewPopupName, gachaPopupResourcesPath, new GachaWebViewPopupParts.InitData(this.contractDocumentUrl, this.currentPopupExists));
+            this.OnShowPopup(gachaWebViewPopupName, gachaPopupResourcesPath, new GachaWebViewPopupParts.InitData(contractDocumentUrl, this.currentPopupExists));
         }
 
         // 契約書表示
@@ -963,7 +963,7 @@ namespace Alice.Controller.Gacha
         {
             this.gachaGeneralView.GachaTransitionView.GachaMainPageView.GachaPickupView.GachaPickupTimerManager.StopTimer();
 
-            this.OnShowPopup(gachaWebViewPopupName, gachaPopupResourcesPath, new GachaWebViewPopupParts.InitData(this.paymentDocumentUrl, this.currentPopupExists));
+            this.OnShowPopup(gachaWebViewPopupName, gachaPopupResourcesPath, new GachaWebViewPopupParts.InitData(paymentDocumentUrl, this.currentPopupExists));
         }
 
         public void OnGachaDetailButtonClick(string url)

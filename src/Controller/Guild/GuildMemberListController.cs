@@ -54,7 +54,7 @@ namespace Alice.Controller.Guild
             
             if (initialGuildModel == null)
             {
-                this.TransitionToGuildTopSceneAsOwnGuild();
+                extension.TransitionToGuildTopSceneAsOwnGuild();
                 yield break;
             }
             
@@ -64,7 +64,7 @@ namespace Alice.Controller.Guild
             // Leaves the screen if the loaded club has no members.
             if (!guildMemberListModel.GuildModel.ExistsGuildMember)
             {
-                this.TransitionToGuildTopSceneAsOwnGuild();
+                extension.TransitionToGuildTopSceneAsOwnGuild();
                 yield break;
             }
             
@@ -82,7 +82,7 @@ namespace Alice.Controller.Guild
             // the member list.
             if (guildModel.IsOwnGuild && !ownGuildModel.IsAffiliation)
             {
-                this.TransitionToNotAffiliationScene();
+                extension.TransitionToNotAffiliationScene();
             }
             
             bool hasFinishedMemberList = false;
@@ -108,7 +108,7 @@ namespace Alice.Controller.Guild
             // go to the not-affiliated scene.
             Action onSuccessAction = () =>
             {
-                this.TransitionToNotAffiliationScene();
+                extension.TransitionToNotAffiliationScene();
             };
             
             api.ExecLeaveGuild(onSuccessAction);
@@ -118,7 +118,7 @@ namespace Alice.Controller.Guild
         {
             Action onSuccessAction = () =>
             {
-                this.TransitionToNotAffiliationScene();
+                extension.TransitionToNotAffiliationScene();
             };
             
             api.ExecRemoveGuild(onSuccessAction);

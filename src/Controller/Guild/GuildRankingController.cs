@@ -122,7 +122,7 @@ namespace Alice.Controller.Guild
 
         public void OnClickGuildInformationButton(int guildDataId)
         {
-            TransitionToGuildTopScene(guildDataId);
+            extension.TransitionToGuildTopScene(guildDataId);
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace Alice.Controller.Guild
             // For the own-guild view the own guild's last rank is requested instead of the
             // selected rank filter. The stored rank is left unchanged, so switching back to All
             // uses the filter again.
-            int rank = modeType == GuildRankingModel.ModeType.All ? guildRankingModel.Rank : guildRankingModel.OwnGuildDataModel.LastRank;
+            int rank = modeType == GuildRankingModel.ModeType.AllRanking ? guildRankingModel.Rank : guildRankingModel.OwnGuildDataModel.LastRank;
             api.ExecGetGuildRanking(guildRankingModel.Period,
                                         guildRankingModel.Mode,
                                         rank,

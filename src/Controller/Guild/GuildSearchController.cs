@@ -76,7 +76,7 @@ namespace Alice.Controller.Guild
             yield return new WaitUntil(() => hasFinishedGetRecommendList && hasFinishedGetJoinRequest);
             
             
-            List<GuildModel> recommendGuildModelList = recommendGuildDataList.GetRecommendGuildModelList(applyingGuildModel);
+            List<GuildModel> recommendGuildModelList = extension.GetRecommendGuildModelList(recommendGuildDataList, applyingGuildModel);
             callback(Model.Guild.GuildSearchModelFactory.Instance.Create(recommendGuildModelList, applyingGuildModel));
         }
         
@@ -166,7 +166,7 @@ namespace Alice.Controller.Guild
                 if (isAutoAccept)
                 {
                     SingletonMonoBehaviour<LocalPushManager>.Instance.RemoveGvgBattleStartTimeLocalNotifications();
-                    this.TransitionToGuildTopSceneAsOwnGuild();
+                    extension.TransitionToGuildTopSceneAsOwnGuild();
                 }
                 else
                 {
@@ -195,7 +195,7 @@ namespace Alice.Controller.Guild
         
         public void OnClickGuildInformationButton(int guildDataId)
         {
-            this.TransitionToGuildTopScene(guildDataId);
+            extension.TransitionToGuildTopScene(guildDataId);
         }
 
         public void OnPagerPrevArrowClicked()

@@ -81,7 +81,7 @@ namespace Alice.Controller.Guild
             // not shown here.
             if (ownGuildModel.GuildDataModel.GuildDataId != guildModel.GuildDataModel.GuildDataId)
             {
-                this.TransitionToGuildTopScene(guildModel.GuildDataModel.GuildDataId);
+                extension.TransitionToGuildTopScene(guildModel.GuildDataModel.GuildDataId);
                 yield break;
             }
 

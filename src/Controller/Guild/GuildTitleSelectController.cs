@@ -77,7 +77,7 @@ namespace Alice.Controller.Guild
             // list is still requested and the view is still built afterwards.
             if (ownGuildModel.IsOwnGuild && !ownGuildModel.IsAffiliation)
             {
-                this.TransitionToNotAffiliationScene();
+                extension.TransitionToNotAffiliationScene();
             }
 
             var guildTitleModelList = new List<GuildTitleModel>();

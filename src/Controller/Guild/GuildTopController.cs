@@ -89,7 +89,7 @@ namespace Alice.Controller.Guild
             // If no guild exists, transition to MyPage
             if (guildTopModel.GuildModel.Exists == false && guildTopModel.MiniTutorialModel.HasGuildReleased == false)
             {
-                TransitionToMyPageScene();
+                extension.TransitionToMyPageScene();
                 yield break;
             }
             // The banner is set before the not-affiliated redirect, so it is set up even on that
@@ -98,7 +98,7 @@ namespace Alice.Controller.Guild
 
             if (!guildTopModel.GuildModel.Exists)
             {
-                TransitionToNotAffiliationScene();
+                extension.TransitionToNotAffiliationScene();
                 yield break;
             }
 
@@ -157,7 +157,7 @@ namespace Alice.Controller.Guild
         public override void OnTransitionSceneBackStart(bool isAdditive)
         {
             // Back to MyPage in this scene
-            TransitionToMyPageScene();
+            extension.TransitionToMyPageScene();
         }
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace Alice.Controller.Guild
             // User
             var hasFinishedGetUserModel = false;
             UserModel ownUserModel = null;
-            this.GetUserModel((model) => {
+            extension.GetUserModel((model) => {
                 ownUserModel = model;
                 hasFinishedGetUserModel = true;
             });
@@ -294,32 +294,32 @@ namespace Alice.Controller.Guild
         /// </summary>
         public void OnClickGuildConfigurationButton()
         {
-            this.TransitionToGuildConfigurationScene(guildTopModel.GuildModel);
+            extension.TransitionToGuildConfigurationScene(guildTopModel.GuildModel);
         }
 
         public void OnClickGuildTacticsDescriptionButton()
         {
-            this.TransitionToTacticsDescriptionScene(guildTopModel.GuildModel);
+            extension.TransitionToTacticsDescriptionScene(guildTopModel.GuildModel);
         }
 
         public void OnClickJoinInformationButton()
         {
-            this.TransitionToJoinInformationScene(guildTopModel.GuildModel);
+            extension.TransitionToJoinInformationScene(guildTopModel.GuildModel);
         }
 
         public void OnClickGuildTitleHistoryButton()
         {
-            this.TransitionToGuildTitleHistoryScene(guildTopModel.GuildModel);
+            extension.TransitionToGuildTitleHistoryScene(guildTopModel.GuildModel);
         }
 
         public void OnClickGetGuildMemberList()
         {
-            this.TransitionToGuildMemberListScene(guildTopModel.GuildModel);
+            extension.TransitionToGuildMemberListScene(guildTopModel.GuildModel);
         }
 
         public void OnClickShowTutorialMovieList()
         {
-            this.TransitionToGuildTutorialMovieListScene();
+            extension.TransitionToGuildTutorialMovieListScene();
         }
 
         /// <summary>
@@ -338,7 +338,7 @@ namespace Alice.Controller.Guild
             var gvgTimeTypeArray = guildTopModel.GuildUserConfigModel.ConvertIsRearguardHopeToGvgTimeTypeArray(isRearguardHope);
             // A non-empty message means validation failed; it is shown in the popup and the
             // request is not sent. An empty message clears the popup's error.
-            var invitationActionMessage = this.ValidateInvitationActionArray(invitationActionTypeArray, isInvitationSearch);
+            var invitationActionMessage = extension.ValidateInvitationActionArray(invitationActionTypeArray, isInvitationSearch);
             popupView.OnShowErrorMessageActionTypeArray(invitationActionMessage);
             if (!string.IsNullOrEmpty(invitationActionMessage))
             {
@@ -380,7 +380,7 @@ namespace Alice.Controller.Guild
                 if (isAutoAccept)
                 {
                     RenvaNix.Core.Common.SingletonMonoBehaviour<LocalPushManager>.Instance.RemoveGvgBattleStartTimeLocalNotifications();
-                    this.TransitionToGuildTopSceneAsOwnGuild();
+                    extension.TransitionToGuildTopSceneAsOwnGuild();
                 }
                 else
                 {

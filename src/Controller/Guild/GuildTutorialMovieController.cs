@@ -56,7 +56,7 @@ namespace Alice.Controller.Guild
                 case MoviePattern.GvGTutorialMovie3:
                 case MoviePattern.GvGTutorialMovie4:
                     var isFinishResourceFile = false;
-                    this.StartCoroutine(Aries.Common.SingletonMonoBehaviour<Manager.Common.ResourceFileDownloadManager>.Instance.DownloadMovieResourceFileByPattern(tutorialMoviePattern, () =>
+                    this.StartCoroutine(RenvaNix.Core.Common.SingletonMonoBehaviour<Manager.Common.ResourceFileDownloadManager>.Instance.DownloadMovieResourceFileByPattern(tutorialMoviePattern, () =>
                     {
                         isFinishResourceFile = true;
                     }));

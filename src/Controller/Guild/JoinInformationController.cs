@@ -86,7 +86,7 @@ namespace Alice.Controller.Guild
 
             if (initialGuildModel == null)
             {
-                TransitionToGuildTopSceneAsOwnGuild();
+                extension.TransitionToGuildTopSceneAsOwnGuild();
 
                 yield break;
             }
@@ -108,7 +108,7 @@ namespace Alice.Controller.Guild
 
             if (isError)
             {
-                TransitionToGuildTopSceneAsOwnGuild();
+                extension.TransitionToGuildTopSceneAsOwnGuild();
 
                 yield break;
             }

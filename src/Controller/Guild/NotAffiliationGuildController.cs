@@ -65,7 +65,7 @@ namespace Alice.Controller.Guild
             // 自身が既に参加ギルド持ちの場合はギルドTOPに遷移する
             if (guildModel.IsAffiliation)
             {
-                TransitionToGuildTopSceneAsOwnGuild();
+                extension.TransitionToGuildTopSceneAsOwnGuild();
 
                 yield break;
             }
@@ -74,7 +74,7 @@ namespace Alice.Controller.Guild
             // A user with no guild record who has not unlocked guilds yet is sent back to My Page.
             if ( !guildModel.Exists && !miniTutorialModel.HasGuildReleased )
             {
-                TransitionToMyPageScene();
+                extension.TransitionToMyPageScene();
                 yield break;
             }
 
@@ -110,7 +110,7 @@ namespace Alice.Controller.Guild
         /// </summary>
         public override void OnTransitionSceneBackStart(bool isAdditive)
         {
-            TransitionToMyPageScene();
+            extension.TransitionToMyPageScene();
         }
 
         #endregion
@@ -119,7 +119,7 @@ namespace Alice.Controller.Guild
         {
             bool hasFinishedGetUserModel = false;
             UserModel ownUserModel = null;
-            GetUserModel((model) =>
+            extension.GetUserModel((model) =>
                          {
                              ownUserModel = model;
                              hasFinishedGetUserModel = true;
@@ -143,7 +143,7 @@ namespace Alice.Controller.Guild
             
             yield return new WaitUntil (() => hasFinishedGetUserModel && hasFinishedGetRecommendList && hasFinishedGetJoinRequest);
 
-            List<GuildModel> recommendGuildModelList = GetRecommendGuildModelList(recommendGuildDataList, applyingGuildModel);
+            List<GuildModel> recommendGuildModelList = extension.GetRecommendGuildModelList(recommendGuildDataList, applyingGuildModel);
 
             callback(AriesSingleton<NotAffiliationGuildModelFactory>.Instance.Create(ownUserModel, recommendGuildModelList, applyingGuildModel));
         }
@@ -175,10 +175,10 @@ namespace Alice.Controller.Guild
         {
             // Both fields are checked and their messages shown before returning, so the user sees
             // every error at once; an empty message clears the previous one.
-            string guildNameErrorMessage = ValidateGuildName(guildName);
+            string guildNameErrorMessage = extension.ValidateGuildName(guildName);
             popupView.OnOpenGuildNameCheckErrorMessage(guildNameErrorMessage);
 
-            string subscriptionCommentErrorMessage = ValidateGuildDescription(subscriptionComment);
+            string subscriptionCommentErrorMessage = extension.ValidateGuildDescription(subscriptionComment);
             popupView.OnOpenGuildCommentCheckErrorMessage(subscriptionCommentErrorMessage);
 
             if (!string.IsNullOrEmpty(guildNameErrorMessage) || !string.IsNullOrEmpty(subscriptionCommentErrorMessage))
@@ -190,7 +190,7 @@ namespace Alice.Controller.Guild
                                                 {
                                                     Action callback = () =>
                                                                       {
-                                                                          TransitionToGuildTopSceneAsOwnGuild();
+                                                                          extension.TransitionToGuildTopSceneAsOwnGuild();
                                                                       };
 
                                                     api.ExecCreateGuild(guildName, subscriptionComment, popupView, callback);
@@ -220,7 +220,7 @@ namespace Alice.Controller.Guild
                 if (isAutoAccept)
                 {
                     SingletonMonoBehaviour<LocalPushManager>.Instance.RemoveGvgBattleStartTimeLocalNotifications();
-                    TransitionToGuildTopSceneAsOwnGuild();
+                    extension.TransitionToGuildTopSceneAsOwnGuild();
                 }
                 else
                 {
@@ -247,7 +247,7 @@ namespace Alice.Controller.Guild
 
         public void OnClickGuildInformationButton(int guildDataId)
         {
-            TransitionToGuildTopScene(guildDataId);
+            extension.TransitionToGuildTopScene(guildDataId);
         }
 
         public void OnClickSetGuildUserConfigButton(bool isRearguardHope, bool isInvitationSearch, int invitationGvgJoinType, int invitationGuildRankType, int[] invitationActionTypeArray, bool isVanguardChangeReject, BaseGuildUserConfigurationPopupParts popupView)
@@ -256,7 +256,7 @@ namespace Alice.Controller.Guild
             // server expects.
             int[] gvgTimeTypeArray = notAffiliationGuildModel.GuildUserConfigModel.ConvertIsRearguardHopeToGvgTimeTypeArray(isRearguardHope);
 
-            string invitationActionArrayErrorMessage = ValidateInvitationActionArray(invitationActionTypeArray, isInvitationSearch);
+            string invitationActionArrayErrorMessage = extension.ValidateInvitationActionArray(invitationActionTypeArray, isInvitationSearch);
             popupView.OnShowErrorMessageActionTypeArray(invitationActionArrayErrorMessage);
 
             // No request is sent while the action type selection is invalid for the chosen

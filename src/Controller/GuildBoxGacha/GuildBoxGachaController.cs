@@ -34,7 +34,7 @@ namespace Alice.Controller.GuildBoxGacha
     /// </summary>
     public class GuildBoxGachaController : BaseController, ISwipeSurfaceEventHandler, IGuildBoxGachaEventHandler, ICardViewClickEventHandler, ICardViewPressEventHandler
     {
-        [SerializeField] private GachaTransitionView gachaTransitionView;
+        [SerializeField] private Alice.View.GuildBoxGacha.GachaTransitionView gachaTransitionView;
         [SerializeField] private Animator sceneFadeAnimator;
         [SerializeField] private GameObject gachaMovieBackGround;
         [SerializeField] private CriManaMovieControllerForUI gachaMovieImage;
@@ -48,7 +48,7 @@ namespace Alice.Controller.GuildBoxGacha
         private GetGuildBoxGachaRewardDataRes gachaRewardDataRes;
         private GetGuildBoxGachaExecRes gachaExecRes;
         private GuildBoxGachaSSConfirmPopUpView.GetCardType type;
-        private GachaPickupView.GachaPickupType pickupType;
+        private Alice.View.GuildBoxGacha.GachaPickupView.GachaPickupType pickupType;
         private GetGuildBoxUpdateTempPresentRes tempPresentRes;
         private IEnumerable<CardStoryMstModel> cardStoryMstModelList;
 
@@ -290,7 +290,7 @@ namespace Alice.Controller.GuildBoxGacha
             // the timer stays stopped.
             switch (this.pickupType)
             {
-                case GachaPickupView.GachaPickupType.Card:
+                case Alice.View.GuildBoxGacha.GachaPickupView.GachaPickupType.Card:
                     CardModel cardModel = CardModelRepository.Instance.GetCardModel(this.gachaTransitionView.GachaMainPageView.CurrentCardMstId);
                     CardDetailPopupView.InitialData initialData = new CardDetailPopupView.InitialData(cardModel, CardDetailPopupView.CardDetailType.Gacha, null, null);
                     base.OnShowPopup("GuildBoxGachaCardDetailPopup", initialData, null);

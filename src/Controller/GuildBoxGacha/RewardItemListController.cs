@@ -25,6 +25,7 @@ using UnityEngine;
 using RenvaNix.Core.Common;
 using RenvaNix.Net.Http.Base;
 using RenvaNix.Util;
+using Alice.Config;
 
 namespace Alice.Controller.GuildBoxGacha
 { 

@@ -189,7 +189,7 @@ namespace Alice.Controller.GvgEvent
                     gvgTimeType = topGvgTimeType;
                     break;
                 case GvgEventRankingTypeEnum.Self:
-                    if (gvgEventTopModel.EntryStatus == GvgEventEntryStatusEnum.Unable)
+                    if (gvgEventTopModel.EntryStatus == GvgEventEntryStatus.NotEntry)
                     {
                         // Guilds that cannot enter get a null result here, and the view is handed
                         // null.

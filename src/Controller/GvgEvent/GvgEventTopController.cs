@@ -90,7 +90,7 @@ namespace Alice.Controller.GvgEvent
                 gvgEventTopModel = model;
 
                 // When the event is out of period, go to the guild top screen.
-                if (gvgEventTopModel.EventStateType == EventStateType.Out)
+                if (gvgEventTopModel.EventStateType == GvgEventStateType.None)
                 {
                     OnHeaderGuildButtonClicked();
                     return;

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Alice.Config;
-using Alice.Config.AppDefine;
+using static Alice.Config.AppDefine;
 using Alice.Config.Guild;
 using Alice.ControllerExtension.Guild;
 using Alice.Controller.Card;
@@ -111,7 +111,7 @@ namespace Alice.Controller.GvgOutBattle
 							// This controller's InitialData is handed to the movie scene so the
 							// result screen can be rebuilt with the same gvgDataId afterwards.
 							initData.initialDataObj = this.initialData;
-							base.OnTransitionSceneStart<TutorialMovieController>(SceneType.TutorialMovie.ToString(), initData, null, this.TransitionTime);
+							base.OnTransitionSceneStart<TutorialMovieController>(SceneType.TutorialMovie.ToString(), initData, null, TransitionTime);
 						}
 					}
 
@@ -158,7 +158,7 @@ namespace Alice.Controller.GvgOutBattle
 		{
 			//バトル履歴画面へ遷移
 			var initData = new GvgHistoryController.InitialData(gvgDataId);
-			OnTransitionSceneStart<GvgHistoryController>(SceneType.GvgHistory.ToString(), initData, null, this.TransitionTime);
+			OnTransitionSceneStart<GvgHistoryController>(SceneType.GvgHistory.ToString(), initData, null, TransitionTime);
 		}
 
 		public void OnGvgRewardButtonClicked()

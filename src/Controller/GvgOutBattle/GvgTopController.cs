@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Alice.Config;
-using Alice.Config.AppDefine;
+using static Alice.Config.AppDefine;
 using Alice.Controller.GvgResult;
 using Alice.ControllerExtension.Guild;
 using Alice.Data.GvgOutBattle;
@@ -186,14 +186,14 @@ namespace Alice.Controller.GvgOutBattle
 			{
 				//バトル結果画面へ遷移
 				var initData = new GvgResultController.InitialData(gvgDataId,true);
-				OnTransitionSceneStart<GvgResultController>(SceneType.GvgResult.ToString(), initData, null, this.TransitionTime);
+				OnTransitionSceneStart<GvgResultController>(SceneType.GvgResult.ToString(), initData, null, TransitionTime);
 			}
 		}
 
 		public void OnGvgRewardMstListButtonClicked(int guildRank)
 		{
 			var rewardListControllerInitData = new GvgRewardListController.InitialData(guildRank);
-			OnTransitionSceneStart<GvgRewardListController>(SceneType.GvgRewardList.ToString(), rewardListControllerInitData, null, this.TransitionTime);
+			OnTransitionSceneStart<GvgRewardListController>(SceneType.GvgRewardList.ToString(), rewardListControllerInitData, null, TransitionTime);
 		}
 
 		public void OnHowToPlayButtonClicked()

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Alice.Config;
+using static Alice.Config.AppDefine;
 using Alice.Config.Guild;
 using Alice.Controller.Card;
 using Alice.Data.GvgOutBattle;
@@ -136,7 +137,7 @@ namespace Alice.Controller.GvgResult
 				};
 
 				//スペシャルトレーニングに遷移させるために、ScenePushを使用する
-				OnAliveTransitionSceneStart<CardDetailController>(SceneType.CardDetail.ToString(), initialData, this.TransitionTime);
+				OnAliveTransitionSceneStart<CardDetailController>(SceneType.CardDetail.ToString(), initialData, TransitionTime);
 			}
 			else 
 			{

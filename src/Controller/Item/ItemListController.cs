@@ -17,6 +17,7 @@ using UnityEngine;
 using Alice.Controller.Common;
 using UnityEngine.EventSystems;
 using Alice.EventHandler.Item;
+using RenvaNix.Core.Common;
 
 namespace Alice.Controller.Item
 {

@@ -27,7 +27,7 @@ namespace Alice.Controller.Item
 		[SerializeField]
 		private Button UnloadAssetFalseButton;
 
-		private AssetBundle bundle;
+		private UnityEngine.AssetBundle bundle;
 
 		private void Start()
 		{

@@ -26,6 +26,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using RenvaNix.Core.Common;
 using RenvaNix.Manager.Sound;
+using Alice.Config;
 
 namespace Alice.Controller.LimitBreak
 {

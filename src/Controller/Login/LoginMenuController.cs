@@ -1523,7 +1523,7 @@ namespace Alice.Controller.Login
 
         public void OnCacheClearButtonClick()
         {
-            OnShowPopup<CacheClearPopupView.InitData>(cacheClearPopupName);
+            OnShowPopup<CacheClearPopupView.InitData>(cacheClearPopupName, null);
         }
 
         public void OnCacheClearConfirmButtonClick(CacheClearPopupView popupView)
@@ -1556,7 +1556,7 @@ namespace Alice.Controller.Login
         {
             OnHidePopup(view, () =>
             {
-                OnShowPopup<TransferInputPopupParts.InitialData>(TransferInputPopupName);
+                OnShowPopup<TransferInputPopupParts.InitialData>(TransferInputPopupName, null);
             });
         }
 

@@ -28,6 +28,7 @@ using UnityEngine.EventSystems;
 using RenvaNix.Config;
 using RenvaNix.Core;
 using RenvaNix.Repository;
+using RenvaNix.Core.Common;
 
 namespace Alice.Controller.MedalTrade
 {
@@ -141,7 +142,7 @@ namespace Alice.Controller.MedalTrade
                 }
         }
 
-        public override void Initialize(BaseController.BaseInitialData data)
+        public override void Initialize(Common.BaseController.BaseInitialData data)
         {
             var initialData = data as InitialData;
             if (initialData == null)

@@ -1,7 +1,7 @@
 namespace Alice.Controller.MyPage
 {
     using Alice.Config;
-    using Alice.Config.AppDefine;
+    using static Alice.Config.AppDefine;
     using Alice.Controller.Bbs;
     using Alice.Controller.Common;
     using Alice.Controller.Gacha;
@@ -122,7 +122,7 @@ namespace Alice.Controller.MyPage
             if (stampAnimators != null)
             {
                 UnityEngine.Animator[] animators = stampAnimators;
-                IEnumerableExtension.ForEach<UnityEngine.GameObject>(Enumerable.Select<UnityEngine.Animator, UnityEngine.GameObject>(animators, (UnityEngine.Animator x) => x.gameObject), delegate (UnityEngine.GameObject x) {
+                ObjectExtension.ForEach<UnityEngine.GameObject>(Enumerable.Select<UnityEngine.Animator, UnityEngine.GameObject>(animators, (UnityEngine.Animator x) => x.gameObject), delegate (UnityEngine.GameObject x) {
                     SetAnimationExitCallBack(x, "Now", delegate { });
                 });
             }
@@ -583,7 +583,7 @@ namespace Alice.Controller.MyPage
 
             // If a movie plays, this coroutine stops here. Its callback reloads the home screen
             // with MyPageTutorialType.None, so the remaining steps run in that new instance.
-            if (Aries.Common.SingletonMonoBehaviour<MovieResourceManager>.Instance.CheckPlayMovie(MovieResourceType.afterloginBonus, 0, transitionToMyPage))
+            if (RenvaNix.Core.Common.SingletonMonoBehaviour<MovieResourceManager>.Instance.CheckPlayMovie(MovieResourceType.afterloginBonus, 0, transitionToMyPage))
             {
                 yield break;
             }
@@ -695,7 +695,7 @@ namespace Alice.Controller.MyPage
         /// </summary>
         private IEnumerator SetLoginBonus()
         {
-            if (CollectionUtil.IsNullOrEmpty<LoginBonusDataModel>(this.loginBonusJoinedDataList) && CollectionUtil.IsNullOrEmpty<LoginBonusDataModel>(this.loginBonusIndepentDataList))
+            if (CollectionUtil.IsNullOrEmpty(this.loginBonusJoinedDataList) && CollectionUtil.IsNullOrEmpty(this.loginBonusIndepentDataList))
             {
                 this.loginBonusData = null;
 
@@ -847,7 +847,7 @@ namespace Alice.Controller.MyPage
                 }
                 AriesCoroutine.Process(SingletonMonoBehaviour<HeaderCanvas>.Instance.ExecuteGuildButtonTapAnime(), delegate {
                     SingletonMonoBehaviour<EventMaskCanvas>.Instance.Hide(MaskType.Scene);
-                    this.StartCoroutine(Aries.Common.SingletonMonoBehaviour<ResourceFileDownloadManager>.Instance.DownloadResourceFileList(Aries.Common.SingletonMonoBehaviour<ResourceFileDownloadManager>.Instance.gvgResourceList, delegate {
+                    this.StartCoroutine(RenvaNix.Core.Common.SingletonMonoBehaviour<ResourceFileDownloadManager>.Instance.DownloadResourceFileList(RenvaNix.Core.Common.SingletonMonoBehaviour<ResourceFileDownloadManager>.Instance.gvgResourceList, delegate {
                         this.isMiniTutorialFinished = true;
                     }));
                 });

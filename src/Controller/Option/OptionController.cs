@@ -1,4 +1,4 @@
-using Alice.Config.AppDefine;
+using static Alice.Config.AppDefine;
 using Alice.EventHandler.Common;
 using Alice.EventHandler.Option;
 using Alice.Net.Http.Chat;

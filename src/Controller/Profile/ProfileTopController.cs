@@ -287,14 +287,14 @@ namespace Alice.Controller.Profile
             // 空白文字除去
             str = Regex.Replace(str, "\\s|<.*?>", string.Empty);
 
-            Aries.GameLib.KeywordFilter.Filter(str, delegate(KeywordFilter.Result result)
+            Aries.GameLib.KeywordFilter.Filter(str, delegate(QuaviNex.KeywordFilter.Result result)
             {
                 switch (result)
                 {
                     // BLACK and ERROR both block the update, so a failing filter call never lets
                     // text through; every other result counts as a pass.
-                    case KeywordFilter.Result.BLACK:
-                    case KeywordFilter.Result.ERROR:
+                    case QuaviNex.KeywordFilter.Result.BLACK:
+                    case QuaviNex.KeywordFilter.Result.ERROR:
                         OnShowPopup<GeneralPopupView.InitData>(CommonOKPopupName, new GeneralPopupView.InitData("由於含有不適當的文字，無法輸入。"));
                         break;
                     default:

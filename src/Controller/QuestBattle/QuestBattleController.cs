@@ -33,7 +33,7 @@ using Alice.Net.Http.QuestBattle;
 using Alice.Net.Socket.QuestBattle;
 using Alice.Net.Socket.QuestBattle.Request;
 using Alice.Net.Socket.QuestBattle.Response;
-using Alice.View.WebView.WebViewPopupParts;
+using static Alice.View.WebView.WebViewPopupParts;
 using Alice.View.Chat;
 using Alice.View.QuestBattle;
 using Alice.View.Character;

@@ -17,6 +17,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
+using RenvaNix.Core.Common;
 
 namespace Alice.Controller.QuestOutBattle
 {
@@ -137,7 +138,7 @@ namespace Alice.Controller.QuestOutBattle
             {
                 // When the movie is accepted, it reloads this scene once it finishes. The reloaded
                 // scene decides again which follow-up to show.
-                System.Action callback = () => this.TransitionToQuestAreaMenuScene();
+                System.Action callback = () => extension.TransitionToQuestAreaMenuScene();
                 var canPlayIntroductionMovie = SingletonMonoBehaviour<MovieResourceManager>.Instance.CheckPlayMovie(MovieResourceType.questIntroductionMovie, questMapMstId, callback);
                 // If CheckPlayMovie returns false, the movie did not start, so the lower-priority
                 // steps still get their turn.
@@ -149,7 +150,7 @@ namespace Alice.Controller.QuestOutBattle
 
             if (questAreaMenuModel.DoNoticeMovie)
             {
-                System.Action callback = () => this.TransitionToQuestAreaMenuScene();
+                System.Action callback = () => extension.TransitionToQuestAreaMenuScene();
                 var canPlayNoticeMovie = SingletonMonoBehaviour<MovieResourceManager>.Instance.CheckPlayMovie(MovieResourceType.questNoticeMovie, questMapMstId, callback);
                 if (canPlayNoticeMovie)
                 {
@@ -201,7 +202,7 @@ namespace Alice.Controller.QuestOutBattle
         {
             var hasFinishedGetUserModel = false;
             UserModel userModel = null;
-            this.GetUserModel((model) =>
+            extension.GetUserModel((model) =>
             {
                 userModel = model;
                 hasFinishedGetUserModel = true;
@@ -212,7 +213,7 @@ namespace Alice.Controller.QuestOutBattle
             List<QuestAreaDataModel> questAreaDataModelList = new List<QuestAreaDataModel>();
             QuestAreaMovieDataModel questAreaMovieDataModel = null;
 
-            this.GetAreaDataModelList(questMapMstId, (canHard, eForceAreaRelease,  list, qAreaMovieDataModel) =>
+            extension.GetAreaDataModelList(questMapMstId, (canHard, eForceAreaRelease,  list, qAreaMovieDataModel) =>
             {
                 questAreaDataModelList = list;
                 canHardMode = canHard;
@@ -234,7 +235,7 @@ namespace Alice.Controller.QuestOutBattle
             // saved progress records that group locally.
             if (aliceQuestMapMstModel.MapGroup > userGameProgressModel.QuestMapGroupType)
             {
-                this.SetLocalMapGroupType(aliceQuestMapMstModel.MapGroup);
+                extension.SetLocalMapGroupType(aliceQuestMapMstModel.MapGroup);
             }
             callback(AriesSingleton<QuestAreaMenuModelFactory>.Instance.Create(questMapMstId, canHardMode, enableForceAreaRelease, questAreaModelList, questAreaMovieDataModel, characterModelList, userModel));
         }
@@ -333,7 +334,7 @@ namespace Alice.Controller.QuestOutBattle
             switch (type)
             {
                 case QuestSelectMenuButton.Type.Library:
-                    this.TransitionToQuestLibraryMenuScene();
+                    extension.TransitionToQuestLibraryMenuScene();
                     break;
             }
         }
@@ -360,7 +361,7 @@ namespace Alice.Controller.QuestOutBattle
             // The character order number is stored before the transition so the stage menu and
             // later returns can restore the selection.
             AriesSingleton<QuestUserStoredDataModelRepository>.Instance.SetLastCharacterOrderNo(characterOrderNo);
-            this.TransitionToQuestStageMenuSceneFromArea(questAreaMstId);
+            extension.TransitionToQuestStageMenuSceneFromArea(questAreaMstId);
         }
 
         public void OnClickCharacterShowPopup(int characterUniqueId, Sprite characterSprite)
@@ -389,12 +390,12 @@ namespace Alice.Controller.QuestOutBattle
 
         public void OnClickQuestNoticeMovieButton()
         {
-            StartCoroutine(PlayMovieByPattern(MoviePattern.QuestResultReal0410Movie, () => this.TransitionToQuestAreaMenuScene()));
+            StartCoroutine(PlayMovieByPattern(MoviePattern.QuestResultReal0410Movie, () => extension.TransitionToQuestAreaMenuScene()));
         }
 
         public void OnClickQuestIntroductionMovieButton()
         {
-            StartCoroutine(PlayMovieByPattern(MoviePattern.QuestRealIntroductionMovie, () => this.TransitionToQuestAreaMenuScene()));
+            StartCoroutine(PlayMovieByPattern(MoviePattern.QuestRealIntroductionMovie, () => extension.TransitionToQuestAreaMenuScene()));
         }
 
         public void OnFinishNewRelease(QuestAreaMenuEffectViewType viewType)
@@ -406,7 +407,7 @@ namespace Alice.Controller.QuestOutBattle
                 case QuestAreaMenuEffectViewType.Chapter:
                     break;
                 case QuestAreaMenuEffectViewType.Story:
-                    this.TransitionToQuestLibraryMenuSceneWithReleseEffect(GetLocalAliceQuestMapMstModel().QuestMapMstId);
+                    extension.TransitionToQuestLibraryMenuSceneWithReleseEffect(GetLocalAliceQuestMapMstModel().QuestMapMstId);
                     break;
                 default:
                     break;
@@ -421,7 +422,7 @@ namespace Alice.Controller.QuestOutBattle
             // menu instead, so the user is not sent back into a finished flow.
             if (sceneKey == AppDefine.SceneType.QuestResult.ToString() || sceneKey == AppDefine.SceneType.QuestStageMenu.ToString())
             {
-                this.TransitionToQuestMenuScene();
+                extension.TransitionToQuestMenuScene();
                 return;
             }
             base.OnTransitionSceneBackStart(isAdditive);

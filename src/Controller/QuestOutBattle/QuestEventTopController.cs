@@ -96,13 +96,13 @@ namespace Alice.Controller.QuestOutBattle
         /// </summary>
         public override void OnTransitionSceneBackStart(bool isAdditive)
         {
-            this.TransitionToQuestMenuScene();
+            extension.TransitionToQuestMenuScene();
         }
 
         public void OnClickQuestEventSelectButton(QuestEventAreaModel questEventAreaModel)
         {
             EventMaskCanvas.Instance.Show(MaskType.Scene, TipsMstModel.TipsType.Quest);
-            this.TransitionToQuestStageMenuSceneFromEvent(questEventAreaModel.AliceQuestAreaMstModel.QuestAreaMstId);
+            extension.TransitionToQuestStageMenuSceneFromEvent(questEventAreaModel.AliceQuestAreaMstModel.QuestAreaMstId);
         }
     }
 }

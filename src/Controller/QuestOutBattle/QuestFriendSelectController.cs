@@ -144,7 +144,7 @@ namespace Alice.Controller.QuestOutBattle
             // The selection is saved locally before leaving, so the unit setup scene can read it.
             questFriendSelectModel.UpdateLocalData();
 
-            this.TransitionToQuestSetUnitInfoScene();
+            extension.TransitionToQuestSetUnitInfoScene();
 
 
         }

@@ -81,7 +81,7 @@ namespace Alice.Controller.QuestOutBattle{
 
 		// 前後シーン遷移を通して初期データを受け取るための変数
 		int initialQuestStageMstId = 0;
-		QuestStartType initialQuestStartType = QuestStartType.Incorrect;
+		QuestStartType initialQuestStartType = QuestStartType.None;
 		int initialBattleNum = 0;
 		int initialQuestDataId = 0;
 		bool initialIsEventQuest = false;
@@ -132,7 +132,7 @@ namespace Alice.Controller.QuestOutBattle{
 				SelectedData.QuestStageMstId : this.initialQuestStageMstId;
 			// Incorrect marks a start type that was never set, so creating a new battle is the
 			// default.
-			QuestStartType questStartType = this.initialQuestStartType == QuestStartType.Incorrect 
+			QuestStartType questStartType = this.initialQuestStartType == QuestStartType.None 
 				? QuestStartType.CreateBattle : this.initialQuestStartType;
 			int battleNum = this.initialBattleNum;
 			int questDataId = this.initialQuestDataId;

@@ -166,7 +166,7 @@ namespace Alice.Controller.QuestOutBattle
             var questJoinStageDataModel = questUnitTopModel.GetQuestJoinStageModelByQuestDataId(questDataId).QuestJoinStageDataModel;
             AriesSingleton<QuestUserStoredDataModelRepository>.Instance.SetQuestStageMstId(questJoinStageDataModel.QuestStageMstId);
             AriesSingleton<QuestUserStoredDataModelRepository>.Instance.SetQuestAreaMstId(questJoinStageDataModel.QuestAreaMstId);
-            this.TransitionToQuestUnitStandBySceneAsJoinBattle(questJoinStageDataModel.QuestStageMstId, questJoinStageDataModel.BattleNum, questJoinStageDataModel.QuestDataId);
+            extension.TransitionToQuestUnitStandBySceneAsJoinBattle(questJoinStageDataModel.QuestStageMstId, questJoinStageDataModel.BattleNum, questJoinStageDataModel.QuestDataId);
         }
 
         public void OnClickTabButton(QuestUnitTopModel.TabType tabType)
@@ -216,7 +216,7 @@ namespace Alice.Controller.QuestOutBattle
             var sceneName = GetBackScene();
             if (sceneName == AppDefine.SceneType.QuestResult.ToString())
             {
-                this.TransitionToQuestMenuScene();
+                extension.TransitionToQuestMenuScene();
             }
             else
             {

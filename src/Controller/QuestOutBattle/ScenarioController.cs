@@ -332,7 +332,7 @@ namespace Alice.Controller.QuestOutBattle
                     {
                         // A new battle is created from this stage and deck once the last
                         // pre-battle part has played.
-                        this.TransitionToQuestSceneAsCreateBattle(questStageMstId, deckDataId, isCreatedByReplay: false);
+                        extension.TransitionToQuestSceneAsCreateBattle(questStageMstId, deckDataId, isEventQuest: false);
                     }
                     break;
 
@@ -345,7 +345,7 @@ namespace Alice.Controller.QuestOutBattle
                     }
                     else
                     {
-                        this.TransitionToQuestResultScene(questDataId, questStageMstId);
+                        extension.TransitionToQuestResultScene(questDataId, questStageMstId);
                     }
                     break;
 
@@ -392,7 +392,7 @@ namespace Alice.Controller.QuestOutBattle
             initialData.storyIndex = this.storyIndex;
 
             OnTransitionSceneStart<Alice.Controller.Museum.MuseumMainStoryController>(AppDefine.SceneType.MuseumMainStory.ToString(), initialData,
-                onComplete: null, duration: TransitionTime
+                callback: null, time: TransitionTime
             );
         }
 
@@ -429,7 +429,7 @@ namespace Alice.Controller.QuestOutBattle
             };
 
             OnTransitionSceneStart<Manager.QuestBattle.QuestTutorialController>(AppDefine.SceneType.QuestTutorialController.ToString(), initData,
-                onComplete: null, duration: TransitionTime
+                callback: null, time: TransitionTime
             );
         }
 
@@ -475,7 +475,7 @@ namespace Alice.Controller.QuestOutBattle
                         museumListIndex: this.museumListIndex);
 
                     BaseController.Instance.OnTransitionSceneStart<Controller.QuestOutBattle.ScenarioController>(AppDefine.SceneType.Scenario.ToString(), preData,
-                        onComplete: null, duration: TransitionTime
+                        callback: null, time: TransitionTime
                     );
                     break;
 
@@ -490,7 +490,7 @@ namespace Alice.Controller.QuestOutBattle
                         museumListIndex: this.museumListIndex);
 
                     BaseController.Instance.OnTransitionSceneStart<Controller.Poem.PoemController>(AppDefine.SceneType.Poem.ToString(), initialData,
-                        onComplete: null, duration: TransitionTime
+                        callback: null, time: TransitionTime
                     );
                     break;
 

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Alice.Config;
-using Alice.Config.AppDefine;
+using static Alice.Config.AppDefine;
 using Alice.Controller.Character;
 using Alice.Controller.Common;
 using Alice.Controller.Menu;

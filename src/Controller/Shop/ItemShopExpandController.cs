@@ -69,7 +69,7 @@ namespace Alice.Controller.Shop
 			{
 				// A null or empty card list yields all-zero counts rather than throwing, so the
 				// view still renders with zero held items.
-				if (CollectionUtil.IsNullOrEmpty<Alice.Model.Card.CardModel>(cardModelList))
+				if (CollectionUtil.IsNullOrEmpty(cardModelList))
 				{
 					this.weaponCardNum = 0;
 					this.protectorCardNum = 0;

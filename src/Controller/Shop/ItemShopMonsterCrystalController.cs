@@ -25,6 +25,7 @@ using Aries.Model.MsgBox;
 using Aries.Purchase;
 using QuaviNex;
 using UnityEngine;
+using RenvaNix.Core.Common;
 
 namespace Alice.Controller.Shop
 {

@@ -1,5 +1,5 @@
 using Alice.Config;
-using Alice.Config.AppDefine;
+using static Alice.Config.AppDefine;
 using Alice.Controller.Multiple;
 using Alice.Data.SaveData;
 using Alice.EventHandler.Common;

@@ -1,6 +1,6 @@
 using System.Collections;
 using UnityEngine;
-using Alice.Config.AppDefine;
+using static Alice.Config.AppDefine;
 using System;
 using Aries.Common;
 using Alice.Config;

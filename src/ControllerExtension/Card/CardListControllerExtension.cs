@@ -45,14 +45,14 @@ namespace Alice.ControllerExtension.Card
             };
             // The result is always a new list, so the caller's list keeps its order.
             List<CardModel> cardModelListCopy = null;
-            if(cardListExtensionModel.sortingOrderType == (int)CardListExtensionModel.SortingOrderType.ASC){
+            if(cardListExtensionModel.sortingOrderType == (int)CardOrderType.Ascending){
                 cardModelListCopy = cardModelList.OrderBy(
                     comparerKeyList.ElementAt(cardListExtensionModel.sortingType)
                 ).ThenBy(
                     comparerKeyList.ElementAt(0)
                 ).ToList();
             }
-            else if(cardListExtensionModel.sortingOrderType == (int)CardListExtensionModel.SortingOrderType.DESC){
+            else if(cardListExtensionModel.sortingOrderType == (int)CardOrderType.Descending){
                 // Only the main key is reversed. The CardMstId tie-break stays ascending, so equal
                 // keys read in the same order in both directions.
                 cardModelListCopy = cardModelList.OrderByDescending(

@@ -772,7 +772,7 @@ namespace Alice.ControllerExtension.Guild
         public void ExecGetGvgEventGuildRanking(GuildGvgEventRankingModel.ModeType modeType, int guildDataId, int pageNo, Action<int, List<GuildGvgEventRankingGuildModel>> callback)
         {
             // 自身の見る順位の場合はguildDataIdをゼロにする
-            if ((int)modeType == (int)GuildGvgEventRankingModel.ModeType.first)
+            if ((int)modeType == (int)GuildGvgEventRankingModel.ModeType.SelfRanking)
             {
                 guildDataId = 0;
             }

@@ -16,7 +16,7 @@ using Aries.Common;
 using Alice.Manager.Common;
 using Alice.Manager.LocalPush;
 using Alice.Controller.Common;
-using Alice.Config.AppDefine;
+using static Alice.Config.AppDefine;
 using Alice.Net.Http.Deck;
 using Alice.Model.Deck;
 using Alice.AssetBundle.Character;
@@ -589,7 +589,7 @@ namespace Alice.ControllerExtension.QuestOutBattle
 					break;
 				case SceneType.Mypage:
 					// isAppInitializer is false, so My Page is entered as a normal scene change.
-					BaseController.Instance.OnTransitionSceneStart(SceneType.Mypage, isAppInitializer:false);
+					BaseController.Instance.OnTransitionSceneStart(SceneType.Mypage);
 					break;
 			}
 		}
@@ -754,7 +754,7 @@ namespace Alice.ControllerExtension.QuestOutBattle
             UserQuestDataModel userQuestDataModel = UserQuestDataModelRepository.Instance.GetOwnData();
             // An event stage is initialized with the event join type, and every other stage with
             // the normal type.
-            QuestJoinType questJoinType = isEventQuest ? QuestJoinType.QUEST_EVENT_NEW : QuestJoinType.QUEST;
+            QuestJoinType questJoinType = isEventQuest ? QuestJoinType.Event : QuestJoinType.Normal;
             QuestBattleApi.InitializeStage(questStageMstId, (int)userQuestDataModel.JoinStatus, deckDataId, (int)questJoinType, callback, (error) =>
             {
                 onError(error);

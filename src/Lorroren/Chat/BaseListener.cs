@@ -1,7 +1,7 @@
 using Lorroren.Chat;
 using UnityEngine;
 
-namespace Lorroren.Chat {
+namespace Aries.Chat {
 	/// <summary>
 	/// Base for chat view listeners; Load must run before GetChat, which returns null until then.
 	/// </summary>

@@ -3,7 +3,7 @@ using QuaviNex;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace Lorroren.Chat {
+namespace Aries.Chat {
 	/// <summary>
 	/// Message callbacks default to no-ops, so subclasses override only what they use.
 	/// </summary>

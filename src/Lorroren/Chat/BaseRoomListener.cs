@@ -2,7 +2,7 @@ using Lorroren.Chat;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace Lorroren.Chat {
+namespace Aries.Chat {
 	/// <summary>
 	/// Room callbacks default to no-ops, so a view overrides only the events it shows.
 	/// </summary>

@@ -1,12 +1,13 @@
 using System;
 using Lorroren.Http;
+using Aries.Http;
 using System.Collections.Generic;
 using System.Linq;
 using Lorroren.Server;
 
 using MsgPack.Serialization;
 
-namespace Lorroren.Chat
+namespace Aries.Chat
 {
 	/// <summary>
 	/// Static wrappers over the chat web API; each posts one request and passes only the unwrapped

@@ -1,10 +1,11 @@
 using System;
 using Lorroren.Http;
+using Aries.Http;
 using Lorroren.Server;
 
 using MsgPack.Serialization;
 
-namespace Lorroren.Chat
+namespace Aries.Chat
 {
 	/// <summary>
 	/// Unlike the responses, request types carry no MsgpackTypemap attribute.

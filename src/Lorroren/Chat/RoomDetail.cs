@@ -1,7 +1,8 @@
 using Lorroren.Reflector;
+using Aries.Reflector;
 using System.Collections.Generic;
 
-namespace Lorroren.Chat
+namespace Aries.Chat
 {
 	/// <summary>
 	/// ルーム情報本体

@@ -278,7 +278,7 @@ namespace Alice.Manager.Clean
 
             //オウンキャラ描画
             CharacterModel ownCharacterModel = AriesSingleton<CharacterModelRepository>.Instance.MakeByCharacterMstId(userModel.GvgCharacterMstId);
-            characterSpine.transform.GetComponent<SpineAvatar>().Initialize(model: ownCharacterModel, _cardModel: cardModel);
+            characterSpine.transform.GetComponent<SpineAvatar>().Initialize(ownCharacterModel, cardModel);
 
             SetSkillEffectType(cardModel.WeaponType);
 
@@ -943,7 +943,7 @@ namespace Alice.Manager.Clean
                 ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
                     delegate (ICleanUiEventHandler controller, BaseEventData edata)
                     {
-                        controller.OnTutorialPlay(2);
+                        controller.OnTutorialPlay(2, null);
                     });
             }
 

@@ -719,7 +719,7 @@ namespace Alice.Manager.Common
         {
             // The version row for the resource file master is expected to exist; FirstOrDefault
             // returning null would throw on the next line.
-            var versionTableModel = Aries.Common.AriesSingleton<Rdb>.Instance.GetDataSync<Alice.Data.MstVersionSummary.MstVersionSummaryRecord>(r => r.mstTableId == (int)Alice.Model.Mst.BasicMstModelBase.MstTableId.ResourceFileMst).FirstOrDefault();
+            var versionTableModel = Aries.Common.AriesSingleton<Rdb>.Instance.GetDataSync<Alice.Data.MstVersionSummary.MstVersionSummaryRecord>(r => r.mstTableId == (int)Alice.Net.Http.Mst.MstApi.MstTable.ResourceFileMst).FirstOrDefault();
             return versionTableModel.version;
         }
 

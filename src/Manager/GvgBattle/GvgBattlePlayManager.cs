@@ -131,7 +131,7 @@ namespace Alice.Manager.GvgBattle {
 			this.revivalSprite.For((elem, index) => {
 				// Each revival sprite slot gets the sprite numbered by its index + 1. The load is
 				// asynchronous, so the old sprite stays until it arrives.
-				StartCoroutine(AriesSingleton<AssetBundle.Background.GvgBackgroundAssetLoader>.Instance.LoadGvgRevivalBackgroundSprite(0,index+1, y=>	{
+				StartCoroutine(AriesSingleton<Alice.AssetBundle.Background.GvgBackgroundAssetLoader>.Instance.LoadGvgRevivalBackgroundSprite(0,index+1, y=>	{
 					elem.sprite = y;
 				}));
 			});
@@ -139,7 +139,7 @@ namespace Alice.Manager.GvgBattle {
 			// gvg_background_rev6　spriteの差し替え
 			this.spRecoverySprite.For((elem, index) => {
 				// Every SP recovery slot loads the same sprite number 1.
-				StartCoroutine(AriesSingleton<AssetBundle.Background.GvgBackgroundAssetLoader>.Instance.LoadGvgSpRecoveryBackgroundSprite(0,1, y=>	{
+				StartCoroutine(AriesSingleton<Alice.AssetBundle.Background.GvgBackgroundAssetLoader>.Instance.LoadGvgSpRecoveryBackgroundSprite(0,1, y=>	{
 					elem.sprite = y;
 				}));
 			});

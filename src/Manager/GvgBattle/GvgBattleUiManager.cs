@@ -36,6 +36,7 @@ using Alice.Config.Battle;
 using Aries.Common;
 
 using Venus.View.GvgBattle;
+using Gallanex.View.Common;
 using RenvaNix.Core.Extension;
 using Alice.Data.Common;
 using Alice.Model.UltimateArt;
@@ -598,7 +599,7 @@ namespace Alice.Manager.GvgBattle
             soundConfig = DefaultContainer.Resolve<ICharacterSoundConfig>();
 
             // サウンドデータのロード
-            RenvaNix.Core.Common.SingletonMonoBehaviour<SoundManager>.Instance.LoadCueSheet("se_gvg", loadGvgCharVoice: true);
+            RenvaNix.Core.Common.SingletonMonoBehaviour<SoundManager>.Instance.LoadCueSheet("se_gvg", true);
 
             var player = AriesSingleton<GvgBattleGuildMemberModelRepository>.GetInstance().FindOwn();
             var character = AriesSingleton<CharacterMstModelRepository>.Instance.GetByCharacterMstId(player.characterMstId);

@@ -36,6 +36,7 @@ using DG.Tweening;
 using Random = UnityEngine.Random;
 using UnityEngine.EventSystems;
 using Alice.View.Quest;
+using Gallanex.View.Common;
 
 namespace Alice.Manager.QuestBattle
 {
@@ -459,7 +460,7 @@ namespace Alice.Manager.QuestBattle
                     // Plays each boss's appearance in turn, waiting for its direction to finish
                     // before the next one.
                     ExecuteEvents.Execute<IQuestBattlePlayEventHandler>(BaseController.Instance.gameObject, null, (a, b) => a.OnBossAppearZoomUpStart(member.UserId));
-                    directionContainerView.PlayBossAppear(character: null, onFinishCallback: () => isFinishDirection = true);
+                    directionContainerView.PlayBossAppear(bossName: null, action: () => isFinishDirection = true);
                     // 演出を開始
                     ExecuteEvents.Execute<IQuestBattlePlayEventHandler>(BaseController.Instance.gameObject, null, (a, b) =>
                     {

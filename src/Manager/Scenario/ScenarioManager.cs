@@ -311,7 +311,7 @@ namespace Alice.Manager.Scenario
                     var bigWord = lineObj.splitedWords.Where(s => s.isBig == true).ToList();
                     // Big words start their own 3 s delayed coroutine, so the line loop does not
                     // wait for them.
-                    bigWord.ForEach(x => { StartCoroutine(Pt3Play(x.gameObj, !monologueText.isBig)); });
+                    bigWord.ForEach(x => { StartCoroutine(Pt3Play(x.gameObj, x.isRed)); });
 
                     // i never reaches the list count inside this loop, so every line waits 0.5 s.
                     if (i != monologueText.paragraphList.Count)

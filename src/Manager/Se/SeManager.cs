@@ -94,7 +94,7 @@ namespace Alice.Manager.Se
             // まだ読み込んでなかったらロードする
             if (!SoundManager.Instance.IsExist(cueSheetName, cueName))
             {
-                SoundManager.Instance.LoadCueSheet(cueSheetName);
+                SoundManager.Instance.LoadCueSheet(cueSheetName, true);
             }
 
             if (SoundManager.Instance.IsExist(cueSheetName, cueName))

@@ -207,7 +207,7 @@ namespace Alice.Manager.Voice
 
 			if (!SoundManager.Instance.IsExist(cueSheetName, cueName))
 			{
-				SoundManager.Instance.LoadCueSheet(cueSheetName);
+				SoundManager.Instance.LoadCueSheet(cueSheetName, true);
 			}
 
 			if (SoundManager.Instance.IsExist(cueSheetName, cueName))
@@ -244,7 +244,7 @@ namespace Alice.Manager.Voice
 			// isBossTalking.
 			if (!SoundManager.Instance.IsExist(cueSheetName, cueName))
 			{
-				SoundManager.Instance.LoadCueSheet(cueSheetName);
+				SoundManager.Instance.LoadCueSheet(cueSheetName, true);
 			}
 
 			if (SoundManager.Instance.IsExist(cueSheetName, cueName))
@@ -260,7 +260,7 @@ namespace Alice.Manager.Voice
 
 			if (!SoundManager.Instance.IsExist(cueSheetName, cueName))
 			{
-				SoundManager.Instance.LoadCueSheet(cueSheetName);
+				SoundManager.Instance.LoadCueSheet(cueSheetName, true);
 			}
 
 			if (SoundManager.Instance.IsExist(cueSheetName, cueName))
@@ -302,7 +302,7 @@ namespace Alice.Manager.Voice
 			// playing.
 			if (!SoundManager.Instance.IsExist(cueSheetName, cueName))
 			{
-				SoundManager.Instance.LoadCueSheet(cueSheetName);
+				SoundManager.Instance.LoadCueSheet(cueSheetName, true);
 			}
 		}
 

@@ -2,7 +2,7 @@ namespace Alice.Model.Bbs
 {
 	using System;
 	using Aries.Common;
-	using Config;
+	using Alice.Config;
 	using Data.Bbs;
 	using UnityEngine;
 	using User;

@@ -134,8 +134,8 @@ namespace Alice.Model.GvgReward
         /// </summary>
         public List<GvgRewardModel> GetGvgComboRewardModelList()
         {
-            return GetGvgRewardModelList().Where(x => (x.RewardType== (int)GvgRewardType.GvgComboMAX && DateUtil.AreBothDatesValid(x.StartTime,x.EndTime)) 
-                || (x.RewardType == (int)GvgRewardType.GvgDoubleComboMAX && DateUtil.AreBothDatesValid(x.StartTime, x.EndTime))).ToList();
+            return GetGvgRewardModelList().Where(x => (x.RewardType== (int)GvgRewardType.combo && DateUtil.AreBothDatesValid(x.StartTime,x.EndTime)) 
+                || (x.RewardType == (int)GvgRewardType.eventCombo && DateUtil.AreBothDatesValid(x.StartTime, x.EndTime))).ToList();
         }
 
     }

@@ -34,7 +34,7 @@ namespace Alice.Model.NavigatorTalk
 		/// </summary>
 		public NavigatorTalkMstModel GetNavigatorTalkMstModelListByquestStageMstId (int mstValue)
 		{
-			var record = Rdb.Instance.GetDataSync<NavigatorTalkMstRecord> ().Find (mst => ( mst.type == (int)NavigatorTalkType.FirstStory || mst.type == (int)NavigatorTalkType.AfterBossStageStory) && mst.value == mstValue);
+			var record = Rdb.Instance.GetDataSync<NavigatorTalkMstRecord> ().Find (mst => ( mst.type == (int)NavigatorTalkType.MainQuestClear || mst.type == (int)NavigatorTalkType.EventQuestClear) && mst.value == mstValue);
 			if ( record != null ) {
 				return NavigatorTalkMstModelFactory.Instance.Create (record);
 			}

@@ -36,5 +36,18 @@ namespace RenvaNix.Util
 			}
 			list.Clear();
 		}
+
+		/// <summary>
+		/// Destroys the GameObject of the element at index and removes it from the list.
+		/// </summary>
+		public static void DestroyAndRemoveAt<T>(this List<T> list, int index) where T : Component
+		{
+			var elem = list[index];
+			if (elem != null)
+			{
+				Object.Destroy(elem.gameObject);
+			}
+			list.RemoveAt(index);
+		}
 	}
 }

@@ -54,6 +54,15 @@ namespace RenvaNix.Util
 			return dateTime.Year == now.Year && dateTime.Month == now.Month;
 		}
 
+		/// <summary>
+		/// True for the start of Unix time (1970-01-01, in any time zone), which the server sends
+		/// for "not set".
+		/// </summary>
+		public static bool IsEpochStart(this DateTime dateTime)
+		{
+			return dateTime < new DateTime(1970, 1, 2);
+		}
+
 		public static bool IsInfinite(this DateTime dateTime)
 		{
 			return dateTime.Year >= InfiniteYear;

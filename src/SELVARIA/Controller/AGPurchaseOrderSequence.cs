@@ -1,5 +1,6 @@
 using UnityEngine;
 using SELVARIA.Net;
+using AG.Net;
 using Aries.Purchase;
 using QuaviNex;
 using RenvaNix.Core.Common;

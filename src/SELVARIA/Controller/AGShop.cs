@@ -5,6 +5,10 @@ using System.Collections;
 using QuaviNex;
 using Aries.Purchase;
 using SELVARIA.Net;
+using AG.Net;
+using AG.Model;
+using AG.Platform;
+using AG.Controller;
 using ElraTo.Controller;
 using Alice.Model.AssetBundle;
 using RenvaNix.Core.Common;
@@ -106,7 +110,7 @@ namespace SELVARIA.Controller
 		}
 
 		private bool productListInitFinished;
-		public void OnProductsPopulated(SELVARIA.Net.AGShopItemInfoRes productList)
+		public void OnProductsPopulated(AG.Net.AGShopItemInfoRes productList)
 		{
 			productListInitFinished = true;
 			itemShopCrystalListView.SetEmptyListText (productList.getProductCount() <= 0, null);

@@ -27,8 +27,8 @@ namespace SELVARIA.Controller
 
 		public class InitData
 		{
-			public SELVARIA.Net.AGShopItemInfo product = null;
-			public InitData(SELVARIA.Net.AGShopItemInfo product)
+			public AG.Net.AGShopItemInfo product = null;
+			public InitData(AG.Net.AGShopItemInfo product)
 			{
 				this.product = product;
 			}

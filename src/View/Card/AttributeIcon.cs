@@ -17,7 +17,7 @@ namespace Alice.View.Card
 		public void SetAttributeIconTypeView(Alice.Model.Card.CardAttribute cardAttribute)
 		{
 			// Normal has no icon, so the current icons are left unchanged.
-			if (cardAttribute == Model.Card.CardAttribute.Normal) {
+			if (cardAttribute == Model.Card.CardAttribute.None) {
 				return;	
 			}
 

@@ -23,7 +23,7 @@ namespace Alice.View.CardSale
 	public class CardSaleSortOkButton : BaseButton<ICardSortEventHandler>
     {
 		[SerializeField]
-		private CardSortingPopupParts cardSortingPopupParts;
+		private Alice.View.CardMerge.CardSortingPopupParts cardSortingPopupParts;
 
 		public override void Execute (ICardSortEventHandler controller)
 		{

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Alice.Model.Mst;
 using Alice.View.Tips;
-using Aries.Common;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,10 +23,12 @@ namespace Alice.View.Common
 		[SerializeField] private Image gaugeImage;					// ゲージ
 		[SerializeField] private Text gaugeText;					// ゲージの割合
 		[SerializeField] private Text loadingHintText;				// ヒント文言
+		[SerializeField] private Text tsText;						// 接続状況の文言
 		[SerializeField] private GameObject normalLoadingImage;		// 通常のロード画像
 		[SerializeField] private GameObject movieLoadingImage;		// 動画のロード画像
 
 		private readonly HashSet<MaskType> masks = new HashSet<MaskType>();
+		private List<TipsMstModel> tipsMstModelList = new List<TipsMstModel>();
 		private int totalLoadingCount = 1;
 		private int loadingIndex;
 		private int gaugeMax;
@@ -43,6 +44,48 @@ namespace Alice.View.Common
 			MaskType.Retry,
 			MaskType.Paying,
 		};
+
+		/// <summary>
+		/// Sets the tips the Tips mask picks from (none until this is called).
+		/// </summary>
+		public void Init(IEnumerable<TipsMstModel> tipsMstModelList)
+		{
+			this.tipsMstModelList = tipsMstModelList.ToList();
+		}
+
+		/// <summary>
+		/// Colors the loading texts; htmlColor is like "#e0d8cb".
+		/// </summary>
+		public void SetLoadingTextColor(string htmlColor)
+		{
+			string hex = (htmlColor ?? string.Empty).TrimStart('#');
+			uint value;
+			if ((hex.Length != 6 && hex.Length != 8) || !uint.TryParse(hex, System.Globalization.NumberStyles.HexNumber, null, out value))
+			{
+				return;
+			}
+			if (hex.Length == 6)
+			{
+				value = (value << 8) | 0xFF;
+			}
+			Color color = new Color(((value >> 24) & 0xFF) / 255f, ((value >> 16) & 0xFF) / 255f, ((value >> 8) & 0xFF) / 255f, (value & 0xFF) / 255f);
+			if (loadingHintText != null)
+			{
+				loadingHintText.color = color;
+			}
+			if (gaugeText != null)
+			{
+				gaugeText.color = color;
+			}
+		}
+
+		public void SetGaugeLoadingNumTextColor(Color color)
+		{
+			if (gaugeText != null)
+			{
+				gaugeText.color = color;
+			}
+		}
 
 		public void Show(MaskType maskType, TipsMstModel.TipsType tipsType = TipsMstModel.TipsType.Quest)
 		{
@@ -154,11 +197,12 @@ namespace Alice.View.Common
 		}
 
 		/// <summary>
-		/// Moves the gauge to the start of loading step index (0 is the first).
+		/// Moves the gauge to the start of loading step index (0 is the first); with no index, to
+		/// the next step.
 		/// </summary>
-		public void TotalLoading(int index)
+		public void TotalLoading(int index = -1)
 		{
-			loadingIndex = index;
+			loadingIndex = index < 0 ? loadingIndex + 1 : index;
 			SetGauge(0, 1);
 		}
 
@@ -224,6 +268,17 @@ namespace Alice.View.Common
 			}
 		}
 
+		/// <summary>
+		/// Shows a status line of the connection (test server builds).
+		/// </summary>
+		public void setTsText(string text)
+		{
+			if (tsText != null)
+			{
+				tsText.text = text;
+			}
+		}
+
 		public void SetLoadingHintText(string text)
 		{
 			if (loadingHintText != null)
@@ -245,8 +300,7 @@ namespace Alice.View.Common
 			{
 				return;
 			}
-			List<TipsMstModel> tipsList = AriesSingleton<TipsMstModelRepository>.Instance.GetAll()
-				.Where(tips => tips.TypeList.Contains(tipsType)).ToList();
+			List<TipsMstModel> tipsList = tipsMstModelList.Where(tips => tips.TypeList.Contains(tipsType)).ToList();
 			if (tipsList.Count == 0)
 			{
 				return;

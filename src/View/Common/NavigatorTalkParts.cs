@@ -797,7 +797,7 @@ namespace Alice.View.Common
 
       // The speaking character gets the motion state and the other one stays idle. Any type other
       // than Gishin counts as Anki here.
-      if (talkData.navigatorType == NavigatorStateType.Gishin)
+      if (talkData.navigatorType == NavigatorType.Gishin)
       {
         stName.gishin += animName;
         stName.anki += "idle";

@@ -60,11 +60,11 @@ namespace Alice.View.Gacha
             {
                 // SR with minRarityCount 2 gives index 0 + 2 - 1 = 1. SSR with minRarityCount 1
                 // gives index 2 + 1 - 1 = 2.
-                case (int)Card.Card.Rarity.SR:
+                case (int)Alice.Model.Card.CardRarity.S:
                     sprite = CheckRareSpriteIndex(
                         GetRateSpriteIndex(gachaMstModel.gachaMstRecord.minRarityCount, (int)RateCategory.SRarityOneCard));
                     break;
-                case (int)Card.Card.Rarity.SSR:
+                case (int)Alice.Model.Card.CardRarity.SS:
                     sprite = CheckRareSpriteIndex(
                         GetRateSpriteIndex(gachaMstModel.gachaMstRecord.minRarityCount, (int)RateCategory.SSRarityOneCard));
                     break;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using Alice.Data.Gacha;
 using Alice.Model.Card;
+using Alice.Model.Gacha;
 
 using UnityEngine;
 using RenvaNix.Util;

@@ -7,6 +7,7 @@ using Alice.Model.Gacha;
 using UnityEngine;
 using UnityEngine.UI;
 using Aries.Coroutines;
+using RenvaNix.Core.Common;
 using Alice.AssetBundle.Character;
 using System.Linq;
 

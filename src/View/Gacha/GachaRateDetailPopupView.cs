@@ -4,6 +4,7 @@ using Alice.Data.Gacha;
 using Alice.Net.Http.Gacha;
 using Alice.Model.Gacha;
 using Alice.View.Common;
+using RenvaNix.Util;
 using UnityEngine;
 
 namespace Alice.View.Gacha

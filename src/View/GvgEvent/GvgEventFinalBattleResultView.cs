@@ -39,7 +39,7 @@ namespace Alice.View.GvgEvent
         /// </summary>
         /// <param name="gvgEventRankingDataModel">Gvg event ranking data model.</param>
         /// <param name="selectedGuildNum">Selected guild number.</param>
-        public void SetUIForNoChance(GvgEventRankingDataModel gvgEventRankingDataModel, int selectedGuildNum)
+        public void SetUIForNoChance(Alice.Model.GvgEvent.GvgEventRankingDataModel gvgEventRankingDataModel, int selectedGuildNum)
         {
             gvgEventResultDataView.gameObject.SetActive(true);
             this.gvgEventResultDataView.SetFinalBattleUI(gvgEventRankingDataModel, selectedGuildNum);
@@ -49,7 +49,7 @@ namespace Alice.View.GvgEvent
         /// 大競技場正賽(マップ)：予選ポイント、オープンチャレンジが開始した場合
         /// </summary>
         /// <param name="gvgEventRankingDataModel">Gvg event ranking data model.</param>
-        public void SetUIForCollection(GvgEventRankingDataModel gvgEventRankingDataModel)
+        public void SetUIForCollection(Alice.Model.GvgEvent.GvgEventRankingDataModel gvgEventRankingDataModel)
         {
             // ギルド値設定 
             gvgEventResultDataView.gameObject.SetActive(true);
@@ -69,7 +69,7 @@ namespace Alice.View.GvgEvent
         /// </summary>
         /// <param name="gvgEventRankingDataModel">Gvg event ranking data model.</param>
         /// <param name="selectedGuildNum">Selected guild number.</param>
-        public void SetUIBeforeUltimateBattle(GvgEventRankingDataModel gvgEventRankingDataModel, int selectedGuildNum)
+        public void SetUIBeforeUltimateBattle(Alice.Model.GvgEvent.GvgEventRankingDataModel gvgEventRankingDataModel, int selectedGuildNum)
         {
             gvgEventResultDataView.gameObject.SetActive(true);
             this.gvgEventResultDataView.SetFinalBattleUI(gvgEventRankingDataModel, selectedGuildNum);
@@ -82,7 +82,7 @@ namespace Alice.View.GvgEvent
         /// <param name="selectedGuildNum"></param>
         /// <param name="gvgEventSelectionScheduleModel"></param>
         /// <param name="ownGuildDataId"></param>
-        public void SetUIForResult(GvgEventRankingDataModel gvgEventRankingDataModel, int selectedGuildNum,
+        public void SetUIForResult(Alice.Model.GvgEvent.GvgEventRankingDataModel gvgEventRankingDataModel, int selectedGuildNum,
             GvgEventSelectionScheduleModel gvgEventSelectionScheduleModel, int ownGuildDataId)
         {
 

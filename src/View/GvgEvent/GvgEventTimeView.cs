@@ -37,7 +37,7 @@ namespace Alice.View.GvgEvent
             // 21:00.
             gvgTimeTypeText.text = gvgTimetable.battleStartTime.ToShortTimeString() + "@" + gvgTimetable.battleEndTime.AddSeconds(1).ToShortTimeString();
 
-            if (entryStatus == GvgEventEntryStatus.Notentry)
+            if (entryStatus == GvgEventEntryStatus.NotEntry)
             {
                 this.entryStatusText.text = "不參加";
                 this.entryStatusText.gameObject.SetActive(true);

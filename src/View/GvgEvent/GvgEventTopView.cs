@@ -148,7 +148,7 @@ namespace Alice.View.GvgEvent
 
             // Three cases share the not-entered layout: guild feature not open, no guild, or a
             // guild that did not enter.
-            if (!hasGuildReleased || !ownGuildModel.IsAffiliation || gvgEventTopModel.EntryStatus == GvgEventEntryStatusType.NotEntry)
+            if (!hasGuildReleased || !ownGuildModel.IsAffiliation || gvgEventTopModel.EntryStatus == GvgEventEntryStatus.NotEntry)
             {
                 gvgEventTopPreliminaryBattleView.SetUIForNotEntry(
                     gvgEventTopModel.GvgEventScheduleDataModel.SelectionStartDate,
@@ -207,7 +207,7 @@ namespace Alice.View.GvgEvent
                 }
             }
 
-            if (!hasGuildReleased || !ownGuildModel.IsAffiliation || gvgEventTopModel.EntryStatus == GvgEventEntryStatusType.NotEntry)
+            if (!hasGuildReleased || !ownGuildModel.IsAffiliation || gvgEventTopModel.EntryStatus == GvgEventEntryStatus.NotEntry)
             {
                 Debug.Log("ギルド未開放 or ギルド未所属 or 所属しているがエントリーしていない");
                 gvgEventTopFinalBattleView.SetUIForNotEntry(

@@ -97,7 +97,7 @@ namespace UnityEngine
                 c.m_gameObject = go;
                 go.m_components.Add(c);
                 if (c is MonoBehaviour mb) Behaviours.Add(mb);
-                if (fill) Serialization.Fill(c, go, depth);
+                if (fill) SerializedFields.Fill(c, go, depth);
             }
             catch (Exception e)
             {

@@ -72,16 +72,16 @@ namespace UnityEngine
         }
 
         // --- Instantiate ---
-        public static Object Instantiate(Object original) { return Serialization.Clone(original, null, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Serialization.Clone(original, parent, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Serialization.Clone(original, parent, instantiateInWorldSpace, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Serialization.Clone(original, null, true, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Serialization.Clone(original, parent, true, position, rotation); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Serialization.Clone(original, null, false, null, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Serialization.Clone(original, parent, false, null, null); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Serialization.Clone(original, parent, worldPositionStays, null, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Serialization.Clone(original, null, true, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Serialization.Clone(original, parent, true, position, rotation); }
+        public static Object Instantiate(Object original) { return SerializedFields.Clone(original, null, false, null, null); }
+        public static Object Instantiate(Object original, Transform parent) { return SerializedFields.Clone(original, parent, false, null, null); }
+        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return SerializedFields.Clone(original, parent, instantiateInWorldSpace, null, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return SerializedFields.Clone(original, null, true, position, rotation); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return SerializedFields.Clone(original, parent, true, position, rotation); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)SerializedFields.Clone(original, null, false, null, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)SerializedFields.Clone(original, parent, false, null, null); }
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)SerializedFields.Clone(original, parent, worldPositionStays, null, null); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)SerializedFields.Clone(original, null, true, position, rotation); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)SerializedFields.Clone(original, parent, true, position, rotation); }
 
         // --- Find ---
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }

@@ -19,7 +19,7 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
-            Serialization.Fill(so, null, 0);
+            SerializedFields.Fill(so, null, 0);
             Lifecycle.Message(so, "Awake");
             Lifecycle.Message(so, "OnEnable");
             return so;

@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    internal static class Serialization
+    internal static class SerializedFields
     {
         internal const int MaxDepth = 3;
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -62,6 +62,8 @@ namespace UnityEngine
             if (type == typeof(GameObject)) return owner == null ? null : NewPlaceholderChild(owner, name);
             if (typeof(Component).IsAssignableFrom(type))
             {
+                // An abstract UI graphic field (a placeholder, a target graphic) is filled with a Text.
+                if (type.IsAbstract && type.IsAssignableFrom(typeof(UnityEngine.UI.Text))) type = typeof(UnityEngine.UI.Text);
                 if (owner == null || type.IsAbstract || type.ContainsGenericParameters || depth >= MaxDepth) return null;
                 GameObject child = NewPlaceholderChild(owner, name);
                 if (type == typeof(Transform) || type == typeof(RectTransform)) return child.transform;

@@ -17,6 +17,7 @@ using Alice.AssetBundle.Card;
 using Alice.View.Chat;
 using Alice.View.Common;
 using Aries.Devlopment;
+using RenvaNix.Core.Common;
 
 namespace Alice.Controller.GvgBattle.GvgBattleFsm
 {

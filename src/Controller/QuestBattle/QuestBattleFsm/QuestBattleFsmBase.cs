@@ -375,7 +375,7 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
         /// タップ処理.
         /// </summary>
         /// <param name="inBattle">If set to <c>true</c> in battle.</param>
-        public void CheckTargetting(bool inBattle)
+        public void CheckTargetting(bool inBattle = false)
         {
 			// The pause and grayout state is applied every frame before tap handling. A dead user
 			// stays paused whatever state is running.

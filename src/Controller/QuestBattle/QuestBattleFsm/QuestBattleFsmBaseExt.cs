@@ -13,7 +13,7 @@ using Alice.Net.Socket.QuestBattle.Response;
 using Alice.Controller;
 using Aries.Common;
 using UnityEngine;
-using Alice.Config.AppDefine;
+using static Alice.Config.AppDefine;
 using Alice.Manager.QuestBattle;
 using Alice.Net.Http.User;
 using RenvaNix.Core.Extension;

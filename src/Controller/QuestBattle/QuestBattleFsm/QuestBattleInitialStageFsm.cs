@@ -105,7 +105,7 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
 
       // When not logged in the coroutine stops here and no transition ever happens, so the state
       // stays put.
-      if(!Aries.Common.SingletonMonoBehaviour<LoginModel>.Instance.LoggedIn)
+      if(!RenvaNix.Core.Common.SingletonMonoBehaviour<LoginModel>.Instance.LoggedIn)
       {
         Debug.LogWarning("未ログイン状態");
         yield break;
@@ -363,7 +363,7 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
       // Both the reflector and the socket must be open before the room can be joined.
       yield return new WaitUntil(() =>
       {
-        return Aries.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.IsOpen();
+        return RenvaNix.Core.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.IsOpen();
       });
 
       yield return new WaitUntil(() =>

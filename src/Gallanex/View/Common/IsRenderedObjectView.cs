@@ -1,4 +1,5 @@
 using Gallanex.View.Character;
+using Alice.View.Character;
 using UnityEngine;
 
 namespace Gallanex.View.Common

@@ -137,7 +137,7 @@ namespace Alice.Net.Http.Character
 				{
 					AriesSingleton<Rdb>.Instance.RegistrationDataAtLocalDB(res.userData);
 					ItemApi.UpdateItem(res.itemDataList);
-					AriesSingleton<Rdb>.Instance.LocalInsertData(res.characterData.characterData);
+					AriesSingleton<Rdb>.Instance.LocalInsertData<CharacterDataRecord>(res.characterData.characterData);
 				};
 			}
 			Action<CharacterLimitBreakRes> action = characterLimitBreakOnSuccess;
@@ -154,7 +154,7 @@ namespace Alice.Net.Http.Character
 				addCharacterPointOnSuccess = delegate(AddCharacterPointRes res)
 				{
 					AriesSingleton<Rdb>.Instance.RegistrationDataAtLocalDB(res.userData);
-					AriesSingleton<Rdb>.Instance.LocalInsertData(res.characterData.characterData);
+					AriesSingleton<Rdb>.Instance.LocalInsertData<CharacterDataRecord>(res.characterData.characterData);
 					// All local deck records are dropped after points are added, so the next deck
 					// read has to fetch them again from the server.
 					AriesSingleton<Rdb>.Instance.DeleteAll<DeckDataRecord>();
@@ -174,7 +174,7 @@ namespace Alice.Net.Http.Character
 			{
 				updateCharacterStoryStepOnSuccess = delegate(UpdateCharacterStoryStepRes res)
 				{
-					AriesSingleton<Rdb>.Instance.LocalInsertData(res.characterData.characterData);
+					AriesSingleton<Rdb>.Instance.LocalInsertData<CharacterDataRecord>(res.characterData.characterData);
 				};
 			}
 			Action<UpdateCharacterStoryStepRes> action = updateCharacterStoryStepOnSuccess;

@@ -135,7 +135,7 @@ namespace Alice.Net.Http.Common
 			}
 		}
 
-		private static void onError<Res>(TelvonexResError[] errors, Action<IEnumerable<TelvonexResError>> callback)
+		private static void onError(TelvonexResError[] errors, Action<IEnumerable<TelvonexResError>> callback)
 		{
 			if (callback != null)
 			{

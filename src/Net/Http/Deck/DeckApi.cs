@@ -64,7 +64,7 @@ namespace Alice.Net.Http.Deck
             var req = new DeckDataListReq();
             // A null callback is fine here: combining a delegate with null yields the non-null
             // one, so only the cache refresh runs.
-            AppMsgPackDataApi.Post(url: DeckDataListUrl, request: req, callback: resCallback + callback, nullCheckReq: false);
+            AppMsgPackDataApi.Post(url: DeckDataListUrl, request: req, onSuccess: resCallback + callback);
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace Alice.Net.Http.Deck
                 AriesSingleton<Rdb>.Instance.RegistrationDataAtLocalDB(res);
             });
             var req = new DeckDetailDataListReq { deckDataId = deckDataId };
-            AppMsgPackDataApi.Post(url: DeckDetailDataUrl, request: req, callback: resCallback + callback, nullCheckReq: false);
+            AppMsgPackDataApi.Post(url: DeckDetailDataUrl, request: req, onSuccess: resCallback + callback);
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace Alice.Net.Http.Deck
             };
             // onError receives the server errors. On that path the cache-maintenance callback
             // doesn't run, so the local DB is left as it was.
-            AppMsgPackDataApi.Post(url: UpdateDeckCardDataUrl, request: req, callback: resCallback + onSuccess, errorCallback: onError, nullCheckReq: false);
+            AppMsgPackDataApi.Post(url: UpdateDeckCardDataUrl, request: req, onSuccess: resCallback + onSuccess, onError: onError);
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace Alice.Net.Http.Deck
                 deckDataId = deckDataId
             };
             
-            AppMsgPackDataApi.Post(url: UpdateIsGvgDeckUrl, request: req, callback: resCallback + onSuccess, errorCallback: onError, nullCheckReq: false);
+            AppMsgPackDataApi.Post(url: UpdateIsGvgDeckUrl, request: req, onSuccess: resCallback + onSuccess, onError: onError);
         }
         
         /// <summary>
@@ -173,7 +173,7 @@ namespace Alice.Net.Http.Deck
             {
                 deckDataId = deckDataId
             };
-            AppMsgPackDataApi.Post<DeckCopyReq, DeckCopyRes>(url: DeckCopyUrl, request: req, callback: resCallback + onSuccess, errorCallback: onError, nullCheckReq: false);
+            AppMsgPackDataApi.Post<DeckCopyReq, DeckCopyRes>(url: DeckCopyUrl, request: req, onSuccess: resCallback + onSuccess, onError: onError);
         }
 
         /// <summary>
@@ -196,7 +196,7 @@ namespace Alice.Net.Http.Deck
             {
                 deckDataId = deckDataId
             };
-            AppMsgPackDataApi.Post<DeckDeleteReq, DeckDeleteRes>(url: DeckDeleteUrl, request: req, callback: resCallback + onSuccess, errorCallback: onError, nullCheckReq: false);
+            AppMsgPackDataApi.Post<DeckDeleteReq, DeckDeleteRes>(url: DeckDeleteUrl, request: req, onSuccess: resCallback + onSuccess, onError: onError);
         }
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace Alice.Net.Http.Deck
             { 
                 deckDataId = deckDataId, deckName = deckName 
             };
-            AppMsgPackDataApi.Post<DeckRenameReq, DeckRenameRes>(url: DeckRenameUrl, request: req, callback: resCallback + onSuccess, errorCallback: onError, nullCheckReq: false);
+            AppMsgPackDataApi.Post<DeckRenameReq, DeckRenameRes>(url: DeckRenameUrl, request: req, onSuccess: resCallback + onSuccess, onError: onError);
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace Alice.Net.Http.Deck
             {
                 deckName = deckName, cardDataIds = cardDataIds
             };
-            AppMsgPackDataApi.Post<DeckCreateReq, DeckCreateRes>(url: DeckCreateUrl, request: req, callback: resCallback + onSuccess, errorCallback: onError, nullCheckReq: false);
+            AppMsgPackDataApi.Post<DeckCreateReq, DeckCreateRes>(url: DeckCreateUrl, request: req, onSuccess: resCallback + onSuccess, onError: onError);
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace Alice.Net.Http.Deck
                 subProtectorCardDataIds = subProtectorCardDataIds.ToArray(),
                 subNightMareCardDataIds = subNightMareCardDataIds.ToArray()
             };
-            AppMsgPackDataApi.Post(url: DeckRecommendUrl, request: req, callback: resCallback + onSuccess, errorCallback: onError, nullCheckReq: false);
+            AppMsgPackDataApi.Post(url: DeckRecommendUrl, request: req, onSuccess: resCallback + onSuccess, onError: onError);
         }
 
         /// <summary>
@@ -304,7 +304,7 @@ namespace Alice.Net.Http.Deck
             {
                 questAreaMstId = questAreaMstId
             };
-            AppMsgPackDataApi.Post(url: GetBonusDeckIdListUrl, request: req, callback: resCallback + onSuccess, errorCallback: onError, nullCheckReq: false);
+            AppMsgPackDataApi.Post(url: GetBonusDeckIdListUrl, request: req, onSuccess: resCallback + onSuccess, onError: onError);
         }
     }
 }

@@ -103,6 +103,19 @@ namespace RenvaNix.Core.Extension
 		}
 
 		/// <summary>
+		/// A coroutine that calls action with each element and its index in turn, and after each
+		/// waits for what action returns (a WaitForSeconds, null for one frame, ...).
+		/// </summary>
+		public static System.Collections.IEnumerator ForWaitForSeconds<T>(this IEnumerable<T> source, Func<T, int, object> action)
+		{
+			int index = 0;
+			foreach (var elem in source)
+			{
+				yield return action(elem, index++);
+			}
+		}
+
+		/// <summary>
 		/// One element picked at random (default for an empty sequence).
 		/// </summary>
 		public static T Random<T>(this IEnumerable<T> source)

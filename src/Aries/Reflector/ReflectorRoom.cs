@@ -1,0 +1,81 @@
+using System;
+using Aries.Common;
+using LitJson;
+
+namespace Aries.Reflector
+{
+    /// <summary>
+    /// A room on a reflector connection. The join and leave results of this client reach OnJoin
+    /// and OnLeave, and set HasJoinedRoom.
+    /// </summary>
+    public class ReflectorRoom : IDisposable
+    {
+        public Action<JsonData> OnJoin;
+        public Action<JsonData> OnLeave;
+
+        public ReflectorRoom(string roomId, ReflectorConnection connection)
+        {
+            RoomId = roomId;
+            Connection = connection;
+            if (Connection != null)
+            {
+                Connection.OnJoinRoom += onJoinRoom;
+                Connection.OnLeaveRoom += onLeaveRoom;
+            }
+        }
+
+        public string RoomId { get; private set; }
+
+        public ReflectorConnection Connection { get; private set; }
+
+        public bool HasJoinedRoom { get; protected set; }
+
+        public virtual void Join()
+        {
+            HasJoinedRoom = false;
+            var config = DefaultContainer.Resolve<IReflectorConfig>();
+            Connection.JoinRoom(RoomId, config.GetJoinRoomRedirectUrl(RoomId));
+        }
+
+        public virtual void Leave(Action ackCallback)
+        {
+            var config = DefaultContainer.Resolve<IReflectorConfig>();
+            Connection.LeaveRoom(RoomId, config.GetLeaveRoomRedirectUrl(RoomId), ackCallback);
+        }
+
+        /// <summary>
+        /// Sends a request that the reflector passes to the game server at redirectUrl.
+        /// </summary>
+        public void EmitServer(string redirectUrl, string payload)
+        {
+            Connection.EmitServer(RoomId, redirectUrl, payload);
+        }
+
+        public void Dispose()
+        {
+            if (Connection != null)
+            {
+                Connection.OnJoinRoom -= onJoinRoom;
+                Connection.OnLeaveRoom -= onLeaveRoom;
+            }
+        }
+
+        private void onJoinRoom(JsonData json)
+        {
+            HasJoinedRoom = true;
+            if (OnJoin != null)
+            {
+                OnJoin(json);
+            }
+        }
+
+        private void onLeaveRoom(JsonData json)
+        {
+            HasJoinedRoom = false;
+            if (OnLeave != null)
+            {
+                OnLeave(json);
+            }
+        }
+    }
+}

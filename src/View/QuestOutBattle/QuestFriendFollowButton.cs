@@ -1,0 +1,23 @@
+using Alice.EventHandler.QuestOutBattle;
+using Alice.View.Common;
+
+namespace Alice.View.QuestOutBattle
+{
+    /// <summary>
+    /// Follows the player of a post-quest row.
+    /// </summary>
+    public class QuestFriendFollowButton : BaseButton<IQuestRelationshipButtonEventHandller>
+    {
+        private int userId;
+
+        public void SetUserId(int userId)
+        {
+            this.userId = userId;
+        }
+
+        public override void Execute(IQuestRelationshipButtonEventHandller controller)
+        {
+            controller.OnClickFollow(userId);
+        }
+    }
+}
