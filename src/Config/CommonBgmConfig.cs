@@ -6,11 +6,17 @@ namespace Alice.Config
     /// <summary>
     /// BGM cues. The title BGM is on the built-in sheet (bgm_buildin, shipped with the app); the
     /// others are on downloaded sheets. The GvG arrays are indexed by the battle's sound type
-    /// (0 or 1); the sections are seconds left in the battle at which the field BGM changes.
-    /// Every getter builds a new value.
+    /// (0 or 1); the sections are seconds left in the battle at which the field BGM changes,
+    /// kept in static fields so the debug options can move them. Every other getter builds a new
+    /// value.
     /// </summary>
     public class CommonBgmConfig : ICommonBgmConfig
     {
+        public static double firstSection = 240;
+        public static double secondSection = 180;
+        public static double thirdSection = 120;
+        public static double[] finalSection = new double[] { 60, 60 };
+
         public CommonBgmConfig()
         {
         }
@@ -48,9 +54,9 @@ namespace Alice.Config
         public string SiegeBgmName { get { return "bgm_gvg_siege"; } }
         public string RecoveryBgmName { get { return "bgm_gvg_recovery"; } }
 
-        public double FirstSection { get { return 1800; } }
-        public double SecondSection { get { return 1200; } }
-        public double ThirdSection { get { return 600; } }
-        public double[] FinalSection { get { return new double[] { 180, 180 }; } }
+        public double FirstSection { get { return firstSection; } }
+        public double SecondSection { get { return secondSection; } }
+        public double ThirdSection { get { return thirdSection; } }
+        public double[] FinalSection { get { return finalSection; } }
     }
 }

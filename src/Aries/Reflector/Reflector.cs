@@ -44,8 +44,7 @@ namespace Aries.Reflector
             }
 
             var cert = certs[0];
-            var thisCert = new System.Security.Cryptography.X509Certificates.X509Certificate2();
-            thisCert.Import(cert.GetEncoded());
+            var thisCert = new System.Security.Cryptography.X509Certificates.X509Certificate2(cert.GetEncoded());
             // Thumbprint is the SHA-1 hex of the DER encoding. Both sides are upper-cased so
             // either case in the list matches.
             var thumb = thisCert.Thumbprint.ToUpper();

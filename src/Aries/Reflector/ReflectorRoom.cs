@@ -13,6 +13,11 @@ namespace Aries.Reflector
         public Action<JsonData> OnJoin;
         public Action<JsonData> OnLeave;
 
+        /// <summary>
+        /// Another member joined: their UUID and the join result.
+        /// </summary>
+        public Action<string, JsonData> OnMemberJoin;
+
         public ReflectorRoom(string roomId, ReflectorConnection connection)
         {
             RoomId = roomId;
@@ -21,6 +26,7 @@ namespace Aries.Reflector
             {
                 Connection.OnJoinRoom += onJoinRoom;
                 Connection.OnLeaveRoom += onLeaveRoom;
+                Connection.OnMemberJoinRoom += onMemberJoinRoom;
             }
         }
 
@@ -51,12 +57,30 @@ namespace Aries.Reflector
             Connection.EmitServer(RoomId, redirectUrl, payload);
         }
 
+        /// <summary>
+        /// Stores a value in the room's shared storage; members listening to event_name are told
+        /// of the change.
+        /// </summary>
+        public void SetSharedStorage(string event_name, string key, string value)
+        {
+            Connection.SetSharedStorage(RoomId, event_name, key, value);
+        }
+
+        /// <summary>
+        /// Asks for a value of the room's shared storage; it comes back as event_name.
+        /// </summary>
+        public void GetSharedStorage(string event_name, string key)
+        {
+            Connection.GetSharedStorage(RoomId, event_name, key);
+        }
+
         public void Dispose()
         {
             if (Connection != null)
             {
                 Connection.OnJoinRoom -= onJoinRoom;
                 Connection.OnLeaveRoom -= onLeaveRoom;
+                Connection.OnMemberJoinRoom -= onMemberJoinRoom;
             }
         }
 
@@ -66,6 +90,14 @@ namespace Aries.Reflector
             if (OnJoin != null)
             {
                 OnJoin(json);
+            }
+        }
+
+        private void onMemberJoinRoom(string uuid, JsonData json)
+        {
+            if (OnMemberJoin != null)
+            {
+                OnMemberJoin(uuid, json);
             }
         }
 

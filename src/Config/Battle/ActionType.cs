@@ -9,7 +9,7 @@ namespace Alice.Config.Battle
         /// Values are fixed ids such as 5 and 33. They are not bit flags, so compare them for
         /// equality.
         /// </summary>
-        Default = 0,
+        None = 0,
         NormalAttack = 1,
         Skill = 5,
         Ultimate = 33,

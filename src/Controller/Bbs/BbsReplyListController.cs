@@ -219,7 +219,7 @@ namespace Alice.Controller.Bbs
         // building a fresh thread list.
         if (this.previousSceneName == SceneType.BbsSearchThread)
         {
-          this.OnTransitionSceneBackStart();
+          this.OnTransitionSceneBackStart(true);
         }
         else
         {

@@ -752,7 +752,7 @@ namespace Alice.Controller.Common
 			StartCoroutine(CleanUpChatForTransition(() => PreTransitionSequence(sceneName, transitionSequence)));
 		}
 
-		public virtual void OnTransitionSceneStart<ControllerType>(string sceneName, BaseInitialData data, Action callback, float time = 0.3f) where ControllerType : BaseController, ITransitionInitialize
+		public virtual void OnTransitionSceneStart<ControllerType>(string sceneName, BaseInitialData data = null, Action callback = null, float time = 0.3f) where ControllerType : BaseController, ITransitionInitialize
 		{
 			// With this config flag set, the movie scene is not loaded at all. Only the step that
 			// follows the movie pattern runs.
@@ -1203,7 +1203,7 @@ namespace Alice.Controller.Common
 			}
 		}
 		
-		public virtual void OnShowPopup<T>(string pagePopupName, string path, T data, Action callback)
+		public virtual void OnShowPopup<T>(string pagePopupName, string path, T data, Action callback = null)
 		{
 			SingletonMonoBehaviour<EventMaskCanvas>.Instance.HideAllMasks();
 			SingletonMonoBehaviour<EventMaskCanvas>.Instance.Show(

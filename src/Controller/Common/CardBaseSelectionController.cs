@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Alice.Config.AppDefine;
+using static Alice.Config.AppDefine;
 using Alice.ControllerExtension.Card;
 using Alice.ControllerExtension.Tutorial;
 using Alice.EventHandler.Card;

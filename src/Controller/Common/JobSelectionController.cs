@@ -149,7 +149,7 @@ namespace Alice.Controller.Common
       // Only the master id is passed on; the next scene has to look the character up again.
       var _initialData = new JobMergeController.InitialData { characterMstId = characterModel.CharacterMstId };
       
-      OnTransitionSceneStart<JobMergeController>(AppDefine.SceneType.JobMerge.ToString(), _initialData, null, this.TransitionTime);
+      OnTransitionSceneStart<JobMergeController>(AppDefine.SceneType.JobMerge.ToString(), _initialData, null, TransitionTime);
     }
 
   }

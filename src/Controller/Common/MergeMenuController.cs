@@ -1,4 +1,5 @@
 using UnityEngine;
+using RenvaNix.Core.Common;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;

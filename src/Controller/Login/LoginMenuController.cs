@@ -359,7 +359,7 @@ namespace Alice.Controller.Login
                 {
                     var uri = null as string;
                     var data = null as byte[];
-                    if (!LoadABOperationLocal.LocalABIdenticalWithServer(elem.AssetBundleName,out uri,out data))
+                    if (!LoadABOperationLocal.LocalABIdenticalWithServer(elem.AssetBundleName,ref uri,ref data))
                     {
                         string nameInHash = LoadABOperation.GetNameInHashList(elem.AssetBundleName);
                         long size = AGABResList.ReadFromLocal().GetSize(nameInHash);
@@ -1564,7 +1564,7 @@ namespace Alice.Controller.Login
         {
             var id = string.Empty;
             var password = string.Empty;
-            var result = view.CheckInputFields(out id, out password);
+            var result = view.CheckInputFields(ref id, ref password);
             if (result == true)
             {
                 EventMaskCanvas.Instance.Show(MaskType.Scene,TipsMstModel.TipsType.Quest);

@@ -10,8 +10,8 @@ namespace Alice.EventHandler.Common
         /// The generic overloads pass typed data to the popup; path selects where the popup is
         /// loaded from.
         /// </summary>
-        void OnShowPopup<T>(string pagePopupName, T data, Action action);
-        void OnShowPopup<T>(string pagePopupName, string path, T data, Action action);
+        void OnShowPopup<T>(string pagePopupName, T data, Action action = null);
+        void OnShowPopup<T>(string pagePopupName, string path, T data, Action action = null);
         /// <summary>
         /// Unlike the first overload, action here has no default value.
         /// </summary>

@@ -17,7 +17,7 @@ namespace Alice.EventHandler.Common
         /// ControllerType must derive from BaseController and implement ITransitionInitialize so
         /// that it can accept the initial data; time defaults to 0.
         /// </summary>
-        void OnTransitionSceneStart<ControllerType>(string sceneName, BaseController.BaseInitialData data, Action callback, float time = 0)
+        void OnTransitionSceneStart<ControllerType>(string sceneName, BaseController.BaseInitialData data, Action callback = null, float time = 0)
             where ControllerType : BaseController, ITransitionInitialize;
     }
 }

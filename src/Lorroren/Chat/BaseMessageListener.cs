@@ -16,6 +16,6 @@ namespace Aries.Chat {
 		/// <summary>
 		/// Receives the keyword filter verdict on a message.
 		/// </summary>
-		public virtual void OnMessageFilterResult(KeywordFilter.Result result) {}
+		public virtual void OnMessageFilterResult(QuaviNex.KeywordFilter.Result result) {}
 	}
 }

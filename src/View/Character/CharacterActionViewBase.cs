@@ -587,7 +587,7 @@ namespace Alice.View.Character
             effectDel.timerForDelLim = 3;
         }
 
-        protected void EnemyAttackEffectCreate(GameObject eff, BattleEffectMstModel modelData, Transform targetObject, bool haveTrigger, int type)
+        protected void EnemyAttackEffectCreate(GameObject eff, BattleEffectMstModel modelData, Transform targetObject, bool haveTrigger, int type = 0)
         {
             //NOTE: サブ回復が表示されないバグへの全般的な対応としてnullcheckをつけた
             if (eff == null)
@@ -769,7 +769,7 @@ namespace Alice.View.Character
         }
 
         //マジックアタック
-        protected void MagicAttackEffectView(GameObject effectPrefab, Vector3 position, int triggerNum, float size)
+        protected void MagicAttackEffectView(GameObject effectPrefab, Vector3 position, int triggerNum, float size = 1f)
         {
             var eff = Instantiate(effectPrefab, Vector3.zero, Quaternion.identity) as GameObject;
             ExecuteEvents.Execute<IGvgBattlePlayEventHandler>(BaseController.Instance.gameObject, null,

@@ -580,12 +580,12 @@ namespace Alice.View.Character
                     
 
                     //ボイス・スキル演出SE
-                    this.PlaySkillVoice(cardSkill.CardDetailType, information.ActionFlag, cardSkillmodel.RangeType, information.actionValue, isLastkill, Alice.Manager.Se.SeManager.Side.Left);
+                    this.PlaySkillVoice(cardSkill.CardDetailType, information.ActionFlag, cardSkillmodel.RangeType, information.actionValue, isLastkill, Side.Left);
 
                     this.animator.SetBool("Skill1", false);
                     this.animator.SetInteger("RoleType", 4);
                     //指定武器派手な振動
-                    this.PlaySkillSe(this.weaponType, Manager.Se.SeManager.Side.Left);
+                    this.PlaySkillSe(this.weaponType, Side.Left);
                 }
                 else
                 {
@@ -596,7 +596,7 @@ namespace Alice.View.Character
                     // Without a card, a random RoleType of 1, 2 or 3 is chosen. Random.Range with
                     // ints excludes the upper bound.
                     this.animator.SetInteger("RoleType", UnityEngine.Random.Range(1, 4));
-                    this.PlaySkillSe(WeaponType.NONE, Manager.Se.SeManager.Side.Left);
+                    this.PlaySkillSe(WeaponType.NONE, Side.Left);
                 }
             }
             else
@@ -1078,30 +1078,30 @@ namespace Alice.View.Character
                 // Weapons not listed keep skillType 1.
                 switch (this.weaponType)
                 {
-                    case Alice.Model.Card.WeaponType.WHI:
-                    case Alice.Model.Card.WeaponType.HAR:
-                    case Alice.Model.Card.WeaponType.VIO:
-                    case Alice.Model.Card.WeaponType.BOK:
-                    case Alice.Model.Card.WeaponType.MUG:
-                    case Alice.Model.Card.WeaponType.CAN:
-                    case Alice.Model.Card.WeaponType.GUN:
-                    case Alice.Model.Card.WeaponType.RIF:
-                    case Alice.Model.Card.WeaponType.BOG:
-                    case Alice.Model.Card.WeaponType.BOW:
+                    case WeaponType.WHI:
+                    case WeaponType.HAR:
+                    case WeaponType.VIO:
+                    case WeaponType.BOK:
+                    case WeaponType.MUG:
+                    case WeaponType.CAN:
+                    case WeaponType.GUN:
+                    case WeaponType.RIF:
+                    case WeaponType.BOG:
+                    case WeaponType.BOW:
                         skillType = 0;
                         break;
-                    case Alice.Model.Card.WeaponType.SWD:
-                    case Alice.Model.Card.WeaponType.KAT:
-                    case Alice.Model.Card.WeaponType.DAG:
-                    case Alice.Model.Card.WeaponType.SPE:
-                    case Alice.Model.Card.WeaponType.HAL:
+                    case WeaponType.SWD:
+                    case WeaponType.KAT:
+                    case WeaponType.DAG:
+                    case WeaponType.SPE:
+                    case WeaponType.HAL:
                         skillType = 1;
                         break;
-                    case Alice.Model.Card.WeaponType.LAR:
-                    case Alice.Model.Card.WeaponType.HAM:
-                    case Alice.Model.Card.WeaponType.CLU:
-                    case Alice.Model.Card.WeaponType.AXE:
-                    case Alice.Model.Card.WeaponType.SIC:
+                    case WeaponType.LAR:
+                    case WeaponType.HAM:
+                    case WeaponType.CLU:
+                    case WeaponType.AXE:
+                    case WeaponType.SIC:
                         skillType = 2;
                         break;
                 }
@@ -1624,7 +1624,7 @@ namespace Alice.View.Character
                 this.attackDamage = elem.actionValue;
                 // attackDamage is overwritten for every target. The display below reads it again
                 // inside the handler, so it must be set before that call.
-                this.PlayHitSe(elem.ActionFlag, elem.ActionType, elem.actionValue, findTarget.characterAction.isOwn ? Alice.Manager.Se.SeManager.Side.Left : Alice.Manager.Se.SeManager.Side.Right);
+                this.PlayHitSe(elem.ActionFlag, elem.ActionType, elem.actionValue, findTarget.characterAction.isOwn ? Side.Left : Side.Right);
 
                 //　ダメージの表示
                 switch (elem.ActionFlag)

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using RenvaNix.Core.Common;
 using UnityEngine.UI;
 using Aries;
 using Aries.Common;

@@ -1,4 +1,7 @@
 // Stand-in for Unity's UnityEngine.Resources: the art is not in the repository, so every load answers a blank placeholder (a placeholder prefab GameObject, a new empty asset of the asked type), the same one per path and type.
+// A prefab that the game ships as a description (<resources folder>/<path>.prefab.json: its components with their field values,
+// and its children; "${NAME}" in a string is the environment variable NAME) is built from it. The resources folder is the
+// environment variable UNITY_RESOURCES_ROOT, else the folder Resources beside the program.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,7 +68,7 @@ namespace UnityEngine
             Type t = systemTypeInstance ?? typeof(Object);
             Object o;
             if (s_cache.TryGetValue((path, t), out o) && o != null) return o;
-            o = Placeholder(LastPart(path), t);
+            o = PrefabDescription.Load(path, t) ?? Placeholder(LastPart(path), t);
             if (o != null) s_cache[(path, t)] = o;
             return o;
         }

@@ -10,22 +10,36 @@ namespace RenvaNix.Core.Common
 	{
 		private static T instance;
 
+		/// <summary>
+		/// The object being made by Instance, so that Awake reading Instance finds the new
+		/// component instead of making another one.
+		/// </summary>
+		private static GameObject creatingObject;
+
 		public static T Instance
 		{
 			get
 			{
 				if (instance == null)
 				{
+					if (creatingObject != null)
+					{
+						return creatingObject.GetComponent<T>();
+					}
 					instance = (T)FindObjectOfType(typeof(T));
 					if (instance == null)
 					{
-						// Made inactive so that Awake, which may read Instance, runs only once
-						// instance is set.
 						var go = new GameObject(typeof(T).Name);
-						go.SetActive(false);
-						instance = go.AddComponent<T>();
 						DontDestroyOnLoad(go);
-						go.SetActive(true);
+						creatingObject = go;
+						try
+						{
+							instance = go.AddComponent<T>();
+						}
+						finally
+						{
+							creatingObject = null;
+						}
 					}
 				}
 				return instance;

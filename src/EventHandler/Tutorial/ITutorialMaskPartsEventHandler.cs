@@ -1,0 +1,11 @@
+using UnityEngine.EventSystems;
+
+namespace Alice.EventHandler.Tutorial
+{
+    /// <summary>
+    /// チュートリアルマスクのイベントハンドラ (marks the controller that shows TutorialMaskParts)
+    /// </summary>
+    public interface ITutorialMaskPartsEventHandler : IEventSystemHandler
+    {
+    }
+}
