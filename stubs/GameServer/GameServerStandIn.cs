@@ -45,7 +45,8 @@ namespace GameServer
     /// as TelvonexMsgPackAPI sends it, or encrypted with the bound IMsgPackConfig key, as
     /// TelvonexMsgPackProtocol sends it); the answer is &lt;data&gt;/&lt;path&gt;.json wrapped in a
     /// TelvonexResContainer and encoded the same way as the request. Every other request is served
-    /// as the file &lt;data&gt;/&lt;path&gt;; a missing file is an empty 200 body.
+    /// as the file &lt;data&gt;/&lt;path&gt;; a missing file is an empty 200 body. In the files it serves,
+    /// ${SERVER} stands for its own address "127.0.0.1:port" and ${SERVER_URL} for its base URL.
     /// </summary>
     public class GameServerStandIn : IDisposable
     {
@@ -213,7 +214,25 @@ namespace GameServer
             {
                 return new byte[0];
             }
-            return File.ReadAllBytes(file);
+            return Substitute(File.ReadAllBytes(file));
+        }
+
+        /// <summary>
+        /// Puts the server's own address in place of ${SERVER_URL} and ${SERVER}; data without
+        /// either token is returned unchanged.
+        /// </summary>
+        byte[] Substitute(byte[] data)
+        {
+            var token = Encoding.ASCII.GetBytes("${SERVER");
+            if (data.AsSpan().IndexOf(token) < 0)
+            {
+                return data;
+            }
+            var authority = new Uri(BaseUrl).Authority;
+            var text = Encoding.UTF8.GetString(data)
+                .Replace("${SERVER_URL}", BaseUrl)
+                .Replace("${SERVER}", authority);
+            return Encoding.UTF8.GetBytes(text);
         }
 
         static string CryptKey()
@@ -293,7 +312,7 @@ namespace GameServer
             object json = new Dictionary<string, object>();
             if (file != null && File.Exists(file))
             {
-                using (var document = JsonDocument.Parse(File.ReadAllBytes(file), new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }))
+                using (var document = JsonDocument.Parse(Substitute(File.ReadAllBytes(file)), new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }))
                 {
                     json = FromJson(document.RootElement);
                 }

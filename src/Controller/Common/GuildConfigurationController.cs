@@ -73,14 +73,14 @@ namespace Alice.Controller.Common
 
             if (initialGuildModel == null)
             {
-                this.TransitionToGuildTopSceneAsOwnGuild();
+                extension.TransitionToGuildTopSceneAsOwnGuild();
                 yield break;
             }
             // Only the player's own club may be configured; any other club sends the player back
             // to their own club's top.
             if (!initialGuildModel.IsOwnGuild)
             {
-                this.TransitionToGuildTopSceneAsOwnGuild();
+                extension.TransitionToGuildTopSceneAsOwnGuild();
                 yield break;
             }
             
@@ -91,7 +91,7 @@ namespace Alice.Controller.Common
             // decides whether the player is still a member.
             if (!guildConfigurationModel.GuildModel.ExistsGuildMember)
             {
-                this.TransitionToGuildTopSceneAsOwnGuild();
+                extension.TransitionToGuildTopSceneAsOwnGuild();
                 yield break;
             }
             
@@ -261,7 +261,7 @@ namespace Alice.Controller.Common
         
         public void OnClickGuildTitleSelectButton()
         {
-            this.TransitionToGuildTitleSelectScene(guildConfigurationModel.GuildModel);
+            extension.TransitionToGuildTitleSelectScene(guildConfigurationModel.GuildModel);
         }
         
         /// <summary>
