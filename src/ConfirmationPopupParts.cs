@@ -1,7 +1,6 @@
 using UnityEngine;
 using UniRx;
 using UniRx.Triggers;
-using Aris.DateTimeExtension;
 
 /// <summary>
 /// Popup with one message text; Start fills it with a fixed message.

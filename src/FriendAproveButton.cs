@@ -1,5 +1,4 @@
 using UnityEngine;
-using Aries.Extension;
 using Alice.EventHandler.Friend;
 using Alice.View.Common;
 

@@ -1,13 +1,6 @@
-using Aries.Tcp.Config;
 using UnityEngine;
-using Aries.Tcp.Protocol;
-using Alice.Tcp.AmsTcpClient;
 using UnityEngine.UI;
-using Alice.Tcp.AmsTcpClient.Response;
 using DG.Tweening;
-using Alice.Framework.Model;
-using Alice.Asset.AssetBundle;
-using Alice.Tcp.Input.Login;
 using UniRx;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using Alice.Battle.Model;
-using Alice.Manager.Battle;
 using Alice.View.Battle;
 using Arbor;
 using UniRx;

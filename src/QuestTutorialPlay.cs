@@ -1,9 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using Alice.Battle.Model;
 using Alice.Manager.QuestBattle;
-using Alice.Quest.FsmStateBehaviours;
-using Alice.Scene.Battle.Battle.Model;
 using Alice.View.Battle;
 using Alice.View.Quest;
 using Arbor;
@@ -13,7 +10,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using RenvaNix.Core.Common;
 using RenvaNix.Manager.Sound;
-using RenvaNix.Utils.Async;
 
 public class QuestTutorialPlay : QuestTutorialFsmBase
 {

@@ -1,12 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
-using Alice.Common.GameDefines;
 using Alice.Manager.QuestBattle;
 using Alice.Model.Card;
 using Alice.Model.Character;
 using Alice.Model.Common;
-using Alice.Model.Gvg;
-using Alice.Model.Quest;
 using Alice.Model.User;
 using Alice.View.Battle;
 using Alice.View.Common;
@@ -15,12 +12,8 @@ using Arbor;
 using DG.Tweening;
 using UniRx;
 using UnityEngine;
-using RenvaNix.Common.Debug;
 using RenvaNix.Core.Common;
-using RenvaNix.Core.Common.MessageBox;
-using RenvaNix.Manager.Debug;
 using RenvaNix.Manager.Sound;
-using RenvaNix.Utils.Async;
 
 public class QuestTutorialStart : QuestTutorialFsmBase
 {

@@ -5,10 +5,6 @@ using Alice.View.Store;
 using DG.Tweening;
 using UnityEngine;
 using RenvaNix.Core;
-using RenvaNix.Core.Api;
-using RenvaNix.Core.Api.Request;
-using RenvaNix.Core.ViewUtilBehaviour;
-using RenvaNix.Utils.Async;
 
 public class QuestTutorialTransitionNextScene : QuestTutorialFsmBase
 {

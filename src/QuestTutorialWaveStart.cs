@@ -8,7 +8,6 @@ using UniRx;
 using UnityEngine;
 using RenvaNix.Core.Common;
 using RenvaNix.Manager.Sound;
-using RenvaNix.Utils.Async;
 
 public class QuestTutorialWaveStart : QuestTutorialFsmBase
 {

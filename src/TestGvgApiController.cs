@@ -7,7 +7,6 @@ using Alice.Net.Http.GvgBattle;
 using Alice.Net.Http.User;
 using Alice.Net.Http.Mst;
 using Alice.Data.GvgBattle;
-using Alice.Config.Mst;
 using Alice.Model.GvgBattle;
 using Alice.Data.Mst;
 

@@ -4,15 +4,12 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using Boomlagoon.JSON;
-using Alice.Model.Download;
 using System;
 using Alice.Controller.Common;
 using RenvaNix.Core.Common;
-using RenvaNix.Utility;
 using Alice.View.Common;
 using Alice.View.Common.Popup;
 using Aries.Common;
-using Alice.Enum;
 
 	namespace AG
 	{

@@ -1,6 +1,5 @@
 namespace AG
 {
-    using DeviceID;
     using System.Collections.Generic;
     using UnityEngine;
 

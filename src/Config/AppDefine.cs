@@ -6,20 +6,15 @@ using Aries.FileManager;
 using Object = UnityEngine.Object;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using BestHTTP.Forms;
 using Aries.NativeInterfaces;
 using BestHTTP;
 using Aries.Http;
-using Alice.Network;
 using Alice.Config;
-using Alice.Model.Master;
 using UnityEngine.Networking;
 using Alice.Model.Config;
 using Alice.Controller;
-using Alice.Utility.Debug;
 using Aries.Common;
 using Alice.Model.Login;
-using Pvr_UnitySDKAPI;
 
 namespace Alice.Config
 {

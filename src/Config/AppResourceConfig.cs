@@ -5,7 +5,6 @@ using Aries.NativeInterfaces;
 using SQLite4Unity3d;
 using UnityEngine;
 using BestHTTP;
-using Cysharp.Threading.Tasks;
 using RenvaNix.Config;
 using System.Security.Cryptography;
 using Environment = Aries.CL.Const.Environment;

@@ -1,10 +1,8 @@
 using System.IO;
 using System.Linq;
 using Aries.NativeInterfaces;
-using Aries.Utility.Security;
 using UnityEngine;
 using Alice.Controller;
-using Alice.Net.Http.Request.Login;
 using AG.Net;
 
 namespace Alice.Config

@@ -2,13 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Aries.Common;
-using Aries.JalsatoHttp;
-using Aries.Loading.Api;
 using QuaviNex;
 using UnityEngine;
 using Alice.Manager;
 using Alice.Model.User;
-using Common;
 
 namespace QuaviNex
 {

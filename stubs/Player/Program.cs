@@ -54,7 +54,8 @@ namespace Player
                 Console.WriteLine("[Player] data root " + root);
                 Console.WriteLine("[Player] game server " + url + " serving " + data);
 
-                StandInPlayer.Boot("Login", typeof(Alice.Config.AppConfig).Assembly);
+                // The game's assembly (Alice), named through a type the start program already uses.
+                StandInPlayer.Boot("Login", typeof(Alice.Config.EnvironmentDefineDevelopment).Assembly);
                 StandInPlayer.RunUntil(() => StandInPlayer.QuitRequested, frames);
 
                 if (tree)

@@ -8,13 +8,9 @@ using Alice.View.Shop;
 using Alice.Model;
 using Alice.AssetBundle.Common;
 using System.Linq;
-using Alice.Shop;
 using RenvaNix.Core.Common;
-using AG.Util;
-using Aries.Log;
 using AG.Net;
 using DG.Tweening;
-using AG.View;
 
 namespace AG.Controller
 {

@@ -7,10 +7,7 @@ using UnityEngine.UI;
 using Alice.View.Shop;
 using Alice.Model;
 using Alice.AssetBundle.Common;
-using Alice.Shop;
 using RenvaNix.Core.Common;
-using AG.Util;
-using Aries.Log;
 using AG.Net;
 
 namespace AG.Controller

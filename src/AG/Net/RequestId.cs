@@ -1,6 +1,5 @@
 namespace AG.Net
 {
-    using AG.Common;
     using AG.Protocol;
 
     public class RequestId

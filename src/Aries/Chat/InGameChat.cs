@@ -260,7 +260,7 @@ namespace Aries.Chat
             JsonData json;
             try
             {
-                json = JsonUtility.ResponseToJson(response, out fromUuid);
+                json = Aries.Reflector.JsonUtility.ResponseToJson(response, out fromUuid);
             }
             catch (Exception ex)
             {

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using Aries.Common;
 using Aries.GameLib;
-using Aries.GameLib.Values;
-using RenvaNix.Loading;
 using QuaviNex.KeywordFilter;
 
 namespace Aries.GameLib

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Aries.Common;
 using Aries.Coroutines;
-using AG.Aries.AGCoroutine;
 using UnityEngine;
 using AG.Net;
 using Aries;

@@ -8,7 +8,6 @@ using AG.Net;
 using UnityEngine;
 using Aries;
 using Aries.Coroutines;
-using STD.Config;
 
 namespace Aries.Http
 {

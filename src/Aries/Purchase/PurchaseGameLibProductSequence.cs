@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Aries.GameLib;
-using Aries.GameLibAPI;
 using QuaviNex;
 using UniRx;
 

@@ -1,5 +1,4 @@
 using Aries.GameLib;
-using Aries.GameLibAPI;
 using QuaviNex;
 using UniRx;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Alice.Common;
 using Alice.Data.Mst;
 using Alice.Manager.AssetBundle;
 using Alice.Model;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Aries.Common;
-using Alice.Common;
 using Alice.Manager.AssetBundle;
 using UnityEngine;
 using Alice.Data;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Aries.Common;
 using UnityEngine;
-using Alice.Common;
 using Alice.Manager.AssetBundle;
 using Alice.Model.Mst;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Aries.Battle;
 using Alice.Data.Mst;
 
 namespace Alice.Config.Battle

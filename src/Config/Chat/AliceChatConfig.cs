@@ -1,7 +1,6 @@
 using System;
 using Aries.Chat;
 using Aries.Http;
-using Alice.Common;
 using Aries.Reflector;
 
 namespace Alice.Config.Chat

@@ -1,6 +1,5 @@
 namespace Alice.Config.Clean
 {
-    using Aries.AssetManager;
     using RenvaNix.Manager.Sound;
 
     /// <summary>

@@ -6,8 +6,6 @@ using Alice.EventHandler.Tutorial;
 using Alice.Model.Card;
 using Alice.Model.Collection;
 using Alice.Model.Mst;
-using Alice.Model.Quest;
-using Alice.Model.ResourceLoad;
 using Alice.Model.Skill;
 using Alice.Model.Tutorial;
 using Alice.Net.Http.Card;

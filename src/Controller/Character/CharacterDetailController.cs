@@ -14,10 +14,8 @@ using Alice.View.Common;
 using Alice.View.Deck;
 using Alice.View.Home;
 using Alice.View.Item;
-using Aneka;
 using Aries.Common;
 using Aries.Http;
-using RenvaNix.Common;
 using LitJson;
 using System;
 using System.Collections;
@@ -26,7 +24,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Battle.View.Gimmick.BossLevel;
 using RenvaNix.Core.Extension;
 using RenvaNix.Core.Common;
 

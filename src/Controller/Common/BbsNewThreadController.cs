@@ -56,11 +56,11 @@ namespace Alice.Controller.Common
 			global::RenvaNix.Core.Common.SingletonMonoBehaviour<global::Alice.View.Common.EventMaskCanvas>.Instance.Show(global::Alice.View.Common.MaskType.Transition, global::Alice.Model.Mst.TipsMstModel.TipsType.Quest);
 			// Invalid, for example when no initial data was given, falls back to Recruitment for
 			// both category and tab.
-			if (category == BbsThreadCategoryType.Invalid)
+			if (category == BbsThreadCategoryType.Undefined)
 			{
 				category = BbsThreadCategoryType.Recruitment;
 			}
-			if (focusTab == BbsTabViewType.Invalid)
+			if (focusTab == BbsTabViewType.Undefined)
 			{
 				focusTab = BbsTabViewType.Recruitment;
 			}

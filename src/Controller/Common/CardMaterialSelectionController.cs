@@ -16,7 +16,6 @@ using Alice.ControllerExtension.Card;
 using Alice.Util;
 using Alice.Model;
 using Alice.Util.Card;
-using Alice.Util.Common;
 using Alice.Model.Collection;
 using Alice.EventHandler.Card;
 using Alice.Model.User;

@@ -11,8 +11,6 @@ using Alice.Model.Deck;
 using Alice.Model.Mst;
 using Alice.Model.Tutorial;
 using Alice.Model.User;
-using Alice.Model.UserHome.Exchange;
-using Alice.Model.UserHome.Shop;
 using Alice.View.Character;
 using Alice.View.Common;
 using Alice.View.Common.Popup;
@@ -24,7 +22,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using RenvaNix.Core.Common;
-using RenvaNix.Core.Event;
 using System.Linq;
 
 namespace Alice.Controller.Common

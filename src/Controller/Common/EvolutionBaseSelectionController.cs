@@ -11,12 +11,9 @@ using Alice.View.Common;
 using Aries.Common;
 using Alice.Model.Card;
 using UnityEngine.UI;
-using UI.UIScrollRect;
-using Alice.Net.Http.CardMarge;
 using Alice.Model.User;
 using Alice.View.Header;
 using Alice.View.Menu;
-using Alice.Builder.Main;
 
 namespace Alice.Controller.Common {
     /// <summary>

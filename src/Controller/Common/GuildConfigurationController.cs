@@ -152,14 +152,14 @@ namespace Alice.Controller.Common
         {
             // Both texts are validated and both messages are shown before any return, so the user
             // sees every error at once.
-            string errorMessageGuildName = guildName.ValidateGuildName();
+            string errorMessageGuildName = extension.ValidateGuildName(guildName);
             popupView.OnOpenGuildNameCheckErrorMessage(errorMessageGuildName);            
-            string errorMessageOfGuildComment = subscriptionComment.ValidateGuildDescription();
+            string errorMessageOfGuildComment = extension.ValidateGuildDescription(subscriptionComment);
             popupView.OnOpenGuildCommentCheckErrorMessage(errorMessageOfGuildComment);
             
             // A bad club-battle type array is only logged, not shown in the popup, and stops the
             // change before the text checks are acted on.
-            var errorMessageOfGvgType = gvgTypeArray.ValidateGvgTypeArray();
+            var errorMessageOfGvgType = extension.ValidateGvgTypeArray(gvgTypeArray);
             if (!string.IsNullOrEmpty(errorMessageOfGvgType))
             {
                 Debug.LogWarning(errorMessageOfGvgType);
@@ -206,9 +206,9 @@ namespace Alice.Controller.Common
             string subscriptionComment,
             SubScriptionConfigurationPopupParts popupView)
         {
-            string errorMessageOfGuildComment = subscriptionComment.ValidateGuildDescription();
+            string errorMessageOfGuildComment = extension.ValidateGuildDescription(subscriptionComment);
             popupView.OnOpenGuildCommentCheckErrorMessage(errorMessageOfGuildComment);
-            var errorMessageOfActionType = actionArray.ValidateSubscriptionActionArray();
+            var errorMessageOfActionType = extension.ValidateSubscriptionActionArray(actionArray);
             popupView.OnShowErrorMessageActionTypeArray(errorMessageOfActionType);
             // The comment and action-type messages are both shown before the early return.
             if (!string.IsNullOrEmpty(errorMessageOfGuildComment) || !string.IsNullOrEmpty(errorMessageOfActionType))
@@ -242,7 +242,7 @@ namespace Alice.Controller.Common
         
         public void OnClickSetGvgPushCallComment(string comment, GvgPushCallConfigurationPopupParts popupView)
         {
-            var errorMessage = comment.ValidateGvgPushCallComment();
+            var errorMessage = extension.ValidateGvgPushCallComment(comment);
             popupView.OnOpenGvgPushCallCommentCheckErrorMessage(errorMessage);
             if (!string.IsNullOrEmpty(errorMessage))
             {

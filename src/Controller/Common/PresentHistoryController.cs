@@ -7,7 +7,6 @@ using Alice.Controller.Card;
 using Alice.Model.Item;
 using Alice.Model.Card;
 using Alice.Config;
-using Alice.Model.Information;
 using Alice.View.Card;
 using Alice.View.PresentBox;
 using UnityEngine;

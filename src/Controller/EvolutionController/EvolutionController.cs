@@ -1,4 +1,3 @@
-using Alice.Builder.Main;
 using Alice.Config;
 using Alice.EventHandler.Evolution;
 using Alice.Model.Card;

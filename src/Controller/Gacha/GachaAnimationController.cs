@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-using RenvaNix.Cloud.Alice;
 using RenvaNix.Config;
 using RenvaNix.Core.Common;
 using RenvaNix.Manager.Sound;
@@ -25,7 +24,6 @@ using Alice.Model.Tutorial;
 using Alice.Model.Config;
 using Alice.Data.Gacha;
 using Alice.Util.Gacha;
-using Alice.Model.Mail;
 using Alice.View.Common;
 using Alice.View.Gacha;
 using Alice.View.CardMerge;
@@ -43,11 +41,9 @@ using Alice.AssetBundle.Card;
 using Alice.Controller.Common;
 using Alice.ControllerExtension.Tutorial;
 using Alice.Controller.Card;
-using Alice.Controller.Story;
 using Alice.Model;
 using Alice.Model.Mst;
 using Alice.Config;
-using Alice.Controller.Mail;
 using Alice.Model.User;
 using Alice.EventHandler.Common;
 

@@ -13,7 +13,6 @@ using Alice.Model.Mst;
 using Alice.Model.Tutorial;
 using Alice.Model.User;
 using Alice.Net.Http.Guild;
-using Alice.Net.Http.Log;
 using Alice.View.Common;
 using Alice.View.Guild;
 using Alice.View.Tutorial;

@@ -1,5 +1,4 @@
 using Alice.Controller.Common;
-using Alice.Controller.EventStory;
 using Alice.Data.GuildBoxGacha;
 using Alice.EventHandler.Card;
 using Alice.EventHandler.GuildBoxGacha;
@@ -8,7 +7,6 @@ using Alice.Model.Card;
 using Alice.Model.Common;
 using Alice.Model.Item;
 using Alice.Model.Mst;
-using Alice.Net.Http.EventStory;
 using Alice.Net.Http.GuildBoxGacha;
 using Alice.View;
 using Alice.View.CardMerge;
@@ -23,7 +21,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using RenvaNix.Core.Common;
-using RenvaNix.Net.Http.Base;
 using RenvaNix.Util;
 using Alice.Config;
 

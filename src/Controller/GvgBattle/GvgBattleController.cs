@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Aries.Enums;
 using Aries.Http;
 using System;
 using AG.Net;
@@ -20,7 +19,6 @@ using Alice.Net.Socket.GvgBattle.Response;
 using Alice.View.Chat;
 using Alice.Controller.Common;
 using Alice.Controller.GvgBattle.GvgBattleFsm;
-using Alice.Net.Socket.Chat;
 using Alice.View.Common.Popup;
 using UnityEngine;
 using Arbor;

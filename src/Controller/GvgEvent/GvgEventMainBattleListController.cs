@@ -2,21 +2,13 @@ namespace Alice.Controller.GvgEvent
 {
     using System.Collections;
     using Alice.Controller.Common;
-    using Alice.Core.Constants;
     using Alice.Net.Http.GvgEvent;
-    using Alice.Net.Http.Top;
     using Alice.View.Common;
     using Alice.View.GvgEvent;
-    using Alice.Model.Advertisement;
     using Alice.Model.GvgEvent;
-    using Alice.Net.Http.Advertisement;
-    using Alice.Net.Http.Setting;
-    using Alice.Util.Extensions;
     using Aries.Common;
     using UnityEngine;
     using UnityEngine.EventSystems;
-    using RenvaNix.Manager.Language;
-    using RenvaNix.Manager.VenusDataModelRepoManager;
     using System;
     using System.Collections.Generic;
     using Alice.EventHandler.Common;

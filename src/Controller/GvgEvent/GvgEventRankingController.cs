@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Alice.Config;
-using Alice.Constant;
 using Alice.Controller.Common;
 using Alice.Controller.GvgEvent;
 using Alice.Controller.Guild;

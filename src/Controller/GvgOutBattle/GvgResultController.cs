@@ -11,7 +11,6 @@ using Alice.Controller.Tutorial;
 using Alice.Data.GvgOutBattle;
 using Alice.Data.Mst;
 using Alice.EventHandler.GvgOutBattle;
-using Alice.Extension.Http;
 using Alice.Manager.Bgm;
 using Alice.Model.Card;
 using Alice.Model.Config;

@@ -8,7 +8,6 @@ using Alice.Config;
 using Alice.EventHandler.Home;
 using UnityEngine.SceneManagement;
 using Alice.EventHandler.Quest;
-using Alice.Model.Gvg;
 using Alice.Net.Http.GvgBattle;
 
 namespace Alice.Controller.Home

@@ -1,16 +1,12 @@
 using Aries.Common;
-using Alice.Constant.Sound;
 using Alice.Controller.Card;
 using Alice.Controller.Common;
-using Alice.Entity.MstObject;
 using Alice.EventHandler.Card;
 using Alice.EventHandler.LimitBreak;
 using Alice.Manager.Bgm;
 using Alice.Model.Card;
-using Alice.Model.Gvg;
 using Alice.Model.Mst;
 using Alice.Model.User;
-using Alice.Model.Util;
 using Alice.Net.Http.Card;
 using Alice.Util;
 using Alice.View.Card;

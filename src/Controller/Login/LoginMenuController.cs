@@ -15,7 +15,6 @@ using Alice.Config;
 using Alice.Controller.Common;
 using Alice.Data.Login;
 using Alice.Data.MyPage;
-using Alice.Data.MystSettings.PiecePresetValue;
 using Alice.Data.OptionSetting;
 using Alice.EventHandler.Common;
 using Alice.EventHandler.Login;

@@ -17,13 +17,9 @@ using Alice.Config;
 using Alice.Net;
 using Alice.Net.Http.MedalTrade;
 using Alice.Controller.Common;
-using Alice.Util.Framework;
 using Alice.Util;
 using Alice.Model.Item;
 using Alice.Model.Card;
-using Alice.Model.Mypage;
-using Alice.Config.Const;
-using Alice.StaticClass;
 
 namespace Alice.Controller.MedalTrade
 {

@@ -15,13 +15,9 @@ using Alice.Model.Gacha;
 using Alice.Config;
 using Alice.Net;
 using Alice.Net.Http.MedalTrade;
-using Alice.Util.Framework;
 using Alice.Util;
 using Alice.Model.Item;
 using Alice.Model.Card;
-using Alice.Model.Mypage;
-using Alice.Config.Const;
-using Alice.StaticClass;
 
 namespace Alice.Controller.MedalTrade
 {

@@ -9,7 +9,6 @@ using Alice.Model.MedalTrade;
 using Alice.Util;
 using Aries.Common;
 using UnityEngine;
-using UnityEngine.Assertions;
 using Alice.AssetBundle.Item;
 using System.Collections.Generic;
 using Alice.AssetBundle.Common;
@@ -27,7 +26,6 @@ using Aries.Http;
 using UnityEngine.EventSystems;
 using RenvaNix.Config;
 using RenvaNix.Core;
-using RenvaNix.Repository;
 using RenvaNix.Core.Common;
 
 namespace Alice.Controller.MedalTrade

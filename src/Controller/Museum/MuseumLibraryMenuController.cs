@@ -5,7 +5,6 @@ using Alice.Config;
 using Alice.Controller.Common;
 using Alice.EventHandler.Museum;
 using Alice.Model.QuestOutBattle;
-using Alice.Model.Spot;
 using Alice.View.Common;
 using Alice.View.Common.Back;
 using Alice.View.Museum;

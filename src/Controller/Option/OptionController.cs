@@ -7,7 +7,6 @@ using Alice.View.Common;
 using Alice.View.Common.Popup;
 using Alice.View.Home;
 using Alice.View.Option;
-using AriesFireMaple.Twitter;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,20 +18,12 @@ using Aries.Coroutines;
 using QuaviNex;
 using Aries.Purchase;
 using Alice.Config.Battle;
-using Alice.Net.Http.Ag;
 using QuaviNex.KeywordFilter;
-using AriesDB2;
 using Alice.Model.Chat;
 using Alice.Model.Item;
 using Alice.Net.Http.Card;
-using Aries.Http.Config;
-using Aries.Time;
 using RenvaNix.Core.Common;
 using RenvaNix.Core.Local;
-using Alice.Model.Rank;
-using Alice.Data.Rank;
-using Alice.Util.Language;
-using Alice.Data.Common;
 
 namespace Alice.Controller.Option
 {

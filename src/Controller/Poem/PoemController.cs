@@ -5,7 +5,6 @@ using Alice.Controller.Common;
 using Alice.Controller.QuestOutBattle;
 using Alice.EventHandler.Scenario;
 using Alice.Manager.Poem;
-using Alice.Model.Quest;
 using Alice.Model.QuestOutBattle;
 using Alice.View.Scenario;
 using Aries.Common;

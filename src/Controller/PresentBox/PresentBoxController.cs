@@ -9,7 +9,6 @@ using Alice.Model.User;
 using Alice.Model.Item;
 using Alice.Model.Mst;
 using Alice.Model.Character;
-using Alice.Model.QuestSortie;
 using Alice.Net.Http.PresentBox;
 using Alice.Config;
 using Alice.View.PresentBox;

@@ -11,7 +11,6 @@ using RenvaNix.Core.Extension;
 using AG.Net;
 
 using Aries.Common;
-using Aries.Http.Retry;
 using Aries.Chat;
 
 using Alice.Data.User;
@@ -20,7 +19,6 @@ using Alice.Config.Battle;
 using Alice.Config.QuestMenu;
 using Alice.Data.QuestBattle;
 using Alice.Data.Chat;
-using Alice.Data.User.Setting;
 using Alice.EventHandler.Chat;
 using Alice.EventHandler.QuestBattle;
 using Alice.Manager.QuestBattle;
@@ -31,7 +29,6 @@ using Alice.Model.QuestBattle;
 using Alice.Net.Http.Chat;
 using Alice.Net.Http.QuestBattle;
 using Alice.Net.Socket.QuestBattle;
-using Alice.Net.Socket.QuestBattle.Request;
 using Alice.Net.Socket.QuestBattle.Response;
 using static Alice.View.WebView.WebViewPopupParts;
 using Alice.View.Chat;
@@ -43,7 +40,6 @@ using Alice.Controller.Common;
 using Alice.Controller.QuestBattle.QuestBattleFsm;
 using ObjectExtension = RenvaNix.Core.Extension.ObjectExtension;
 using SceneType = Alice.Config.AppDefine.SceneType;
-using Alice.Controller.Adventure.AdventureFsm;
 using Arbor;
 
 namespace Alice.Controller.QuestBattle

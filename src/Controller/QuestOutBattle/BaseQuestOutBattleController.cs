@@ -1,7 +1,4 @@
-using Alice.Adapter.Api.ResponseModel.Card;
-using Alice.Common.GameDefines;
 using Alice.ControllerExtension.QuestOutBattle;
-using Alice.Controls.ApplicationControl;
 using Alice.EventHandler.Item;
 using Alice.EventHandler.QuestOutBattle;
 using Alice.Model.Character;
@@ -10,25 +7,14 @@ using Alice.Model.Item;
 using Alice.Model.QuestOutBattle;
 using Alice.Model.Tutorial;
 using Alice.Model.User;
-using Alice.Quest.FsmStateBehaviours;
-using Alice.Scene.Quest.Common.Context;
-using Alice.Scene.Quest.OutBattle.QuestSelectAreaMain.Context;
-using Alice.Scene.Quest.OutBattle.QuestSelectRootMain.Context;
 using Alice.Util;
 using Alice.View.Common;
 using Alice.View.QuestOutBattle;
 using UnityEngine;
 using UnityEngine.UI;
-using RenvaNix.Core.Events;
-using RenvaNix.Core.Scene;
-using RenvaNix.Extensions;
 using RenvaNix.Manager.Sound;
-using RenvaNix.Views.Panel;
 using Aries.Common;
-using Alice.Model.Gvg;
-using Alice.Scene.Gvg.Main.Context;
 using Alice.View.Tutorial;
-using RenvaNix.Core.Common.MessageBox;
 
 namespace Alice.Controller.QuestOutBattle
 {

@@ -1,7 +1,6 @@
 namespace Alice.Controller.QuestOutBattle
 {
 	using Aries.Common;
-	using Alice.CriAssets;
 	using Alice.Config;
 	using Alice.Controller.Common;
 	using Alice.ControllerExtension.Tutorial;
@@ -18,8 +17,6 @@ namespace Alice.Controller.QuestOutBattle
 	using Alice.Model.NavigatorTalk;
 	using Alice.Model.QuestBattle;
 	using Alice.Model.QuestOutBattle;
-	using Alice.Model.QuestOutBattle.Collapse;
-	using Alice.Model.QuestOutBattle.Real;
 	using Alice.Model.User;
 	using Alice.View;
 	using Alice.View.Character;
@@ -31,9 +28,7 @@ namespace Alice.Controller.QuestOutBattle
 	using Alice.View.Quest.parts;
 	using Alice.View.QuestOutBattle;
 	using Alice.View.QuestOutBattle.Parts;
-	using Quatato.VenusMobile.Common.Server.Util;
 	using Boomlagoon.JSON;
-	using Coffee.UIExtensions;
 	using DG.Tweening;
 	using System;
 	using System.Collections;
@@ -45,8 +40,6 @@ namespace Alice.Controller.QuestOutBattle
 	using UnityEngine.UI;
 	using UniRx;
 	using RenvaNix.Core.Common;
-	using RenvaNix.Manager.Network;
-	using RenvaNix.Manager.Resource;
 	using RenvaNix.Manager.Sound;
 
 	/// <summary>

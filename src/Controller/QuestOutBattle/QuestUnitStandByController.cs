@@ -2,17 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Alice.Common.CsvParse;
 using Alice.Config;
 using Alice.Config.QuestMenu;
 using Alice.Controller.QuestOutBattle;
 using Alice.Data;
-using Alice.Data.Common;
 using Alice.Data.Deck;
 using Alice.Data.Login;
 using Alice.Data.OptionSetting;
-using Alice.Data.Quest;
-using Alice.Data.Server;
 using Alice.EventHandler;
 using Alice.EventHandler.Card;
 using Alice.EventHandler.Character;
@@ -37,8 +33,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using RenvaNix.Core.Common;
 using RenvaNix.Core.Local;
-using RenvaNix.Core.Repository;
-using Alice.Controller.Gvg;
 using Alice.View.Gvg;
 using Alice.Controller.MyPage;
 using Alice.Controller.Card;
@@ -49,7 +43,6 @@ using Alice.Model.Character;
 using Alice.Model.Item;
 using Alice.View.Common.Popup.ItemBalloonPopup;
 using Alice.View.Common.Popup.SkillReplacePopup;
-using Alice.Controller.Friend;
 
 namespace Alice.Controller.QuestOutBattle{
 	public class QuestUnitStandByController : BaseQuestOutBattleController,

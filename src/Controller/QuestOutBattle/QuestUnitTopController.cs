@@ -7,7 +7,6 @@ using Alice.EventHandler.QuestOutBattle;
 using Alice.Model.Common;
 using Alice.Model.Config;
 using Alice.Model.Mst;
-using Alice.Model.Quest;
 using Alice.Model.QuestBattle;
 using Alice.Model.QuestOutBattle;
 using Alice.View.Common;

@@ -8,7 +8,6 @@ using Alice.EventHandler.Scenario;
 using Alice.Manager.Scenario;
 using Alice.Model.Common;
 using Alice.Model.NavigatorTalk;
-using Alice.Model.Quest;
 using Alice.Model.QuestBattle;
 using Alice.Model.QuestOutBattle;
 using Alice.Model.User;

@@ -12,8 +12,6 @@ namespace Alice.Controller.RelationShip {
 	using Alice.View.Friend;
 	using Alice.Net.Http.RelationShip;
 	using Alice.Model.RelationShip;
-	using RenvaNix.Core.LifeCycle;
-	using RenvaNix.Core.Canvas;
 	using RenvaNix.Core.Common;
 	using System.Linq;
 	using System.Collections.Generic;

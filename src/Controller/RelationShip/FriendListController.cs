@@ -11,14 +11,12 @@ namespace Alice.Controller.RelationShip {
 	using Alice.View.RelationShip;
 	using Alice.Config;
 	using Alice.View.Common.Popup;
-	using RenvaNix.Core.LifeCycle;
 	using RenvaNix.Core.Common;
 	using Aries.Common;
 	using Alice.Net.Http.Profile;
 	using Alice.Controller.Profile;
 	using Alice.View.Common;
 	using Alice.Model.Character;
-	using Alice.Takumi.Shared.Character;
 	using Alice.EventHandler.Character;
 	using Aries.Http;
 	using Alice.Data.RelationShip;

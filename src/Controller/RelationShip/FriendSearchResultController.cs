@@ -10,7 +10,6 @@ using Alice.EventHandler.Character;
 using Alice.EventHandler.Friend;
 using Alice.Model.Mst;
 using Alice.Model.RelationShip;
-using Alice.Net.Http.Friend;
 using Alice.Net.Http.Profile;
 using Alice.Net.Http.RelationShip;
 using Alice.View.Common;

@@ -4,7 +4,6 @@ using Alice.Config;
 using static Alice.Config.AppDefine;
 using Alice.Controller.Character;
 using Alice.Controller.Common;
-using Alice.Controller.Menu;
 using Alice.EventHandler.Friend;
 using Alice.Model.Mst;
 using Alice.Model.RelationShip;

@@ -7,7 +7,6 @@ using AG.Net;
 using Alice.Config;
 using Alice.Controller.Common;
 using Alice.Data.Coin;
-using Alice.Data.Gem;
 using Alice.Data.User;
 using Alice.EventHandler.Shop;
 using Alice.Model.Card;

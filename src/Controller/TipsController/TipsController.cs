@@ -1,14 +1,10 @@
 using Alice.Config;
 using static Alice.Config.AppDefine;
-using Alice.Controller.Multiple;
-using Alice.Data.SaveData;
 using Alice.EventHandler.Common;
 using Alice.EventHandler.Tips;
 using Alice.EventHandler.Transfer;
 using Alice.Model;
-using Alice.Model.FriendData;
 using Alice.Model.Mst;
-using Alice.Modules.Log;
 using Alice.Util;
 using Alice.View.Common;
 using Alice.View.Common.SystemCanvas;
@@ -19,7 +15,6 @@ using Alice.View.Transfer;
 using Aries.Common;
 using UnityEngine;
 using RenvaNix.Core.Common;
-using RenvaNix.Manager.MstManager;
 
 namespace Alice.Controller.TipsController
 {

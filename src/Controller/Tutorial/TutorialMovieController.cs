@@ -11,25 +11,14 @@ using Alice.Controller.Common;
 using Alice.Model;
 using Alice.EventHandler.Common;
 using Alice.Model.Mst;
-using Aries.Socket;
 using Alice.Manager.Common;
 using Alice.ControllerExtension.Tutorial;
 
 using Random = UnityEngine.Random;
-using Alice.Util.Web.Response;
-using Alice.Modules.Log;
-using Alice.Data.SaveData;
-using RenvaNix.Manager.SaveDataManager;
 
 using RenvaNix.Core.Common;
-using Alice.Manager.Scene;
-using Alice.Manager.Sound;
-using Alice.Manager.SoundV2;
-using Alice.Model.Mst.Array;
 
-using RenvaNix.Manager.PlayerPrefs;
 using RenvaNix.Manager.Sound;
-using RenvaNix.Manager.SceneName;
 using RenvaNix.Manager.ResourceFile;
 
 using Alice.Manager.Voice;

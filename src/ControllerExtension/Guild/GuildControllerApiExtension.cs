@@ -1,7 +1,5 @@
 using Aries.Common;
-using Alice.Common;
 using Alice.Model.Guild;
-using Alice.Model.GuildBattle;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,12 +9,10 @@ using Aries.Http;
 using Alice.Net.Http.Guild;
 using Alice.Data.Guild;
 using Alice.View.Common.Popup;
-using Alice.Enums;
 using Alice.Data.Ranking;
 using Alice.Manager.LocalPush;
 using RenvaNix.Core.Common;
 using Alice.Net.Http.Ranking;
-using Alice.VO.Guild;
 using Alice.Model.User;
 using Alice.Controller.Common;
 

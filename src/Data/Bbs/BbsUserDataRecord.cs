@@ -1,5 +1,4 @@
 using System;
-using Aries.DataStore.Local;
 using SQLite4Unity3d;
 using RenvaNix.Core.Local;
 

@@ -1,4 +1,3 @@
-using Aries.DataStore.Local;
 using RenvaNix.Core.Local;
 
 namespace Alice.Data.Card

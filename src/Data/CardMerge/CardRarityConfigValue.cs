@@ -1,6 +1,5 @@
 using System;
 
-using Aries.Storage;
 
 using RenvaNix.Core.Local;
 

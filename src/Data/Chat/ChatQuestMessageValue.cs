@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Aries.DataStore.Local;
 using Alice.Net.Http.Chat;
 using UnityEngine;
 using RenvaNix.Core.Local;

@@ -1,6 +1,4 @@
 using System;
-using Aries.DataStore.Local;
-using Aries.ExtensionMethod;
 using UnityEngine;
 using RenvaNix.Core.Local;
 

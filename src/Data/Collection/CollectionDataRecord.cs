@@ -1,4 +1,3 @@
-using Aries.DataStore.Local;
 using SQLite4Unity3d;
 using RenvaNix.Core.Local;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using SQLite4Unity3d;
 using Alice.Data.GuildBoxGacha;
 using Aries.Common;
-using Aries.Network;
 using RenvaNix.Core.Local;
 
 namespace Alice.Data.GuildBoxGacha

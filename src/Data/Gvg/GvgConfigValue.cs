@@ -1,6 +1,5 @@
 using System;
 using RenvaNix.Core.Local;
-using RenvaNix.Network.Packet.Data;
 
 namespace Alice.Data.Gvg
 {

@@ -1,4 +1,3 @@
-using Monster.Course.Module;
 using Aries.Common;
 using RenvaNix.Core.Local;
 using Alice.Data.Mst;

@@ -1,4 +1,3 @@
-using Monster.Course.Module;
 
 namespace Alice.Data.GvgBattle
 {

@@ -1,4 +1,3 @@
-using Monster.Course.Module;
 using RenvaNix.Core.Local;
 
 namespace Alice.Data.GvgBattle

@@ -1,7 +1,5 @@
 using System;
-using Monster.Course.Module;
 using RenvaNix.Core.Local;
-using Monster.Colosseum.BattleEventModule;
 
 namespace Alice.Data.MedalTrade
 {

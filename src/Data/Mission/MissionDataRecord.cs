@@ -1,5 +1,4 @@
 using System;
-using Monster.Course.Module;
 using RenvaNix.Core.Local;
 
 namespace Alice.Data.Mission

@@ -1,6 +1,5 @@
 using System;
 using MsgPack.Serialization;
-using Alice.Scene.QuestBattle.Model.Reflector;
 using SQLite4Unity3d;
 using RenvaNix.Core.Local;
 

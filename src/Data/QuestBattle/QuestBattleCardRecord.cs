@@ -1,9 +1,7 @@
 using MsgPack.Serialization;
-using Alice.Scene.QuestBattle.Model.Reflector;
 using SQLite4Unity3d;
 using UnityEngine;
 using RenvaNix.Core.Local;
-using Alice.Model.Quest;
 
 namespace Alice.Data.QuestBattle
 {

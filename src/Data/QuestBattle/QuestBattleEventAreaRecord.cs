@@ -2,7 +2,6 @@ using System;
 
 using MsgPack.Serialization;
 
-using Alice.Scene.QuestBattle.Model.Reflector;
 
 using RenvaNix.Core.Local;
 

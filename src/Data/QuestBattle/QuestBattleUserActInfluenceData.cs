@@ -3,9 +3,7 @@ using RenvaNix.Core.Extension;
 using RenvaNix.Core.Local;
 using Aries.Common;
 using Alice.Config.Battle;
-using Alice.Config.Mst;
 using Alice.Data.Mst;
-using Wave.Common.EnumComponents;
 
 namespace Alice.Data.QuestBattle
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using QuaviNex;
 using Aries.Purchase;
 using System.Linq;
-using SELVARIA.Net;
 using SELVARIA.Controller;
 
 namespace ElraTo.Controller

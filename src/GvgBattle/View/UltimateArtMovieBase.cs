@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Aries.Common;
 using UnityEngine;
 using Alice.AssetBundle.Art;
-using RenvaNix.Defines;
 using Spine.Unity;
 using RenvaNix.Core.Extension;
 namespace Alice.GvgBattle.View

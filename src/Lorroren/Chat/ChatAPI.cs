@@ -1,9 +1,7 @@
 using System;
-using Lorroren.Http;
 using Aries.Http;
 using System.Collections.Generic;
 using System.Linq;
-using Lorroren.Server;
 
 using MsgPack.Serialization;
 

@@ -1,7 +1,5 @@
 using System;
-using Lorroren.Http;
 using Aries.Http;
-using Lorroren.Server;
 
 using MsgPack.Serialization;
 

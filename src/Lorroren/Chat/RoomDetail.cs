@@ -1,4 +1,3 @@
-using Lorroren.Reflector;
 using Aries.Reflector;
 using System.Collections.Generic;
 

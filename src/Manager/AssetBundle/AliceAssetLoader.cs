@@ -4,7 +4,6 @@ using UnityEngine;
 using RenvaNix.AssetBundles;
 using Aries.Common;
 using Alice.Model.Mst;
-using Alice.Enum;
 
 namespace Alice.Manager.AssetBundle
 {

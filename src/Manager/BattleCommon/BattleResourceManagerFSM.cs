@@ -6,15 +6,12 @@ using System;
 using Alice.Config.Battle;
 using Aries.Common;
 using Alice.Config.GvgBattle;
-using Alice.AssetBundle.Skill;
 using Alice.AssetBundle.Character;
 using Alice.Data.QuestBattle;
 using Object = UnityEngine.Object;
 using Alice.AssetBundle;
-using Alice.AssetBundle.Quest;
 using Alice.Data.GvgBattle;
 using Alice.Manager.QuestBattle;
-using Alice.UI.QuestBattle;
 
 namespace Alice.Manager.BattleCommon
 {

@@ -26,7 +26,6 @@ using Alice.Config.Clean;
 using Alice.Manager.BattleCommon;
 using System.Collections.Generic;
 using Alice.Config.Battle;
-using Alice.Entity.Clean;
 
 namespace Alice.Manager.Clean
 {

@@ -18,11 +18,8 @@ using RenvaNix.Manager.Sound;
 using Alice.Model.Clean;
 using Alice.Model.Character;
 using Alice.Model.User;
-using Alice.Model.Resource;
-using Alice.Assets.Resource;
 using Alice.View.Clean;
 using System.Linq;
-using Alice.Manager.Device;
 using Alice.Config;
 using Alice.Manager.Voice;
 

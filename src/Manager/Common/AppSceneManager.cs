@@ -7,14 +7,8 @@ using Alice.Config;
 using Alice.EventHandler.Common;
 using Alice.Controller.Common;
 using UnityEngine.EventSystems;
-using RenvaNix.Unity.Context;
-using RenvaNix.Net.Context;
 using Alice.View.Common;
 using UnityEngine.Events;
-using Alice.Service.Json;
-using Alice.Assets.Json;
-using RenvaNix.Net;
-using Alice.Manager.Json;
 using SceneType = Alice.Config.AppDefine.SceneType;
 
 namespace Alice.Manager.Common

@@ -9,12 +9,9 @@ using Spine.Unity;
 using UnityEngine;
 using Alice.Config.GvgBattle;
 using Alice.Data.QuestBattle;
-using Alice.UI.QuestBattle;
 using Aries.Common;
 using RenvaNix.Core.Common;
 using Alice.AssetBundle;
-using Alice.Data.FieldMission;
-using Alice.Model.FieldMission;
 
 namespace Alice.Manager.Common
 {

@@ -8,16 +8,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Alice.Config.Battle;
 using Alice.Controller.Common;
-using Alice.Data.BattleCommon;
 using Alice.Data.GvgBattle;
 using Alice.EventHandler.Common;
 using Alice.EventHandler.GvgBattle;
 using Alice.Manager.BattleCommon;
-using Alice.Manager.Resource;
 using Alice.Manager.Se;
 using Alice.Model.Card;
 using Alice.Model.Chat;
-using Alice.Model.Chat.Interface;
 using Alice.Model.Character;
 using Alice.Model.GvgBattle;
 using Alice.Model.User;
@@ -30,8 +27,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using RenvaNix.Core.Extension;
-using RenvaNix.Core.Module;
-using RenvaNix.Core.UI;
 using Random = UnityEngine.Random;
 
 namespace Alice.Manager.GvgBattle {

@@ -7,7 +7,6 @@ using Aries.Common;
 using DG.Tweening;
 using UnityEngine;
 using RenvaNix.Core.Common;
-using RenvaNix.Util.UIExtra;
 
 namespace Alice.Manager.QuestBattle
 {

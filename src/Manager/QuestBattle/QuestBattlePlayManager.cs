@@ -12,7 +12,6 @@ using Alice.AssetBundle.Background;
 using Alice.Config.Battle;
 using Alice.Config.QuestBattle;
 using Alice.Controller.Common;
-using Alice.Data.BattleCommon;
 using Alice.Data.QuestBattle;
 using Alice.EventHandler.QuestBattle;
 using Alice.Manager.BattleCommon;

@@ -19,7 +19,6 @@ using SPFX;
 using Alice.Data.QuestBattle;
 using Alice.View.Character;
 using Alice.Net.Socket.QuestBattle.Response;
-using Alice.Config.SE;
 using RenvaNix.Core.Extension;
 using Alice.Manager.Common;
 using Alice.Manager.Voice;

@@ -1,6 +1,3 @@
-using Alice.Common.Config;
-using Alice.Extension;
-using Alice.Extension.String;
 using Alice.Manager;
 using Alice.Manager.AssetBundle;
 using DG.Tweening;

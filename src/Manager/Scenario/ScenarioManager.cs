@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Alice.Common.Config;
 using Alice.Controller.Common;
 using Alice.Data.Mst;
 using Alice.EventHandler.Scenario;

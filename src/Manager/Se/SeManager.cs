@@ -3,7 +3,6 @@ using Alice.Data.Mst;
 using Alice.Model.Mst;
 using Alice.View.Character;
 using UnityEngine;
-using UnityEngine.Assertions;
 using RenvaNix.Core.Common;
 using RenvaNix.Core.Extension;
 using RenvaNix.Manager.Sound;

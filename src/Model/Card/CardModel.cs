@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.Remoting.Messaging;
-using Alice.Common;
 using Alice.Data.Card;
 using Aries.Common;
 using UnityEngine;

@@ -3,7 +3,6 @@ using Alice.Data.CardMerge;
 using Alice.Data.Mst;
 using Alice.Data.Card;
 using Alice.Model.Card;
-using Alice.Model.Mst.Card;
 using Alice.Util.Card;
 
 

@@ -4,7 +4,6 @@ using Alice.Data.Character;
 using Alice.Data.Mst;
 using Alice.Model.Card;
 using Alice.Model.Mst;
-using Alice.Scene.Base;
 
 
 namespace Alice.Model.Character {

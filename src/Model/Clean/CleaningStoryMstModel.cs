@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Alice.Data.Mst;
-using Alice.Net.Http.Cleaning;
 
 namespace Alice.Model.Clean
 {

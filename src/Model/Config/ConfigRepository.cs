@@ -5,9 +5,7 @@ using Alice.Data.Guild;
 using Alice.Data.QuestOutBattle;
 using Alice.Data.User;
 using Aries.Common;
-using Lilith.Core.Diagnosis;
 using RenvaNix.Core.Local;
-using RenvaNix.Core.Text;
 
 namespace Alice.Model.Config
 {

@@ -3,7 +3,6 @@ using Alice.Model.Card;
 using Aries.Common;
 using Alice.Data.User;
 using Alice.Model.Skill;
-using Alice.Data.Skill;
 
 namespace Alice.Model.Deck
 {

@@ -5,7 +5,6 @@ using Aries.Common;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Alice.Core.Deck;
 using UnityEngine;
 using RenvaNix.Util;
 

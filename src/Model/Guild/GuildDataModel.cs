@@ -1,8 +1,6 @@
 #pragma warning disable 1591
 
-using Alice.Data.Base;
 using Alice.Data.Guild;
-using Alice.Data.Story;
 using Aries.Common;
 using System;
 using UnityEngine;

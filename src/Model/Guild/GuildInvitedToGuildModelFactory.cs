@@ -4,8 +4,6 @@ using Alice.Data.Guild;
 using Aries.Common;
 using System.Collections.Generic;
 using RenvaNix.Util;
-using Alice.Data.Base;
-using Alice.Data.Story;
 using UnityEngine;
 
 namespace Alice.Model.Guild

@@ -1,6 +1,5 @@
 using Aries.Common;
 using Alice.Data.Guild;
-using Alice.Data.Config;
 using RenvaNix.Core.Local;
 
 namespace Alice.Model.Guild

@@ -1,7 +1,6 @@
 using System.Linq;
 using Aries.Common;
 using Alice.Data.Guild;
-using Alice.Data.Config;
 using RenvaNix.Core.Local;
 
 namespace Alice.Model.Guild

@@ -1,7 +1,6 @@
 using System;
 using Alice.Model.Card;
 using Alice.Model.Skill;
-using Alice.Modules.Common;
 using Alice.Data.Mst;
 using Alice.Data.GvgBattle;
 

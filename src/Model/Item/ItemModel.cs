@@ -3,7 +3,6 @@ using Alice.Config;
 using Alice.Data.Item;
 using Alice.Data.Mst;
 using Alice.Net.Http.Item;
-using Aries.Common.UI;
 using Aries.Http;
 using UnityEngine;
 using RenvaNix.Core.Local;

@@ -1,4 +1,3 @@
-using Alice.Core.MstVersionSummary;
 using Alice.Data.MstVersionSummary;
 using Aries.Common;
 using System.Collections.Generic;

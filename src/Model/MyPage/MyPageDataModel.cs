@@ -11,7 +11,6 @@ using Aries.Common;
 using Aries.Http;
 using UnityEngine;
 using RenvaNix.Core.Local;
-using RenvaNix.Net.Http;
 
 namespace Alice.Model.MyPage
 {

@@ -1,18 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 using Alice.Data.PresentBox;
-using Alice.Enum;
 using Alice.Model.Item;
 using Alice.Util;
 using RenvaNix.Util;
-using RenvaNix.Util.Extensions;
-using Alice.Server.User.Enum;
 using Aries.Common;
 using RenvaNix.Core.Local;
 using Alice.Data.Mst;
 using UnityEngine;
 using System;
-using RenvaNix.Core.Dashboard.Utils;
 using Alice.Model.Common;
 
 namespace Alice.Model.PresentBox

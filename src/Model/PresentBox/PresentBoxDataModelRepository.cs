@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Alice.Enum;
 using Aries.Common;
 using RenvaNix.Core.Local;
 using Alice.Data.PresentBox;

@@ -1,6 +1,5 @@
 using Alice.Data.Mst;
 using Alice.Data.QuestBattle;
-using Alice.DevelopTools;
 using Alice.Manager.QuestBattle;
 using Alice.Model.Card;
 using Alice.Model.Skill;

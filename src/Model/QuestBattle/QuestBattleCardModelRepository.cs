@@ -1,8 +1,5 @@
 using Alice.Data.QuestBattle;
-using Alice.DevelopTools;
-using Alice.Enum;
 using Alice.Manager.QuestBattle;
-using Alice.Server.QuestBattle.Response;
 using Aries.Common;
 using System.Collections.Generic;
 using System.Linq;

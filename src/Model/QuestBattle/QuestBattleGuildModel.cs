@@ -1,5 +1,4 @@
 using Alice.Data.QuestBattle;
-using Alice.DevelopTools;
 using Aries.Common;
 
 namespace Alice.Model.QuestBattle

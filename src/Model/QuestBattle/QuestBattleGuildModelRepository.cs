@@ -1,9 +1,7 @@
 using Alice.Data.Mst;
 using Alice.Data.QuestBattle;
-using Alice.DevelopTools;
 using Alice.Manager.QuestBattle;
 using Alice.Model.Skill;
-using Alice.Server.QuestBattle.Response;
 using Aries.Common;
 using System.Linq;
 using RenvaNix.Core.Local;

@@ -5,7 +5,6 @@ using UnityEngine;
 using Alice.Data.Mst;
 using RenvaNix.Core.Extension;
 using RenvaNix.Core.Local;
-using RenvaNix.Core.Util;
 
 namespace Alice.Model.QuestBattle
 {

@@ -6,9 +6,6 @@ using RenvaNix.Core.Common;
 using RenvaNix.Core.Extension;
 using RenvaNix.Core.Local;
 using Aries.Common;
-using RenvaNix.Api.Http;
-using RenvaNix.Api.Http.ResponseData.QuestBattle;
-using RenvaNix.Core.Util;
 using RenvaNix.Manager.Sound;
 
 namespace Alice.Model.QuestBattle

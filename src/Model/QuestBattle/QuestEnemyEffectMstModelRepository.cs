@@ -5,8 +5,6 @@ using Alice.Data.Mst;
 using RenvaNix.Core.Extension;
 using RenvaNix.Core.Local;
 using Aries.Common;
-using RenvaNix.Api.Http;
-using RenvaNix.Api.Http.ResponseData.QuestBattle;
 
 namespace Alice.Model.QuestBattle
 {

@@ -1,5 +1,4 @@
 using Alice.Data.QuestOutBattle;
-using Alice.Enums;
 using Aries.Common;
 
 namespace Alice.Model.QuestOutBattle

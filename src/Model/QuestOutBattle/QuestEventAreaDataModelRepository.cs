@@ -5,7 +5,6 @@ using UnityEngine;
 using Aries.Common;
 using Alice.Data.QuestOutBattle;
 using Alice.Net.Http.QuestOutBattle;
-using Aries.Model.Common;
 using Aries.Http;
 using System;
 using RenvaNix.Core.Local;

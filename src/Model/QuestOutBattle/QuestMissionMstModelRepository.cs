@@ -4,10 +4,8 @@ using Boomlagoon.JSON;
 using System.Collections.Generic;
 using System.Linq;
 using RenvaNix.Core.Local;
-using Alice.Data.Dao;
 using Alice.Data.Mst;
 using RenvaNix.Util;
-using RenvaNix.Core.Net;
 
 namespace Alice.Model.QuestOutBattle
 {

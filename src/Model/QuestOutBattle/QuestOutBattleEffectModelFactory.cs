@@ -1,5 +1,4 @@
 using Aries.Common;
-using Alice.Data.Dao;
 using Alice.Data.Mst;
 using Boomlagoon.JSON;
 using Alice.Data.QuestOutBattle;

@@ -2,7 +2,6 @@ using Alice.Data.QuestOutBattle;
 using Alice.Model.Card;
 using Alice.Model.Character;
 using Alice.Model.Item;
-using Alice.Model.Quest.Common;
 using Alice.Model.Tutorial;
 using Alice.Model.User;
 using System;

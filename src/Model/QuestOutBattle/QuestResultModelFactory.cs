@@ -1,7 +1,6 @@
 using Aries.Common;
 using Alice.Data.QuestOutBattle;
 using Alice.Model.Character;
-using Alice.Model.Quest.Common;
 using Alice.Model.User;
 
 namespace Alice.Model.QuestOutBattle

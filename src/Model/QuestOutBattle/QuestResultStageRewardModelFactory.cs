@@ -3,11 +3,8 @@ using Aries.Common;
 using Alice.Model.Card;
 using Alice.AssetBundle.Card;
 using Alice.Data.QuestOutBattle;
-using Alice.Asset;
 using Alice.Model.Item;
 using Alice.Model.Character;
-using Alice.Extension;
-using Alice.AssetBundle.Card.CardThumbnail;
 using RenvaNix.Util;
 using RenvaNix.Core.Common;
 

@@ -1,5 +1,4 @@
 using Alice.AssetBundle.Character;
-using Alice.Asset;
 using Alice.Model.Character;
 using UnityEngine;
 

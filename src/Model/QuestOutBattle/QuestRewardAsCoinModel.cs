@@ -1,6 +1,5 @@
 using Alice.AssetBundle.Common;
 using RenvaNix.Core.Common;
-using Alice.Extension;
 using UnityEngine;
 
 namespace Alice.Model.QuestOutBattle

@@ -1,4 +1,3 @@
-using Alice.Asset;
 using UnityEngine;
 
 namespace Alice.Model.QuestOutBattle

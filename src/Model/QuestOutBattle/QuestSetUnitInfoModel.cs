@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Alice.Config;
-using Alice.Model.Repository;
 using Aries.Common;
-using Aries.Http.Network;
-using Aries.Http.Net.V2;
 using Alice.View.QuestOutBattle;
 
 namespace Alice.Model.QuestOutBattle

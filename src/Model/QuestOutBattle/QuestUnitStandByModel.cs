@@ -2,7 +2,6 @@ using System;
 using Alice.Config;
 using Alice.Config.QuestMenu;
 using Alice.Model.Deck;
-using Alice.Model.Story;
 using Alice.Model.User;
 using Aries.Common;
 using System.Linq;
@@ -10,7 +9,6 @@ using System.Collections.Generic;
 using RenvaNix.Util;
 using Alice.Model.Character;
 using Alice.Model.Config;
-using Alice.Model.LoginPresent;
 using UniRx;
 
 namespace Alice.Model.QuestOutBattle

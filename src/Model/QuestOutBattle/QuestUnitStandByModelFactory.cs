@@ -3,7 +3,6 @@ using Alice.Config.QuestMenu;
 using Alice.Data.Mst;
 using Alice.Model.Config;
 using Alice.Model.Deck;
-using Alice.Model.Story;
 using Alice.Model.User;
 using Aries.Common;
 

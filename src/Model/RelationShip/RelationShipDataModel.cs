@@ -1,14 +1,8 @@
 using UnityEngine;
 using Aries.Common;
 using System.Collections.Generic;
-using Aries.Log;
 using Aries.Http.Util;
 using System.Linq;
-using Alice.Constant;
-using Alice.Model.Common.Resource;
-using CommonUtilities.Util;
-using DelfiCommon.Core.Alice;
-using RenvaNix.Core.Alice;
 using RenvaNix.Core.Local;
 
 namespace Alice.Model.RelationShip

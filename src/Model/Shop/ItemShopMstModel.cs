@@ -3,8 +3,6 @@ using System.Linq;
 using RenvaNix.Core.Local;
 using Aries.Common;
 using System.Collections.Generic;
-using Alice.Constant;
-using Alice.Model.Common.Resource;
 using RenvaNix.Util;
 using Aries.Http.Util;
 

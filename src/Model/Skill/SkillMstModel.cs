@@ -1,9 +1,6 @@
 using System;
 using RenvaNix.Core.Local;
 using Aries.Common;
-using Alice.Model.Common.Resource;
-using DelfiCommon.Core.Alice;
-using RenvaNix.Core.Alice;
 
 namespace Alice.Model.Skill
 {

@@ -1,5 +1,4 @@
 using Aries.Common;
-using AG.Util.Log;
 
 namespace Alice.Model.Skill
 {

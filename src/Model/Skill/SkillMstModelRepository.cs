@@ -2,17 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using RenvaNix.Core.Local;
 using Aries.Common;
-using Alice.Context;
-using AG.Rx;
-using AG.Util.Log;
-using AG.Social;
-using Alice.Net.Http.Navi;
-using AG.Util;
 using Aries.Http;
-using Alice.Net.Http.UserSetting;
-using Alice.Util.Common.Crypto;
 using Alice.Net.Http.Mission;
-using AG.Util.FI;
 
 namespace Alice.Model.Skill
 {

@@ -1,6 +1,5 @@
 using RenvaNix.Core.Local;
 using Aries.Common;
-using AG.Util.Log;
 
 namespace Alice.Model.UltimateArt
 {

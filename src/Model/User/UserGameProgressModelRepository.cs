@@ -1,19 +1,8 @@
 using RenvaNix.Core.Local;
 using Aries.Common;
-using Alice.Context;
-using AG.Rx;
-using AG.Util.Log;
-using AG.Social;
-using Alice.Net.Http.Navi;
-using AG.Util;
 using Aries.Http;
-using Alice.Net.Http.UserSetting;
-using Alice.Util.Common.Crypto;
 using Alice.Net.Http.Mission;
-using AG.Util.FI;
 using Alice.Model.Tutorial;
-using Alice.Controller.PlayerInformation;
-using Alice.Model.Navi;
 using Alice.Model.QuestOutBattle;
 
 namespace Alice.Model.User

@@ -1,6 +1,5 @@
 using RenvaNix.Core.Local;
 using Aries.Common;
-using Alice.Util.App;
 
 namespace Alice.Model.User
 {

@@ -1,19 +1,10 @@
 using System.Linq;
 using RenvaNix.Core.Local;
 using Aries.Common;
-using Alice.Context;
 using AG.Net;
-using AG.Rx;
 using Alice.Net.Http.User;
-using AG.Util.Log;
-using AG.Social;
-using Alice.Net.Http.Navi;
-using AG.Util;
 using Aries.Http;
-using Alice.Net.Http.UserSetting;
-using Alice.Util.Common.Crypto;
 using Alice.Net.Http.Mission;
-using AG.Util.FI;
 
 namespace Alice.Model.User
 {

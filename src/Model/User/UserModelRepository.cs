@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RenvaNix.Core.Local;
 using Aries.Common;
-using AG.Rx;
 using Aries.Http;
 using Alice.Net.Http.User;
 

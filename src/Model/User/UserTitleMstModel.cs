@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using RenvaNix.Core.Local;
 using Aries.Common;
-using Alice.Helper;
 using Alice.View.Common;
 
 namespace Alice.Model.User

@@ -2,13 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using Aries.JalsatoHttp;
-using GLU.Text;
-using Http;
 using Aries.Http;
 using Aries.Common;
 using RenvaNix.Manager.ResourceFile;
-using Aries.Loading;
 using UnityEngine;
 
 namespace QuaviNex.KeywordFilter

@@ -1,12 +1,10 @@
 using UnityEngine;
-using SELVARIA.Net;
 using AG.Net;
 using Aries.Purchase;
 using QuaviNex;
 using RenvaNix.Core.Common;
 using Alice.View.Common;
 using Alice.View.Fellow;
-using Alice.Tools;
 
 namespace SELVARIA.Controller
 {

@@ -4,32 +4,23 @@ using Alice.Model.Mst;
 using System.Collections;
 using QuaviNex;
 using Aries.Purchase;
-using SELVARIA.Net;
 using AG.Net;
 using AG.Model;
 using AG.Platform;
 using AG.Controller;
 using ElraTo.Controller;
-using Alice.Model.AssetBundle;
 using RenvaNix.Core.Common;
 using System.Linq;
-using Alice.Tools;
 using Alice.View.Shop;
-using Alice.Model.GameApi.Common;
-using Alice.Extension;
 using System;
 using Alice.View.Fellow;
 using Alice.Model.Common;
 using Alice.Controller.Common;
 using Alice.View.Common.Popup;
 using System.Collections.Generic;
-using AriesJson;
 using Aries.Common;
-using SELVARIA.Model;
 using Aries.Http;
 using Aries.GameLib;
-using SELVARIA.Platform;
-using VenusCoreLib;
 
 namespace SELVARIA.Controller
 {

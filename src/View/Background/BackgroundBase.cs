@@ -8,7 +8,6 @@ using Alice.EventHandler.Common;
 using Alice.Manager.BattleCommon;
 using Alice.AssetBundle.Background;
 using Alice.Controller.Common;
-using Alice.Constant;
 using Aries.Common;
 
 namespace Alice.View.Background

@@ -1,5 +1,4 @@
 using Alice.Config;
-using Alice.Domain;
 using Alice.Model.Card;
 using UnityEngine;
 using UnityEngine.UI;

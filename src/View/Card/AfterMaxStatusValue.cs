@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Alice.Domain;
 using Alice.Model.Card;
 
 namespace Alice.View.Card

@@ -1,5 +1,4 @@
 using System;
-using Alice.Model.Mst.Card;
 using UnityEngine;
 using UnityEngine.UI;
 using RenvaNix.Core.Common;

@@ -1,12 +1,9 @@
 using System;
 using UnityEngine;
-using Alice.Extension;
 using Alice.Model.Card;
-using Alice.Model.Chip;
 using Alice.Model.CardMerge;
 using Alice.Model.Character;
 using Alice.Model.Mst;
-using Alice.Sound;
 using Alice.View.Common;
 using RenvaNix;
 using RenvaNix.Core.Extension;

@@ -1,7 +1,6 @@
 using Alice.AssetBundle.Card;
 using Alice.Model.Card;
 using Alice.View.Card;
-using Alice.Model.GlobalSettings;
 using Aries.Common;
 using UnityEngine;
 
@@ -131,7 +130,7 @@ namespace Alice.View.CardMerge
             ));
 
             // 属性アイコン
-            if (cardMstModel.Attribute == CardAttributeType.None)
+            if (cardMstModel.Attribute == CardAttribute.None)
             {
                 // A card with no attribute hides the icon. Otherwise the icon is set but not
                 // re-activated here, so an icon hidden by an earlier None card stays hidden when

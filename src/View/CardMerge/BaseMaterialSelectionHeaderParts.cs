@@ -2,7 +2,6 @@ using Alice.Controller.Common;
 using UnityEngine;
 using UnityEngine.UI;
 using Alice.Model.Card;
-using RenvaNix.Enum;
 using UniRx;
 
 namespace Alice.View.CardMerge

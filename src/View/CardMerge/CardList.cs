@@ -3,15 +3,10 @@ using System.Collections.Generic;
 using UniRx;
 using Aries;
 using System.Linq;
-using Alice.Control;
-using Alice.Control.Card;
-using Alice.Control.CardMerge;
 using Alice.Manager;
 using Alice.Manager.AssetBundle;
 using Alice.Config;
-using Alice.Config.AssetBundle;
 using Alice.Config.Card;
-using Alice.Config.Logic;
 using Alice.Model.Card;
 using Aries.Common;
 using UnityEngine.UI;
@@ -19,7 +14,6 @@ using Alice.View.Battle;
 using Alice.View.Card;
 using Alice.View.Common;
 using Alice.View.Friend;
-using Alice.Config.Scene;
 
 namespace Alice.View.CardMerge
 {

@@ -1,9 +1,7 @@
-using Alice.Define.Tutorial;
 using UnityEngine;
 using UniRx;
 using Alice.Model.Card;
 using Alice.Model.Item;
-using RenvaNix.Enum;
 using Alice.Model.CardMerge;
 using Alice.Model.Tutorial;
 using Alice.Model.User;

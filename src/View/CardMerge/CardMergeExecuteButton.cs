@@ -3,7 +3,6 @@ using Alice.EventHandler.CardLimitBreak;
 using Alice.EventHandler.CardMerge;
 using Alice.Model.Card;
 using UnityEngine;
-using RenvaNix.Enum;
 using Alice.View.Common;
 
 namespace Alice.View.CardMerge

@@ -9,7 +9,6 @@ using Alice.Model.Item;
 using UnityEngine.UI;
 using Alice.Model.Collection;
 using Alice.Model.User;
-using RenvaNix.UI;
 using Alice.Model.CardMerge;
 
 namespace Alice.View.CardMerge

@@ -5,7 +5,6 @@ using Alice.View.Common;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using RenvaNix.Enum;
 using Alice.View.Evolution;
 
 namespace Alice.View.CardMerge

@@ -1,5 +1,3 @@
-using Alice.Enum.Tab2ndSubMenu;
-using Alice.Model.GameStart;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UniRx;
 using UniRx.Triggers;
-using Aris.DateTimeExtension;
 using Alice.Model.Card;
 using Alice.Model.Collection;
 using Alice.View.CardSale;

@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using UniRx;
 using UniRx.Triggers;
 using DG.Tweening;
-using Aris.Common;
-using Aris.DateTimeExtension;
 
 namespace Alice.View.CardMerge
 {

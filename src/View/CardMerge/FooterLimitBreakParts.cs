@@ -1,7 +1,6 @@
 using UnityEngine;
 using UniRx;
 using UniRx.Triggers;
-using Aris.DateTimeExtension;
 using Alice.View.Card;
 
 namespace Alice.View.CardMerge

@@ -8,7 +8,6 @@ using Alice.Model.Item;
 using UnityEngine.UI;
 using Alice.Model.Collection;
 using Alice.Model.User;
-using RenvaNix.UI;
 
 namespace Alice.View.CardMerge
 {

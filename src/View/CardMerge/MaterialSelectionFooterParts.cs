@@ -7,7 +7,6 @@ using Alice.Model;
 using Alice.Model.Card;
 using Alice.Model.CardMerge;
 using Boomlagoon.JSON;
-using UnityModule;
 
 namespace Alice.View.CardMerge
 {

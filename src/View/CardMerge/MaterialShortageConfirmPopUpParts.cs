@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using RenvaNix.Enum;
 using Alice.View.Evolution;
 
 namespace Alice.View.CardMerge

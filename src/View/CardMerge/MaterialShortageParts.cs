@@ -6,7 +6,6 @@ using Alice.View.CardMerge;
 using UnityEngine;
 using UnityEngine.UI;
 using Alice.Controller.Card;
-using RenvaNix.Enum;
 using Alice.View.Common;
 using Alice.View.Evolution;
 using RenvaNix.Core.Extension;

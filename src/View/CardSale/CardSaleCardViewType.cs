@@ -1,5 +1,4 @@
 using Alice.Controller.CardMerge;
-using Alice.Controller.CardMerge.Proxy;
 using Alice.Model.Card;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;

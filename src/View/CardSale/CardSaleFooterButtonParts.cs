@@ -1,4 +1,3 @@
-using Alice.Controller.CardMerge.Proxy;
 using Alice.Model.Card;
 using Alice.View.CardMerge;
 using EnhancedUI.EnhancedScroller;

@@ -1,4 +1,3 @@
-using Alice.Controller.CardMerge.Proxy;
 using Alice.Model.Card;
 using Alice.View.Card;
 using Alice.View.Common;
@@ -9,7 +8,6 @@ using UnityEngine.UI;
 using RenvaNix.Core.Extension;
 using Alice.Model;
 using Alice.Model.Collection;
-using Alice.Model.Equipment;
 
 namespace Alice.View.CardSale
 {

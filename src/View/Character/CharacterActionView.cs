@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Alice.Config.Battle;
-using Alice.Data.BattleCommon;
 using Alice.Data.GvgBattle;
 using Alice.Manager.BattleCommon;
 using Alice.Manager.GvgBattle;

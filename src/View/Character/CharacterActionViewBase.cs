@@ -10,11 +10,8 @@ using Alice.EventHandler.QuestBattle;
 using Alice.Manager;
 using Alice.Manager.BattleCommon;
 using Alice.Manager.GvgBattle;
-using Alice.Manager.Main.Asset;
-using Alice.Manager.Main.Asset.Machine;
 using Alice.Manager.Se;
 using Alice.Manager.Voice;
-using Alice.Model.Battle.Remote;
 using Alice.Model.Card;
 using Alice.Model.Character;
 using Alice.Model.Mst;
@@ -22,7 +19,6 @@ using Alice.Model.Skill;
 using Alice.View.Common;
 using Aries.Common;
 using DG.Tweening;
-using UGUI.DamageIndicator;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -32,8 +28,6 @@ using Alice.Config.Common;
 using Alice.EventHandler.Common;
 using Alice.Model.GvgEvent;
 using Alice.View.Popup.Daily;
-using Main.Asset;
-using Model.Gacha;
 
 using RenvaNix.Core.Common;
 using RenvaNix.Core.Extension;

@@ -9,7 +9,6 @@ namespace Alice.View.Character
     using Alice.Config.Battle;
     using Alice.Config.Common;
     using Alice.Controller.Common;
-    using Alice.Data.BattleCommon;
     using Alice.Data.QuestBattle;
     using Alice.EventHandler.QuestBattle;
     using Alice.Manager.GvgBattle;

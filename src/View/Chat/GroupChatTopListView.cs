@@ -8,13 +8,9 @@ using RenvaNix.Core.Extension;
 
 using Alice.Controller.Chat;
 using Alice.Controller.Common;
-using Alice.Database.Common;
-using Alice.EventArgs.Chat;
 using Alice.EventHandler.Chat;
 using Alice.Net.Http.Chat;
 using Alice.Net.Http.Common;
-using Alice.Net.Http.UserStatus;
-using Alice.Procedure.PopupFactory;
 using Alice.View.Card;
 using Alice.View.Chat;
 

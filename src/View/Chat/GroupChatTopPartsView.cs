@@ -6,9 +6,7 @@ using System;
 using RenvaNix.Core.Extension;
 
 using Alice.Controller.Common;
-using Alice.EventArgs.Chat;
 using Alice.EventHandler.Chat;
-using Alice.Procedure.PopupFactory;
 using Alice.View.Common;
 using Alice.Config;
 using Alice.View.Chat;

@@ -9,10 +9,8 @@ using Aries.Chat;
 using RenvaNix.Core.Extension;
 
 using Alice.Model.Card;
-using Alice.Procedure.PopupFactory;
 using Alice.Controller.Chat;
 using Alice.EventHandler.Chat;
-using Alice.EventArgs.Chat;
 using Alice.View.Common;
 using Alice.Controller.Common;
 

@@ -16,8 +16,6 @@ using RenvaNix;
 using RenvaNix.Core.Extension;
 
 using Alice.AssetBundle.Chat;
-using Alice.AssetData.Chat;
-using Alice.Color;
 using Alice.Config;
 using Alice.Controller;
 using Alice.Data.Chat;
@@ -28,8 +26,6 @@ using Alice.Model.Character;
 using Alice.Model.Penalty;
 using Alice.Model.User;
 using Alice.Net.Http.Chat;
-using Alice.Popup;
-using Alice.ValueConverter;
 using Alice.View.Common;
 
 namespace Alice.View.Chat
@@ -114,7 +110,7 @@ namespace Alice.View.Chat
         [SerializeField] GameObject chatStampScrollSnapItemPrefab;
         [SerializeField] RectTransform StampListParent;
 
-        [SerializeField] private InfiniteScrollSnapSelector chatStampScrollViewSnapSelector;
+        [SerializeField] private Gallanex.View.Common.InfiniteScrollSnapSelector chatStampScrollViewSnapSelector;
 
         [SerializeField] CanvasGroup normalCanvasGroup;
 

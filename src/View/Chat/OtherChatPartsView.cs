@@ -1,7 +1,5 @@
 using System;
-using Alice.DataStore;
 using Alice.Manager;
-using Alice.Manager.Chat;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

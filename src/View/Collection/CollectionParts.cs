@@ -6,7 +6,6 @@ using Alice.EventHandler.Collection;
 using Alice.Model.Card;
 using Alice.Model.Character;
 using Alice.Model.Job;
-using Alice.Constant.Character;
 using Alice.View.Card;
 using Alice.View.Job;
 using Alice.Util;
@@ -17,7 +16,6 @@ using EnhancedUI.EnhancedScroller;
 using DG.Tweening;
 using DG.Tweening.Core;
 using UniRx;
-using UniRx.Toolkit.Bugfixed;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -4,7 +4,6 @@ using System;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using RenvaNix.Extension;
 using RenvaNix.Util;
 
 namespace Alice.View.Common

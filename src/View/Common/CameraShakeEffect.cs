@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Xft;
 namespace Alice.View.Common
 {
 	/// <summary>

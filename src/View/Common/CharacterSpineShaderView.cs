@@ -1,7 +1,6 @@
 using System.Collections;
 using Aries.Coroutines;
 using UnityEngine;
-using Alice.Consts;
 using Alice.Manager.Common;
 using Alice.Model.Character;
 using Alice.View.CharacterSpine;

@@ -1,8 +1,6 @@
-using Alice._3DTools;
 using Alice.Controller.Common;
 using Alice.Manager.Common;
 using Alice.Model.Card;
-using Alice.Module.BattleMap;
 using UnityEngine;
 using Spine;
 using Spine.Unity;
@@ -51,8 +49,8 @@ namespace Alice.View.Common
 			// maskMaterialSet picks the Mask shader for models shown inside a masked area,
 			// otherwise the plain UI shader.
 			var enemySpineShaderType = maskMaterialSet
-				? EnemySpineShader.Mask
-				: EnemySpineShader.UI;
+				? EnemySpineShader.SkeletonMask
+				: EnemySpineShader.Skeleton;
 			enemySpineParts.Setup(
 				cardMstModel.Kind,
 				cardMstModel.KindDetail,

@@ -58,17 +58,11 @@ namespace Alice.View.Common
 		/// </summary>
 		public void SetLoadingTextColor(string htmlColor)
 		{
-			string hex = (htmlColor ?? string.Empty).TrimStart('#');
-			uint value;
-			if ((hex.Length != 6 && hex.Length != 8) || !uint.TryParse(hex, System.Globalization.NumberStyles.HexNumber, null, out value))
+			Color color;
+			if (!ColorUtility.TryParseHtmlString(htmlColor, out color))
 			{
 				return;
 			}
-			if (hex.Length == 6)
-			{
-				value = (value << 8) | 0xFF;
-			}
-			Color color = new Color(((value >> 24) & 0xFF) / 255f, ((value >> 16) & 0xFF) / 255f, ((value >> 8) & 0xFF) / 255f, (value & 0xFF) / 255f);
 			if (loadingHintText != null)
 			{
 				loadingHintText.color = color;

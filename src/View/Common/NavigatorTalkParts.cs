@@ -13,12 +13,10 @@ using System.Collections;
 using System.Collections.Generic;
 
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using RenvaNix.Core.Common;
 using RenvaNix.Core.YieldInstruction;
-using RenvaNix.Manager.Debug;
 using RenvaNix.Manager.Sound;
 using RenvaNix.Util;
 

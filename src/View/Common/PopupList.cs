@@ -47,10 +47,14 @@ namespace Alice.View.Common
 			return pagePopupList;
 		}
 
+		/// <summary>
+		/// Shows a page popup without data: its data Show runs with null, so it sets itself up the
+		/// same way as with data.
+		/// </summary>
 		public void Show(int index, Action action)
 		{
 			PopupView popup = Create(pagePopupList[index]);
-			popup.Show(transform, action);
+			popup.Show<object>(transform, null, action);
 		}
 
 		public void Show<T>(int index, T data, Action action)
@@ -64,7 +68,7 @@ namespace Alice.View.Common
 			PopupView popup = CreateCommon(popupName, path);
 			if (popup != null)
 			{
-				popup.Show(transform, action);
+				popup.Show<object>(transform, null, action);
 			}
 		}
 

@@ -21,12 +21,11 @@ namespace Alice.View.Common
 		private IEnumerator animation;
 
 		/// <summary>
-		/// Shows the popup without data: the data Show runs with null, so a subclass sets itself up
-		/// the same way.
+		/// Shows the popup as it is (subclasses call this after setting themselves up).
 		/// </summary>
 		public virtual void Show(Transform container, Action action = null)
 		{
-			Show<object>(container, null, action);
+			DoShow(container, action);
 		}
 
 		/// <summary>

@@ -10,8 +10,6 @@ using System.Collections.Generic;
 using Alice.Config.Battle;
 using Alice.EventHandler.QuestBattle;
 using Aries.Common;
-using Aries.Http.Art;
-using Aries.UI.Modal;
 using UnityEngine;
 using UnityEngine.UI;
 using DataString = Alice.Data.String;

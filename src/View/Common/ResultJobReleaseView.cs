@@ -5,9 +5,6 @@ namespace Alice.View.Common
     using Alice.EventHandler.Gacha;
     using Alice.Model.Card;
     using Alice.Model.Character;
-    using Alice.Model.Episode;
-    using Alice.Model.Quest;
-    using AssetBundles;
     using System.Collections;
     using System.Collections.Generic;
     using UnityEngine;
@@ -15,7 +12,6 @@ namespace Alice.View.Common
     using RenvaNix.Config;
     using RenvaNix.Core.Common;
     using RenvaNix.Manager.Sound;
-    using RenvaNix.Manager.Scene;
 
     using Config = Alice.Config;
     using Constant = RenvaNix.Config.Constant;

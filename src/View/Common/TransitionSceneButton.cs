@@ -1,4 +1,3 @@
-using Alice.Scenes;
 using Alice.EventHandler.Common;
 using UnityEngine;
 using System;

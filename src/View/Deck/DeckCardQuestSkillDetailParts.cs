@@ -1,5 +1,4 @@
 using System;
-using Alice.Common;
 using Alice.View.Card;
 using UnityEngine;
 using UnityEngine.SceneManagement;

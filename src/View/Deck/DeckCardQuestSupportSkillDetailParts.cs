@@ -1,4 +1,3 @@
-using Alice.Common;
 using Alice.View.Card;
 using UnityEngine;
 using UnityEngine.SceneManagement;

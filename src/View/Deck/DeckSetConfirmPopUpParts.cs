@@ -10,7 +10,6 @@ using Alice.View.Common;
 using Aries.Common;
 using Aries.Coroutines;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 namespace Alice.View.Deck {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Alice.Common.Utils;
 using Alice.Model.Deck;
-using Alice.Model.UserCard;
 using Alice.Model.User;
 using Alice.View.Card;
 using Alice.Model.Card;

@@ -1,4 +1,3 @@
-using Alice.Data.Userdata;
 using Alice.Model.Character;
 using System.Collections.Generic;
 using UnityEngine;

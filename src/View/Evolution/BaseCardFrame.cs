@@ -162,7 +162,7 @@ namespace Alice.View.Evolution
             }
 
             // 属性アイコンを表示
-            if (baseCardModel.Attribute == ElementType.None)
+            if (baseCardModel.Attribute == CardAttribute.None)
             {
                 // Cards with no element hide the icon, because the view is never set for
                 // ElementType.None.

@@ -1,4 +1,3 @@
-using Alice.Data.Evolution;
 using UnityEngine;
 
 namespace Alice.View.Evolution

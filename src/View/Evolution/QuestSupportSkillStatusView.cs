@@ -1,5 +1,4 @@
 using Aries.Common;
-using Alice.Data.Evolution;
 using Alice.View.Card;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Alice.Controller.Common;
 using UnityEngine.EventSystems;
-using Alice.Scene.Common;
 
 
 namespace Alice.View.Friend

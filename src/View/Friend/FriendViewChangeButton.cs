@@ -1,7 +1,6 @@
 using RenvaNix.Core.Common;
 using UnityEngine;
 using Alice.EventHandler.Friend;
-using Alice.Type.Friend;
 using Alice.View.Common;
 
 namespace Alice.View.Friend

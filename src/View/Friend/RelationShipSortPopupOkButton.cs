@@ -2,7 +2,6 @@ using UnityEngine;
 using Alice.View.Common;
 using Alice.EventHandler.Friend;
 using Alice.Controller.RelationShip;
-using GreeUnityLib;
 using RenvaNix.Core.Local;
 using Alice.Data.RelationShip;
 using Aries.Common;

@@ -1,8 +1,6 @@
-using Alice.Constant.Chapter;
 using Alice.EventHandler.Common;
 using Alice.EventHandler.Collection;
 using Alice.View.Common;
-using Alice.Constant.Collection;
 using Alice.Util;
 using UniRx;
 using UnityEngine;

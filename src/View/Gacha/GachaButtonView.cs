@@ -3,10 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Alice.Model.Gacha;
 using Alice.Manager.Gacha;
-using Alice.Gacha;
-using AliceCommon.Manager.Asset;
-using RenvaNix.Manager.Language;
-using RenvaNix.Manager.ELVM;
 using RenvaNix.Util;
 using RenvaNix.Core.Common;
 

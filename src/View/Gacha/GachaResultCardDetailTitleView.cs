@@ -3,7 +3,6 @@ namespace Alice.View.Gacha
     using Alice.AssetBundle.Common;
     using Alice.Manager.Gacha;
     using Alice.Model.Card;
-    using AssetBundles;
     using UniRx;
     using UnityEngine;
     using UnityEngine.UI;

@@ -4,15 +4,11 @@ namespace Alice.View.Gacha
     using Alice.EventHandler.Gacha;
     using Alice.Model.Card;
     using Alice.Model.Character;
-    using Alice.Model.Episode;
-    using Alice.Model.Quest;
-    using AssetBundles;
     using System.Collections;
     using System.Collections.Generic;
     using UnityEngine;
     using UnityEngine.UI;
     using RenvaNix.Core.Common;
-    using RenvaNix.Manager.Scene;
     using RenvaNix.Manager.Sound;
 
     using Alice.Config;

@@ -6,19 +6,14 @@ namespace Alice.View.Gacha
     using Alice.AssetBundle.Common;
     using Alice.Config;
     using Alice.EventHandler;
-    using Alice.Extension;
     using Alice.Manager.Common;
     using Alice.Model.Card;
-    using Alice.Model.Episode;
-    using Alice.Model.Quest;
     using Alice.View.Common;
-    using AssetBundles;
     using System.Collections;
     using System.Collections.Generic;
     using UnityEngine;
     using UnityEngine.UI;
     using RenvaNix.Core.Common;
-    using RenvaNix.Manager.Scene;
     using Alice.EventHandler.Gacha;
     using Alice.Data.Gacha;
 

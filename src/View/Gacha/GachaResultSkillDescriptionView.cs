@@ -1,7 +1,6 @@
 namespace Alice.View.Gacha
 {
     using Alice.Model.Card;
-    using AssetBundles;
     using UnityEngine;
     using UnityEngine.UI;
 

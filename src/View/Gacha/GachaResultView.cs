@@ -2,15 +2,11 @@ namespace Alice.View.Gacha
 {
     using Alice.Model.Card;
     using Alice.Model.Character;
-    using Alice.Model.Episode;
-    using Alice.Model.Quest;
-    using AssetBundles;
     using System.Collections.Generic;
     using System.Linq;
     using UnityEngine;
     using UniRx;
     using RenvaNix.Core.Common;
-    using RenvaNix.Manager.Scene;
     using RenvaNix.Util;
 
     using Config = Alice.Config;

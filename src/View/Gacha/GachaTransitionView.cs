@@ -1,20 +1,13 @@
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 using Alice.Config;
-using Alice.Config.CommonDefine;
-using Alice.Core.Common;
-using Alice.Define;
-using Alice.Define.Character;
 using Alice.Data.Gacha;
 using Alice.AssetBundle.Card;
 
-using ExitGames.Client.Photon;
 
 using Alice.AssetBundle.Character;
 using Alice.EventHandler.Character;
-using Alice.Manager.Sound;
 using Alice.Model.Character;
 using Alice.Model.Card;
 using Alice.Model.Gacha;
@@ -26,26 +19,17 @@ using Alice.View.Result;
 using RenvaNix.Core.Common;
 using RenvaNix.Util;
 using RenvaNix.Model;
-using RenvaNix.Model.Common;
-using RenvaNix.EventHandler;
 using RenvaNix.View;
-using RenvaNix.View.InfiniteScroll;
 using Alice.AssetBundle.Common;
 
 using Aries.Common;
 using Aries.Coroutines;
-using Aries.Utils;
-using Aries.View.Page;
 using Alice.View.Item;
 using Alice.Model.Item;
-using RenvaNix.Cache;
 using Alice.AssetBundle;
-using Alice.AssetBundle.BattleStage;
 using Alice.EventHandler.BattleStage;
 using Alice.Manager.AssetBundle;
 using Alice.View.BattleStage;
-using RenvaNix.AssetBundle.Common;
-using RenvaNix.AssetBundle.Localized;
 
 namespace Alice.View.Gacha
 {

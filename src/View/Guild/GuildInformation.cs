@@ -7,7 +7,6 @@ using Alice.AssetBundle.GuildTitle;
 using Alice.View.Common;
 using Alice.AssetBundle.Banner;
 using Alice.Model.Banner;
-using Aries.Assets;
 
 namespace Alice.View.Guild{
     /// <summary>

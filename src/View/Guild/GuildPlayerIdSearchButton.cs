@@ -1,4 +1,3 @@
-using Alice.Consts;
 using Alice.EventHandler.Guild;
 using Alice.View.Common;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using Alice.Consts;
 using Alice.Model.Guild;
 using Alice.View.Common;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
 using Alice.Model.Guild;
-using Alice.Enum;
 using Alice.View.Common;
 
 namespace Alice.View.Guild

@@ -8,7 +8,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Alice.AssetBundle.Common;
 
-using Alice.Domain.Gacha.Service;
 using Alice.View.Gacha;
 using Alice.View.MainMenu;
 using Aries.Common;

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Alice.View.Common;
-using Alice.Sound.Constants;
 using Alice.Config;
 using Alice.Data.Card;
 

@@ -1,14 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Alice.View.Common;
-using Alice.Model.GachaProbability;
 using Alice.Model.Common;
 using Alice.Model.Card;
 using Alice.Model.Item;
 using Alice.Data.Card;
 using Alice.Data.Item;
 using RenvaNix.Core;
-using Alice.Data.GachaProbability;
 using Alice.EventHandler.GachaProbability;
 using Alice.EventHandler.GuildBoxGacha;
 

@@ -2,7 +2,6 @@ using Alice.AssetBundle.Card;
 using Alice.AssetBundle.Common;
 using Alice.AssetBundle.Item;
 using Alice.Config;
-using Alice.Es;
 using Alice.Model.Card;
 using Alice.Model.Common;
 using Alice.Model.Item;

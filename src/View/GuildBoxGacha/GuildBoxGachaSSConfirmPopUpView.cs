@@ -4,8 +4,6 @@ using UnityEngine.UI;
 using Alice.View.Common;
 using Alice.EventHandler.GachaStart;
 using Alice.Model.Common;
-using Alice.Model.GachaProbability;
-using Alice.Model.GachaStart;
 using Alice.Net.Http.GuildBoxGacha;
 using Alice.Model.Card;
 using Alice.Model.Item;

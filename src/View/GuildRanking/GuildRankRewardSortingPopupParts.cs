@@ -4,20 +4,13 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
-using Alice.Controller.Field;
 using Alice.Config.Guild;
 using Alice.EventHandler.Common;
-using Alice.Field;
 using Alice.Model.Config;
-using Alice.Model.Field;
-using Alice.Resource.Catalog;
 using Alice.View.Common;
 using Alice.View.Prefab.Field;
 using Alice.View.GvgOutBattle;
-using Alice.TutorialCode;
-using Alice.DAO.Guild.GetGuildDetail;
 using Alice.Controller.GvgOutBattle;
-using Guild;
 
 namespace Alice.View.GuildRanking {
     /// <summary>

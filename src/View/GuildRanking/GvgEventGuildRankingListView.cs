@@ -1,4 +1,3 @@
-using RFUnity;
 using UnityEngine;
 using UnityEngine.UI;
 using Alice.View.Deck;

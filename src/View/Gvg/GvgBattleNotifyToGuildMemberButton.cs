@@ -10,7 +10,6 @@ using Aries.Http;
 using Alice.Controller.Common;
 using Aries.Common;
 using Alice.EventHandler.Common;
-using Alice.Data.Common;
 
 namespace Alice.View.Gvg
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Alice.Presenter;
 using Alice.EventHandler;
 using Aries.Common;
 using Alice.Data.GvgBattle;

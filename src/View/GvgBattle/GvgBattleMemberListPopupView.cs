@@ -6,7 +6,6 @@ using Aries.Common;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using Alice.Presenter;
 using Alice.EventHandler;
 using Alice.Model.GvgBattle;
 

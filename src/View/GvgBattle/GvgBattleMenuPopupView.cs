@@ -5,7 +5,6 @@ using Alice.Data.Character;
 using Aries.Common;
 using UnityEngine;
 using UnityEngine.UI;
-using Alice.Presenter;
 using Alice.EventHandler;
 
 namespace Alice.View.GvgBattle {

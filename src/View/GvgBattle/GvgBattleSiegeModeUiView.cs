@@ -1,7 +1,5 @@
-using Alice.Constant.GvgBattle;
 using Alice.Controller.Common;
 using Alice.Controller.GvgBattle;
-using Alice.Core.Font;
 using Alice.EventHandler.Common;
 using Alice.EventHandler.GvgBattle;
 using Alice.Manager.Card;
@@ -9,7 +7,6 @@ using Alice.Manager.GvgBattle;
 using Alice.Model.Card;
 using Alice.Model.GvgBattle;
 using Aries.Common;
-using Aries.DigitalNumber.Master.UISprite;
 using DG.Tweening;
 using System;
 using System.Collections;
@@ -17,7 +14,6 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using RenvaNix.Core.Interface;
 
 namespace Alice.View.GvgBattle
 {

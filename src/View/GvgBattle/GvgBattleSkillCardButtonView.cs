@@ -1,4 +1,3 @@
-using Alice.Constant.Battle;
 using Alice.Controller.Common;
 using Alice.Controller.GvgBattle;
 using Alice.EventHandler.Common;
@@ -6,8 +5,6 @@ using Alice.EventHandler.GvgBattle;
 using Alice.Manager.GvgBattle;
 using Alice.Model.Card;
 using Alice.Model.GvgBattle;
-using Alice.Model.GvgBattleRoom;
-using Alice.Util.Battle;
 using Alice.View.Common;
 using Aries.Common;
 using DG.Tweening;
@@ -16,7 +13,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using RenvaNix.Core.Interface;
 
 namespace Alice.View.GvgBattle
 {

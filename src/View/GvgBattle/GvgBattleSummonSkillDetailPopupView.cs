@@ -1,10 +1,8 @@
-using Alice.Constant.Battle;
 using Alice.Controller.Common;
 using Alice.EventHandler.Common;
 using Alice.Model.Art;
 using Alice.Model.Card;
 using Alice.Model.GvgBattle;
-using Alice.Model.GvgBattleRoom;
 using Alice.View.Art;
 using Alice.View.Common;
 using System;

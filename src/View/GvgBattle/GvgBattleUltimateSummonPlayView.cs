@@ -2,7 +2,6 @@ using UnityEngine;
 using Alice.EventHandler.GvgBattle;
 using Alice.Controller.Common;
 using UnityEngine.EventSystems;
-using Alice.Manager.Core;
 using Alice.AssetBundle.Art;
 using Alice.View.Common;
 using Alice.Model.Art;

@@ -23,14 +23,7 @@ using Aries.Common;
 using RenvaNix.Core.Common;
 using RenvaNix.Core.Extension;
 using RenvaNix.Core.Local;
-using RenvaNix.Core.UI;
-using RenvaNix.Core.UI.Card;
-using RenvaNix.Core.UI.CharacterSpineAvatar;
-using RenvaNix.Core.UI.ConfirmationWindow;
-using RenvaNix.Core.UI.Toast;
 using RenvaNix.Manager.Sound;
-using RenvaNix.Services.SystemPopHandlers.Cancellation;
-using RenvaNix.Services.SystemPopHandlers.Title;
 
 namespace Alice.View.GvgBattle
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Aries.Sound;
 
 namespace Alice.View.GvgEvent
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Aries.Common;
 using System;
-using Alice.Config.Text;
 
 namespace Alice.View.GvgEvent
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RFUnity;
 using UnityEngine;
 using UnityEngine.UI;
 using Alice.Model.Guild;

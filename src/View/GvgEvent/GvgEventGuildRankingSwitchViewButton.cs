@@ -1,4 +1,3 @@
-using Alice.Common;
 using Alice.EventHandler.GvgEvent;
 using Alice.Model.Guild;
 using Alice.View.Common;

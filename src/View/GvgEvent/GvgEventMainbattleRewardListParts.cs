@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Alice.Cache;
-using Alice.Huga.MenuScreen.Part.Csv;
-using Alice.HugaObjectPool;
 using Alice.Model.Card;
 using Alice.Model.Common;
 using Alice.Model.GvgEvent;
 using Alice.Model.Item;
-using Alice.Module;
 using Alice.Net.Http.GvgEvent;
 using Alice.View.Common;
 using Aries.Common;

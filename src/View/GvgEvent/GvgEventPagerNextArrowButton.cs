@@ -1,4 +1,3 @@
-using Alice.Common;
 using Alice.EventHandler.GvgEvent;
 using Alice.View.Common;
 using UnityEngine;

@@ -1,11 +1,4 @@
-using Alice.Common;
-using Alice.Data.Base;
 using Alice.EventHandler.GvgEvent;
-using Alice.Model.Event;
-using Alice.Net.Http.Event;
-using Alice.Questing.Common;
-using Alice.Repository.Event;
-using Alice.Router;
 using Alice.View.Common;
 using Alice.View.Common.Alert;
 using Alice.View.Common.EEModel.Mission;

@@ -1,4 +1,3 @@
-using Alice.Common;
 using Alice.Controller.Deck;
 using Alice.Data.GvgEvent;
 using Alice.Model.Character;

@@ -1,11 +1,9 @@
-using Alice.Common;
 using Alice.Controller.GvgEvent;
 using Alice.EventHandler.GvgEvent;
 using Alice.Model.Guild;
 using Alice.View.Common;
 using Alice.View.Common.Plain;
 using Alice.View.Guild;
-using Aries.EventHandler;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Alice.Cache;
-using Alice.Manager.DataStorage;
-using Alice.Module;
-using Alice.Scene;
 using Alice.View.Event;
-using Alice.Extension;
 using Alice.View.User;
 using UnityEngine;
 using UnityEngine.UI;

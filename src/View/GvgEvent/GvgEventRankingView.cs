@@ -1,5 +1,4 @@
 using System.Linq;
-using Alice.Common;
 using Alice.Data.GvgEvent;
 using Alice.Model.GvgEvent;
 using Alice.Net.Http.GvgEvent;
@@ -7,11 +6,6 @@ using Alice.View.Common;
 using UnityEngine;
 using UnityEngine.UI;
 using Alice.Model.Config;
-using Alice.Controller.Battle.GvgEvent;
-using Alice.Tool;
-using Alice.Module.Tool;
-using Alice.Controller.Repository;
-using Alice.Controller.GuildBattle;
 using Alice.Net.Http.Common;
 using Aries.Common;
 

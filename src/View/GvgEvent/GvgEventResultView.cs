@@ -1,11 +1,8 @@
 using System;
-using Alice.Cache;
 using Alice.Model.GvgEvent;
-using Alice.Scene.GvgEvent;
 using Alice.View.Common;
 using UnityEngine;
 using UnityEngine.UI;
-using Alice.Module;
 
 namespace Alice.View.GvgEvent
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Alice.Data.GvgEvent;
-using Alice.DataContainer.GvgEvent;
 using Alice.Model.Card;
 using Alice.Model.Common;
 using Alice.Model.GvgEvent;

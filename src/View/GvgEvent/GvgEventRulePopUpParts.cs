@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Alice.Data.Gvg;
 using Alice.View.Common;
-using Alice.Scene.Gvg.GvgEvent;
 
 namespace Alice.View.GvgEvent
 {

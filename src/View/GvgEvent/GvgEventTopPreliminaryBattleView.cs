@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Alice.Model.GvgEvent;
-using Alice.Extension.Dictionary;
 
 namespace Alice.View.GvgEvent
 {

@@ -8,7 +8,6 @@ using Alice.View.Event.Generic;
 using Alice.View.GvgEvent;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 namespace Alice.View.GvgEvent

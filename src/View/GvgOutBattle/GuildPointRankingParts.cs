@@ -1,5 +1,4 @@
 using Alice.Data.GvgOutBattle;
-using Alice.Extensions;
 using Alice.Model.GvgOutBattle;
 using Aries.Common;
 using UnityEngine;

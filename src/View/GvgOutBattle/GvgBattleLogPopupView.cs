@@ -10,7 +10,6 @@ using Alice.View.Common;
 using Alice.View.Prefab.Common;
 using Alice.Controller.Common;
 using Alice.Net.Http.GvgOutBattle;
-using Alice.Resource.Catalog;
 
 namespace Alice.View.GvgOutBattle {
     /// <summary>

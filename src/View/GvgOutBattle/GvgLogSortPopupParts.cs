@@ -1,7 +1,6 @@
 using UnityEngine;
 using Alice.Controller.GvgOutBattle;
 using Alice.Controller.Tutorial;
-using Alice.Resource.Catalog;
 using Alice.View.Common;
 
 namespace Alice.View.GvgOutBattle {

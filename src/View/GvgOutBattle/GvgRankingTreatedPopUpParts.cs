@@ -3,7 +3,6 @@ using Alice.Data.GvgOutBattle;
 using Alice.Model.GvgOutBattle;
 using Alice.Util;
 using Alice.View.Common;
-using MasterData;
 using UnityEngine;
 using UnityEngine.UI;
 

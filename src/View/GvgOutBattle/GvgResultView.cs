@@ -1,7 +1,6 @@
 using System.Linq;
 using Alice.Data.GvgOutBattle;
 using Alice.EventHandler.GvgOutBattle;
-using Alice.Init;
 using Alice.Model.GvgOutBattle;
 using Alice.View.Battle.Multiple;
 using Alice.View.Common;

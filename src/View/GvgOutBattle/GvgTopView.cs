@@ -2,7 +2,6 @@ using Alice.Data.GvgOutBattle;
 using Alice.EventHandler.GvgOutBattle;
 using Alice.Model.Banner;
 using Alice.Model.GvgOutBattle;
-using Alice.Util.Localize.LocalizeCore;
 using Alice.View.Common;
 using Aries.Common;
 using UnityEngine;

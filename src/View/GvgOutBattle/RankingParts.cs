@@ -1,7 +1,6 @@
 using Alice.View.Common;
 using UnityEngine;
 using UnityEngine.UI;
-using Alice.Init;
 using Alice.Data.GvgOutBattle;
 
 namespace Alice.View.GvgOutBattle

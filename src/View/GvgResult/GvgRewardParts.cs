@@ -1,12 +1,8 @@
 using Alice.Config;
-using Alice.Config.GvgOutBattle;
 using Alice.Config.Guild;
-using Alice.Init;
 using Alice.Model.GvgReward;
 using Alice.Model.Item;
-using Alice.Util.Localize.LocalizeCore;
 using Alice.View.Common;
-using UILibrary;
 using UnityEngine;
 using UnityEngine.UI;
 using Alice.Model.Card;

@@ -4,7 +4,6 @@ using Aries.Common;
 using Alice.View.Common;
 using UnityEngine;
 using UnityEngine.UI;
-using Alice.Util.Localize.LocalizeCore;
 using Alice.Model.Tutorial;
 
 namespace Alice.View.Header

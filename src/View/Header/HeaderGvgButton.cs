@@ -9,7 +9,6 @@ using System.Collections;
 using Alice.ControllerExtension.Tutorial;
 using Alice.Model.Tutorial;
 using Alice.Config;
-using Alice.UGUI.Dialog;
 using Alice.Net.Http.GvgOutBattle;
 using Alice.View.Common;
 using UnityEngine.UI;

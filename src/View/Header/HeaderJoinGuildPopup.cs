@@ -3,13 +3,9 @@ using Alice.Config;
 using Alice.Controller.Guild;
 using Alice.ControllerExtension.Guild;
 using Alice.EventHandler.Scene.Mypage;
-using Alice.UGUI.Dialog;
-using Alice.UGUI.Navigation;
 using Alice.Util;
 using Alice.View.Common;
 using Aries.Common;
-using AriesFramework;
-using Alice.Net.Http.Mypage;
 
 namespace Alice.View.Header
 {

@@ -2,7 +2,6 @@ using Alice.Config;
 using Alice.Controller.Common;
 using Alice.EventHandler.Item;
 using Alice.Model.Item;
-using Alice.UGUI.Navigation;
 using Alice.View.Common;
 using Aries.Common;
 using System;

@@ -1,5 +1,4 @@
 using Alice.View.Common;
-using AriesFramework.UIs;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,10 +1,8 @@
 using Alice.AssetBundle.Character;
-using Alice.Controller.Card.Detail.Job;
 using Alice.Model.Character;
 using Alice.Util;
 using Alice.View.Card;
 using Aries.Common;
-using AriesFramework.Path;
 using UnityEngine;
 using UnityEngine.UI;
 

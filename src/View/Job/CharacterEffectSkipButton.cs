@@ -1,6 +1,4 @@
 using Alice.Config;
-using Alice.Controller.Card.Detail.Job;
-using Alice.Controller.Category;
 using Alice.Controller.Common;
 using Alice.EventHandler.Job;
 using Alice.EventHandler.Scene.Job;

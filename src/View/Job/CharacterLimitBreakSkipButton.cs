@@ -1,9 +1,5 @@
 using Alice.Config;
-using Alice.Controller.Card.Detail.Job;
-using Alice.Controller.Category;
 using Alice.Controller.Common;
-using Alice.Controller.MaterialSelect;
-using Alice.ControllerExtension.CommonModules;
 using Alice.EventHandler.Job;
 using Alice.EventHandler.Scene.Job;
 using Alice.Model.Character;

@@ -1,16 +1,13 @@
 using Alice.AssetBundle.Character;
 using Alice.Config;
 using Alice.Controller.Deck;
-using Alice.Delegate;
 using Alice.EventHandler;
 using Alice.EventHandler.Deck;
 using Alice.EventHandler.Job;
 using Alice.Model.Character;
 using Alice.Model.Collection;
-using Alice.UGUI.Dialog;
 using Alice.View.Card;
 using Alice.View.Deck;
-using AriesFramework.Constant;
 using EnhancedUI.EnhancedScroller;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,21 +1,14 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Alice.Config;
-using Alice.Delegate;
 using Alice.EventHandler;
 using Alice.EventHandler.Job;
 using Alice.Util;
 using Aries.Common;
 using Alice.AssetBundle;
-using AriesFramework.Path;
-using Aries.UGUI;
-using Alice.Controller.Card.Detail.Job;
 using Alice.Model.Character;
-using Alice.ApiController;
-using AriesFramework.Constant;
 using EnhancedUI.EnhancedScroller;
 using Alice.AssetBundle.Character;
-using AriesFramework.Prehab;
 using Alice.View.Card;
 
 namespace Alice.View.Job

@@ -2,7 +2,6 @@ using System;
 using Alice.AssetBundle.Character;
 using Alice.AssetBundle.Item;
 using Alice.Model.Character;
-using UI.Parts;
 using UnityEngine;
 using UnityEngine.UI;
 using Alice.View.Common;

@@ -1,4 +1,3 @@
-using Alice.Framework.Controller;
 using Alice.EventHandler.Login;
 using Alice.View.Common;
 using Alice.Controller.Login;

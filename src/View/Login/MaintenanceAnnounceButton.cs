@@ -1,7 +1,5 @@
-using Alice.Framework.Controller;
 using Alice.EventHandler.Maintenance;
 using Alice.View.Common;
-using Alice.Controller.Login.Maintenance;
 
 namespace Alice.View.Login
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Alice.Controller;
-using Alice.Framework.Controller;
 using Alice.View.Common;
 
 namespace Alice.View.Login

@@ -1,10 +1,7 @@
-using Alice.Framework.Controller;
 using Alice.View.Common;
 using Alice.Controller.MedalTrade;
 using Alice.EventHandler.MedalTrade;
 using Alice.Model.MedalTrade;
-using Alice.Model.Furniture;
-using Alice.Model.Popup.Reward;
 using Aries.Common;
 using UnityEngine;
 

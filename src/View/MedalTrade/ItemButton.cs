@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using UniRx;
 using Alice.Model.Card;
 using Aries.Common;
-using Alice.Model.Furniture;
 using UnityEngine.EventSystems;
 
 namespace Alice.View.MedalTrade

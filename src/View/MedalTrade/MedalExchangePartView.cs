@@ -126,7 +126,7 @@ namespace Alice.View.MedalTrade
 			switch (mstModel.medalTradeMstRecord.resetType)
 			{
 				// リセットタイプ「なし」の場合
-			case (int)Define.ResetType.None:
+			case (int)MedalTradeMstModel.MedalResetType.NoReset:
 				{
 					if (mstModel.IsPermanent())
 					{
@@ -142,7 +142,7 @@ namespace Alice.View.MedalTrade
 				break;
 
 				// リセットタイプ「日単位」の場合
-			case (int)Define.ResetType.Day:
+			case (int)MedalTradeMstModel.MedalResetType.DayReset:
 				{
 					if (mstModel.IsPermanent())
 					{
@@ -157,7 +157,7 @@ namespace Alice.View.MedalTrade
 				break;
 
 				// リセットタイプ「月単位」の場合
-			case (int)Define.ResetType.Month:
+			case (int)MedalTradeMstModel.MedalResetType.MonthReset:
 				{
 					if(mstModel.IsPermanent())
 					{

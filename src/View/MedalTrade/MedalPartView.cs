@@ -4,7 +4,6 @@ using Alice.View.Common;
 using Alice.Config;
 using Alice.Model.Item;
 using Alice.Model.MedalTrade;
-using UnityEngine.Assertions;
 
 namespace Alice.View.MedalTrade
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Alice.View.Common;
-using UnityEngine.UIExtensions;
 using UnityEngine.UI;
 using Alice.Net.Http.MedalTrade;
 

@@ -1,6 +1,4 @@
 using Aries.Common;
-using Alice.Common.Extension;
-using Alice.Controller.Common.LayerOperator;
 using Alice.Manager.Common;
 using Alice.Model.Item;
 using Alice.Model.Card;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
-using Alice.Common.Extension;
 using Alice.Config;
 using Alice.Controller.Common;
 using Alice.EventHandler.MyPage;

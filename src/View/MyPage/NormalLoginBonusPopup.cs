@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Alice.Controller.Common.LayerOperator;
 using Alice.Manager.Common;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,16 +4,10 @@ using Alice.Model.Item;
 using Aries.Common;
 using System;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
-using Alice.Data.Home;
 using Aries.Coroutines;
 using UnityEngine.EventSystems;
-using Aries.Mvc;
-using RenvaNix.Manager.Page;
 using Alice.View.Common;
-using Alice.Model.Pet;
-using Alice.AssetBundle.Pet;
 
 namespace Alice.View.MyPage
 {

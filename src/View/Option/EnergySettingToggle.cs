@@ -1,7 +1,6 @@
 using Alice.Controller.Common;
 using Alice.EventHandler.Option;
 using Alice.View.Common;
-using Aries.Mvc;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

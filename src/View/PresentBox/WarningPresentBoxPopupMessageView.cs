@@ -1,7 +1,4 @@
-using Alice.Extension;
 using Alice.Model.Common;
-using Alice.Model.StatusModel;
-using Alice.Scene.Common;
 using UnityEngine;
 using UnityEngine.UI;
 using RenvaNix.Util;

@@ -1,10 +1,7 @@
 using Alice.EventHandler.Profile;
 using Alice.Model.User;
 using Aries.Common;
-using Aries.Framework.Dci;
-using RenvaNix.Extension;
 using Alice.AssetBundle;
-using Alice.AssetBundle.Boss;
 using Alice.Config;
 using Alice.Manager;
 using Alice.View.Common;
@@ -13,7 +10,6 @@ using DG.Tweening;
 using UnityEngine;
 using DataString = Alice.Data.String;
 using UnityEngine.UI;
-using RenvaNix.Const;
 
 namespace Alice.View.Profile {
   /// <summary>

@@ -4,9 +4,6 @@ using Alice.AssetBundle;
 using Alice.Config.Battle;
 using Alice.Manager;
 using Alice.Model.User;
-using Aries.Framework.Dci;
-using Aries.Http.Common;
-using Aries.UI.Util;
 using UnityEngine;
 
 namespace Alice.View.Profile {

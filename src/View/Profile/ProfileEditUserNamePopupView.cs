@@ -1,16 +1,11 @@
 using Alice.EventHandler.Profile;
 using Alice.Model.Job;
 using Aries.Common;
-using Aries.Framework.Dci;
-using RenvaNix.Extension;
 using Alice.AssetBundle;
-using Alice.AssetBundle.Boss;
 using Alice.Config;
 using Alice.Manager;
-using Alice.Model.Battle;
 using Alice.Model.Card;
 using Alice.Model.Deck;
-using Alice.Model.Friend;
 using Alice.Model.Guild;
 using Alice.Model.User;
 using Alice.View.Common;

@@ -1,5 +1,4 @@
 using Aries.Common;
-using RenvaNix.Resource;
 using Alice.AssetBundle;
 using Alice.Config;
 using Alice.EventHandler.Guild;

@@ -3,8 +3,6 @@ using Alice.Model.Deck;
 using Alice.Model.Job;
 using Alice.Model.User;
 using Aries.Common;
-using Aries.Framework.Dci;
-using RenvaNix.Extension;
 using Alice.AssetBundle;
 using Alice.Config;
 using Alice.Manager;

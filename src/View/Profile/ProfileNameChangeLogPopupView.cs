@@ -1,8 +1,6 @@
 using Alice.EventHandler.Profile;
 using Alice.Model.User;
 using Aries.Common;
-using Aries.Framework.Dci;
-using RenvaNix.Extension;
 using Alice.AssetBundle;
 using Alice.Config;
 using Alice.Manager;

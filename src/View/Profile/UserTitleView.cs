@@ -3,7 +3,6 @@ using Alice.EventHandler.Profile;
 using Alice.Model.User;
 using Alice.View.Common;
 using Aries.Coroutines;
-using Aries.Framework.View;
 using UnityEngine;
 
 namespace Alice.View.Profile {

@@ -4,7 +4,6 @@ using Alice.Model.QuestBattle;
 using Alice.View.Common;
 using Aries.Common;
 using Alice.Manager.QuestBattle;
-using Aries.String;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,9 +1,6 @@
-using Alice.Manager.InGame;
 using Alice.Manager.QuestBattle;
-using Alice.Manager.Story;
 using Alice.Model.Common;
 using Aries.Common;
-using Aries.Serialize;
 using System;
 using UniRx;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using Alice.Controller.QuestBattle;
 using Alice.View.Common;
 using Aries.Common;
-using Aries.Init.Resource;
 using System;
 using DG.Tweening;
 using UnityEngine;

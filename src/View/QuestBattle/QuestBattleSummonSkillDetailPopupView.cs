@@ -13,12 +13,10 @@ using Alice.Model.QuestBattle;
 using Alice.View.Common;
 using Aries.Common;
 using Aries.Http.Util;
-using AriesFramework;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using RenvaNix.Util;
-using VenusFramework.Audio;
 
 namespace Alice.View.QuestBattle {
   /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Alice.Model.Item;
-using Alice.Model.Utility;
 using Alice.EventHandler.QuestOutBattle;
 using Alice.View.Common;
 

@@ -12,9 +12,7 @@ using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using RenvaNix.Common;
 using RenvaNix.Core.Common;
-using RenvaNix.Manager.Fade;
 using RenvaNix.Manager.Sound;
 
 

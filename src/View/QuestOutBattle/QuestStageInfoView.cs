@@ -1,13 +1,11 @@
 using Alice.AssetBundle.QuestOutBattle;
 using Alice.Config;
 using Alice.ControllerExtension.QuestOutBattle;
-using Alice.Extension;
 using Alice.Model.Common;
 using Alice.Model.QuestOutBattle;
 using Alice.View.Common;
 using Aries.Common;
 using Aries.Coroutines;
-using Aries.Generic;
 using DG.Tweening;
 using EnhancedUI;
 using EnhancedUI.EnhancedScroller;

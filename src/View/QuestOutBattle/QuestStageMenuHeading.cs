@@ -1,6 +1,5 @@
 using Alice.AssetBundle.QuestOutBattle;
 using Alice.Config;
-using Alice.ControllerExtension.MyPage;
 using Alice.Model.QuestOutBattle;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;

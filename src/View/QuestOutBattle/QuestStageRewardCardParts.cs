@@ -6,7 +6,6 @@ using Aries.Common;
 using Aries.Coroutines;
 using UnityEngine;
 using UnityEngine.UI;
-using RenvaNix.Common;
 using RenvaNix.Core.Common;
 
 namespace Alice.View.QuestOutBattle

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using RenvaNix.Common;
 using RenvaNix.Config;
 using RenvaNix.Core.Common;
 using RenvaNix.Manager.Sound;

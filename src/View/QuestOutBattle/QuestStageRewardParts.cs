@@ -1,5 +1,3 @@
-using Alice.Config.QuestIboeen;
-using Alice.Model.QuestIboeen;
 using Alice.Model.QuestOutBattle;
 using Alice.View.Common;
 using EnhancedUI.EnhancedScroller;

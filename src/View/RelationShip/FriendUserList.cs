@@ -1,13 +1,7 @@
 using UnityEngine;
-using UnityEngine.Analytics;
 using UnityEngine.UI;
-using Modules.Facebook;
 using QuaviNex;
-using Alice.Presenter.MyPage;
-using Alice.Presenter;
-using Modules.Debugging;
 using DG.Tweening;
-using Ninelock;
 using Aries.Common;
 using Alice.Controller.RelationShip;
 using Alice.Model.RelationShip;

@@ -1,13 +1,8 @@
 using UnityEngine;
-using Modules.ScenarioEngine;
 using UnityEngine.UI;
-using Modules.Sound;
 using DG.Tweening;
 using Alice.Controller;
-using Alice.Constant;
 using Alice.EventHandler.Scenario;
-using Ninelock;
-using Alice.Navigation;
 
 namespace Alice.View.Scenario
 {

@@ -2,7 +2,6 @@ using Alice.EventHandler.Shop;
 using Alice.View.Common;
 using UnityEngine;
 using UnityEngine.UI;
-using RenvaNix.Alice.Model.DataMasterRecord;
 
 namespace Alice.View.Shop
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using RenvaNix.Alice.Model.DataMasterRecord;
 using Alice.View.Common;
 using Alice.EventHandler.Shop;
 

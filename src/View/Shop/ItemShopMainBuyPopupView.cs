@@ -1,7 +1,6 @@
 using Alice.Model.Card;
 using Alice.Model.Item;
 using Alice.Model.Shop;
-using Alice.Util.UI;
 using Alice.View.Common;
 using System;
 using System.Collections;

@@ -1,6 +1,5 @@
 namespace Alice.View.Tutorial
 {
-    using Alice.Common;
     using Alice.Config;
     using Alice.Model.Tutorial;
     using Alice.Model.TutorialStory;

@@ -23,11 +23,9 @@ using RenvaNix.Core.Extension;
 using Alice.Data;
 using Alice.View.Common;
 using Alice.View.Character;
-using Alice.Data.Result;
 using DG.Tweening;
 using Alice.Manager;
 using RenvaNix.Manager.Sound;
-using Alice.Model.Fairy;
 using Alice.Model.Chat;
 using Alice.Config;
 

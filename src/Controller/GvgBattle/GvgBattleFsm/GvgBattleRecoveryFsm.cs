@@ -1,6 +1,5 @@
 namespace Alice.Controller.GvgBattle.GvgBattleFsm
 {
-    using Alice.Core.Constants;
     using Alice.Data.GvgBattle;
     using Alice.Manager.Se;
     using Alice.Model.Chat;

@@ -2,14 +2,10 @@ namespace Alice.Controller.GvgBattle.GvgBattleFsm
 {
     using System.Collections;
     using Alice.Controller.Common;
-    using Alice.Core.Constants;
-    using Alice.Core.System;
     using Alice.Data.GvgBattle;
     using Alice.Manager.Se;
     using Alice.Model.Chat;
     using Alice.Model.GvgBattle;
-    using Alice.Net.Http.Setting;
-    using Alice.Net.Socket.GvgBattle.Request;
     using Alice.Net.Socket.GvgBattle.Response;
     using Alice.View.Common;
     using Alice.Config;
@@ -18,9 +14,7 @@ namespace Alice.Controller.GvgBattle.GvgBattleFsm
     using UnityEngine;
     using RenvaNix.Core.Common;
     using RenvaNix.Core.Extension;
-    using RenvaNix.Manager.Language;
     using RenvaNix.Manager.Sound;
-    using RenvaNix.Manager.VenusDataModelRepoManager;
     #pragma warning disable 0649
 
     /// <summary>

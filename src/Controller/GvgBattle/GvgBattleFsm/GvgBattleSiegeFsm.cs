@@ -1,7 +1,6 @@
 namespace Alice.Controller.GvgBattle.GvgBattleFsm
 {
     using Alice.Controller.Common;
-    using Alice.Core.Constants;
     using Alice.Data.GvgBattle;
     using Alice.Manager.Se;
     using Alice.Model.Chat;
@@ -14,7 +13,6 @@ namespace Alice.Controller.GvgBattle.GvgBattleFsm
     using UniRx;
     using UnityEngine;
     using RenvaNix.Core.Extension;
-    using RenvaNix.Manager.VenusDataModelRepoManager;
     #pragma warning disable 0649
 
     /// <summary>

@@ -2,17 +2,11 @@ namespace Alice.Controller.GvgBattle.GvgBattleFsm
 {
     using System.Collections;
     using Alice.Controller.Common;
-    using Alice.Core.Constants;
-    using Alice.Core.System;
     using Alice.Data.GvgBattle;
-    using Alice.Infrastructure;
     using Alice.Manager.Se;
     using Alice.Model.Chat;
     using Alice.Model.GvgBattle;
-    using Alice.Net.Http.Setting;
-    using Alice.Net.Socket.GvgBattle.Request;
     using Alice.Net.Socket.GvgBattle.Response;
-    using Alice.Util.Extensions;
     using Alice.View.Battle;
     using Alice.View.Common;
     using Alice.View.GuildBattle.GvgBattle;
@@ -25,9 +19,7 @@ namespace Alice.Controller.GvgBattle.GvgBattleFsm
     using UnityEngine;
     using RenvaNix.Core.Common;
     using RenvaNix.Core.Extension;
-    using RenvaNix.Manager.Language;
     using RenvaNix.Manager.Sound;
-    using RenvaNix.Manager.VenusDataModelRepoManager;
     using Debug = UnityEngine.Debug;
     using Random = UnityEngine.Random;
     using Vector3 = UnityEngine.Vector3;

@@ -16,7 +16,6 @@ using Alice.Manager.AssetBundle;
 using Alice.AssetBundle.Card;
 using Alice.View.Chat;
 using Alice.View.Common;
-using Aries.Devlopment;
 using RenvaNix.Core.Common;
 
 namespace Alice.Controller.GvgBattle.GvgBattleFsm

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Arbor;
-using Aries.Http.Retry;
 using Alice.Config;
 
 namespace Alice.Controller.QuestBattle.QuestBattleFsm

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Arbor;
 
 using Aries.Common;
-using Aries.Http.Retry;
 
 using Alice.Config;
 using Alice.Config.Battle;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Arbor;
-using Aries.Http.Retry;
 using Alice.Config;
 
 namespace Alice.Controller.QuestBattle.QuestBattleFsm

@@ -8,27 +8,18 @@ using Alice.Model.QuestBattle;
 using Alice.View.QuestBattle;
 using Alice.View.Character;
 using Aries.Http;
-using Alice.Model.UserParty;
 using UnityEngine.UI;
 using Alice.Model.Card;
-using Aries.Setting;
 using Aries.Common;
-using Aries.Common.Fsm;
 using MyDebug = Aries.Debug.MyDebug;
-using Alice.Extension;
 using RenvaNix.Core.Extension;
 using Alice.Net.Socket.QuestBattle;
 using Alice.Net.Socket.QuestBattle.Response;
 using Alice.Data.QuestBattle;
 using LitJson;
-using RenvaNix.Unity.Extension;
-using Alice.UI;
 using DG.Tweening;
 using Arbor;
 using UnityEngine;
-using Alice.ControllerExtension.QuestBattle.Fsm;
-using Straightforward.ArgumentChecker;
-using RenvaNix.Core.Fsm;
 using UniRx;
 
 namespace Alice.Controller.QuestBattle.QuestBattleFsm

@@ -8,24 +8,19 @@ using Aries.Common;
 using LitJson;
 using Alice.Config;
 using Alice.Config.QuestBattle;
-using Alice.AssetBundle.Skillcard;
 using Alice.Net.Http.QuestBattle;
 using Alice.Net.Socket.QuestBattle.Response;
 using Alice.View.QuestBattle;
 using Alice.View.QuestBattle.UI.Card;
-using RenvaNix.FsmCore;
 using Alice.View.QuestBattle.Scene.UIScene;
 using Alice.Model.QuestBattle;
 using JsonObject = System.Collections.Generic.Dictionary<string, System.Object>;
 using Aries.Http;
-using Alice.Net.Http.Master;
 using Alice.Config.Battle;
-using Alice.Model.Proxy;
 using Alice.View.Common;
 using RenvaNix.Core.Extension;
 using RenvaNix.Core.Common;
 using RenvaNix.Manager.Sound;
-using RenvaNix.Model.Message;
 
 namespace Alice.Controller.QuestBattle.QuestBattleFsm
 {

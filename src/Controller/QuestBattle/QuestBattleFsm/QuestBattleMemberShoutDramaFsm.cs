@@ -1,6 +1,5 @@
 using UnityEngine;
 using Arbor;
-using RenvaNix.FsmCore;
 
 namespace Alice.Controller.QuestBattle.QuestBattleFsm
 {

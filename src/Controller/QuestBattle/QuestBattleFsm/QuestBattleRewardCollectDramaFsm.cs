@@ -5,7 +5,6 @@ using Alice.Model.QuestBattle;
 using UnityEngine;
 using Alice.Config;
 using Alice.Config.QuestBattle;
-using Alice.Data.Master;
 using Alice.Manager.QuestBattle;
 using Alice.Net.Http.QuestBattle;
 using Alice.View.QuestBattle;
@@ -13,7 +12,6 @@ using Alice.View.Common;
 using Alice.View.Common.Popup;
 using RenvaNix.Core.Common;
 using RenvaNix.Manager.Sound;
-using Alice.Manager.Scene;
 
 namespace Alice.Controller.QuestBattle.QuestBattleFsm
 {

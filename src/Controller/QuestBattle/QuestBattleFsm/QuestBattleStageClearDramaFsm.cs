@@ -10,15 +10,12 @@ using Alice.Config.Battle;
 using Alice.Config.QuestBattle;
 using Alice.Model.QuestBattle;
 using Alice.Net.Http.QuestBattle;
-using Alice.Net.Http.Master;
 using Alice.Net.Socket.QuestBattle.Response;
 using Alice.View.QuestBattle.Scene.UIScene;
 using Alice.Manager.QuestBattle;
-using RenvaNix.FsmCore;
 using RenvaNix.Core.Extension;
 using RenvaNix.Core.Common;
 using RenvaNix.Manager.Sound;
-using RenvaNix.Model.Message;
 using Alice.View.Common.Popup;
 
 namespace Alice.Controller.QuestBattle.QuestBattleFsm

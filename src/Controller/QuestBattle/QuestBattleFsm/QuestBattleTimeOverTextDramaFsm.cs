@@ -9,11 +9,9 @@ using Alice.Config.QuestBattle;
 using Alice.Net.Http.QuestBattle;
 using Alice.Net.Http.QuestOutBattle;
 using Alice.View.Common.Popup;
-using RenvaNix.FsmCore;
 using RenvaNix.Core.Extension;
 using RenvaNix.Core.Common;
 using RenvaNix.Manager.Sound;
-using RenvaNix.Model.Message;
 using System.Collections.Generic;
 using Aries.Http;
 

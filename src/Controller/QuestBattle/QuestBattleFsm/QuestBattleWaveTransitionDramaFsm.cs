@@ -3,7 +3,6 @@ using UnityEngine;
 using Arbor;
 using Aries.Common;
 using LitJson;
-using Alice.AssetBundle.Skillcard;
 using Alice.Config;
 using Alice.Net.Http.QuestBattle;
 using Alice.Model.QuestBattle;

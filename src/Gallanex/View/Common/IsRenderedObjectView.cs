@@ -1,4 +1,3 @@
-using Gallanex.View.Character;
 using Alice.View.Character;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using UnityEngine.Assertions;
 using Aries.Common;
 using Alice.Data.Bbs;
 using Alice.Model.Bbs;

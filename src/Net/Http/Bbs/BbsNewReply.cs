@@ -1,6 +1,5 @@
 using Alice.Data.Bbs;
 using Aries.Common;
-using Aries.Model.Character;
 
 namespace Alice.Net.Http.Bbs
 {

@@ -1,6 +1,5 @@
 using Alice.Data.Bbs;
 using Aries.Common;
-using Aries.Model.Character;
 /// <summary>
 /// 掲示板 Api
 /// </summary>

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 
 using Aries.Common;
 using RenvaNix.Core.Local;
-using RenvaNix.Event;
 
 using Aries.Http;
 using Alice.Core;
-using Alice.Main.Event.Notification;
 using Alice.Net.Http.Common;
 
 using MsgPack;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Alice.Net.Http.Common;
 using Aries.Http;
-using Alice.Data.Common;
 using Alice.Data.User;
 using RenvaNix.Core.Local;
 using Aries.Common;

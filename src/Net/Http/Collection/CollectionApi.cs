@@ -6,7 +6,6 @@ using UnityEngine;
 using Alice.Data.Collection;
 using System.Collections.Generic;
 using Aries.Http;
-using RenvaNix.Auth;
 
 namespace Alice.Net.Http.Collection
 {

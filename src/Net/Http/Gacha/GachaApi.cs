@@ -14,7 +14,6 @@ using Alice.Model.User;
 using RenvaNix.Util;
 using Alice.Data.Character;
 using Alice.Net.Http.Coin;
-using Alice.Data.UrlArguments;
 using AG.Platform;
 
 namespace Alice.Net.Http.Gacha

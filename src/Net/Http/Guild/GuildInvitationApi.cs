@@ -1,5 +1,4 @@
 using Alice.Net.Http.Common;
-using Alice.Net.Http.Login;
 using System;
 using System.Collections.Generic;
 using Alice.Data.User;

@@ -1,5 +1,4 @@
 using Alice.Net.Http.Common;
-using Alice.Net.Http.Login;
 using Alice.Data.Guild;
 using Alice.Model.Guild;
 

@@ -4,11 +4,9 @@ using System.Collections.Generic;
 using Alice.Net.Http.Common;
 using MsgPack.Serialization;
 using Aries.Http;
-using Aries.Util;
 using Aries.Common;
 using UnityEngine;
 using RenvaNix.Util;
-using Alice.Data.UrlArguments;
 using RenvaNix.Core.Local;
 using Alice.Data.GuildBoxGacha;
 

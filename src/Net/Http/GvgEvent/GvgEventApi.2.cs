@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Alice.Net.Http.Common;
 using Aries.Http;
-using MessagePack;
 using UnityEngine;
 using RenvaNix.Core.Local;
 using RenvaNix.Util;

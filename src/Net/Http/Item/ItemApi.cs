@@ -7,7 +7,6 @@ using Alice.Model.Item;
 using Alice.Net.Http.Common;
 using Aries.Common;
 using Aries.Http;
-using MessagePack;
 using RenvaNix.Core.Local;
 using RenvaNix.Util;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using RenvaNix.Core.Local;
-using RenvaNix.Event;
 
 using Aries.Common;
 using Aries.Http;
@@ -12,7 +11,6 @@ using Alice.Data.Job;
 using Alice.Data.User;
 using Alice.Manager;
 using Alice.Net.Http.Common;
-using Alice.Net.Http.Errors;
 
 using MsgPack;
 using MsgPack.Serialization;

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 
 using Aries.Common;
 using RenvaNix.Core.Local;
-using RenvaNix.Event;
-using LocalNotify;
 
 using Aries.Http;
 using Alice.Core;
-using Alice.Core.Event;
-using Alice.Main.Event.Notification;
 using Alice.Net.Http.Common;
 
 using MsgPack;

@@ -5,7 +5,6 @@ using Alice.Net.Http.Common;
 using Alice.Net.Http.Item;
 using Aries.Common;
 using Aries.Http;
-using MessagePack;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

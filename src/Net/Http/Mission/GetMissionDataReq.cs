@@ -6,7 +6,6 @@ using Alice.Net.Http.Common;
 using Alice.View.Common.Header;
 using Aries.Common;
 using Aries.Http;
-using MessagePack;
 using System;
 using System.Collections.Generic;
 using System.Linq;

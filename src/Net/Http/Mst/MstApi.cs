@@ -88,6 +88,7 @@ namespace Alice.Net.Http.Mst
             UserTitleMst = 70, // 個人称号マスタ
             GuildTitleMst = 71, // ギルド称号マスタ
             AssetBundleReplaceMst = 72, // AssetBundle置換マスタ
+            RetrospectMst = 73, // 回顧マスタ (id taken as the next free one: no list here names it)
             /// <summary>
             /// This id sits far outside the other table ids. Its endpoint path is written inline in
             /// three places rather than held in a constant.

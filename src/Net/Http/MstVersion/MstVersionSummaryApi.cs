@@ -2,13 +2,10 @@ using System;
 
 using Aries.Common;
 using RenvaNix.Core.Local;
-using RenvaNix.Event;
 
 using Aries.Http;
 using Alice.Core;
-using Alice.Core.Event;
 using Alice.Data.MstVersionSummary;
-using Alice.Main.Event.Notification;
 using Alice.Net.Http.Common;
 
 using MsgPack;

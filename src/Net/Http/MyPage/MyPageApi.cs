@@ -1,15 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Gem.Core.Extension;
 using Aries.Http;
-using Aries.Http.MsgPack;
-using Aries.Http.FormData;
-using Gem.Core.Common;
-using RenvaNix.Common;
-using Venus.Core.Common;
-using Venus.Core.Debug;
-using Venus.Core.Extension;
-using DeviceCommon.Core.Util;
 using Alice.Net.Http.Common;
 using Alice.Data.Guild;
 using Alice.Data.Clean;

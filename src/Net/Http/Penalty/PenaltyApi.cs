@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Gem.Core.Extension;
 using Aries.Http;
-using Gem.Core.Common;
-using Venus.Core.Common;
-using Venus.Core.Debug;
-using Venus.Core.Extension;
 using Alice.Net.Http.Common;
 using Alice.Data.Penalty;
 

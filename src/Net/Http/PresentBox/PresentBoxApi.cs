@@ -9,15 +9,10 @@ using RenvaNix.Core.Local;
 
 using Aries.Http;
 using Alice.Core;
-using Alice.ItemTableCache;
 using Alice.Manager;
-using Alice.Main.DefaultMasterTable;
 using Alice.Net;
 using Alice.Net.Http.Common;
-using Alice.Net.Http.Account;
 using Alice.Net.Http.Coin;
-using Alice.Net.Http.Errors;
-using Alice.Net.Http.GainPresent;
 using Alice.Net.Http.Item;
 using Alice.Net.Http.Character;
 using Alice.Net.Http.User;
@@ -29,7 +24,6 @@ using Alice.Data.Item;
 using Alice.Data.User;
 using Alice.Data.PresentBox;
 
-using UniModules;
 
 using MsgPack;
 using MsgPack.Serialization;

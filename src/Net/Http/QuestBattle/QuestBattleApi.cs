@@ -11,7 +11,6 @@ using Alice.Data.QuestBattle;
 using Alice.Manager.QuestBattle;
 using Alice.Model.QuestBattle;
 using Alice.Net.Http.Common;
-using Alice.Net.Http.Errors;
 
 
 using RenvaNix.Core.Local;

@@ -1,7 +1,6 @@
 using Alice.Data.RelationShip;
 using Alice.Net.Http.Common;
 using Aries.Http;
-using Carp;
 using System;
 using System.Collections.Generic;
 namespace Alice.Net.Http.RelationShip

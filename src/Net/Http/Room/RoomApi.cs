@@ -8,8 +8,6 @@ using Alice.Data.Room;
 using Alice.Data.User;
 using Aries.Common;
 using RenvaNix.Core.Local;
-using VenusServer.Shared.Mst.Collections;
-using VenusServer.Shared.Room;
 using RenvaNix.Util;
 
 namespace Alice.Net.Http.Room {

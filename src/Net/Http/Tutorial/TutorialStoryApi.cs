@@ -4,7 +4,6 @@ namespace Alice.Net.Http.Tutorial
     using System.Collections.Generic;
     using RenvaNix.Util;
     using RenvaNix.Core.Local;
-    using RenvaNix.Core.Log;
     using Aries.Http;
     using Aries.Common;
     using Alice.Data.Mst;

@@ -4,7 +4,6 @@ namespace Alice.Net.Http.User
     using System.Collections.Generic;
     using RenvaNix.Util;
     using RenvaNix.Core.Local;
-    using RenvaNix.Core.Log;
     using Aries.Http;
     using Aries.Common;
     using Alice.Net.Http.Common;

@@ -13,7 +13,6 @@ using Aries.Common;
 using Aries.Reflector;
 using LitJson;
 using UnityEngine;
-using RenvaNix.Log;
 using RenvaNix.Util;
 
 namespace Alice.Net.Socket.GvgBattle

@@ -3,23 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Alice.Config;
 using Alice.Data.GvgBattle;
-using Alice.Dialog.Request;
-using Alice.Env;
 using Alice.Manager.GvgBattle;
 using Alice.Model.GvgBattle;
-using Alice.Scene;
-using Alice.Scene.GameStart.Token;
-using Alice.Scene.GameStart.Version;
-using Alice.Scene.Login;
-using Alice.Scene.StartUp;
-using Alice.Util.Game;
 using Aries.Common;
 using Aries.Reflector;
-using Aries.Scene;
-using Aries.Token;
 using LitJson;
 using UnityEngine;
-using RenvaNix.Log;
 using RenvaNix.Util;
 
 namespace Alice.Net.Socket.GvgBattle

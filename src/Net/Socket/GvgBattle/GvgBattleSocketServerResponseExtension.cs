@@ -1,4 +1,3 @@
-using Alice.Util.Game;
 using RenvaNix.Util;
 
 namespace Alice.Net.Socket.GvgBattle

@@ -5,7 +5,6 @@ namespace Alice.Net.Socket.QuestBattle
 	using Alice.Net.Socket.QuestBattle.Response;
 	using Alice.Net.Socket.QuestBattle.Response.ResponseDeserializer;
 	using Aries.Common;
-	using Aries.Exceptions;
 	using Aries.Reflector;
 	using LitJson;
 	using System;

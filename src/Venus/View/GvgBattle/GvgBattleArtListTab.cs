@@ -1,22 +1,14 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Alice.Controller.Gvg;
 using Alice.EventHandler.Gvg;
 using Alice.View.GvgBattle;
-using Alice.Ui.Anim;
 using Aries.Common;
-using Alice.Data.Common;
 using Alice.Model.User;
-using Alice.Model.Battle;
 using Alice.Model.Art;
 using Alice.Model.GvgBattle;
 using Alice.Model.Character;
-using Alice.Model.Enemy;
 using Alice.EventHandler.GvgBattle;
-using Venus.Util.Animation;
-using Venus.Uitls.Annotation;
-using Venus.Userdata;
 
 namespace Venus.View.GvgBattle
 {

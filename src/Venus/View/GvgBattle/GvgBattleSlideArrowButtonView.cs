@@ -1,4 +1,3 @@
-using Alice.Constant.Battle;
 using Alice.Controller.Common;
 using Alice.Controller.GvgBattle;
 using Alice.EventHandler.GvgBattle;

@@ -1,5 +1,4 @@
 using System;
-using Alice.Tools;
 using UnityEngine;
 using UnityEngine.UI;
 using RenvaNix.Core.Common;

@@ -1,4 +1,3 @@
-using Gallanex.Data.GvgBattle;
 using Alice.Data.GvgBattle;
 using MsgPack;
 

@@ -1,5 +1,3 @@
-using Gallanex.Net.Socket.GvgBattle.Response;
-using Gallanex.Data.GvgBattle;
 using Alice.Data.GvgBattle;
 using MsgPack;
 

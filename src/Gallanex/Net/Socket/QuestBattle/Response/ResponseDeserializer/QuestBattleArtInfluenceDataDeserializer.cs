@@ -1,4 +1,3 @@
-using Gallanex.Data.QuestBattle;
 using Alice.Data.QuestBattle;
 using MsgPack;
 
