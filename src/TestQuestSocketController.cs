@@ -8,6 +8,7 @@ using Alice.Net.Socket.QuestBattle.Response;
 using Alice.Data.QuestBattle;
 using System.Collections.Generic;
 using RenvaNix.Core.Extension;
+using RenvaNix.Core.Common;
 
 public class TestQuestSocketController : MonoBehaviour
 {

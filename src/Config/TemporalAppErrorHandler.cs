@@ -10,6 +10,7 @@ using Alice.View.Common.Popup;
 using Alice.Model.Mst;
 using Alice.Model.User;
 using Alice.Net.Http.Common;
+using RenvaNix.Core.Common;
 
 namespace Alice.Config
 {

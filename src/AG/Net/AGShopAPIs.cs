@@ -195,7 +195,7 @@ namespace AG.Net
         }
     }
 
-    public class AGShopApi : Aries.Common.SingletonMonoBehaviour<AGShopApi>
+    public class AGShopApi : RenvaNix.Core.Common.SingletonMonoBehaviour<AGShopApi>
     {
 
         private const string getProductListUrl = "/api/purchase/product_list";

@@ -638,7 +638,7 @@ namespace Alice.Controller.Common
 
 		private void LoginAndBackScene()
 		{
-			if (!Aries.Common.SingletonMonoBehaviour<Alice.Model.Login.LoginModel>.Instance.LoggedIn)
+			if (!RenvaNix.Core.Common.SingletonMonoBehaviour<Alice.Model.Login.LoginModel>.Instance.LoggedIn)
 			{
 				Scene activeScene = SceneManager.GetActiveScene();
 				if (activeScene.name != AppDefine.SceneType.Login.ToString())
@@ -715,7 +715,7 @@ namespace Alice.Controller.Common
 			{
 				chatExtension.StopNewMessagePolling();
 			}
-			Aries.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Close();
+			RenvaNix.Core.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Close();
 			transition();
 		}
 		
@@ -1287,7 +1287,7 @@ namespace Alice.Controller.Common
 			promiseClearer = true;
 			chatExtension.StopNewMessagePolling();
 			yield return new WaitUntil(() => promiseClearer);
-			Aries.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Close();
+			RenvaNix.Core.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Close();
 			hide();
 		}
 		

@@ -25,7 +25,7 @@ namespace Alice.Controller.Common{
 		{
 			// Replaces the stored list with the filtered and sorted result, so a second call
 			// filters the already filtered list rather than the one given to Initialize.
-			cardModelList = Aries.Common.SingletonMonoBehaviour<CardFilterSortManager>.Instance
+			cardModelList = RenvaNix.Core.Common.SingletonMonoBehaviour<CardFilterSortManager>.Instance
 				.Filter(cardModelList)
 					.Sort();
 

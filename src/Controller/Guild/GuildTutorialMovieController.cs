@@ -8,6 +8,7 @@ using Aries.Http.Util;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using RenvaNix.Core.Common;
 
 namespace Alice.Controller.Guild
 {

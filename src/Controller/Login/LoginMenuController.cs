@@ -1055,9 +1055,9 @@ namespace Alice.Controller.Login
             // tutorial resource files, and only when an update exists.
             if (userModel.IsTutorial() && nextTutorialMstId <= 3)
             {
-                if(Aries.Common.SingletonMonoBehaviour<ResourceFileDownloadManager>.Instance.HasResourceFileUpdate)
+                if(RenvaNix.Core.Common.SingletonMonoBehaviour<ResourceFileDownloadManager>.Instance.HasResourceFileUpdate)
                 {
-                    resourceFileCoroutine = StartCoroutine(Aries.Common.SingletonMonoBehaviour<ResourceFileDownloadManager>.Instance.DownloadTutorialResourceFile(() => isFinishResourceFile = true));
+                    resourceFileCoroutine = StartCoroutine(RenvaNix.Core.Common.SingletonMonoBehaviour<ResourceFileDownloadManager>.Instance.DownloadTutorialResourceFile(() => isFinishResourceFile = true));
                 }
                 else
                 {
@@ -1069,7 +1069,7 @@ namespace Alice.Controller.Login
                 isFinishResourceFile = true;
             else
             {
-                resourceFileCoroutine = StartCoroutine(Aries.Common.SingletonMonoBehaviour<ResourceFileDownloadManager>.Instance.DownloadResourceFile(false, (tf) => isFinishResourceFile = true, true));
+                resourceFileCoroutine = StartCoroutine(RenvaNix.Core.Common.SingletonMonoBehaviour<ResourceFileDownloadManager>.Instance.DownloadResourceFile(false, (tf) => isFinishResourceFile = true, true));
             }
 
             if (!isFinishResourceFile)

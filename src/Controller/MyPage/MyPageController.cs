@@ -1,5 +1,6 @@
 namespace Alice.Controller.MyPage
 {
+    using RenvaNix.Core.Common;
     using Alice.Config;
     using static Alice.Config.AppDefine;
     using Alice.Controller.Bbs;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Alice.Model.Card;
 using Aries.Common;
+using RenvaNix.Core.Common;
 
 namespace Alice.Manager.Card
 {

@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections;
 using System;
 using Alice.Config.Battle;
+using RenvaNix.Core.Common;
 
 namespace Alice.Manager.Common
 {

@@ -9,6 +9,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using RenvaNix.Core.Common;
 
 namespace Alice.Manager.Common
 {

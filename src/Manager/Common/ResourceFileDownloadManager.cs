@@ -23,7 +23,7 @@ using UnityEngine;
 
 namespace Alice.Manager.Common
 {
-    public class ResourceFileDownloadManager : Aries.Common.SingletonMonoBehaviour<ResourceFileDownloadManager>
+    public class ResourceFileDownloadManager : RenvaNix.Core.Common.SingletonMonoBehaviour<ResourceFileDownloadManager>
     {
         private List<string> notPreLoadMovieResourceNames = new List<string>()
         {
@@ -121,7 +121,7 @@ namespace Alice.Manager.Common
             {
                 // A movie is fetched up front only if it can be played now and has a nonzero
                 // IsPreDownLoad; every other movie goes on the skip list.
-                if (!Aries.Common.SingletonMonoBehaviour<MovieResourceManager>.Instance.IsCanPlay(movieResourceModel) ||
+                if (!RenvaNix.Core.Common.SingletonMonoBehaviour<MovieResourceManager>.Instance.IsCanPlay(movieResourceModel) ||
                     movieResourceModel.IsPreDownLoad == 0)
                 {
                     notPreLoadMovieResourceNames.Add("cri/" + movieResourceModel.ResourceName + ".usm");

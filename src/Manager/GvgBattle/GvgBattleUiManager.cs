@@ -944,7 +944,7 @@ namespace Alice.Manager.GvgBattle
             ArtMstModel artModel = AriesSingleton<ArtMstModelRepository>.Instance.GetByArtId(artmstId);
             GameObject summon = null;
 
-            Aries.Common.SingletonMonoBehaviour<EnemySpineObjectFactory>.Instance.CreateEnemy(
+            RenvaNix.Core.Common.SingletonMonoBehaviour<EnemySpineObjectFactory>.Instance.CreateEnemy(
                 artModel.Kind,
                 artModel.KindDetail,
                 (BattleConfig.AttributeType)artModel.Attribute,

@@ -204,7 +204,7 @@ namespace Alice.Manager.LocalPush
 			// The config must be bound before the Aries singleton is fetched, because the binding
 			// is set up here just before that access.
 			DefaultContainer.Bind<ILocalNotificationConfig>(new LocalNotificationConfigDefault());
-			return Aries.Common.SingletonMonoBehaviour<LocalNotificationManager>.Instance;
+			return RenvaNix.Core.Common.SingletonMonoBehaviour<LocalNotificationManager>.Instance;
 		}
 
 		/// <summary>

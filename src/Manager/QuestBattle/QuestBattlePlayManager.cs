@@ -712,7 +712,7 @@ namespace Alice.Manager.QuestBattle
 					// the position by rank. Three enemies use layout [3], and rank 2 uses position
 					// [1].
 					var temppos = this.battleResourceManager.enemyCharacterPositionMap[enemyCount].positions[x.MemberRank - 1].position;
-					Aries.Common.SingletonMonoBehaviour<EnemySpineObjectFactory>.Instance.CreateEnemy(enemy.Kind, enemy.KindDetail, (BattleConfig.AttributeType)enemy.Attribute, enemy.ModeType, false, true, EnemySpineShader.SkeletonSparkGear, (res) =>
+					RenvaNix.Core.Common.SingletonMonoBehaviour<EnemySpineObjectFactory>.Instance.CreateEnemy(enemy.Kind, enemy.KindDetail, (BattleConfig.AttributeType)enemy.Attribute, enemy.ModeType, false, true, EnemySpineShader.SkeletonSparkGear, (res) =>
 						{
 							var character = res.gameObject;
 							res.InitForQuestBattleEnemy(this.battleResourceManager.EnemyTargetMarker);
@@ -1147,7 +1147,7 @@ namespace Alice.Manager.QuestBattle
 			var questStageMstId = AriesSingleton<QuestBattleDataManager>.Instance.QuestBattle.questStageMstId;
 			var questStageMstModel = AriesSingleton<QuestStageMstModelRepository>.Instance.GetByQuestStageMstId(questStageMstId);
 
-			Aries.Common.SingletonMonoBehaviour<BackgroundEffectParts>.Instance.InitiateEffect(this.battleResourceManager, questStageMstModel.BackgroundEffectResourceName, () =>
+			RenvaNix.Core.Common.SingletonMonoBehaviour<BackgroundEffectParts>.Instance.InitiateEffect(this.battleResourceManager, questStageMstModel.BackgroundEffectResourceName, () =>
 				{
 					//プレイヤーダッシュ開始
 					this.CharacterDashStart();

@@ -36,6 +36,7 @@ using Random = UnityEngine.Random;
 using UnityEngine.EventSystems;
 using Alice.View.Quest;
 using Gallanex.View.Common;
+using RenvaNix.Core.Common;
 
 namespace Alice.Manager.QuestBattle
 {

@@ -425,7 +425,7 @@ namespace Alice.Manager.QuestBattle
             yield return new WaitForSeconds(delay);
 
             var questStageMstModel = AriesSingleton<QuestStageMstModelRepository>.Instance.GetByQuestStageMstId(questStageMstId);
-            Aries.Common.SingletonMonoBehaviour<BackgroundEffectParts>.Instance.InitiateEffect(battleResourceManager, questStageMstModel.BackgroundEffectResourceName, () =>
+            RenvaNix.Core.Common.SingletonMonoBehaviour<BackgroundEffectParts>.Instance.InitiateEffect(battleResourceManager, questStageMstModel.BackgroundEffectResourceName, () =>
             {
                 Debug.LogWarning("load complete");
             });
@@ -2147,7 +2147,7 @@ namespace Alice.Manager.QuestBattle
             var artModel = AriesSingleton<ArtMstModelRepository>.Instance.GetByArtId(artmstId);
             GameObject summon = null;
 
-            Aries.Common.SingletonMonoBehaviour<EnemySpineObjectFactory>.Instance.CreateEnemy(artModel.Kind, artModel.KindDetail, (BattleConfig.AttributeType)artModel.Attribute, artModel.ModeType, false, true, EnemySpineShader.Skeleton, res =>
+            RenvaNix.Core.Common.SingletonMonoBehaviour<EnemySpineObjectFactory>.Instance.CreateEnemy(artModel.Kind, artModel.KindDetail, (BattleConfig.AttributeType)artModel.Attribute, artModel.ModeType, false, true, EnemySpineShader.Skeleton, res =>
             {
                 summon = res.gameObject;
             },"MainUI");
@@ -2613,7 +2613,7 @@ namespace Alice.Manager.QuestBattle
             enemyCount++;
             // posNum is 1-based into the wave's position set.
             var position = battleResourceManager.enemyCharacterPositionMap[mapNum].positions[posNum - 1].position;
-            Aries.Common.SingletonMonoBehaviour<EnemySpineObjectFactory>.Instance.CreateEnemy(enemyKind, kindDetail, (BattleConfig.AttributeType)attribute, 0, false, true, EnemySpineShader.SkeletonSparkGear, res =>
+            RenvaNix.Core.Common.SingletonMonoBehaviour<EnemySpineObjectFactory>.Instance.CreateEnemy(enemyKind, kindDetail, (BattleConfig.AttributeType)attribute, 0, false, true, EnemySpineShader.SkeletonSparkGear, res =>
             {
                 var enemySpine = res.gameObject;
                 var enemySpineManager = enemySpine.GetComponent<EnemySpineManager>();

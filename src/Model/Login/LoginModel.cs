@@ -5,6 +5,7 @@ using Aries.Http;
 using System;
 using System.Collections;
 using UnityEngine;
+using RenvaNix.Core.Common;
 
 namespace Alice.Model.Login
 {

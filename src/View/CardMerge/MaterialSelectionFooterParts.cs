@@ -308,16 +308,16 @@ namespace Alice.View.CardMerge
             }
             else
             {
-                experienceGauge.SetExpPercentGaugeBar(preMergeDataModel.AfterExpPercent, preMergeDataModel.Level == baseCardModel.MaxLevel, isSkipAnimation: true);
+                experienceGauge.SetExpPercentGaugeBar(preMergeDataModel.AfterExpPercent, preMergeDataModel.Level == baseCardModel.MaxLevel);
                 if (pageType == PageType.MergeWeapon)
                 {
-                    questSkillExpGauge.SetQuestSkillExpPercentGaugeBar(preMergeDataModel.QuestSkillExpPercent, preMergeDataModel.QuestSkillLevel == baseCardModel.QuestSkillMaxLevel, isSkipAnimation: true);
-                    gvgSkillExpGauge.SetGvgSkillExpPercentGaugeBar(preMergeDataModel.FrontSkillExpPercent, isSkipAnimation: true);
-                    gvgSupportSkillExpGauge.SetGvgSupportSkillExpPercentGaugeBar(preMergeDataModel.AutoSkillExpPercent, isSkipAnimation: true);
+                    questSkillExpGauge.SetQuestSkillExpPercentGaugeBar(preMergeDataModel.QuestSkillExpPercent, preMergeDataModel.QuestSkillLevel == baseCardModel.QuestSkillMaxLevel);
+                    gvgSkillExpGauge.SetGvgSkillExpPercentGaugeBar(preMergeDataModel.FrontSkillExpPercent);
+                    gvgSupportSkillExpGauge.SetGvgSupportSkillExpPercentGaugeBar(preMergeDataModel.AutoSkillExpPercent);
                 }
                 else if (pageType == PageType.MergeProtector)
                 {
-                    protectorSkillExpGauge.SetProtectorSkillExpPercentGaugeBar(preMergeDataModel.ProtectorSkillExpPercent, isSkipAnimation: true);
+                    protectorSkillExpGauge.SetProtectorSkillExpPercentGaugeBar(preMergeDataModel.ProtectorSkillExpPercent);
                 }
             }
         }
@@ -349,20 +349,20 @@ namespace Alice.View.CardMerge
                     int expPercent = expBeforePercent + Mathf.FloorToInt((preMergeDataModel.AfterExpPercent - expBeforePercent) * value);
                     // Max state here comes from the mixed percent reaching exactly 100, not from
                     // the card's maximum level as in the snap path.
-                    experienceGauge.SetExpPercentGaugeBar(expPercent, expPercent == 100, isSkipAnimation: false);
+                    experienceGauge.SetExpPercentGaugeBar(expPercent, expPercent == 100);
                     if (pageType == PageType.MergeWeapon)
                     {
                         int questSkillExpPercent = questSkillExpBeforePercent + Mathf.FloorToInt((preMergeDataModel.QuestSkillExpPercent - questSkillExpBeforePercent) * value);
                         int gvgSkillExpPercent = gvgSkillExpBeforePercent + Mathf.FloorToInt((preMergeDataModel.FrontSkillExpPercent - gvgSkillExpBeforePercent) * value);
                         int gvgSupportSkillExpPercent = gvgSupportSkillExpBeforePercent + Mathf.FloorToInt((preMergeDataModel.AutoSkillExpPercent - gvgSupportSkillExpBeforePercent) * value);
-                        questSkillExpGauge.SetQuestSkillExpPercentGaugeBar(questSkillExpPercent, questSkillExpPercent == 100, isSkipAnimation: false);
-                        gvgSkillExpGauge.SetGvgSkillExpPercentGaugeBar(gvgSkillExpPercent, isSkipAnimation: false);
-                        gvgSupportSkillExpGauge.SetGvgSupportSkillExpPercentGaugeBar(gvgSupportSkillExpPercent, isSkipAnimation: false);
+                        questSkillExpGauge.SetQuestSkillExpPercentGaugeBar(questSkillExpPercent, questSkillExpPercent == 100);
+                        gvgSkillExpGauge.SetGvgSkillExpPercentGaugeBar(gvgSkillExpPercent);
+                        gvgSupportSkillExpGauge.SetGvgSupportSkillExpPercentGaugeBar(gvgSupportSkillExpPercent);
                     }
                     else if (pageType == PageType.MergeProtector)
                     {
                         int protectorSkillExpPercent = protectorSkillExpBeforePercent + Mathf.FloorToInt((preMergeDataModel.ProtectorSkillExpPercent - protectorSkillExpBeforePercent) * value);
-                        protectorSkillExpGauge.SetProtectorSkillExpPercentGaugeBar(protectorSkillExpPercent, isSkipAnimation: false);
+                        protectorSkillExpGauge.SetProtectorSkillExpPercentGaugeBar(protectorSkillExpPercent);
                     }
                 }, 1f, 0.2f
             ).OnComplete(

@@ -29,7 +29,7 @@ namespace Alice.View.Guild
             var model = data as GuildModel;
             
             // HiddenButton opens the member list as a read-only view.
-            guildMemberListParts.Initialize(ViewType.HiddenButton, model);
+            guildMemberListParts.Initialize(GuildMemberList.ViewType.HiddenButton, model);
 
             base.DoShow(container, action);
         }

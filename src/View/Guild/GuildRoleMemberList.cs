@@ -39,7 +39,7 @@ namespace Alice.View.Guild
 			GuildUserModel = guildUserModel;
 			this.ownGuildUserModel = ownGuildUserModel;
 
-			jobParts.Initialize(guildUserModel.GetCharacterModel(), isClosedJob: false);
+			jobParts.Initialize(guildUserModel.GetCharacterModel());
 			jobParts.SetGuildMasterView();
 
 			SetGuildRoleMemberListView(

@@ -64,9 +64,8 @@ namespace Alice.View.GvgResult
                     gvgMvpRankAliceRecord,
                     gvgOutBattleResultModel.SelfRank == null || gvgOutBattleResultModel.SelfRank.Length <= 0 ?
                         null :
-                        FirstOrDefault(
-                            gvgOutBattleResultModel.SelfRank.Where(
-                                selfRankAliceRecord => selfRankAliceRecord.type == gvgMvpRankAliceRecord.type)));
+                        gvgOutBattleResultModel.SelfRank.Where(
+                                selfRankAliceRecord => selfRankAliceRecord.type == gvgMvpRankAliceRecord.type).FirstOrDefault());
                 instance.GetComponent<GuildPointRankingParts>().SetUI();
             }
         }

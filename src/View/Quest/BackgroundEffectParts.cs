@@ -13,6 +13,7 @@ using UnityEngine.EventSystems;
 using Alice.Manager.BattleCommon;
 using Alice.EventHandler.QuestBattle;
 using Alice.Controller.Common;
+using RenvaNix.Core.Common;
 
 namespace Alice.View.Quest
 {

@@ -5,6 +5,7 @@ using Aries.Common;
 using RenvaNix.Core.Local;
 using Alice.View.Common;
 using Alice.Net.Http.Coin;
+using RenvaNix.Core.Common;
 
 
 namespace Alice.View.Shop

@@ -10,6 +10,7 @@ using Aries.Reflector;
 using LitJson;
 using UnityEngine;
 using RenvaNix.Util;
+using RenvaNix.Core.Common;
 
 namespace Alice.Net.Socket.GvgBattle
 {

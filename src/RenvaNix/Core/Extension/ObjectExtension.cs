@@ -103,6 +103,28 @@ namespace RenvaNix.Core.Extension
 		}
 
 		/// <summary>
+		/// Calls func with each element and its index at once, stopping after the first call that
+		/// returns true; the coroutine returned yields what the other calls returned.
+		/// </summary>
+		public static System.Collections.IEnumerator For<T>(this IEnumerable<T> source, Func<T, int, object> func)
+		{
+			var results = new List<object>();
+			int index = 0;
+			foreach (var elem in source)
+			{
+				var result = func(elem, index++);
+				if (result is bool && (bool)result) break;
+				if (!(result is bool)) results.Add(result);
+			}
+			return results.GetEnumerator();
+		}
+
+		public static System.Collections.IEnumerator ForEach<T>(this IEnumerable<T> source, Func<T, object> func)
+		{
+			return source.For((elem, index) => func(elem));
+		}
+
+		/// <summary>
 		/// A coroutine that calls action with each element and its index in turn, and after each
 		/// waits for what action returns (a WaitForSeconds, null for one frame, ...).
 		/// </summary>
