@@ -1,4 +1,3 @@
-using Alice.View.Battle;
 using Arbor;
 using UniRx;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Alice.Manager.QuestBattle;
-using Alice.View.Battle;
 using Alice.View.Quest;
 using Arbor;
 using DG.Tweening;

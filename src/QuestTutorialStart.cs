@@ -5,7 +5,6 @@ using Alice.Model.Card;
 using Alice.Model.Character;
 using Alice.Model.Common;
 using Alice.Model.User;
-using Alice.View.Battle;
 using Alice.View.Common;
 using Alice.View.QuestBattle;
 using Arbor;

@@ -1,7 +1,6 @@
 using Alice.ControllerExtension.QuestOutBattle;
 using Alice.Manager.QuestBattle;
 using Alice.View.Common;
-using Alice.View.Store;
 using DG.Tweening;
 using UnityEngine;
 using RenvaNix.Core;

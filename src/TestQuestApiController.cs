@@ -24,13 +24,13 @@ public class TestQuestApiController : MonoBehaviour
                 QuestBattleApi.ChangeAiMode(isAi, res =>
                 {
                     mainView.SetResultText(res.Dump());
-                });
+                }, null);
                 break;
             case "GetCurrentDeckData":
                 QuestBattleApi.GetCurrentDeckData(res =>
                 {
                     mainView.SetResultText(res.Dump());
-                });
+                }, null);
                 break;
             case "GetInfo":
                 // After GetInfo, the Lhs members are read from the repository inside the callback.
@@ -44,20 +44,20 @@ public class TestQuestApiController : MonoBehaviour
                     }
 
                     mainView.SetResultText(res.Dump());
-                });
+                }, null);
                 break;
             case "InitializeStage":
                 // The stage arguments are fixed at 1, 1, 1, 1.
                 QuestBattleApi.InitializeStage(1, 1, 1, 1, result =>
                 {
                     mainView.SetResultText(result.Dump());
-                });
+                }, null);
                 break;
             case "ReloadDeck":
                 QuestBattleApi.ReloadDeck(res =>
                 {
                     mainView.SetResultText(res.Dump());
-                });
+                }, null);
                 break;
             // Only this call passes an error handler. It shows the first error, and First throws
             // if the list is empty.

@@ -7,7 +7,6 @@ namespace Alice.Config
     using Alice.Manager.Common;
     using Alice.View.Chat;
     using Alice.View.Common;
-    using Alice.View.Message;
     using Aries.Common;
     using Aries.DebugUtilities;
     using Aries.FileManager;

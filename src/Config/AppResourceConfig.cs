@@ -7,7 +7,6 @@ using UnityEngine;
 using BestHTTP;
 using RenvaNix.Config;
 using System.Security.Cryptography;
-using Environment = Aries.CL.Const.Environment;
 using RenvaNix.AssetBundles;
 
 namespace Alice.Config

@@ -13,12 +13,6 @@ namespace UiEffect
         private readonly UnityAction<T> m_ActionOnGet;
         private readonly UnityAction<T> m_ActionOnRelease;
 
-        public int countAll { get; private set; }
-
-        public int countActive { get { return countAll - countInactive; } }
-
-        public int countInactive { get { return m_Stack.Count; } }
-
         public UiEffectObjectPool(UnityAction<T> actionOnGet, UnityAction<T> actionOnRelease)
         {
             m_ActionOnGet = actionOnGet;
@@ -34,7 +28,6 @@ namespace UiEffect
             if (m_Stack.Count == 0)
             {
                 element = new T();
-                countAll++;
             }
             else
             {

@@ -227,6 +227,7 @@ namespace QuaviNex.KeywordFilter
     {
         OK,
         BLACK,
+        GRAY,
         ERROR,
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the SRF library (namespaces SRF, SRF.Service) under SRDebugger: SRMonoBehaviour, Hierarchy, ServiceAttribute and SRServiceManager (services made on first request from the class marked [Service] for them).
+// Stand-in for the SRF library (namespaces SRF, SRF.Service) under SRDebugger: SRMonoBehaviour, Hierarchy, SRFTransformExtensions, ServiceAttribute and SRServiceManager (services made on first request from the class marked [Service] for them).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -68,6 +68,22 @@ namespace SRF
 		{
 			var go = GameObject.Find("/" + name);
 			return go == null ? null : go.transform;
+		}
+	}
+
+	public static class SRFTransformExtensions
+	{
+		/// <summary>
+		/// The direct children of t, in sibling order.
+		/// </summary>
+		public static IEnumerable<Transform> GetChildren(this Transform t)
+		{
+			var children = new List<Transform>(t.childCount);
+			for (int i = 0; i < t.childCount; i++)
+			{
+				children.Add(t.GetChild(i));
+			}
+			return children;
 		}
 	}
 }

@@ -64,16 +64,16 @@ namespace Alice.AssetBundle.Character
                 characterMstModel.AssetBundleName, CharacterBalloonIconImagePrefix + characterMstModel.ResourceName, callback);
         }
 
-        public IEnumerator LoadCharacterSpineAtlasTexuture(CharacterModel characterModel, Action<Texture2D> callback)
+        public IEnumerator LoadCharacterSpineAtlasTexuture(CharacterModel characterModel, Action<Texture2D> callback, bool deletion = false)
         {
             return AliceAssetLoader.Instance.LoadTexture2DFromAssetBundle(
-                characterModel.AssetBundleName, CharacterSpineAtlasPrefix + characterModel.ResourceName, callback);
+                characterModel.AssetBundleName, CharacterSpineAtlasPrefix + characterModel.ResourceName, callback, deletion);
         }
 
-        public IEnumerator LoadCharacterSpineLPrefab(CharacterModel characterModel, Action<GameObject> callback)
+        public IEnumerator LoadCharacterSpineLPrefab(CharacterModel characterModel, Action<GameObject> callback, bool deletion = false)
         {
             return AliceAssetLoader.Instance.LoadPrefabFromAssetBundle(
-                characterModel.AssetBundleName, CharacterSpineLPrefabPrefix + characterModel.ResourceName, callback);
+                characterModel.AssetBundleName, CharacterSpineLPrefabPrefix + characterModel.ResourceName, callback, deletion);
         }
     }
 }

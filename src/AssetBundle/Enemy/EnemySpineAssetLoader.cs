@@ -18,7 +18,7 @@ namespace Alice.AssetBundle.Enemy
         private const string EnemySpinePrefabPrefix = "EnemySpine";
         private const string EnemySpineTexturePrefix = "EnemySpineTexture";
 
-        public IEnumerator LoadEnemySpinePrefab(int enemyKind, int enemyKindDetail, Action<GameObject> callback)
+        public IEnumerator LoadEnemySpinePrefab(int enemyKind, int enemyKindDetail, Action<GameObject> callback, bool deletion = false)
         {
             return AliceAssetLoader.Instance.LoadPrefabFromAssetBundle(
                 getAssetBundleName(enemyKind, enemyKindDetail),
@@ -29,21 +29,21 @@ namespace Alice.AssetBundle.Enemy
                     {
                         callback(res);
                     }
-                });
+                }, deletion);
         }
 
-        public IEnumerator LoadEnemySpineTexture(int enemyKind, int enemyKindDetail, BattleConfig.AttributeType attributeType, int modeType, Action<Texture2D> callback)
+        public IEnumerator LoadEnemySpineTexture(int enemyKind, int enemyKindDetail, BattleConfig.AttributeType attributeType, int modeType, Action<Texture2D> callback, bool deletion = false)
         {
             return LoadEnemySpineTexture(
                 getAssetBundleName(enemyKind, enemyKindDetail),
                 EnemySpineTexturePrefix + enemyKind.ToString("D2") + enemyKindDetail.ToString("D2")
                     + ((int)attributeType).ToString("D2") + modeType.ToString("D2"),
-                callback);
+                callback, deletion);
         }
 
-        public IEnumerator LoadEnemySpineTexture(string assetBundleName, string resourceName, Action<Texture2D> callback)
+        public IEnumerator LoadEnemySpineTexture(string assetBundleName, string resourceName, Action<Texture2D> callback, bool deletion = false)
         {
-            return AliceAssetLoader.Instance.LoadTexture2DFromAssetBundle(assetBundleName, resourceName, callback);
+            return AliceAssetLoader.Instance.LoadTexture2DFromAssetBundle(assetBundleName, resourceName, callback, deletion);
         }
 
         private static string getAssetBundleName(int enemyKind, int enemyKindDetail)

@@ -13,13 +13,11 @@ using Alice.Controller.Common;
 using Alice.View.Common;
 using Alice.EventHandler.Collection;
 using Alice.Model.Common;
-using Alice.EventHandler.Route;
 using Alice.View.CardSale;
 using RenvaNix.Core.Extension;
 using Alice.Model;
 using Alice.Model.Deck;
 using Alice.Model.CardMerge;
-using Alice.EventHandler.SystemMessage;
 using Alice.View.Evolution;
 
 namespace Alice.Controller.CardMerge

@@ -17,7 +17,6 @@ using Alice.View.Character;
 using Alice.View.Collection;
 using Alice.View.Common;
 using Alice.View.Deck;
-using Alice.View.Footer;
 using UnityEngine;
 using RenvaNix.Core.Common;
 using SceneType = Alice.Config.AppDefine.SceneType;

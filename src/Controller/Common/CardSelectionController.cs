@@ -18,7 +18,6 @@ using Alice.View.Card;
 using Alice.View.CardMerge;
 using Alice.View.Common;
 using Alice.View.Deck;
-using Alice.View.Entity;
 using Alice.View.Tutorial;
 using Alice.Controller.Deck;
 using Alice.EventHandler.Tutorial;

@@ -16,7 +16,6 @@ using Alice.View.Common;
 using Alice.View.Common.Popup;
 using Alice.View.Deck;
 using Alice.View.Tutorial;
-using Alice.View.Tutorial.Conversation;
 using Aries.Common;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -14,7 +14,6 @@ using Alice.Model.Card;
 using UnityEngine.UI;
 using Alice.Model.User;
 using Alice.View.Header;
-using Alice.View.Menu;
 
 namespace Alice.Controller.Common {
     /// <summary>

@@ -13,7 +13,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using RenvaNix.Core.Common;
-using Logger = RenvaNix.Logger.Logger;
 
 namespace Alice.Controller.Common
 {

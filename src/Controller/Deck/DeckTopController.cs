@@ -9,7 +9,6 @@ using Alice.Net.Http.Deck;
 using Alice.View.Common;
 using Alice.View.Common.Popup;
 using Alice.View.Deck;
-using Alice.View.PreLoad;
 using Aries.Common;
 using System.Collections;
 using System.Collections.Generic;

@@ -9,7 +9,6 @@ using Alice.View.Card;
 using Alice.View.Common;
 using Alice.View.Evolution;
 using Alice.View.Header;
-using Alice.View.Menu;
 using Aries.Common;
 using System;
 using System.Collections;

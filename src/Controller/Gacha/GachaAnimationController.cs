@@ -28,7 +28,6 @@ using Alice.View.Common;
 using Alice.View.Gacha;
 using Alice.View.CardMerge;
 using Alice.View.Tutorial;
-using Alice.View.Story;
 using Alice.View.WebView;
 using Alice.Config;
 using Alice.EventHandler.Card;

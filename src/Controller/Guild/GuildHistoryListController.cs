@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Alice.Model.Guild;
 using Alice.View.Guild;
 using UnityEngine;
-using Logger = RenvaNix.Logger.Logger;
 
 namespace Alice.Controller.Guild
 {

@@ -12,7 +12,6 @@ using Alice.View.Guild;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using RenvaNix.Core.Common;
-using Logger = RenvaNix.Logger.Logger;
 
 namespace Alice.Controller.Guild
 {

@@ -2,16 +2,13 @@ using Aries.Common;
 using Alice.Config;
 using Alice.Controller.Common;
 using Alice.EventHandler.Common;
-using Alice.EventHandler.Menu;
 using Alice.Model.Common;
 using Alice.Model.Config;
 using Alice.Model.Guild;
 using Alice.Model.Mst;
 using Alice.Model.User;
-using Alice.View.Battle;
 using Alice.View.Common;
 using Alice.View.GuildRanking;
-using Alice.View.Menu;
 using UnityEngine;
 
 namespace Alice.Controller.Guild {

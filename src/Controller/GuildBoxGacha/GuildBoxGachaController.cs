@@ -290,7 +290,7 @@ namespace Alice.Controller.GuildBoxGacha
             // the timer stays stopped.
             switch (this.pickupType)
             {
-                case Alice.View.GuildBoxGacha.GachaPickupView.GachaPickupType.Card:
+                case Alice.View.GuildBoxGacha.GachaPickupView.GachaPickupType.Weapon:
                     CardModel cardModel = CardModelRepository.Instance.GetCardModel(this.gachaTransitionView.GachaMainPageView.CurrentCardMstId);
                     CardDetailPopupView.InitialData initialData = new CardDetailPopupView.InitialData(cardModel, CardDetailPopupView.CardDetailType.Gacha, null, null);
                     base.OnShowPopup("GuildBoxGachaCardDetailPopup", initialData, null);

@@ -11,7 +11,6 @@ using Alice.Net.Http.GuildBoxGacha;
 using Alice.View;
 using Alice.View.CardMerge;
 using Alice.View.Common;
-using Alice.View.EventStory;
 using Alice.View.Gacha;
 using Alice.View.GuildBoxGacha;
 using Aries.Common;

@@ -28,7 +28,6 @@ using UniRx.Triggers;
 using Alice.EventHandler.Chat;
 using UniRx;
 using Alice.Model.User;
-using Alice.View.Map;
 using Alice.View.Character;
 using UnityEngine.EventSystems;
 using Alice.View.Common;

@@ -14,7 +14,6 @@ namespace Alice.Controller.GvgEvent
     using Alice.EventHandler.Common;
     using Alice.Manager.Se;
     using Alice.Util;
-    using Alice.View.Battle;
     using UniRx;
     using Debug = UnityEngine.Debug;
     #pragma warning disable 0649
@@ -78,7 +77,7 @@ namespace Alice.Controller.GvgEvent
             StartCoroutine(GetGvgEventMainbattleList(getMainBattleGuildListRes =>
             {
                 gvgEventMainBattleListView.SetGvgEventBattleListView(
-                    gvgEventTopModel?.EventStateType > GvgEventStateType.TourBattleEnd, getMainBattleGuildListRes);
+                    gvgEventTopModel?.EventStateType > GvgEventStateType.AfterUltimateBattle, getMainBattleGuildListRes);
             }));
         }
 

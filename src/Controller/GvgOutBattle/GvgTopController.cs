@@ -18,7 +18,6 @@ using Alice.Model.Mst;
 using Alice.View.Common;
 using Alice.View.GvgOutBattle;
 using Alice.View.GvgResult;
-using Alice.View.Unison;
 using Aries.Common;
 using Aries.Http;
 using Aries.Http.Util;

@@ -50,8 +50,7 @@ namespace Alice.Controller.Help
             // Destroy only takes effect at the end of the frame, so wait until the children are
             // really gone before adding new ones.
             yield return new WaitWhile(() => helpMainCategoryList.transform.childCount > 0);
-            var mainCategoryArray = HelpMstModelRepository.Instance.GetMainCategoryArray(
-                HelpMstModel.CATEGORY_DEPTH_ROOT);
+            var mainCategoryArray = HelpMstModelRepository.Instance.GetAllMainCategories();
             var mainCategoryList = new List<HelpMstModel>(mainCategoryArray);
             // Sorted ascending by MainCategoryOrder; the subtraction assumes the order values are
             // small enough not to overflow int.
@@ -63,7 +62,7 @@ namespace Alice.Controller.Help
                 // keeping its prefab world position.
                 helpItemObj.transform.SetParent(helpMainCategoryList.transform, false);
                 var helpItem = helpItemObj.GetComponent<HelpItem>();
-                helpItem.UpdateView(mainCategory);
+                helpItem.Init(mainCategory);
             }
             helpMainCategoryList.SetActive(true);
         }

@@ -81,11 +81,10 @@ namespace Alice.Controller.Help
             yield return new WaitWhile(() => helpSubCategoryList.transform.childCount > 0);
             // selectedMainCategory must be non-null by now; both Start and Initialize set it
             // before starting this coroutine.
-            pageTitle.text = selectedMainCategory.NodeName;
+            pageTitle.text = selectedMainCategory.Title;
 
-            var subCategoryArray = HelpMstModelRepository.Instance.GetSubCategoryArray(
-                selectedMainCategory.Id,
-                HelpMstModel.CATEGORY_DEPTH_CHILD);
+            var subCategoryArray = HelpMstModelRepository.Instance.GetSubCategoriesByMainCategoryId(
+                selectedMainCategory.MainCategoryId);
             var subCategoryList = new List<HelpMstModel>(subCategoryArray);
             // Ascending SubCategoryOrder, e.g. orders 3, 1, 2 are shown as 1, 2, 3.
             subCategoryList.Sort((a, b) => a.SubCategoryOrder - b.SubCategoryOrder);
@@ -94,7 +93,7 @@ namespace Alice.Controller.Help
                 var helpItemObj = Instantiate(helpItemPrefab);
                 helpItemObj.transform.SetParent(helpSubCategoryList.transform, false);
                 var helpItem = helpItemObj.GetComponent<HelpItem>();
-                helpItem.UpdateView(subCategory);
+                helpItem.Init(subCategory);
             }
             helpSubCategoryList.SetActive(true);
         }

@@ -7,7 +7,6 @@ using RenvaNix.Core.Common;
 using Alice.Config;
 using Alice.EventHandler.Home;
 using UnityEngine.SceneManagement;
-using Alice.EventHandler.Quest;
 using Alice.Net.Http.GvgBattle;
 
 namespace Alice.Controller.Home

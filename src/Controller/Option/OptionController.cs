@@ -5,7 +5,6 @@ using Alice.Net.Http.Chat;
 using Alice.Util;
 using Alice.View.Common;
 using Alice.View.Common.Popup;
-using Alice.View.Home;
 using Alice.View.Option;
 using System.Collections;
 using System.Collections.Generic;

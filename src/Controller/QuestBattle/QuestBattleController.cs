@@ -68,6 +68,11 @@ namespace Alice.Controller.QuestBattle
         internal QuestBattlePlayManager playManager;
 
         /// <summary>
+        /// 操作ユーザー (the member this client acts for)
+        /// </summary>
+        internal QuestBattleUserActionManager userActionManager = new QuestBattleUserActionManager();
+
+        /// <summary>
         /// クエストバトルの開始タイプ
         /// </summary>
         QuestStartType questStartType;
@@ -1008,6 +1013,16 @@ namespace Alice.Controller.QuestBattle
         /// <summary>
         /// QuestBattleシーン用のポップアップマップを作成
         /// </summary>
+        /// <summary>
+        /// Loads an asset of the given type by path and hands it to the callback (null when none).
+        /// </summary>
+        public IEnumerator AssetLoadAsync(string path, Type type, Action<UnityEngine.Object> callback)
+        {
+            var request = Resources.LoadAsync(path, type);
+            yield return request;
+            callback(request.asset);
+        }
+
         public void SetupPopupMap()
         {
             Scene scene = SceneManager.GetSceneByName(SceneType.QuestBattleUI.ToString());

@@ -14,18 +14,14 @@ using Alice.Model.Card;
 using Alice.Model.NavigatorTalk;
 using Alice.Model.QuestOutBattle;
 using Alice.View.QuestOutBattle;
-using Alice.View.QuestOutBattle.Card;
 using Alice.View.Tutorial;
-using Alice.View.Tutorial.QuestTutorial;
 using Alice.Manager.Common;
 using Alice.Config.Tutorial;
 using Alice.Data;
 using Alice.View.Common;
-using Alice.View.Common.Popups;
 using Alice.Data.OptionSetting;
 using RenvaNix.Core.Common;
 using Alice.Manager.Bgm;
-using Alice.View.Battle;
 using RenvaNix.Core.Local;
 using Alice.Data.Login;
 

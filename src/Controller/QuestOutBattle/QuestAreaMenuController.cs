@@ -8,7 +8,6 @@ using Alice.Model.Mst;
 using Alice.Model.QuestOutBattle;
 using Alice.Model.Tutorial;
 using Alice.Model.User;
-using Alice.View.Battle;
 using Alice.View.Common;
 using Alice.View.QuestOutBattle;
 using Aries.Common;

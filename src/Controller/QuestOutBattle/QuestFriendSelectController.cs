@@ -9,7 +9,6 @@ using Aries.Common;
 using Alice.EventHandler.QuestOutBattle;
 using Alice.View.Common;
 using Alice.Model.Mst;
-using Alice.View.Button;
 using Alice.View.CardMerge;
 using Alice.EventHandler.Common;
 

@@ -21,13 +21,8 @@ namespace Alice.Controller.QuestOutBattle
 	using Alice.View;
 	using Alice.View.Character;
 	using Alice.View.Common;
-	using Alice.View.Common.NavigatorTalk;
-	using Alice.View.Partners;
 	using Alice.View.Quest;
-	using Alice.View.Quest.Parts;
-	using Alice.View.Quest.parts;
 	using Alice.View.QuestOutBattle;
-	using Alice.View.QuestOutBattle.Parts;
 	using Boomlagoon.JSON;
 	using DG.Tweening;
 	using System;

@@ -41,8 +41,6 @@ using Alice.View.Tutorial;
 using Alice.ControllerExtension.Tutorial;
 using Alice.Model.Character;
 using Alice.Model.Item;
-using Alice.View.Common.Popup.ItemBalloonPopup;
-using Alice.View.Common.Popup.SkillReplacePopup;
 
 namespace Alice.Controller.QuestOutBattle{
 	public class QuestUnitStandByController : BaseQuestOutBattleController,

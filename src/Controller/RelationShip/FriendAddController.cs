@@ -8,7 +8,6 @@ namespace Alice.Controller.RelationShip {
 	using Alice.EventHandler.Friend;
 	using Alice.Config;
 	using Alice.View.Common;
-	using Alice.View.Common.System;
 	using Alice.View.Friend;
 	using Alice.Net.Http.RelationShip;
 	using Alice.Model.RelationShip;

@@ -8,7 +8,6 @@ using Alice.Model.Mst;
 using Alice.Util;
 using Alice.View.Common;
 using Alice.View.Common.SystemCanvas;
-using Alice.View.Sound;
 using Alice.View.Tips;
 using Alice.View.Tutorial;
 using Alice.View.Transfer;

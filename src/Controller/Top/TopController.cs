@@ -12,10 +12,6 @@ using Alice.Model.Mst;
 using Alice.Model.User;
 using Alice.Net.Http.GvgBattle;
 using Alice.Net.Http.Shop;
-using Alice.View.MsgBox;
-using Alice.View.MsgBox.MsgBoxBody.Notice;
-using Alice.View.MsgBox.Wrapper;
-using Alice.View.Top;
 using UnityEngine;
 
 namespace Alice.Controller.Top

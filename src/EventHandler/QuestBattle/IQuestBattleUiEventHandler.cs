@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Alice.Manager.QuestBattle;
-using Alice.View.Battle;
 using Alice.View.Character;
 using Alice.View.Common;
 using UnityEngine;

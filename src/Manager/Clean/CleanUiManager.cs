@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Aries.Common;
 using RenvaNix.View;
 using Alice.View.Common;
-using SoundDefine = Alice.Config.SoundDefine;
 using Alice.Config.Clean;
 using DG.Tweening;
 using RenvaNix.Core.Common;

@@ -48,7 +48,7 @@ namespace Alice.Manager.Common
 		private IEnumerator PlayMovie(MovieResourceMstModel targetMovieResourceMstModel, Action onFinishMovie)
 		{
 			bool isFinishResourceFile = false;
-			base.StartCoroutine(SingletonMonoBehaviour<ResourceFileDownloadManager>.Instance.DownloadMovieResourceFileByResourceName(targetMovieResourceMstModel.ResourceName, delegate
+			base.StartCoroutine(SingletonMonoBehaviour<ResourceFileDownloadManager>.Instance.DownloadMovieResourceFileByResourceName(targetMovieResourceMstModel.ResourceName, delegate()
 			{
 				isFinishResourceFile = true;
 			}));

@@ -1148,7 +1148,7 @@ namespace Alice.Manager.GvgBattle {
 			});
 		}
 
-		public void OnChangeOwnTarget(int memberRank, bool isOwn) {
+		public void OnChangeOwnTarget(int memberRank, bool isOwn = false) {
 			// A memberRank of 0 means no target, so the markers are left unchanged.
 			if( memberRank == 0 ) {
 				return;

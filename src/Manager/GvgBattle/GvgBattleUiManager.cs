@@ -15,10 +15,8 @@ using Alice.Net.Http.GvgBattle;
 using Alice.Net.Socket.GvgBattle;
 using Alice.Net.Socket.GvgBattle.Response;
 using Alice.View.Character;
-using Alice.EventHandler.Battle;
 using Alice.View.Common;
 using Alice.View.GvgBattle;
-using Alice.EventHandler.Quest;
 using Alice.View.Chat;
 using Alice.View.Quest;
 using UnityEngine;
@@ -1137,7 +1135,7 @@ namespace Alice.Manager.GvgBattle
         /// SP回復モード切り替え演出
         /// </summary>
         /// <param name="enable">If set to <c>true</c> enable.</param>
-        public void SpRecoveryMode(bool enable, bool isEnd)
+        public void SpRecoveryMode(bool enable, bool isEnd = false)
         {
             GvgBattleSiegeMode siegeMode = AriesSingleton<GvgBattleGuildModelRepository>.GetInstance().FindOwn().SiegeMode;
             if (enable) //SP回復モードに入る
@@ -1892,7 +1890,7 @@ namespace Alice.Manager.GvgBattle
             return usedCardEffectNumber;
         }
 
-        public bool OnMyActionSkill(int cardDataId, bool isAuto)
+        public bool OnMyActionSkill(int cardDataId, bool isAuto = false)
         {
             // Same rule as getCardBt, except that no cool-down check is made here.
             if (deckAllRefreshAsync != null) return false;

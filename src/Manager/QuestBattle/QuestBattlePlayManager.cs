@@ -477,7 +477,7 @@ namespace Alice.Manager.QuestBattle
 		/// Waveが変わり新しいユニットを出すとき
 		/// </summary>
 		/// <param name="callback">Callback.</param>
-		public IEnumerator OnWaveChange(Action callback)
+		public IEnumerator OnWaveChange(Action callback = null)
 		{
 			// Enemies of the previous wave are removed before the new wave is built.
 			this.ClearEnemyObject();

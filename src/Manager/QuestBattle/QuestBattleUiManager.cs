@@ -22,7 +22,6 @@ using Alice.Net.Socket.QuestBattle.Response;
 using RenvaNix.Core.Extension;
 using Alice.Manager.Common;
 using Alice.Manager.Voice;
-using Alice.View.MainUI;
 using Alice.View.Chat;
 using Alice.Model.Chat;
 using Alice.AssetBundle.Card;

@@ -1,5 +1,8 @@
 using Alice.Data.Mst;
+using Alice.Manager.AssetBundle;
 using System;
+using System.Collections;
+using UnityEngine;
 
 namespace Alice.Model.Banner
 {
@@ -66,6 +69,14 @@ namespace Alice.Model.Banner
 		public bool IsDeleted
 		{
 			get { return bannerMstRecord.isDeleted; }
+		}
+
+		/// <summary>
+		/// Loads the banner image from its asset bundle and hands it to the callback.
+		/// </summary>
+		public IEnumerator GetAsyncLoadSprite(Action<Sprite> callback)
+		{
+			return AliceAssetLoader.Instance.LoadSpriteFromAssetBundle(AssetBundleName, ResourceName, callback);
 		}
 	}
 }

@@ -12,13 +12,13 @@ namespace Alice.Model.Guild
     /// </summary>
     public class GuildOwnModelRepository : AriesSingleton<GuildOwnModelRepository>
     {
-        public void GetGuildOwnModel(Action<GuildModel> callback, Action<IEnumerable<TelvonexResError>> onError = null)
+        public void GetGuildOwnModel(Action<GuildModel> callback, Action<IEnumerable<TelvonexResError>> onError = null, bool isSetKvs = false)
         {
             // GetGuildData stores the response through GuildModelRepository before this runs.
             GuildApi.GetGuildData((GuildDataRes res) =>
             {
                 callback(AriesSingleton<GuildModelRepository>.Instance.GetOwn());
-            }, onError);
+            }, onError, isSetKvs);
         }
     }
 }

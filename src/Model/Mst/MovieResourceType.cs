@@ -36,7 +36,12 @@ namespace Alice.Model.Mst
         /// <summary>
         /// クエスト挑戦ボタンの脇のボスイラストのボタンのムービー
         /// </summary>
-        questNoticeMovie = 8
+        questNoticeMovie = 8,
+        // The four movies tied to a quest stage (first to fourth); their numbers follow on from the ones above.
+        tapQuestStageBanner = 9,
+        tapQuestItemGet = 10,
+        tapQuestGroupSelect = 11,
+        tapQuestBattleStart = 12
 
     }
 }

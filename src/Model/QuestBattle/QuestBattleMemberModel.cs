@@ -164,6 +164,17 @@ namespace Alice.Model.QuestBattle
       }
     }
 
+    /// <summary>
+    /// 先頭のメンバーかどうか (ranks start at 1)
+    /// </summary>
+    public bool IsFirst
+    {
+      get
+      {
+        return member.memberRank == 1;
+      }
+    }
+
     public int Hp
     {
       get

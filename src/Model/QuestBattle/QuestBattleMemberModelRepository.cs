@@ -114,5 +114,28 @@ namespace Alice.Model.QuestBattle
             if (member != null) member.LoadSameMember(newModel.member);
             else AriesSingleton<QuestBattleDataManager>.Instance.QuestBattleGuildMember.Add(newModel.member);
         }
+
+        /// <summary>
+        /// Upserts every model, as Regist does for one.
+        /// </summary>
+        public void RegisterAll(IEnumerable<QuestBattleMemberModel> newModels)
+        {
+            foreach (var newModel in newModels)
+            {
+                Regist(newModel);
+            }
+        }
+
+        /// <summary>
+        /// Removes the member's record (same userId and side). The list is replaced, not changed
+        /// in place, so a lazy lookup being enumerated keeps its own list.
+        /// </summary>
+        public void Remove(QuestBattleMemberModel model)
+        {
+            var dataManager = AriesSingleton<QuestBattleDataManager>.Instance;
+            dataManager.QuestBattleGuildMember = dataManager.QuestBattleGuildMember
+                .Where(r => !(r.userId == model.UserId && r.guildDataId == (int) model.Side))
+                .ToList();
+        }
     }
 }

@@ -1,9 +1,6 @@
 using Aries.Common;
 using Boomlagoon.JSON;
 using System;
-using Request = Alice.Data.Dao.RequestModel;
-using Response = Alice.Data.Dao.ResponseModel;
-using Dao = Alice.Data.Dao;
 using Alice.Data.QuestOutBattle;
 
 namespace Alice.Model.QuestOutBattle

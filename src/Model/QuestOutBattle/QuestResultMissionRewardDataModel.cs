@@ -1,8 +1,5 @@
 using Aries.Common;
 using Boomlagoon.JSON;
-using Request = Alice.Data.Dao.RequestModel;
-using Response = Alice.Data.Dao.ResponseModel;
-using Dao = Alice.Data.Dao;
 using Alice.Data.QuestOutBattle;
 
 namespace Alice.Model.QuestOutBattle

@@ -22,6 +22,14 @@ namespace RenvaNix.Util
 		}
 
 		/// <summary>
+		/// Typed form of IsNullOrEmpty, for callers naming the element type.
+		/// </summary>
+		public static bool IsNullOrEmpty<T>(this IEnumerable<T> collection)
+		{
+			return IsNullOrEmpty((IEnumerable)collection);
+		}
+
+		/// <summary>
 		/// Destroys the GameObject of every element, then empties the list.
 		/// </summary>
 		public static void DestroyAllAndClear<T>(this List<T> list) where T : Component

@@ -4,7 +4,6 @@ using Aries.Purchase;
 using QuaviNex;
 using RenvaNix.Core.Common;
 using Alice.View.Common;
-using Alice.View.Fellow;
 
 namespace SELVARIA.Controller
 {

@@ -13,7 +13,6 @@ using RenvaNix.Core.Common;
 using System.Linq;
 using Alice.View.Shop;
 using System;
-using Alice.View.Fellow;
 using Alice.Model.Common;
 using Alice.Controller.Common;
 using Alice.View.Common.Popup;

@@ -10,7 +10,6 @@ using Alice.Config.Card;
 using Alice.Model.Card;
 using Aries.Common;
 using UnityEngine.UI;
-using Alice.View.Battle;
 using Alice.View.Card;
 using Alice.View.Common;
 using Alice.View.Friend;

@@ -1,5 +1,4 @@
 using Alice.Controller.CardMerge;
-using Alice.EventHandler.CardLimitBreak;
 using Alice.EventHandler.CardMerge;
 using Alice.Model.Card;
 using UnityEngine;

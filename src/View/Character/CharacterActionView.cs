@@ -315,7 +315,7 @@ namespace Alice.View.Character
             // not the whole response.
             InfluenceData = data.influence.Where(x => x.actionUserId == UserId).ToArray();
             stageCharacterDataList = stageCharacter;
-            var side = cameraDirection == Direction.Base
+            var side = cameraDirection == Direction.Center
                 ? isOwn ? Side.Left : Side.Right
                 : Side.Center;
 
@@ -611,7 +611,7 @@ namespace Alice.View.Character
 
                                 if (!playManager.SpModeCheck)
                                 {
-                                    var side2 = cameraDirection == Direction.Base
+                                    var side2 = cameraDirection == Direction.Center
                                         ? enemy.characterAction.isOwn ? Side.Left : Side.Right
                                         : Side.Center;
                                     PlayHitSe(elem.ActionFlag, elem.ActionType, elem.actionValue, side2);

@@ -27,7 +27,6 @@ using Random = UnityEngine.Random;
 using Alice.Config.Common;
 using Alice.EventHandler.Common;
 using Alice.Model.GvgEvent;
-using Alice.View.Popup.Daily;
 
 using RenvaNix.Core.Common;
 using RenvaNix.Core.Extension;

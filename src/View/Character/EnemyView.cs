@@ -1,4 +1,3 @@
-using Alice.View.Battle;
 using Alice.View.Common;
 using UnityEngine;
 

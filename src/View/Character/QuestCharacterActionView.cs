@@ -732,7 +732,7 @@ namespace Alice.View.Character
                 line.transform.localScale = Vector3.one;
                 line.transform.position = Vector3.zero;
 
-                var lineSet = line.transform.GetComponent<Common.LineRendererPositionSet>();
+                var lineSet = line.transform.GetComponent<LineRendererPositionSet>();
 
                 if (lineSet == null)
                 {

@@ -15,7 +15,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using RenvaNix.Core.Extension;
 using Random = UnityEngine.Random;
-using CharacterActionViewBase = Alice.View.Battle.AnimationControllers.CharacterActionViewBase;
 
 namespace Alice.View.Character
 {

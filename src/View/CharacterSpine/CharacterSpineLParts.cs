@@ -116,7 +116,7 @@ namespace Alice.View.CharacterSpine
         /// Layer, sorting layer and order are stored before Setup because SetupSequence reads them
         /// when the prefab arrives; masking is always off on this path.
         /// </summary>
-        public void SetupWithLayer(int characterMstId, Alice.Config.AppDefine.LayerType layerType, Alice.Config.AppDefine.LayerType sortingLayerType, int sortingOrder, Action<CharacterSpineManager> callback = null)
+        public void SetupWithLayer(int characterMstId, Alice.Config.AppDefine.LayerType layerType, Alice.Config.AppDefine.LayerType sortingLayerType, int sortingOrder = 0, Action<CharacterSpineManager> callback = null)
         {
             this.characterSpineLayerType = layerType;
             this.characterSpineSortingLayerType = sortingLayerType;

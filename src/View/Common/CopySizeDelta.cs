@@ -15,20 +15,12 @@ using Alice.Model.Item;
 using Alice.View;
 using Alice.View.Common;
 using Alice.View.Friend;
-using Alice.View.Menu;
-using Alice.View.Setting;
-using Alice.View.Home;
 using Alice.View.Shop;
 using Alice.View.Card;
 using Alice.View.QuestBattle;
-using Alice.View.Battle;
 using Alice.View.Gacha;
-using Alice.View.User;
-using Alice.View.Gift;
 using Alice.View.Quest;
-using Alice.View.GameCommon;
 using Alice.View.CardMerge;
-using Alice.View.Remen;
 
 namespace Alice.View.Common
 {

@@ -17,9 +17,7 @@ using Alice.Model.Common;
 using Alice.View;
 using Alice.View.Common;
 using Alice.View.Friend;
-using Alice.View.Battle;
 using Alice.View.Card;
-using Alice.View.Common.Gim;
 using Alice.View.Quest;
 using Alice.View.QuestBattle;
 

@@ -18,15 +18,11 @@ using Alice.Model.Guild;
 using Alice.View;
 using Alice.View.Common;
 using Alice.View.Card;
-using Alice.View.GameCommon;
 using Alice.View.Friend;
-using Alice.View.Battle;
-using Alice.View.Setting;
 using Alice.View.QuestBattle;
 using Alice.View.CardMerge;
 using Alice.View.Gacha;
 using Alice.View.Quest;
-using Alice.View.Remen;
 
 namespace Alice.View.Common
 {

@@ -12,7 +12,6 @@ using Alice.EventHandler.QuestBattle;
 using Aries.Common;
 using UnityEngine;
 using UnityEngine.UI;
-using DataString = Alice.Data.String;
 
 namespace Alice.View.Common {
   /// <summary>

@@ -5,6 +5,7 @@ namespace Alice.View.Common
     using Alice.EventHandler.Gacha;
     using Alice.Model.Card;
     using Alice.Model.Character;
+    using Alice.Data.Gacha;
     using System.Collections;
     using System.Collections.Generic;
     using UnityEngine;
@@ -14,8 +15,6 @@ namespace Alice.View.Common
     using RenvaNix.Manager.Sound;
 
     using Config = Alice.Config;
-    using Constant = RenvaNix.Config.Constant;
-    using AppDefine = RenvaNix.Config.AppDefine;
     using Manager = Alice.Manager;
     using Model = Alice.Model;
     using Controller = Alice.Controller;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Alice.Controller.Common;
-using Alice.EventHandler.CardDetail;
 using Alice.EventHandler.Gacha;
 using Alice.Model.Card;
 using Alice.Model.Character;

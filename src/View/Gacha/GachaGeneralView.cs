@@ -1,5 +1,4 @@
 using UnityEngine;
-using Alice.View.Popup;
 
 namespace Alice.View.Gacha
 {

@@ -14,7 +14,6 @@ using Alice.Model.Gacha;
 using Alice.Net.Http.Gacha;
 using Alice.View.Character;
 using Alice.View.Common;
-using Alice.View.Result;
 
 using RenvaNix.Core.Common;
 using RenvaNix.Util;
@@ -27,9 +26,7 @@ using Aries.Coroutines;
 using Alice.View.Item;
 using Alice.Model.Item;
 using Alice.AssetBundle;
-using Alice.EventHandler.BattleStage;
 using Alice.Manager.AssetBundle;
-using Alice.View.BattleStage;
 
 namespace Alice.View.Gacha
 {

@@ -1,4 +1,3 @@
-using Alice.View.EtcProductionSet;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -3,7 +3,6 @@ using System;
 using Alice.Model;
 using Alice.Model.Guild;
 using Alice.View.Common;
-using Alice.View.Room;
 
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Alice.View.EtcProductionSet;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,10 +1,8 @@
 using Alice.View.Common;
-using Alice.View.SingleBattle;
 using UnityEngine;
 using UnityEngine.UI;
 
 using Alice.View.Gacha;
-using Alice.View.MainMenu;
 
 namespace Alice.View.GuildBoxGacha
 {

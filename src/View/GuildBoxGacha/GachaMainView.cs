@@ -9,7 +9,6 @@ using UnityEngine.UI;
 using Alice.AssetBundle.Common;
 
 using Alice.View.Gacha;
-using Alice.View.MainMenu;
 using Aries.Common;
 using RenvaNix.Core.Common;
 using RenvaNix.Util;

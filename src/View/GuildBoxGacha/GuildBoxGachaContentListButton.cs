@@ -7,7 +7,6 @@ using Alice.Model.Item;
 using Alice.Data.Card;
 using Alice.Data.Item;
 using RenvaNix.Core;
-using Alice.EventHandler.GachaProbability;
 using Alice.EventHandler.GuildBoxGacha;
 
 namespace Alice.View.GuildBoxGacha

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using UnityEngine.UI;
 using Alice.View.Common;
-using Alice.EventHandler.GachaStart;
 using Alice.Model.Common;
 using Alice.Net.Http.GuildBoxGacha;
 using Alice.Model.Card;

@@ -6,7 +6,6 @@ using UnityEngine.EventSystems;
 using Alice.View.Common;
 using RenvaNix.Core;
 using Alice.Model.Common;
-using Alice.EventHandler.GachaProbability;
 using Alice.Model.Card;
 using Alice.Model.Item;
 using Alice.EventHandler.GuildBoxGacha;

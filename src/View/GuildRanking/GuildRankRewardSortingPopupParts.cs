@@ -8,7 +8,6 @@ using Alice.Config.Guild;
 using Alice.EventHandler.Common;
 using Alice.Model.Config;
 using Alice.View.Common;
-using Alice.View.Prefab.Field;
 using Alice.View.GvgOutBattle;
 using Alice.Controller.GvgOutBattle;
 

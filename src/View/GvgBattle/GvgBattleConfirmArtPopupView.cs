@@ -1,7 +1,6 @@
 using System;
 using Alice.Model.Card;
 using Alice.Model.GvgBattle;
-using Alice.View.Card.Parts;
 using Alice.View.Common;
 using UnityEngine;
 using UnityEngine.UI;

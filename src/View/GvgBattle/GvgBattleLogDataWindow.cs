@@ -1,4 +1,5 @@
 using Alice.Data.GvgBattle;
+using Alice.Model.GvgBattle;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using Alice.EventHandler.Common;
 using Alice.Model.Art;
 using Alice.Model.Card;
 using Alice.Model.GvgBattle;
-using Alice.View.Art;
 using Alice.View.Common;
 using System;
 using System.Collections;

@@ -1,8 +1,5 @@
 using Alice.EventHandler.GvgEvent;
 using Alice.View.Common;
-using Alice.View.Common.Alert;
-using Alice.View.Common.EEModel.Mission;
-using Alice.View.VideoPlayer;
 using UnityEngine;
 
 namespace Alice.View.GvgEvent

@@ -1,7 +1,5 @@
 using Alice.EventHandler.GvgEvent;
 using Alice.View.Common;
-using Alice.View.Common.Alert;
-using Alice.View.Common.EEModel.Mission;
 using UnityEngine;
 using UnityEngine.UI;
 using RenvaNix.Util;

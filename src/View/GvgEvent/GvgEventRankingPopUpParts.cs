@@ -2,7 +2,6 @@ using Alice.Controller.GvgEvent;
 using Alice.EventHandler.GvgEvent;
 using Alice.Model.Guild;
 using Alice.View.Common;
-using Alice.View.Common.Plain;
 using Alice.View.Guild;
 using System;
 using UnityEngine;

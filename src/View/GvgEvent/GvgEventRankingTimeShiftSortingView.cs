@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Alice.View.Event;
-using Alice.View.User;
 using UnityEngine;
 using UnityEngine.UI;
 

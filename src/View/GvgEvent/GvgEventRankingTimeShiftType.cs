@@ -30,6 +30,9 @@ namespace Alice.View.GvgEvent
 		Time_22_00,
 
 		/// <summary>23時00分</summary>
-		Time_23_00
+		Time_23_00,
+
+		/// <summary>自分のギルドに戦推移時間がない（GetOwnGuildGvgTimeType の 0）</summary>
+		None = 0
 	}
 }

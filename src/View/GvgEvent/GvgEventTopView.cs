@@ -4,7 +4,6 @@ using Alice.EventHandler.GvgEvent;
 using Alice.Model.Guild;
 using Alice.Model.GvgEvent;
 using Alice.View.Common;
-using Alice.View.Event.Generic;
 using Alice.View.GvgEvent;
 using DG.Tweening;
 using UnityEngine;

@@ -7,7 +7,6 @@ using Alice.Model;
 using Alice.Model.GvgEvent;
 using Alice.Model.Guild;
 using Alice.View.Common;
-using Alice.View.Event.Generic;
 using UnityEngine;
 
 namespace Alice.View.GvgEvent

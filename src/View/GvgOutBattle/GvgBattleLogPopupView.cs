@@ -7,7 +7,6 @@ using UnityEngine.EventSystems;
 using Alice.EventHandler.Common;
 using Alice.EventHandler.GvgOutBattle;
 using Alice.View.Common;
-using Alice.View.Prefab.Common;
 using Alice.Controller.Common;
 using Alice.Net.Http.GvgOutBattle;
 

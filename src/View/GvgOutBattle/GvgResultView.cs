@@ -2,7 +2,6 @@ using System.Linq;
 using Alice.Data.GvgOutBattle;
 using Alice.EventHandler.GvgOutBattle;
 using Alice.Model.GvgOutBattle;
-using Alice.View.Battle.Multiple;
 using Alice.View.Common;
 using Alice.View.GvgOutBattle;
 using UnityEngine;

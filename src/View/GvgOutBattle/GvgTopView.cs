@@ -7,7 +7,6 @@ using Aries.Common;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Alice.View.ScrollListCore;
 using Alice.AssetBundle.Banner;
 
 namespace Alice.View.GvgOutBattle

@@ -2,7 +2,6 @@ using Alice.Controller.Common;
 using Alice.Config;
 using Alice.Controller.Guild;
 using Alice.ControllerExtension.Guild;
-using Alice.EventHandler.Scene.Mypage;
 using Alice.Util;
 using Alice.View.Common;
 using Aries.Common;

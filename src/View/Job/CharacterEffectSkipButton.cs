@@ -1,7 +1,6 @@
 using Alice.Config;
 using Alice.Controller.Common;
 using Alice.EventHandler.Job;
-using Alice.EventHandler.Scene.Job;
 using Alice.Model.Character;
 using Alice.Model.Common;
 using Alice.Util;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Alice.AssetBundle.Character;
 using Alice.Model.Character;
 using Alice.Model.Mst;
-using Alice.View.Character.Skill;
 using UnityEngine;
 using UnityEngine.UI;
 

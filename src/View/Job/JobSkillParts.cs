@@ -1,5 +1,4 @@
 using System;
-using Alice.View.Character.Skill;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,8 @@
+using System;
+using System.Collections;
 using UnityEngine;
+using Aries.Common;
+using Alice.AssetBundle.Item;
 using UnityEngine.UI;
 using Alice.View.Common;
 using Alice.Config;
@@ -50,6 +54,32 @@ namespace Alice.View.MedalTrade
 		public void SetMedalImage(Sprite sprite)
 		{
 			medalIconImage.sprite = sprite;
+		}
+
+		/// <summary>
+		/// 画像読み込みのコルーチンを実行する処理
+		/// </summary>
+		Action<IEnumerator> jobRunner;
+
+		public void SetJobRunner(Action<IEnumerator> jobRunner)
+		{
+			this.jobRunner = jobRunner;
+		}
+
+		/// <summary>
+		/// 勲章画像を読み込み、読み込めたら callback に渡す
+		/// </summary>
+		public void SetMedalImage(Action<Sprite> callback)
+		{
+			var job = AriesSingleton<ItemAssetLoader>.Instance.LoadItemSprite(itemMstModel, callback);
+			if (jobRunner != null)
+			{
+				jobRunner(job);
+			}
+			else
+			{
+				StartCoroutine(job);
+			}
 		}
 
 		public MedalTradeSeriesMstModel MedalTradeSeriesMstModel { get { return medalTradeSeriesMstModel; } }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,6 +36,18 @@ namespace Alice.View.MedalTrade
 			medalParts.SetUI(itemMstModel, model, count);
 			medalPartViewList.Add(medalParts);
 
+			return medalParts;
+		}
+
+		/// <summary>
+		/// 勲章パーツを作って表示優先度順に並べる。所持データがなければ所持数0。
+		/// runJob は画像読み込みなどのコルーチンを実行する
+		/// </summary>
+		public MedalPartView CreateMedalPartView(ItemDataModel itemDataModel, ItemMstModel itemMstModel, MedalTradeSeriesMstModel model, Action<IEnumerator> runJob)
+		{
+			MedalPartView medalParts = AddMedalPartView(itemMstModel, model, itemDataModel == null ? 0 : itemDataModel.Num);
+			medalParts.SetJobRunner(runJob);
+			SortByPriority();
 			return medalParts;
 		}
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Alice.EventHandler.MyPage;
-using Alice.View.CustomeUI;
 using Alice.Model.Banner;
 using Alice.View.Common;
 

@@ -7,7 +7,6 @@ using Alice.Controller.Common;
 using Alice.EventHandler.MyPage;
 using Alice.Manager.Common;
 using Alice.Model.MyPage;
-using Alice.View.Start;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

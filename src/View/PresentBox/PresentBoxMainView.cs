@@ -1,5 +1,4 @@
 using Alice.EventHandler.Common;
-using Alice.View.ScrollList;
 using UnityEngine;
 using Alice.Model.User;
 

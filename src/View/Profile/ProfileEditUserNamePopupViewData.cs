@@ -10,7 +10,6 @@ using Alice.Manager;
 using Alice.Data.QuestBattle;
 using Alice.View.Common;
 using Alice.View.QuestBattle;
-using Alice.View.Nightmare;
 
 namespace Alice.View.Profile {
   /// <summary>

@@ -19,7 +19,6 @@ using UnityEngine.EventSystems;
 using System;
 using Alice.Data.QuestBattle;
 using Alice.Model.User;
-using Alice.View.Nightmare;
 using UniRx;
 using RenvaNix;
 using Random = UnityEngine.Random;

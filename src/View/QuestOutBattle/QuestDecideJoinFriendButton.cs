@@ -1,4 +1,3 @@
-using Alice.EventHandler.Lobby;
 using Alice.EventHandler.QuestOutBattle;
 using Alice.View.Common;
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Alice.EventHandler.Account;
 using Alice.View.Common;
 using Alice.EventHandler.Shop;
 

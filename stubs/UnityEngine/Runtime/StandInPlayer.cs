@@ -33,8 +33,17 @@ namespace UnityEngine
 
         public static bool QuitRequested { get { return Application.s_quitRequested; } }
 
+        static Assembly ResolveEngineAssembly(object sender, ResolveEventArgs args)
+        {
+            string name = new AssemblyName(args.Name).Name;
+            return name == "UnityEngine" || name.StartsWith("UnityEngine.") ? typeof(GameObject).Assembly : null;
+        }
+
         public static void Boot(string firstScene, params Assembly[] game)
         {
+            // The engine's assemblies (UnityEngine, UnityEngine.UI, ...) are all this one: names that ask for them resolve here.
+            AppDomain.CurrentDomain.AssemblyResolve -= ResolveEngineAssembly;
+            AppDomain.CurrentDomain.AssemblyResolve += ResolveEngineAssembly;
             foreach (Assembly a in game ?? new Assembly[0])
                 if (a != null && !s_game.Contains(a)) s_game.Add(a);
             List<(MethodInfo m, bool before)> inits = new List<(MethodInfo, bool)>();

@@ -4,7 +4,6 @@ using Alice.Net.Socket.GvgBattle;
 using Alice.View.GvgBattle;
 using DG.Tweening;
 using Aries.Common;
-using Alice.View.GvgBattle.Anim;
 using Alice.Data.GvgBattle;
 using Alice.Net.Socket.GvgBattle.Response;
 using Alice.Model.GvgBattle;

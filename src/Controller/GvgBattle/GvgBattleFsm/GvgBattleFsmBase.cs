@@ -15,6 +15,7 @@ using Alice.Config.Battle;
 using Alice.Data.GvgBattle;
 using Alice.Net.Http.GvgBattle;
 using Aries.Common;
+using Aries.Reflector;
 using Aries.Http;
 using RenvaNix.Util;
 using Alice.View.GvgBattle;

@@ -5,7 +5,6 @@ namespace Alice.Controller.GvgBattle.GvgBattleFsm
     using Alice.Manager.Se;
     using Alice.Model.Chat;
     using Alice.Net.Socket.GvgBattle.Response;
-    using Alice.View.Battle;
     using Alice.View.Common;
     using Arbor;
     using System.Collections;

@@ -7,9 +7,7 @@ namespace Alice.Controller.GvgBattle.GvgBattleFsm
     using Alice.Model.Chat;
     using Alice.Model.GvgBattle;
     using Alice.Net.Socket.GvgBattle.Response;
-    using Alice.View.Battle;
     using Alice.View.Common;
-    using Alice.View.GuildBattle.GvgBattle;
     using Alice.Config;
     using Arbor;
     using Aries.Common;

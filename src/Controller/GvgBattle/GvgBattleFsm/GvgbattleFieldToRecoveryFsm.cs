@@ -10,7 +10,6 @@ using Alice.Net.Socket.GvgBattle.Response;
 using Alice.View.Common;
 using Alice.Manager.Se;
 using Alice.Config;
-using Alice.View.Stage;
 
 namespace Alice.Controller.GvgBattle.GvgBattleFsm
 {

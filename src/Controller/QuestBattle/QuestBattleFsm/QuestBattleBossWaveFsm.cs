@@ -184,7 +184,7 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
 				QuestBattleApi.GetCurrentDeckData(r =>
 				{
 					this.Controller.uiManager.StartCoroutine(this.Controller.uiManager.DeckReloadFromServer());
-				});
+				}, null);
 			}
 			base.OnJoinRoomMe(res);
 		}
@@ -351,7 +351,7 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
 		{
 			var models = new List<QuestBossStoryMstModel>();
 			var tempSpriteList = new Dictionary<string, Sprite>();
-			foreach (var story in Aries.Common.AriesSingleton<QuestBossStoryMstModelRepository>.Instance.FindByQuestMstId(QuestBattleFsmBase.currentQuestMstId))
+			foreach (var story in Aries.Common.AriesSingleton<QuestBossStoryMstModelRepository>.Instance.GetByQuestBossWaveMstId(QuestBattleFsmBase.currentWaveMstId))
 			{
 				models.Add(story);
 				var isLoaded = false;
@@ -880,7 +880,7 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
 					QuestBattleApi.GetCurrentDeckData(r =>
 					{
 						this.Controller.uiManager.StartCoroutine(this.Controller.uiManager.DeckReloadFromServer());
-					});
+					}, null);
 					Debug.Log("AutoModeReloadDeck".WithColor("red"));
 				}
 			);

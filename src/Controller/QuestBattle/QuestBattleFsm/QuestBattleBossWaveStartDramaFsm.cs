@@ -7,7 +7,6 @@ using Alice.Model.QuestBattle;
 using Alice.View.QuestBattle;
 using Aries.Http;
 using Aries.Common;
-using MyDebug = Aries.Debug.MyDebug;
 using Alice.Net.Socket.QuestBattle;
 using UnityEngine;
 using Arbor;

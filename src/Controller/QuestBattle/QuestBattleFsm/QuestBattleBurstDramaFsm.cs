@@ -3,7 +3,6 @@ using Alice.Model.QuestBattle;
 using Alice.View.QuestBattle;
 using Aries.Http;
 using Aries.Common;
-using MyDebug = Aries.Debug.MyDebug;
 using Alice.Net.Socket.QuestBattle;
 using Alice.Config.Battle;
 using UnityEngine;

@@ -11,7 +11,6 @@ using Aries.Http;
 using UnityEngine.UI;
 using Alice.Model.Card;
 using Aries.Common;
-using MyDebug = Aries.Debug.MyDebug;
 using RenvaNix.Core.Extension;
 using Alice.Net.Socket.QuestBattle;
 using Alice.Net.Socket.QuestBattle.Response;
@@ -87,6 +86,14 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
         /// ソケット.
         /// </summary>
         internal static QuestBattleSocketClient socket;
+
+        /// <summary>
+        /// 自分のメンバーモデル (looked up anew on each read).
+        /// </summary>
+        internal static QuestBattleMemberModel ownModel
+        {
+            get { return AriesSingleton<QuestBattleMemberModelRepository>.Instance.FindOwn(); }
+        }
 
         /// <summary>
         /// ステートを取得.

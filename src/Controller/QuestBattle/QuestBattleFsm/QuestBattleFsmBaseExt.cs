@@ -21,6 +21,7 @@ using RenvaNix.Manager.Sound;
 using RenvaNix.Core.Common;
 using RenvaNix.Core.Local;
 using Alice.View.Common.Popup;
+using Aries.Reflector;
 
 
 namespace Alice.Controller.QuestBattle.QuestBattleFsm
@@ -54,7 +55,7 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
                     // state.
                     AriesSingleton<Kvs>.Instance.SetData<QuestBattleLastAiModeValue>(lastAiModeValue);
                 }
-            );
+            , null);
         }
 
         // 敵ターゲットランダムアタックを相手に送る

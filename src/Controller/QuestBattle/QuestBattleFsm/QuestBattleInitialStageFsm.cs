@@ -13,7 +13,6 @@ using Alice.Model.QuestBattle;
 using Alice.Config;
 using Alice.Config.Battle;
 using Alice.Config.QuestMenu;
-using Alice.View.QuestBattle.Scene.UIScene;
 using Alice.Net.Socket.QuestBattle.Response;
 using Alice.Net.Http.QuestBattle;
 using Alice.Config.QuestBattle;
@@ -145,7 +144,7 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
       bool isLoadChat = false;
       // Only an uncleared stage connects the socket; a cleared one sets isInitReflector at once
       // and isLoadChat stays false.
-      if(questModel.Result == BattleResultType.Invalid)
+      if(questModel.Result == QuestBattleResultType.InPlay)
       {
         // 未クリア状態
         StartCoroutine(SetupSocket(ReflectorType.Quest, questModel.ReflectorServerId, questModel.RoomId, x_ =>
@@ -189,7 +188,7 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
       yield return new WaitUntil(() => isInitUiManager && isInitReflector);
 
       // 取得可能な味方と敵を全て取得する
-      if(questModel.Result == BattleResultType.Invalid)
+      if(questModel.Result == QuestBattleResultType.InPlay)
       {
         GetTargetAll();
       }

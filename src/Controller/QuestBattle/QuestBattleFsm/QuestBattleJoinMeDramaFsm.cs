@@ -11,8 +11,6 @@ using Alice.Config.QuestBattle;
 using Alice.Net.Http.QuestBattle;
 using Alice.Net.Socket.QuestBattle.Response;
 using Alice.View.QuestBattle;
-using Alice.View.QuestBattle.UI.Card;
-using Alice.View.QuestBattle.Scene.UIScene;
 using Alice.Model.QuestBattle;
 using JsonObject = System.Collections.Generic.Dictionary<string, System.Object>;
 using Aries.Http;

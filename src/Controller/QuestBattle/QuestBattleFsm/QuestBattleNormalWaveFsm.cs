@@ -610,7 +610,7 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
                 Debug.LogWarning("isRerandomOwnTarget");
                 ownModel.OwnTargetMemberRank = ownMemberModelList.Where(model => !model.IsDead()).Select(model => model.MemberRank).Random();
                 //alive member exist
-                this.Controller.playManager.ChangeOwnTarget(ownModel.OwnTargetMemberRank);
+                this.Controller.playManager.ChangeOwnTarget(ownModel.OwnTargetMemberRank, true);
             }
 
             bool isRerandomEnemyTarget = deadEnemyMemberModelList.Any(unit => unit.MemberRank == ownModel.EnemyTargetMemberRank);

@@ -11,7 +11,6 @@ using Alice.Config.QuestBattle;
 using Alice.Model.QuestBattle;
 using Alice.Net.Http.QuestBattle;
 using Alice.Net.Socket.QuestBattle.Response;
-using Alice.View.QuestBattle.Scene.UIScene;
 using Alice.Manager.QuestBattle;
 using RenvaNix.Core.Extension;
 using RenvaNix.Core.Common;

@@ -8,7 +8,6 @@ using Alice.Config;
 using Alice.Model.QuestBattle;
 using Alice.Net.Http.QuestBattle;
 using Alice.Net.Socket.QuestBattle.Response;
-using Alice.View.QuestBattle.Scene.UIScene;
 using Alice.Manager.QuestBattle;
 using LitJson;
 using RenvaNix.Core.Extension;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Alice.Data.Character;
+using Alice.Data.Deck;
 using Alice.Model.Common;
 using Alice.Net.Http.Common;
 using Alice.Net.Http.Item;

@@ -12,6 +12,7 @@ using Alice.Model.Common;
 using Alice.Net.Http.Common;
 using AG.Controller;
 using AG.Net;
+using SELVARIA.Controller;
 using Aries.Common;
 using Aries.Http;
 using UnityEngine;

@@ -419,7 +419,7 @@ namespace RenvaNix.Manager.Sound
         /// <summary>
         /// 使うCueSheetを立ち上げます。
         /// </summary>
-        public void LoadCueSheet(string cueSheet, bool isStreamingFiles, bool isStreamingAssets = false) {
+        public void LoadCueSheet(string cueSheet, bool isStreamingFiles = true, bool isStreamingAssets = false) {
             // A sheet that is already loaded is skipped, whatever flags are passed.
             var cueSheetExists = criAtom.cueSheets.Any(sheet => sheet.name == cueSheet);
             if (cueSheetExists) {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Alice.EventHandler.Gvg;
 using Alice.View.GvgBattle;
 using Aries.Common;
 using Alice.Model.User;

@@ -71,7 +71,7 @@ namespace Venus.View.GvgBattle
         }
 
         // スタミナが足りない時のアラートの有効、無効処理と奥義スキルが選択されていない時のアラート
-        public void ActiveNeedSpAlert(bool set,bool hasCard)
+        public void ActiveNeedSpAlert(bool set,bool hasCard = false)
         {
             needSpAlert.SetActive(set);
             // The no-skill alert only follows set when a card exists. Otherwise it is always
