@@ -19,6 +19,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Aries.Common;
+using Aries.Crypto;
 using Aries.Http;
 using MsgPack;
 
@@ -261,7 +262,7 @@ namespace GameServer
             try
             {
                 object opened;
-                if (TryUnpack(Aries.Http.Util.EncodingUtility.Crypto.Decrypt(CryptKey(), body), out opened) && IsContainer(opened))
+                if (TryUnpack(BasicCrypto.Decrypt(CryptKey(), body), out opened) && IsContainer(opened))
                 {
                     encrypted = true;
                     return opened;
@@ -328,7 +329,7 @@ namespace GameServer
         static byte[] EncodeResponse(Dictionary<string, object> container, bool encrypted)
         {
             var packed = new ObjectPacker().Pack(container);
-            return encrypted ? Aries.Http.Util.EncodingUtility.Crypto.Encrypt(CryptKey(), packed) : packed;
+            return encrypted ? BasicCrypto.Encrypt(CryptKey(), packed) : packed;
         }
 
         static object FromJson(JsonElement element)

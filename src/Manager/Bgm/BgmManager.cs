@@ -98,6 +98,20 @@ namespace Alice.Manager.Bgm
             SoundManager.Instance.Play(DefaultContainer.Resolve<ICommonBgmConfig>().BgmGachaAnimation, false);
         }
 
+        // NavigatorTalk: a talk line's bgm names a cue of the tutorial BGM sheet, where the navigator
+        // talks; a line that clears the BGM stops it.
+        public static void PlayNavigatorTalk(string cueName)
+        {
+            var cueSheetName = DefaultContainer.Resolve<ICommonBgmConfig>().BgmTutorial.cueSheetName;
+            SoundManager.Instance.LoadCueSheet(cueSheetName, true, false);
+            SoundManager.Instance.Play(cueSheetName, cueName, true);
+        }
+
+        public static void PlayNavigatorTalk()
+        {
+            StopBgmAll();
+        }
+
         //全BGMの停止
         public static void StopBgmAll()
         {

@@ -8,6 +8,7 @@ namespace Alice.Manager.GvgBattle
         /// <summary>
         /// The numeric values may be used as indexes, so keep them as they are.
         /// </summary>
+        None = -1,          //位置なし
         NormalFront = 0,    //通常前
         NormalBack = 1,     //通常後
         Recovery = 2,       //回復
