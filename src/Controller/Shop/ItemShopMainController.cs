@@ -188,29 +188,24 @@ namespace Alice.Controller.Shop
 					                                              item.itemShopMstRecord.itemShopMstId)
 				                                 .FirstOrDefault();
 
-				var itemShopPartView = this.itemShopListView.CreateNormalItemShopPartView(
-					this.userModel,
+				var itemShopPartView = this.itemShopListView.AddItemShopPartView(
 					item,
 					itemShopDetailMstModel,
 					itemShopCountDataModel,
 					this.cardMstModelList,
-					this.itemMstModelList);
+					this.itemMstModelList,
+					this.userModel.Coin);
 
 				// Icons load one at a time, so each part view gets its sprite before the next one
 				// is created.
 				yield return this.StartCoroutine(
-					 GameCore.Managers.ItemImageSpriteManager.Instance.GetItemIconSprite(
-						item.itemShopMstRecord.itemId,
-						item.itemShopMstRecord.itemCategoryType,
-						this.itemMstModelList,
-						this.cardMstModelList,
+					 Alice.AssetBundle.Item.ItemAssetLoader.Instance.LoadItemSprite(
+						item.itemShopMstRecord.resourceName,
+						item.itemShopMstRecord.assetBundleName,
 						sprite =>
 						{
 							itemShopPartView.ItemShopIconImageSprite = sprite;
 						}) );
-
-				// The display-period timer starts only after the icon is set.
-				itemShopPartView.MakeInteractableWithDoubleTimer(item.itemShopMstRecord.displayPeriodRemainingSeconds, item.itemShopMstRecord.displayPeriodRemainingMilliSeconds);
 			}
 
 			callback.Invoke();

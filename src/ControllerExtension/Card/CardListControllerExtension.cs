@@ -280,19 +280,12 @@ namespace Alice.ControllerExtension.Card
         }
 
         /// <summary>
-        /// Any refine type other than None or EquipmentAndFacility rejects every card.
+        /// Any refine type other than All rejects every card.
         /// </summary>
         bool IsRefineByCardType (CardMstModel cardMstModel, int cardRefineCardType)
         {
-            if (cardRefineCardType == (int)Alice.Presentation.View.Card.CardListView.RefineCardType.None) {
+            if (cardRefineCardType == (int)CardRefineCardType.All) {
                 return true;
-            }
-            if (cardRefineCardType == (int)Alice.Presentation.View.Card.CardListView.RefineCardType.EquipmentAndFacility) {
-                if (cardMstModel.CardType == (int)CardType.Equipment ||
-                    cardMstModel.CardType == (int)CardType.Facility ||
-                    cardMstModel.CardType == (int)CardType.EquipmentAndFacility) {
-                    return true;
-                }
             }
             return false;
         }

@@ -3,6 +3,7 @@ using QuaviNex;
 using Aries.Purchase;
 using System.Linq;
 using SELVARIA.Controller;
+using AG.Net;
 
 namespace ElraTo.Controller
 {

@@ -19,6 +19,13 @@ namespace Alice.Model.Card
 
         SellMaterial = 6,
 
-        SkillMaterial = 7
+        SkillMaterial = 7,
+
+        // No list in the code gives the numbers of the next three; they take the next free ones.
+        Soul = 8,
+
+        Enemy = 9,
+
+        CardTypeHenshin = 10
     }
 }

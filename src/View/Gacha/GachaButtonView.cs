@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Alice.Model.Gacha;
 using Alice.Manager.Gacha;
+using Alice.Net.Http.Gacha;
 using RenvaNix.Util;
 using RenvaNix.Core.Common;
 

@@ -66,7 +66,7 @@ namespace Alice.View.Gacha
             enemySpineShaderView.SetUI(this.cardMstModel, spineLayer, () =>
             {
                 InitSpine();
-            }, isInitOnly: true);
+            });
         }
 
         private void InitSpine()

@@ -2,7 +2,6 @@ namespace Alice.View.Gacha
 {
     using UnityEngine;
 
-    using Constant = RenvaNix.Config.Constant;
     using Manager = Alice.Manager;
     using RenvaNix.Util;
 

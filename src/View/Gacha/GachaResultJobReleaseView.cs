@@ -12,11 +12,8 @@ namespace Alice.View.Gacha
     using RenvaNix.Manager.Sound;
 
     using Alice.Config;
-    using AppDefine = RenvaNix.Config.AppDefine;
     using Config = Alice.Config;
-    using Constant = RenvaNix.Config.Constant;
     using Manager = Alice.Manager;
-    using Util = UniRx.Util;
     using View = Alice.View;
     using RenvaNix.Config;
 

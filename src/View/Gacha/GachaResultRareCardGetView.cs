@@ -139,7 +139,7 @@ namespace Alice.View.Gacha
             this.cardMstModel = cardMstModel;
 
             // スパインが必要
-            if (cardMstModel.CardType == (int)Config.AppDefine.CardType.Enemy)
+            if (cardMstModel.CardType == (int)CardType.Enemy)
             {
                 // Enemy cards show an animated spine in place of the static image, so cardSprite
                 // is ignored for them.
@@ -198,14 +198,14 @@ namespace Alice.View.Gacha
             {
                 this.soundConfig = Aries.Common.DefaultContainer.Resolve<ICommonSeConfig>();
 
-                // Only S and SR rarities have a popup sound; other rarities play nothing.
+                // Only S and SS rarities have a popup sound; other rarities play nothing.
                 switch(this.cardMstModel.cardMstRecord.rarity)
                 {
-                    case (int)Alice.Config.AppDefine.CardRarity.S:
+                    case (int)CardRarity.S:
                         SingletonMonoBehaviour<SoundManager>.Instance.Play(this.soundConfig.GetSoundPlayData(CommonSeType.SeGachaSRarityPopup));
                         break;
 
-                    case (int)Alice.Config.AppDefine.CardRarity.SR:
+                    case (int)CardRarity.SS:
                         SingletonMonoBehaviour<SoundManager>.Instance.Play(this.soundConfig.GetSoundPlayData(CommonSeType.SeGachaSSRarityPopup));
                         break;
                 }

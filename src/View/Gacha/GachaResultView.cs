@@ -10,8 +10,6 @@ namespace Alice.View.Gacha
     using RenvaNix.Util;
 
     using Config = Alice.Config;
-    using Constant = RenvaNix.Config.Constant;
-    using AppDefine = RenvaNix.Config.AppDefine;
     using Manager = Alice.Manager;
     using Model = Alice.Model;
     using Controller = Alice.Controller;

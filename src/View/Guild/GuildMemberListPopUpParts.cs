@@ -6,7 +6,7 @@ using Alice.View.Common;
 
 using UnityEngine;
 
-using static Alice.View.Guild.GuildMemberList;
+using static Alice.View.GuildMemberList;
 
 namespace Alice.View.Guild
 {

@@ -8,7 +8,6 @@ using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Button = Alice.View.Common.Button;
 using SceneType = Alice.Config.AppDefine.SceneType;
 
 namespace Alice.View.Item

@@ -8,7 +8,6 @@ using Alice.View.Common;
 using System;
 using DG.Tweening;
 using UnityEngine;
-using DataString = Alice.Data.String;
 using UnityEngine.UI;
 
 namespace Alice.View.Profile {

@@ -9,7 +9,6 @@ using Alice.Model.Deck;
 using Alice.Model.Guild;
 using Alice.Model.User;
 using Alice.View.Common;
-using DataString = Alice.Data.String;
 using UnityEngine;
 using UnityEngine.UI;
 using System;

@@ -11,7 +11,6 @@ using System;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using DataString = Alice.Data.String;
 
 namespace Alice.View.Profile {
   /// <summary>

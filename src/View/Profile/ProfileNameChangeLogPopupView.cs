@@ -12,7 +12,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using RenvaNix.Util;
-using DataString = Alice.Data.String;
 
 namespace Alice.View.Profile {
   /// <summary>

@@ -308,9 +308,9 @@ namespace Alice.View.Profile
 		{
 			this.selfParts.SetActive(isSelfProfile);
 			this.othersParts.SetActive(!isSelfProfile);
-			// Follow shows unless the relationship is Disable or Friend; Unfollow is its exact
+			// Follow shows unless the relationship is Follow or Friend; Unfollow is its exact
 			// opposite for other players' profiles, and both are hidden on one's own.
-			this.followButton.SetActive((!isSelfProfile && this.profileModel.Relationship != RelationShipStatusEnum.Disable && this.profileModel.Relationship != RelationShipStatusEnum.Friend));
+			this.followButton.SetActive((!isSelfProfile && this.profileModel.Relationship != RelationShipStatusEnum.Follow && this.profileModel.Relationship != RelationShipStatusEnum.Friend));
 			this.unFollowButton.SetActive((!isSelfProfile && !this.followButton.activeSelf));
 			// Block shows unless already blocked; Unblock is its exact opposite.
 			this.blockButton.SetActive((!isSelfProfile && this.profileModel.Relationship != RelationShipStatusEnum.Block));

@@ -65,11 +65,11 @@ namespace Alice.View.Shop
                         product.getConsumable(),
                         product.getLimitedCount());
 
-                if (product.getProductType() == (int)Aries.Purchase.GameLibProductType.STARONE)
+                if (product.getProductType() == (int)Aries.Purchase.GameLibProductType.General)
                 {
                     setProduct(productSaleType, product);
                 }
-                else if (product.getProductType() == (int)Aries.Purchase.GameLibProductType.TICKET)
+                else if (product.getProductType() == (int)Aries.Purchase.GameLibProductType.Ticket)
                 {
                     setProduct(productSaleType, product, getTicketStatus(product.getAmenityLabel(), ticketStatusList));
                 }

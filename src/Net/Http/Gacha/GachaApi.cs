@@ -147,6 +147,11 @@ namespace Alice.Net.Http.Gacha
     [MsgpackTypemapAttribute]
     public class GachaExecRes : AppResBase
     {
+        /// <summary>一回に引く枚数</summary>
+        public enum GachaExecutionCount
+        {
+            Single = 1,
+        }
 
         public GachaDetailLogRecord[] gachaDetailLog;
         public GachaBonusLogRecord[] gachaBonusLog;

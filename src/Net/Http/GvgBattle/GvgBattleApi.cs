@@ -84,7 +84,7 @@ namespace Alice.Net.Http.GvgBattle
         /// <param name="isAi">Ai状態</param>
         /// <param name="callback">コールバック</param>
         /// <param name="onError">エラーハンドリング</param>
-        public static void ChangeAiMode(bool isAi, Action<GvgBattleChangeAiModeRes> callback, Action<IEnumerable<TelvonexResError>> onError)
+        public static void ChangeAiMode(bool isAi, Action<GvgBattleChangeAiModeRes> callback, Action<IEnumerable<TelvonexResError>> onError = null)
         {
             // Runs before the caller's callback, because the combined delegate below calls its
             // members in the order they were added. The caller therefore reads the updated
@@ -123,7 +123,7 @@ namespace Alice.Net.Http.GvgBattle
         /// <param name="deckDataId">デッキID</param>
         /// <param name="callback">コールバック</param>
         /// <param name="onError">エラーハンドリング</param>
-        public static void ChangeDeckPlayer(int deckDataId, Action<GvgBattleChangeDeckPlayerRes> callback, Action<IEnumerable<TelvonexResError>> onError)
+        public static void ChangeDeckPlayer(int deckDataId, Action<GvgBattleChangeDeckPlayerRes> callback, Action<IEnumerable<TelvonexResError>> onError = null)
         {
 
             // Unlike ChangeAiMode there is no success flag here. Every reply that reaches this
@@ -157,7 +157,7 @@ namespace Alice.Net.Http.GvgBattle
         /// </summary>
         /// <param name="callback">コールバック</param>
         /// <param name="onError">エラーハンドリング</param>
-        public static void GetArtList(Action<GvgBattleGetArtListRes> callback, Action<IEnumerable<TelvonexResError>> onError)
+        public static void GetArtList(Action<GvgBattleGetArtListRes> callback, Action<IEnumerable<TelvonexResError>> onError = null)
         {
             // Only userArt is stored. useArtInfo from the same reply reaches the caller's callback
             // and is not kept in the data manager.
@@ -185,7 +185,7 @@ namespace Alice.Net.Http.GvgBattle
         /// <param name="pageNum">ページ</param>
         /// <param name="callback">コールバック</param>
         /// <param name="onError">エラーハンドリング</param>
-        public static void GetBattleHistory(int historyType, int pageNum, Action<GvgBattleGetBattleHistoryRes> callback, Action<IEnumerable<TelvonexResError>> onError)
+        public static void GetBattleHistory(int historyType, int pageNum, Action<GvgBattleGetBattleHistoryRes> callback, Action<IEnumerable<TelvonexResError>> onError = null)
         {
             // Stores only the history page just fetched, so the stored history always matches the
             // last searchType and pageNo requested. historyInfo is left to the caller.
@@ -214,7 +214,7 @@ namespace Alice.Net.Http.GvgBattle
         /// </summary>
         /// <param name="callback">コールバック</param>
         /// <param name="onError">エラーハンドリング</param>
-        public static void GetCurrentDeckData(Action<GvgBattleGetCurrentDeckDataRes> callback, Action<IEnumerable<TelvonexResError>> onError)
+        public static void GetCurrentDeckData(Action<GvgBattleGetCurrentDeckDataRes> callback, Action<IEnumerable<TelvonexResError>> onError = null)
         {
 
             // Replaces the stored cards with the reply's array, like the other card-returning
@@ -241,7 +241,7 @@ namespace Alice.Net.Http.GvgBattle
         /// </summary>
         /// <param name="callback">コールバック</param>
         /// <param name="onError">エラーハンドリング</param>
-        public static void GetDeckList(Action<GvgBattleGetDeckListRes> callback, Action<IEnumerable<TelvonexResError>> onError)
+        public static void GetDeckList(Action<GvgBattleGetDeckListRes> callback, Action<IEnumerable<TelvonexResError>> onError = null)
         {
             Action<GvgBattleGetDeckListRes> internalCallback = res =>
             {
@@ -266,7 +266,7 @@ namespace Alice.Net.Http.GvgBattle
         /// </summary>
         /// <param name="callback">コールバック</param>
         /// <param name="onError">エラーハンドリング</param>
-        public static void GetInfo(Action<GvgBattleGetInfoRes> callback, Action<IEnumerable<TelvonexResError>> onError)
+        public static void GetInfo(Action<GvgBattleGetInfoRes> callback, Action<IEnumerable<TelvonexResError>> onError = null)
         {
 
             // Refreshes every cached battle field from one reply. Screens that read the data
@@ -307,7 +307,7 @@ namespace Alice.Net.Http.GvgBattle
         /// </summary>
         /// <param name="callback">コールバック</param>
         /// <param name="onError">エラーハンドリング</param>
-        public static void GetPartySequenceChangeMemberList(Action<GvgBattleGetPartySequenceChangeMemberListRes> callback, Action<IEnumerable<TelvonexResError>> onError)
+        public static void GetPartySequenceChangeMemberList(Action<GvgBattleGetPartySequenceChangeMemberListRes> callback, Action<IEnumerable<TelvonexResError>> onError = null)
         {
             // An empty body; nothing is cached, and the reply's changeMember array reaches only
             // the caller's callback.
@@ -332,7 +332,7 @@ namespace Alice.Net.Http.GvgBattle
         /// </summary>
         /// <param name="callback">コールバック</param>
         /// <param name="onError">エラーハンドリング</param>
-        public static void ReloadDeck(Action<GvgBattleReloadDeckRes> callback, Action<IEnumerable<TelvonexResError>> onError)
+        public static void ReloadDeck(Action<GvgBattleReloadDeckRes> callback, Action<IEnumerable<TelvonexResError>> onError = null)
         {
 
             // Same shape as ChangeDeckPlayer: cards are replaced and the server-reported SP cost

@@ -11,7 +11,6 @@ using Alice.Data.Bbs;
 using Aries.Coroutines;
 using Aries.Http.Util;
 using RenvaNix.Core.Local;
-using Logger = Aries.Logger.Logger;
 using System.Linq;
 using Alice.Controller.Common;
 using UnityEngine.EventSystems;
