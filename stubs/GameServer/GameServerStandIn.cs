@@ -62,6 +62,7 @@ namespace GameServer
         public string DataFolder
         {
             get { return dataFolder; }
+            set { dataFolder = Path.GetFullPath(value); }
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 namespace Alice.Controller.MyPage
 {
-    using RenvaNix.Core.Common;
     using Alice.Config;
     using static Alice.Config.AppDefine;
     using Alice.Controller.Bbs;
