@@ -54,8 +54,7 @@ namespace Player
                 Console.WriteLine("[Player] data root " + root);
                 Console.WriteLine("[Player] game server " + url + " serving " + data);
 
-                // The game's assembly (Alice), named through a type the start program already uses.
-                StandInPlayer.Boot("Login", typeof(Alice.Config.EnvironmentDefineDevelopment).Assembly);
+                StandInPlayer.Boot("Login", typeof(Alice.Config.AppConfig).Assembly);
                 StandInPlayer.RunUntil(() => StandInPlayer.QuitRequested, frames);
 
                 if (tree)
