@@ -1,0 +1,83 @@
+using System;
+using System.Linq;
+using Alice.Controller.Guild;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Alice.Tests
+{
+    public class GuildTests
+    {
+        [Fact]
+        public void GuildTopShowsTheOwnGuildFromTheServer()
+        {
+            OnMainThread(() =>
+            {
+                Open("GuildTop", "guild-top");
+                Run(() => Texts().Contains("Wonderland"));
+
+                Assert.Contains("api/guild/guild_data", Game.Requests());
+                Assert.Contains("api/guild/user_join_request_list", Game.Requests());
+                Assert.Contains("Wonderland", Texts());
+                Assert.Contains("Tea at four", Texts());
+                Assert.Equal("GuildTop", SceneManager.GetActiveScene().name);
+            });
+        }
+
+        /// <summary>Runs frames until done (at most 600), whatever the game asked of the player.</summary>
+        static bool Run(Func<bool> done)
+        {
+            for (int i = 0; i < 600 && !done(); i++) StandInPlayer.Frame();
+            return done();
+        }
+
+        static string[] Texts()
+        {
+            var top = Game.Find<GuildTopController>();
+            return top == null ? new string[0] : top.GetComponentsInChildren<Text>(true).Select(t => t.text).ToArray();
+        }
+
+        /// <summary>
+        /// What the login leaves behind for a later screen: the net config (server lines), the
+        /// server config in the key-value store and a master banner row; then the scene is loaded.
+        /// </summary>
+        static void Open(string scene, string data)
+        {
+            Game.Boot("Common", data);
+            Alice.Config.AppConfig.InitLoginAppConfig();
+            if (AG.Net.NetHelper.Instance == null)
+            {
+                // The net helper lives on AGRoot, which the game makes once per process; an earlier
+                // boot's engine reset may have taken it away before its config loaded.
+                UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load("AGRoot")));
+            }
+            Run(() => AG.Net.NetHelper.Instance != null && AG.Net.NetHelper.Instance.LoadedNetConfig);
+            bool configured = false;
+            bool tutored = false;
+            Alice.Net.Http.Config.ConfigApi.GetConfig(res => configured = true);
+            Alice.Net.Http.Tutorial.MiniTutorialApi.GetUserMiniTutorialData(res => tutored = true);
+            Run(() => configured && tutored);
+            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.BannerMstRecord>(new Alice.Data.Mst.BannerMstRecord { bannerMstId = 1, type = 1 });
+            SceneManager.LoadScene(scene);
+        }
+
+        /// <summary>
+        /// The game takes a background thread for a worker thread (TelvonexMsgPackAPI re-posts
+        /// its connection to the main thread), and the test runner's threads are background
+        /// threads: the game runs on a foreground thread of its own.
+        /// </summary>
+        static void OnMainThread(Action body)
+        {
+            Exception error = null;
+            var thread = new System.Threading.Thread(() =>
+            {
+                try { body(); } catch (Exception e) { error = e; }
+            }) { IsBackground = false };
+            thread.Start();
+            thread.Join();
+            if (error != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+        }
+    }
+}
