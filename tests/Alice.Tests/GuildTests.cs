@@ -26,11 +26,35 @@ namespace Alice.Tests
             });
         }
 
+        [Fact]
+        public void GuildSearchByNameSendsTheNameAndSkipsAnEmptyOne()
+        {
+            OnMainThread(() =>
+            {
+                Open("GuildSearch", "guild-search");
+                Run(() => false); // the recommended list and the applying guild arrive, the view is built
+                var search = Game.Find<GuildSearchController>();
+
+                search.OnClickSearchByGuildNameButton("");
+                Run(() => false);
+                Assert.DoesNotContain("api/guild/guild_search", Game.Requests());
+
+                search.OnClickSearchByGuildNameButton("Hat");
+                Run(() => Game.Request("api/guild/guild_search") != null);
+                Assert.Equal("Hat", Payload("api/guild/guild_search").GetProperty("guildName").GetString());
+            });
+        }
+
         /// <summary>Runs frames until done (at most 600), whatever the game asked of the player.</summary>
         static bool Run(Func<bool> done)
         {
             for (int i = 0; i < 600 && !done(); i++) StandInPlayer.Frame();
             return done();
+        }
+
+        static System.Text.Json.JsonElement Payload(string path)
+        {
+            return System.Text.Json.JsonDocument.Parse(Game.Request(path).Body).RootElement.GetProperty("payload");
         }
 
         static string[] Texts()
