@@ -41,6 +41,8 @@ namespace UnityEngine
 
         public static void Boot(string firstScene, params Assembly[] game)
         {
+            // The thread that runs the player is the engine's main thread, a foreground thread (the game tells it apart by IsBackground).
+            Thread.CurrentThread.IsBackground = false;
             // The engine's assemblies (UnityEngine, UnityEngine.UI, ...) are all this one: names that ask for them resolve here.
             AppDomain.CurrentDomain.AssemblyResolve -= ResolveEngineAssembly;
             AppDomain.CurrentDomain.AssemblyResolve += ResolveEngineAssembly;
@@ -83,6 +85,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            Thread.CurrentThread.IsBackground = false;
             Tick++;
             Time.BeginFrame();
             try
