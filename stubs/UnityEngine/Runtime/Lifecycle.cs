@@ -98,6 +98,8 @@ namespace UnityEngine
                 go.m_components.Add(c);
                 if (c is MonoBehaviour mb) Behaviours.Add(mb);
                 if (fill) SerializedFields.Fill(c, go, depth);
+                // As in Unity, a component added by code has its serialized values made (empty arrays, lists and strings); its object references stay null.
+                else SerializedFields.Fill(c, null, depth);
             }
             catch (Exception e)
             {
