@@ -1,0 +1,72 @@
+using System.Linq;
+using Alice.Controller.Login;
+using Alice.View.Transfer;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Alice.Tests
+{
+    public class LoginTests
+    {
+        /// <summary>Boots the Login scene as the scene asset holds it: the noise effect waits, inactive, until the life time is shown.</summary>
+        static LoginMenuController BootLogin(string data)
+        {
+            // A fresh start: the maintenance check not yet passed, the AG root (net config) not yet made.
+            LoginMenuController.checkedMaintenance = false;
+            typeof(AG.AGUtil).GetField("_isInitAGRoot", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
+            Game.Boot("Login", data);
+            var login = Game.Find<LoginMenuController>();
+            login.transform.Find("noiseTypographyParts").gameObject.SetActive(false);
+            Assert.True(Game.RunUntil(() => AG.Net.NetHelper.Instance != null && AG.Net.NetHelper.Instance.LoadedNetConfig, 300));
+            return login;
+        }
+
+        static string Field(string path, string name)
+        {
+            return System.Text.Json.JsonDocument.Parse(Game.Request(path).Body).RootElement.GetProperty(name).GetString();
+        }
+
+        [Fact]
+        public void TheLoginChecksMaintenanceLogsInLoadsTheDataAndMovesToMyPage()
+        {
+            var login = BootLogin("login");
+
+            // The company logo's animator reaches its end state.
+            var animator = login.gameObject.AddComponent<Animator>();
+            animator.Play("CompanyLogoEnd");
+            login.OnEnterState(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+            Assert.True(Game.RunUntil(() => LoginMenuController.checkedMaintenance, 300));
+
+            login.transform.Find("accountInput").GetComponent<InputField>().text = "player1";
+            login.OnClickLoginBth();
+
+            Assert.True(Game.RunUntil(() => SceneManager.GetSceneByName("Mypage").isLoaded, 2000));
+            var requests = Game.Requests();
+            var expected = new[] { "api/maintenance/get_maintenance", "api/alice_login", "api/user/get_user_data", "api/mst/check_mst_version",
+                "api/mst/get_resource_file_mst_list", "api/life_time/get_life_time", "api/config/get_config" };
+            Assert.Equal(expected, requests.Where(expected.Contains).Distinct());
+            Assert.Equal("player1", Field("api/alice_login", "uuid"));
+            Assert.Equal("example-session", Field("api/user/get_user_data", "sessionId"));
+        }
+
+        [Fact]
+        public void AnEmptyTransferIdIsShownAsAnErrorAndNothingIsSent()
+        {
+            var login = BootLogin("login");
+            // The transfer input popup is open (its labels reset on enable) when its confirm button is pressed.
+            var popup = Object.Instantiate(Resources.Load<GameObject>("TransferInputPopup")).GetComponent<TransferInputPopupParts>();
+            Game.RunUntil(() => false, 2);
+            int before = Game.Requests().Length;
+
+            login.OnIdPasswordConfirmClick(popup);
+            Game.RunUntil(() => false, 10);
+
+            var error = popup.GetComponentsInChildren<Text>(true).First(t => t.name == "transferIdInputErrorText");
+            Assert.Equal("請輸入ID。", error.text);
+            Assert.True(error.enabled);
+            Assert.Equal(before, Game.Requests().Length);
+        }
+    }
+}
