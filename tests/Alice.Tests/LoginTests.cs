@@ -68,5 +68,21 @@ namespace Alice.Tests
             Assert.True(error.enabled);
             Assert.Equal(before, Game.Requests().Length);
         }
+
+        [Fact]
+        public void ResettingTheAccountLogsInAgainWithoutLoadingTheGameData()
+        {
+            var login = BootLogin("login");
+            PlayerPrefs.SetString("debug_uuid", "player1");
+
+            login.OnResetAccount();
+
+            Assert.True(Game.RunUntil(() => Game.Request("api/user/get_user_data") != null, 300));
+            Game.RunUntil(() => false, 30);
+            Assert.False(PlayerPrefs.HasKey("debug_uuid"));
+            Assert.Contains("api/alice_login", Game.Requests());
+            Assert.DoesNotContain("api/mst/check_mst_version", Game.Requests());
+            Assert.False(SceneManager.GetSceneByName("Mypage").isLoaded);
+        }
     }
 }
