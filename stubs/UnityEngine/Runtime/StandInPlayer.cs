@@ -41,6 +41,8 @@ namespace UnityEngine
 
         public static void Boot(string firstScene, params Assembly[] game)
         {
+            // The engine's main thread is a foreground thread; code that tells worker threads by IsBackground relies on it.
+            Thread.CurrentThread.IsBackground = false;
             // The engine's assemblies (UnityEngine, UnityEngine.UI, ...) are all this one: names that ask for them resolve here.
             AppDomain.CurrentDomain.AssemblyResolve -= ResolveEngineAssembly;
             AppDomain.CurrentDomain.AssemblyResolve += ResolveEngineAssembly;
