@@ -5,19 +5,17 @@ using Alice.Net.Http.Config;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Alice.Tests
 {
     public class HomeTests
     {
-        readonly ITestOutputHelper output;
-        public HomeTests(ITestOutputHelper output) { this.output = output; }
-
         /// <summary>What the login leaves behind (API setup, stored config), then the scene loaded as a transition does.</summary>
         static void Open(string scene, string data)
         {
             Game.Boot("Common", data);
+            // The engine reset cut off the requests of the last boot: free their places.
+            Aries.Http.ConnectionOperationScheduler.CancelAll();
             // The Login scene's network helper, pointed at the server's net config.
             GameObject net = new GameObject("NetHelper");
             net.SetActive(false);
@@ -30,17 +28,29 @@ namespace Alice.Tests
             bool configured = false;
             ConfigApi.GetConfig(res => configured = true);
             Assert.True(Game.RunUntil(() => configured));
+            bool tutorialRead = false;
+            Alice.Net.Http.Tutorial.MiniTutorialApi.GetUserMiniTutorialData(res => tutorialRead = true);
+            Assert.True(Game.RunUntil(() => tutorialRead));
+            // The level table, as the master data download leaves it.
+            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<Alice.Data.Mst.UserLevelupMstRecord>(new Alice.Data.Mst.UserLevelupMstRecord { level = 12, levelupExp = 100 });
             SceneManager.LoadScene(scene);
             StandInPlayer.Frame();
         }
 
+        static string TextOf(Component parent, string path)
+        {
+            return parent.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+        }
+
         [Fact]
-        public void Explore()
+        public void MyPageShowsTheUserAndPageCounts()
         {
             Open("Mypage", "home");
-            StandInPlayer.RunFrames(300);
-            output.WriteLine(string.Join("\n", Game.Requests()));
-            output.WriteLine(StandInPlayer.DumpTree());
+            var parts = Game.Find<Alice.View.MyPage.MyPageParts>();
+            Assert.True(Game.RunUntil(() => TextOf(parts, "userRankValueText") != ""));
+            Assert.Equal("12", TextOf(parts, "userRankValueText"));
+            Assert.Equal("99+", TextOf(parts, "missionCountValueText"));
+            Assert.Equal("3", TextOf(parts, "presentCountValueText"));
         }
     }
 }

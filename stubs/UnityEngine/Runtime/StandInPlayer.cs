@@ -26,6 +26,15 @@ namespace UnityEngine
 
         public static IDictionary<string, string> SceneControllers { get; } = DefaultControllers();
 
+        /// <summary>Other root objects a scene holds beside its controller (scene name to MonoBehaviour class names), filled like the controller.</summary>
+        public static IDictionary<string, List<string>> SceneObjects { get; } = DefaultSceneObjects();
+
+        static Dictionary<string, List<string>> DefaultSceneObjects()
+        {
+            // The Common scene, loaded beside each screen, holds the header, footer, back button and transition canvases.
+            return new Dictionary<string, List<string>> { { "Common", new List<string> { "HeaderCanvas", "FooterCanvas", "BackCanvas", "TransitionCanvas" } } };
+        }
+
         static Dictionary<string, string> DefaultControllers()
         {
             return new Dictionary<string, string> { { "Login", "LoginMenuController" }, { "Mypage", "MyPageController" } };
@@ -239,6 +248,16 @@ namespace UnityEngine
             Type controller = FindController(name);
             if (controller != null) Lifecycle.AddComponent(root, controller, true, 0);
             else Debug.Log("[StandInPlayer] no controller found for scene " + name + ": root object alone");
+            if (SceneObjects.TryGetValue(name, out List<string> held))
+                foreach (string n in held)
+                {
+                    Type t2 = MonoBehaviourNamed(n);
+                    if (t2 == null) { Debug.Log("[StandInPlayer] no MonoBehaviour named " + n + " for scene " + name); continue; }
+                    GameObject g = new GameObject(n, false);
+                    g.m_placeholder = true;
+                    g.MoveToScene(s);
+                    Lifecycle.AddComponent(g, t2, true, 0);
+                }
             op?.Complete();
             SceneManager.RaiseLoaded(new Scene(s.handle), mode);
         }
@@ -326,6 +345,8 @@ namespace UnityEngine
             SceneData.BuildNames.Clear();
             SceneManager.ClearEvents();
             SceneControllers.Clear();
+            SceneObjects.Clear();
+            foreach (var kv in DefaultSceneObjects()) SceneObjects[kv.Key] = kv.Value;
             foreach (var kv in DefaultControllers()) SceneControllers[kv.Key] = kv.Value;
             Tick = 0;
             Phase = FramePhase.Outside;
