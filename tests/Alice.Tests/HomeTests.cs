@@ -52,5 +52,15 @@ namespace Alice.Tests
             Assert.Equal("99+", TextOf(parts, "missionCountValueText"));
             Assert.Equal("3", TextOf(parts, "presentCountValueText"));
         }
+
+        [Fact]
+        public void MyPageProfileButtonMovesToTheProfileScene()
+        {
+            Open("Mypage", "home");
+            var parts = Game.Find<Alice.View.MyPage.MyPageParts>();
+            Assert.True(Game.RunUntil(() => TextOf(parts, "userRankValueText") != ""));
+            Game.Find<Alice.Controller.MyPage.MyPageController>().OnProfileButtonClicked();
+            Assert.True(Game.RunUntil(() => SceneManager.GetSceneByName("ProfileTop").isLoaded));
+        }
     }
 }
