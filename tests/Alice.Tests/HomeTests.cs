@@ -51,6 +51,9 @@ namespace Alice.Tests
             Assert.Equal("12", TextOf(parts, "userRankValueText"));
             Assert.Equal("99+", TextOf(parts, "missionCountValueText"));
             Assert.Equal("3", TextOf(parts, "presentCountValueText"));
+            var header = Game.Find<Alice.View.Common.Header.HeaderCanvas>();
+            Assert.True(Game.RunUntil(() => TextOf(header, "headerMoneyValueText") != ""));
+            Assert.Equal("12,345", TextOf(header, "headerMoneyValueText"));
         }
 
         [Fact]
