@@ -11,11 +11,15 @@ namespace Alice.Tests
     public class HomeTests
     {
         /// <summary>What the login leaves behind (API setup, stored config), then the scene loaded as a transition does.</summary>
-        static void Open(string scene, string data)
+        static void Open(string scene, string data, Action masters = null)
         {
             Game.Boot("Common", data);
-            // The engine reset cut off the requests of the last boot: free their places.
+            // The engine reset cut off the requests of the last boot and the scheduler's loop: cancel them and
+            // let the scheduler update once (a change of its limit does) so that it drops them and runs anew.
             Aries.Http.ConnectionOperationScheduler.CancelAll();
+            int limit = Aries.Http.ConnectionOperationScheduler.MaxConcurrent;
+            Aries.Http.ConnectionOperationScheduler.MaxConcurrent = limit + 1;
+            Aries.Http.ConnectionOperationScheduler.MaxConcurrent = limit;
             // The Login scene's network helper, pointed at the server's net config.
             GameObject net = new GameObject("NetHelper");
             net.SetActive(false);
@@ -33,8 +37,15 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => tutorialRead));
             // The level table, as the master data download leaves it.
             global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<Alice.Data.Mst.UserLevelupMstRecord>(new Alice.Data.Mst.UserLevelupMstRecord { level = 12, levelupExp = 100 });
+            masters?.Invoke();
             SceneManager.LoadScene(scene);
             StandInPlayer.Frame();
+        }
+
+        static void ItemAndCardMasters()
+        {
+            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<Alice.Data.Mst.ItemMstRecord>(new Alice.Data.Mst.ItemMstRecord { itemMstId = 1, name = "Potion" });
+            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<Alice.Data.Mst.CardMstRecord>(new Alice.Data.Mst.CardMstRecord { cardMstId = 1, name = "Card" });
         }
 
         static string TextOf(Component parent, string path)
@@ -64,6 +75,33 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => TextOf(parts, "userRankValueText") != ""));
             Game.Find<Alice.Controller.MyPage.MyPageController>().OnProfileButtonClicked();
             Assert.True(Game.RunUntil(() => SceneManager.GetSceneByName("ProfileTop").isLoaded));
+        }
+
+        [Fact]
+        public void PresentBoxListsThePresentsAndReceivesOne()
+        {
+            Open("PresentBox", "presentbox", ItemAndCardMasters);
+            var pager = Game.Find<Alice.View.PresentBox.PresentBoxPagerView>();
+            Assert.True(Game.RunUntil(() => TextOf(pager, "pagerText") != ""));
+            Assert.Equal("1/1", TextOf(pager, "pagerText"));
+
+            Game.Find<Alice.Controller.PresentBox.PresentBoxController>().OnReceivePresentButtonClick(new[] { 7 }, false);
+            Assert.True(Game.RunUntil(() => Game.Requests().Count(r => r == "api/present/get_present_data") == 2));
+            Assert.Contains("\"payload\":{\"presentDataId\":[7]}", Game.Request("api/present/gain_present").Body);
+        }
+
+        [Fact]
+        public void PresentBoxSendsOneClaimWhileOneIsInFlight()
+        {
+            Open("PresentBox", "presentbox", ItemAndCardMasters);
+            var pager = Game.Find<Alice.View.PresentBox.PresentBoxPagerView>();
+            Assert.True(Game.RunUntil(() => TextOf(pager, "pagerText") != ""));
+
+            var box = Game.Find<Alice.Controller.PresentBox.PresentBoxController>();
+            box.OnReceivePresentButtonClick(new[] { 7 }, false);
+            box.OnReceivePresentButtonClick(new[] { 7 }, false);
+            Assert.True(Game.RunUntil(() => Game.Requests().Count(r => r == "api/present/get_present_data") == 2));
+            Assert.Single(Game.Requests(), r => r == "api/present/gain_present");
         }
     }
 }
