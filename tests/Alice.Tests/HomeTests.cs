@@ -103,5 +103,25 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => Game.Requests().Count(r => r == "api/present/get_present_data") == 2));
             Assert.Single(Game.Requests(), r => r == "api/present/gain_present");
         }
+
+        [Fact]
+        public void ItemShopTopItemButtonMovesToTheShopMain()
+        {
+            Open("ItemShopTop", "shop", () =>
+            {
+                ItemAndCardMasters();
+                var rdb = global::RenvaNix.Core.Local.Rdb.Instance;
+                rdb.LocalInsertData<Alice.Data.Mst.ItemShopMstRecord>(new Alice.Data.Mst.ItemShopMstRecord { itemShopMstId = 1, name = "Potion set", price = 100, paymentType = Alice.Model.Shop.ItemShopMstModel.PaymentType.Coin, startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2100, 1, 1) });
+                rdb.LocalInsertData<Alice.Data.Mst.ItemShopDetailMstRecord>(new Alice.Data.Mst.ItemShopDetailMstRecord { itemShopMstId = 1, objectType = 1, objectId = 1, quantity = 3 });
+            });
+            Assert.True(Game.RunUntil(() => Game.Requests().Contains("api/card_info/get_card_data_by_user_id")));
+            StandInPlayer.RunFrames(10);
+            Game.Find<Alice.Controller.Shop.ItemShopTopController>().OnTransitionItemShop(Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType.ItemBuy);
+            Assert.True(Game.RunUntil(() => SceneManager.GetSceneByName("ItemShopMain").isLoaded));
+            // The shop main takes the top's data; without it, it would send the player back to the top.
+            StandInPlayer.RunFrames(60);
+            Assert.Equal("ItemShopMain", SceneManager.GetActiveScene().name);
+            Assert.False(SceneManager.GetSceneByName("ItemShopTop").isLoaded);
+        }
     }
 }

@@ -85,6 +85,17 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Coroutines waiting on a scene load that just completed go on in the same frame, before the new scene's Start.</summary>
+        internal static void ResumeCompletedLoads()
+        {
+            foreach (Coroutine c in Running.ToArray())
+            {
+                if (c.m_done || !(c.m_wait is AsyncOperation op) || !op.isDone) continue;
+                if (c.m_owner.m_destroyed) { Finish(c); continue; }
+                Step(c);
+            }
+        }
+
         internal static bool AnyWaiting(FramePhase phase)
         {
             foreach (Coroutine c in Running)

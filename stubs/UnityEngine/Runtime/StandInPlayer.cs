@@ -118,6 +118,7 @@ namespace UnityEngine
                 Phase = FramePhase.Outside;
                 ProcessDestroys();
                 ProcessScenes();
+                Coroutines.ResumeCompletedLoads();
             }
             finally
             {
