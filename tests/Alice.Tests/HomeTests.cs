@@ -123,5 +123,18 @@ namespace Alice.Tests
             Assert.Equal("ItemShopMain", SceneManager.GetActiveScene().name);
             Assert.False(SceneManager.GetSceneByName("ItemShopTop").isLoaded);
         }
+
+        [Fact]
+        public void PresentHistoryLeavesOutClaimsOlderThanTwoWeeks()
+        {
+            Open("PresentBox", "presentbox", ItemAndCardMasters);
+            var pager = Game.Find<Alice.View.PresentBox.PresentBoxPagerView>();
+            Assert.True(Game.RunUntil(() => TextOf(pager, "pagerText") != ""));
+
+            Game.Find<Alice.Controller.PresentBox.PresentBoxController>().OnHistoryTransitionButtonClick();
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.Controller.Common.PresentHistoryController>() != null && SceneManager.GetActiveScene().name == "PresentHistory"));
+            var list = Game.Find<Alice.View.PresentBox.PresentHistoryListView>();
+            Assert.True(Game.RunUntil(() => list.transform.Find("emptyMessageObject").gameObject.activeSelf));
+        }
     }
 }
