@@ -119,6 +119,7 @@ namespace UnityEngine
                 Phase = FramePhase.Outside;
                 ProcessDestroys();
                 ProcessScenes();
+                Coroutines.ResumeCompletedLoads();
             }
             finally
             {

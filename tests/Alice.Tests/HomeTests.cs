@@ -1,0 +1,140 @@
+using System;
+using System.Linq;
+using Alice.Config;
+using Alice.Net.Http.Config;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Alice.Tests
+{
+    public class HomeTests
+    {
+        /// <summary>What the login leaves behind (API setup, stored config), then the scene loaded as a transition does.</summary>
+        static void Open(string scene, string data, Action masters = null)
+        {
+            Game.Boot("Common", data);
+            // The engine reset cut off the requests of the last boot and the scheduler's loop: cancel them and
+            // let the scheduler update once (a change of its limit does) so that it drops them and runs anew.
+            Aries.Http.ConnectionOperationScheduler.CancelAll();
+            int limit = Aries.Http.ConnectionOperationScheduler.MaxConcurrent;
+            Aries.Http.ConnectionOperationScheduler.MaxConcurrent = limit + 1;
+            Aries.Http.ConnectionOperationScheduler.MaxConcurrent = limit;
+            // The Login scene's network helper, pointed at the server's net config.
+            GameObject net = new GameObject("NetHelper");
+            net.SetActive(false);
+            AG.Net.NetHelper helper = net.AddComponent<AG.Net.NetHelper>();
+            helper.netConfigUrlArr = new[] { Game.Server.BaseUrl.TrimEnd('/') + "/netconfig.json" };
+            net.SetActive(true);
+            UnityEngine.Object.DontDestroyOnLoad(net);
+            Assert.True(Game.RunUntil(() => helper.LoadedNetConfig));
+            AppConfig.InitLoginAppConfig();
+            bool configured = false;
+            ConfigApi.GetConfig(res => configured = true);
+            Assert.True(Game.RunUntil(() => configured));
+            bool tutorialRead = false;
+            Alice.Net.Http.Tutorial.MiniTutorialApi.GetUserMiniTutorialData(res => tutorialRead = true);
+            Assert.True(Game.RunUntil(() => tutorialRead));
+            // The level table, as the master data download leaves it.
+            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<Alice.Data.Mst.UserLevelupMstRecord>(new Alice.Data.Mst.UserLevelupMstRecord { level = 12, levelupExp = 100 });
+            masters?.Invoke();
+            SceneManager.LoadScene(scene);
+            StandInPlayer.Frame();
+        }
+
+        static void ItemAndCardMasters()
+        {
+            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<Alice.Data.Mst.ItemMstRecord>(new Alice.Data.Mst.ItemMstRecord { itemMstId = 1, name = "Potion" });
+            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<Alice.Data.Mst.CardMstRecord>(new Alice.Data.Mst.CardMstRecord { cardMstId = 1, name = "Card" });
+        }
+
+        static string TextOf(Component parent, string path)
+        {
+            return parent.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+        }
+
+        [Fact]
+        public void MyPageShowsTheUserAndPageCounts()
+        {
+            Open("Mypage", "home");
+            var parts = Game.Find<Alice.View.MyPage.MyPageParts>();
+            Assert.True(Game.RunUntil(() => TextOf(parts, "userRankValueText") != ""));
+            Assert.Equal("12", TextOf(parts, "userRankValueText"));
+            Assert.Equal("99+", TextOf(parts, "missionCountValueText"));
+            Assert.Equal("3", TextOf(parts, "presentCountValueText"));
+            var header = Game.Find<Alice.View.Common.Header.HeaderCanvas>();
+            Assert.True(Game.RunUntil(() => TextOf(header, "headerMoneyValueText") != ""));
+            Assert.Equal("12,345", TextOf(header, "headerMoneyValueText"));
+        }
+
+        [Fact]
+        public void MyPageProfileButtonMovesToTheProfileScene()
+        {
+            Open("Mypage", "home");
+            var parts = Game.Find<Alice.View.MyPage.MyPageParts>();
+            Assert.True(Game.RunUntil(() => TextOf(parts, "userRankValueText") != ""));
+            Game.Find<Alice.Controller.MyPage.MyPageController>().OnProfileButtonClicked();
+            Assert.True(Game.RunUntil(() => SceneManager.GetSceneByName("ProfileTop").isLoaded));
+        }
+
+        [Fact]
+        public void PresentBoxListsThePresentsAndReceivesOne()
+        {
+            Open("PresentBox", "presentbox", ItemAndCardMasters);
+            var pager = Game.Find<Alice.View.PresentBox.PresentBoxPagerView>();
+            Assert.True(Game.RunUntil(() => TextOf(pager, "pagerText") != ""));
+            Assert.Equal("1/1", TextOf(pager, "pagerText"));
+
+            Game.Find<Alice.Controller.PresentBox.PresentBoxController>().OnReceivePresentButtonClick(new[] { 7 }, false);
+            Assert.True(Game.RunUntil(() => Game.Requests().Count(r => r == "api/present/get_present_data") == 2));
+            Assert.Contains("\"payload\":{\"presentDataId\":[7]}", Game.Request("api/present/gain_present").Body);
+        }
+
+        [Fact]
+        public void PresentBoxSendsOneClaimWhileOneIsInFlight()
+        {
+            Open("PresentBox", "presentbox", ItemAndCardMasters);
+            var pager = Game.Find<Alice.View.PresentBox.PresentBoxPagerView>();
+            Assert.True(Game.RunUntil(() => TextOf(pager, "pagerText") != ""));
+
+            var box = Game.Find<Alice.Controller.PresentBox.PresentBoxController>();
+            box.OnReceivePresentButtonClick(new[] { 7 }, false);
+            box.OnReceivePresentButtonClick(new[] { 7 }, false);
+            Assert.True(Game.RunUntil(() => Game.Requests().Count(r => r == "api/present/get_present_data") == 2));
+            Assert.Single(Game.Requests(), r => r == "api/present/gain_present");
+        }
+
+        [Fact]
+        public void ItemShopTopItemButtonMovesToTheShopMain()
+        {
+            Open("ItemShopTop", "shop", () =>
+            {
+                ItemAndCardMasters();
+                var rdb = global::RenvaNix.Core.Local.Rdb.Instance;
+                rdb.LocalInsertData<Alice.Data.Mst.ItemShopMstRecord>(new Alice.Data.Mst.ItemShopMstRecord { itemShopMstId = 1, name = "Potion set", price = 100, paymentType = Alice.Model.Shop.ItemShopMstModel.PaymentType.Coin, startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2100, 1, 1) });
+                rdb.LocalInsertData<Alice.Data.Mst.ItemShopDetailMstRecord>(new Alice.Data.Mst.ItemShopDetailMstRecord { itemShopMstId = 1, objectType = 1, objectId = 1, quantity = 3 });
+            });
+            Assert.True(Game.RunUntil(() => Game.Requests().Contains("api/card_info/get_card_data_by_user_id")));
+            StandInPlayer.RunFrames(10);
+            Game.Find<Alice.Controller.Shop.ItemShopTopController>().OnTransitionItemShop(Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType.ItemBuy);
+            Assert.True(Game.RunUntil(() => SceneManager.GetSceneByName("ItemShopMain").isLoaded));
+            // The shop main takes the top's data; without it, it would send the player back to the top.
+            StandInPlayer.RunFrames(60);
+            Assert.Equal("ItemShopMain", SceneManager.GetActiveScene().name);
+            Assert.False(SceneManager.GetSceneByName("ItemShopTop").isLoaded);
+        }
+
+        [Fact]
+        public void PresentHistoryLeavesOutClaimsOlderThanTwoWeeks()
+        {
+            Open("PresentBox", "presentbox", ItemAndCardMasters);
+            var pager = Game.Find<Alice.View.PresentBox.PresentBoxPagerView>();
+            Assert.True(Game.RunUntil(() => TextOf(pager, "pagerText") != ""));
+
+            Game.Find<Alice.Controller.PresentBox.PresentBoxController>().OnHistoryTransitionButtonClick();
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.Controller.Common.PresentHistoryController>() != null && SceneManager.GetActiveScene().name == "PresentHistory"));
+            var list = Game.Find<Alice.View.PresentBox.PresentHistoryListView>();
+            Assert.True(Game.RunUntil(() => list.transform.Find("emptyMessageObject").gameObject.activeSelf));
+        }
+    }
+}
