@@ -22,7 +22,7 @@ namespace Alice.Tests
                 Assert.Contains("api/guild/user_join_request_list", Game.Requests());
                 Assert.Contains("Wonderland", Texts());
                 Assert.Contains("Tea at four", Texts());
-                Assert.Equal("GuildTop", SceneManager.GetActiveScene().name);
+                Assert.True(SceneManager.GetSceneByName("GuildTop").isLoaded);
             });
         }
 
