@@ -28,7 +28,7 @@ namespace UnityEngine
 
         static Dictionary<string, string> DefaultControllers()
         {
-            return new Dictionary<string, string> { { "Login", "LoginMenuController" }, { "Mypage", "MyPageController" } };
+            return new Dictionary<string, string> { { "Login", "LoginMenuController" }, { "Mypage", "MyPageController" }, { "Sale", "CardSaleController" }, { "DeckJobSelection", "DeckJobSelectController" } };
         }
 
         public static bool QuitRequested { get { return Application.s_quitRequested; } }
@@ -41,6 +41,8 @@ namespace UnityEngine
 
         public static void Boot(string firstScene, params Assembly[] game)
         {
+            // The thread that runs the frames is the player's main thread, a foreground thread (the game tells the main thread by IsBackground).
+            Thread.CurrentThread.IsBackground = false;
             // The engine's assemblies (UnityEngine, UnityEngine.UI, ...) are all this one: names that ask for them resolve here.
             AppDomain.CurrentDomain.AssemblyResolve -= ResolveEngineAssembly;
             AppDomain.CurrentDomain.AssemblyResolve += ResolveEngineAssembly;
