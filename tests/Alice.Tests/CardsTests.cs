@@ -13,7 +13,7 @@ namespace Alice.Tests
         /// <summary>
         /// Reaches the scene the way the game does after login: the net config loaded into the AGRoot
         /// helper, the API bindings made, the named master tables fetched from the test's data folder,
-        /// the owned-card cache emptied (so the screen asks the server), then the scene loaded.
+        /// the player's mini-tutorial state fetched, the owned-card and user caches emptied (so the screen asks the server), then the scene loaded.
         /// </summary>
         static T Open<T>(string scene, string data, params MstApi.MstTable[] tables) where T : BaseController
         {
@@ -25,7 +25,11 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => AG.Net.NetHelper.Instance.LoadedNetConfig));
             foreach (var t in tables) MstApi.GetMstList((int)t);
             Assert.True(Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return !MstApi.IsConnection(); }));
+            bool tutorials = false;
+            Alice.Net.Http.Tutorial.MiniTutorialApi.GetUserMiniTutorialData(_ => tutorials = true, null);
+            Assert.True(Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return tutorials; }));
             Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.DeleteAll<Alice.Data.Card.CardDataRecord>();
+            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.DeleteAll<Alice.Data.User.UserDataRecord>();
             SceneManager.LoadScene(scene);
             Game.RunUntil(() => Game.Find<T>() != null, 5);
             return Game.Find<T>();
@@ -74,6 +78,26 @@ namespace Alice.Tests
 
             Assert.Equal("0/20", TextOf(footer, "materialSelectCountValueText"));
             Assert.Equal("0", TextOf(footer, "moneyValueText"));
+        }
+
+        [Fact]
+        public void MergeSendsBaseAndMaterialsAndShowsThePreviewAndTheResult()
+        {
+            // What base selection stores and material selection hands over on its way here.
+            Aries.Common.AriesSingleton<Alice.Model.Card.CardDataModelRepository>.Instance.SetCardMergeBaseCardDataId(1);
+            var merge = Open<Alice.Controller.CardMerge.CardMergeController>("CardMerge", "card-merge", MstApi.MstTable.CardMst);
+            merge.Initialize(new Alice.Controller.CardMerge.CardMergeController.InitialData(new System.Collections.Generic.List<int> { 2, 3 }));
+            var status = Game.Find<Alice.View.CardMerge.CardMergeStatus>();
+            Assert.True(Settle(() => TextOf(status, "afterLevelValueText").Contains(">5<")));
+            Assert.Contains(">180<", TextOf(status, "afterAttackPowerValueText"));
+            Assert.Contains("\"materialDataIds\":[2,3],\"baseCardDataId\":1", Game.Request("api/card_merge/pre_merge").Body);
+
+            merge.OnExecute();
+            Assert.True(Settle(() => Game.Find<Alice.View.CardMerge.CardMergeEffectView>() != null && Game.Find<Alice.View.CardMerge.CardMergeEffectView>().gameObject.activeSelf));
+            Assert.Contains("\"materialDataIds\":[2,3],\"baseCardDataId\":1", Game.Request("api/card_merge/merge").Body);
+            var result = Game.Find<Alice.View.CardMerge.CardMergeEffectView>();
+            Assert.Equal("1", TextOf(result, "levelValueText"));
+            Assert.Contains(">5<", TextOf(result, "afterLevelValueText"));
         }
     }
 }

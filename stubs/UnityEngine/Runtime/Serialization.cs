@@ -94,7 +94,7 @@ namespace UnityEngine
             if (ReferenceEquals(original, null) || original.m_destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
             if (srcGo == null) return CloneAsset(original);
-            Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance); // by identity: game components may override GetHashCode
             Lifecycle.Suspended++;
             GameObject root;
             try
@@ -199,7 +199,7 @@ namespace UnityEngine
             Object copy;
             try { copy = (Object)Activator.CreateInstance(original.GetType(), true); }
             catch { copy = (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(original.GetType()); }
-            CopyFields(original, copy, new Dictionary<Object, Object>(), 0);
+            CopyFields(original, copy, new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance), 0);
             copy.name = original.name + "(Clone)";
             return copy;
         }
