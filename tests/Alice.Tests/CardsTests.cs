@@ -99,5 +99,31 @@ namespace Alice.Tests
             Assert.Equal("1", TextOf(result, "levelValueText"));
             Assert.Contains(">5<", TextOf(result, "afterLevelValueText"));
         }
+
+        static CardMaterialSelectionController OpenMaterialSelection(string data)
+        {
+            // What base selection stores and the merge screen hands over when its material area is tapped: base card 1, no materials yet.
+            Aries.Common.AriesSingleton<Alice.Model.Card.CardDataModelRepository>.Instance.SetCardMergeBaseCardDataId(1);
+            var select = Open<CardMaterialSelectionController>("CardMaterialSelection", data, MstApi.MstTable.CardMst);
+            select.Initialize(new CardMaterialSelectionController.InitialData(new System.Collections.Generic.List<int>(), 1, CardMaterialSelectionController.PageType.MergeWeapon));
+            Assert.True(Settle(() => Game.Requests().Contains("api/card_info/get_card_data_by_user_id") && Game.Requests().Contains("api/user/get_user_data")));
+            StandInPlayer.RunFrames(10);
+            return select;
+        }
+
+        [Fact]
+        public void MaterialSelectionWithTooLittleGoldStaysAndClearsTheChoice()
+        {
+            var select = OpenMaterialSelection("card-material-poor");
+            select.OnClickCard(201, 2);
+            Assert.Equal("1/20", TextOf(Game.Find<Alice.View.CardMerge.BaseMaterialSelectionHeaderParts>(), "materialCountValueText"));
+            select.OnComplete();
+            StandInPlayer.RunFrames(30);
+
+            Assert.NotNull(Game.Find<CardMaterialSelectionController>());
+            Assert.Equal("金幣不足。", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
+            Assert.Equal("0/20", TextOf(Game.Find<Alice.View.CardMerge.BaseMaterialSelectionHeaderParts>(), "materialCountValueText"));
+            Assert.Null(Game.Request("api/card_merge/pre_merge"));
+        }
     }
 }
