@@ -125,5 +125,23 @@ namespace Alice.Tests
             Assert.Equal("0/20", TextOf(Game.Find<Alice.View.CardMerge.BaseMaterialSelectionHeaderParts>(), "materialCountValueText"));
             Assert.Null(Game.Request("api/card_merge/pre_merge"));
         }
+
+        [Fact]
+        public void EvolutionPreviewsTheEvolvedCardThenEvolvesAndOpensItsDetail()
+        {
+            // What base selection stores when a card is picked for evolution.
+            Aries.Common.AriesSingleton<Alice.Model.Card.CardDataModelRepository>.Instance.SetEvolutionBaseCardDataId(1);
+            var evolution = Open<Alice.Controller.EvolutionController.EvolutionController>("Evolution", "card-evolution", MstApi.MstTable.CardMst);
+            var material = Game.Find<Alice.View.Evolution.EvolutionMaterial>();
+            var status = Game.Find<Alice.View.Evolution.EvolutionCardStatus>();
+            Assert.True(Settle(() => TextOf(material, "moneyValueText").Contains(">500<")));
+            Assert.Equal("Steel Sword", TextOf(status, "cardNameValueText"));
+            Assert.Equal("40", TextOf(status, "levelMaxValueText"));
+
+            evolution.OnEvolutionExecute();
+            Assert.True(Settle(() => Game.Find<Alice.Controller.Card.CardDetailController>() != null));
+            Assert.Contains("\"baseCardDataId\":1", Game.Request("api/card_evo/evolution").Body);
+            Assert.Equal("9,500", TextOf(Game.Find<Alice.View.Common.Header.HeaderCanvas>(), "headerMoneyValueText"));
+        }
     }
 }
