@@ -37,7 +37,7 @@ namespace Alice.Tests
 
         static string TextOf(Component parts, string name)
         {
-            return parts.GetComponentsInChildren<Text>(true).First(t => t.transform.parent.name == name || t.name == name).text;
+            return parts.GetComponentsInChildren<Text>(true).FirstOrDefault(t => t.transform.parent.name == name || t.name == name)?.text;
         }
 
         /// <summary>Waits for HTTP and database work that finishes off the main thread.</summary>
@@ -142,6 +142,41 @@ namespace Alice.Tests
             Assert.True(Settle(() => Game.Find<Alice.Controller.Card.CardDetailController>() != null));
             Assert.Contains("\"baseCardDataId\":1", Game.Request("api/card_evo/evolution").Body);
             Assert.Equal("9,500", TextOf(Game.Find<Alice.View.Common.Header.HeaderCanvas>(), "headerMoneyValueText"));
+        }
+
+        static Alice.Controller.LimitBreak.LimitBreakController OpenLimitBreak(string data)
+        {
+            // What base selection stores and material selection hands over: base card 1, card 2 as material.
+            Aries.Common.AriesSingleton<Alice.Model.Card.CardDataModelRepository>.Instance.SetLimitBreakBaseCardDataId(1);
+            var limitBreak = Open<Alice.Controller.LimitBreak.LimitBreakController>("LimitBreak", data, MstApi.MstTable.CardMst);
+            limitBreak.Initialize(new Alice.Controller.LimitBreak.LimitBreakController.InitialData(new System.Collections.Generic.List<int> { 2 }));
+            return limitBreak;
+        }
+
+        [Fact]
+        public void LimitBreakSendsBaseAndMaterialAndShowsTheNewMaxLevel()
+        {
+            var limitBreak = OpenLimitBreak("card-limit-break");
+            Assert.True(Settle(() => Game.Request("api/card_limit_break/pre_limit_break") != null));
+            Assert.Contains("\"baseCardDataId\":1,\"materialDataIds\":[2]", Game.Request("api/card_limit_break/pre_limit_break").Body);
+
+            limitBreak.OnLimitBreakExecute();
+            var result = Game.Find<Alice.View.CardMerge.CardMergeEffectView>();
+            Assert.True(Settle(() => Game.Request("api/card_limit_break/limit_break") != null && result.gameObject.activeInHierarchy && TextOf(result, "afterLevelMaxValueText") == "25"));
+            Assert.Contains("\"baseCardDataId\":1,\"materialDataIds\":[2]", Game.Request("api/card_limit_break/limit_break").Body);
+            Assert.Equal("20", TextOf(result, "levelMaxValueText"));
+        }
+
+        [Fact]
+        public void LimitBreakRefusedShowsTheServersMessage()
+        {
+            var limitBreak = OpenLimitBreak("card-limit-break-refused");
+            Assert.True(Settle(() => Game.Request("api/card_limit_break/pre_limit_break") != null));
+            StandInPlayer.RunFrames(30);
+            limitBreak.OnLimitBreakExecute();
+            Assert.True(Settle(() => Game.Request("api/card_limit_break/limit_break") != null));
+            Assert.True(Settle(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
+            Assert.Equal("This card cannot be limit broken now.", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
         }
     }
 }
