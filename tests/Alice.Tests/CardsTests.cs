@@ -12,8 +12,10 @@ namespace Alice.Tests
     {
         /// <summary>
         /// Reaches the scene the way the game does after login: the net config loaded into the AGRoot
-        /// helper, the API bindings made, the named master tables fetched from the test's data folder,
-        /// the player's mini-tutorial state fetched, the owned-card and user caches emptied (so the screen asks the server), then the scene loaded.
+        /// helper, the API bindings made, the named master tables, the mini-tutorial state and the
+        /// player's own record fetched from the test's data folder, the owned-card cache emptied (so the
+        /// screen asks the server), then the scene loaded. The Common scene is the first one because
+        /// API answers need a live controller.
         /// </summary>
         static T Open<T>(string scene, string data, params MstApi.MstTable[] tables) where T : BaseController
         {
@@ -29,7 +31,9 @@ namespace Alice.Tests
             Alice.Net.Http.Tutorial.MiniTutorialApi.GetUserMiniTutorialData(_ => tutorials = true, null);
             Assert.True(Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return tutorials; }));
             Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.DeleteAll<Alice.Data.Card.CardDataRecord>();
-            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.DeleteAll<Alice.Data.User.UserDataRecord>();
+            bool user = false;
+            Alice.Net.Http.User.UserApi.GetUserData(_ => user = true, null);
+            Assert.True(Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return user; }));
             SceneManager.LoadScene(scene);
             Game.RunUntil(() => Game.Find<T>() != null, 5);
             return Game.Find<T>();
@@ -177,6 +181,17 @@ namespace Alice.Tests
             Assert.True(Settle(() => Game.Request("api/card_limit_break/limit_break") != null));
             Assert.True(Settle(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
             Assert.Equal("This card cannot be limit broken now.", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
+        }
+
+        [Fact]
+        public void JobSelectionListsTheCharactersWithTheJobPoints()
+        {
+            var select = Open<JobSelectionController>("JobSelection", "job-selection", MstApi.MstTable.CharacterMst);
+            Assert.True(Settle(() => select.GetComponentsInChildren<Alice.View.Deck.JobParts>(true).Length == 2));
+
+            var levels = select.GetComponentsInChildren<Alice.View.Deck.JobParts>(true).Select(p => TextOf(p, "jobLevelValueText")).ToArray();
+            Assert.Equal(new[] { "JLv.3/50", "JLv.7/50" }, levels);
+            Assert.Equal("1,234", TextOf(Game.Find<Alice.View.Job.JobExpValue>(), "jobExpValueText"));
         }
     }
 }
