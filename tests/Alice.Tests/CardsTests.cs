@@ -1,0 +1,197 @@
+using System.Linq;
+using Alice.Controller.Common;
+using Alice.Net.Http.Mst;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Alice.Tests
+{
+    public class CardsTests
+    {
+        /// <summary>
+        /// Reaches the scene the way the game does after login: the net config loaded into the AGRoot
+        /// helper, the API bindings made, the named master tables, the mini-tutorial state and the
+        /// player's own record fetched from the test's data folder, the owned-card cache emptied (so the
+        /// screen asks the server), then the scene loaded. The Common scene is the first one because
+        /// API answers need a live controller.
+        /// </summary>
+        static T Open<T>(string scene, string data, params MstApi.MstTable[] tables) where T : BaseController
+        {
+            var server = Game.Server;
+            Game.Boot("Common", data);
+            Alice.Config.AppConfig.InitLoginAppConfig();
+            if (AG.Net.NetHelper.Instance == null)
+                Object.DontDestroyOnLoad(Object.Instantiate(Resources.Load("AGRoot") as GameObject));
+            Assert.True(Game.RunUntil(() => AG.Net.NetHelper.Instance.LoadedNetConfig));
+            foreach (var t in tables) MstApi.GetMstList((int)t);
+            Assert.True(Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return !MstApi.IsConnection(); }));
+            bool tutorials = false;
+            Alice.Net.Http.Tutorial.MiniTutorialApi.GetUserMiniTutorialData(_ => tutorials = true, null);
+            Assert.True(Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return tutorials; }));
+            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.DeleteAll<Alice.Data.Card.CardDataRecord>();
+            bool user = false;
+            Alice.Net.Http.User.UserApi.GetUserData(_ => user = true, null);
+            Assert.True(Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return user; }));
+            SceneManager.LoadScene(scene);
+            Game.RunUntil(() => Game.Find<T>() != null, 5);
+            return Game.Find<T>();
+        }
+
+        static string TextOf(Component parts, string name)
+        {
+            return parts.GetComponentsInChildren<Text>(true).FirstOrDefault(t => t.transform.parent.name == name || t.name == name)?.text;
+        }
+
+        /// <summary>Waits for HTTP and database work that finishes off the main thread.</summary>
+        static bool Settle(System.Func<bool> done)
+        {
+            return Game.RunUntil(() => { System.Threading.Thread.Sleep(2); return done(); }, 1500);
+        }
+
+        [Fact]
+        public void SaleSellsTheSelectedCardsAndShowsTheListAgain()
+        {
+            var sale = Open<CardSaleController>("Sale", "card-sale", MstApi.MstTable.CardMst);
+            var header = Game.Find<Alice.View.CardSale.CardSaleHeaderParts>();
+            var footer = Game.Find<Alice.View.CardSale.CardSaleFooterParts>();
+            Assert.True(Settle(() => TextOf(header, "materialCountValueText") == "3/100"));
+
+            sale.OnClickCard(101, 1);
+            sale.OnClickCard(101, 2);
+            Assert.Equal("2/20", TextOf(footer, "materialSelectCountValueText"));
+            Assert.Contains(">600<", TextOf(footer, "moneyValueText"));
+
+            Game.Server.DataFolder = Game.Data("card-sale-after");
+            sale.OnClickCardSaleConfirmOkButton();
+            Assert.True(Settle(() => TextOf(footer, "materialSelectCountValueText") == "0/20"));
+            Assert.Contains("\"cardDataIdList\":[1,2]", Game.Request("api/card_info/sell_card").Body);
+            Assert.Equal(2, Game.Requests().Count(p => p == "api/card_info/get_card_data_by_user_id"));
+        }
+
+        [Fact]
+        public void SaleRefusesALockedCard()
+        {
+            var sale = Open<CardSaleController>("Sale", "card-sale-locked", MstApi.MstTable.CardMst);
+            var header = Game.Find<Alice.View.CardSale.CardSaleHeaderParts>();
+            var footer = Game.Find<Alice.View.CardSale.CardSaleFooterParts>();
+            Assert.True(Settle(() => TextOf(header, "materialCountValueText") == "1/100"));
+
+            sale.OnClickCard(101, 7);
+
+            Assert.Equal("0/20", TextOf(footer, "materialSelectCountValueText"));
+            Assert.Equal("0", TextOf(footer, "moneyValueText"));
+        }
+
+        [Fact]
+        public void MergeSendsBaseAndMaterialsAndShowsThePreviewAndTheResult()
+        {
+            // What base selection stores and material selection hands over on its way here.
+            Aries.Common.AriesSingleton<Alice.Model.Card.CardDataModelRepository>.Instance.SetCardMergeBaseCardDataId(1);
+            var merge = Open<Alice.Controller.CardMerge.CardMergeController>("CardMerge", "card-merge", MstApi.MstTable.CardMst);
+            merge.Initialize(new Alice.Controller.CardMerge.CardMergeController.InitialData(new System.Collections.Generic.List<int> { 2, 3 }));
+            var status = Game.Find<Alice.View.CardMerge.CardMergeStatus>();
+            Assert.True(Settle(() => TextOf(status, "afterLevelValueText").Contains(">5<")));
+            Assert.Contains(">180<", TextOf(status, "afterAttackPowerValueText"));
+            Assert.Contains("\"materialDataIds\":[2,3],\"baseCardDataId\":1", Game.Request("api/card_merge/pre_merge").Body);
+
+            merge.OnExecute();
+            Assert.True(Settle(() => Game.Find<Alice.View.CardMerge.CardMergeEffectView>() != null && Game.Find<Alice.View.CardMerge.CardMergeEffectView>().gameObject.activeSelf));
+            Assert.Contains("\"materialDataIds\":[2,3],\"baseCardDataId\":1", Game.Request("api/card_merge/merge").Body);
+            var result = Game.Find<Alice.View.CardMerge.CardMergeEffectView>();
+            Assert.Equal("1", TextOf(result, "levelValueText"));
+            Assert.Contains(">5<", TextOf(result, "afterLevelValueText"));
+        }
+
+        static CardMaterialSelectionController OpenMaterialSelection(string data)
+        {
+            // What base selection stores and the merge screen hands over when its material area is tapped: base card 1, no materials yet.
+            Aries.Common.AriesSingleton<Alice.Model.Card.CardDataModelRepository>.Instance.SetCardMergeBaseCardDataId(1);
+            var select = Open<CardMaterialSelectionController>("CardMaterialSelection", data, MstApi.MstTable.CardMst);
+            select.Initialize(new CardMaterialSelectionController.InitialData(new System.Collections.Generic.List<int>(), 1, CardMaterialSelectionController.PageType.MergeWeapon));
+            Assert.True(Settle(() => Game.Requests().Contains("api/card_info/get_card_data_by_user_id") && Game.Requests().Contains("api/user/get_user_data")));
+            StandInPlayer.RunFrames(10);
+            return select;
+        }
+
+        [Fact]
+        public void MaterialSelectionWithTooLittleGoldStaysAndClearsTheChoice()
+        {
+            var select = OpenMaterialSelection("card-material-poor");
+            select.OnClickCard(201, 2);
+            Assert.Equal("1/20", TextOf(Game.Find<Alice.View.CardMerge.BaseMaterialSelectionHeaderParts>(), "materialCountValueText"));
+            select.OnComplete();
+            StandInPlayer.RunFrames(30);
+
+            Assert.NotNull(Game.Find<CardMaterialSelectionController>());
+            Assert.Equal("金幣不足。", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
+            Assert.Equal("0/20", TextOf(Game.Find<Alice.View.CardMerge.BaseMaterialSelectionHeaderParts>(), "materialCountValueText"));
+            Assert.Null(Game.Request("api/card_merge/pre_merge"));
+        }
+
+        [Fact]
+        public void EvolutionPreviewsTheEvolvedCardThenEvolvesAndOpensItsDetail()
+        {
+            // What base selection stores when a card is picked for evolution.
+            Aries.Common.AriesSingleton<Alice.Model.Card.CardDataModelRepository>.Instance.SetEvolutionBaseCardDataId(1);
+            var evolution = Open<Alice.Controller.EvolutionController.EvolutionController>("Evolution", "card-evolution", MstApi.MstTable.CardMst);
+            var material = Game.Find<Alice.View.Evolution.EvolutionMaterial>();
+            var status = Game.Find<Alice.View.Evolution.EvolutionCardStatus>();
+            Assert.True(Settle(() => TextOf(material, "moneyValueText").Contains(">500<")));
+            Assert.Equal("Steel Sword", TextOf(status, "cardNameValueText"));
+            Assert.Equal("40", TextOf(status, "levelMaxValueText"));
+
+            evolution.OnEvolutionExecute();
+            Assert.True(Settle(() => Game.Find<Alice.Controller.Card.CardDetailController>() != null));
+            Assert.Contains("\"baseCardDataId\":1", Game.Request("api/card_evo/evolution").Body);
+            Assert.Equal("9,500", TextOf(Game.Find<Alice.View.Common.Header.HeaderCanvas>(), "headerMoneyValueText"));
+        }
+
+        static Alice.Controller.LimitBreak.LimitBreakController OpenLimitBreak(string data)
+        {
+            // What base selection stores and material selection hands over: base card 1, card 2 as material.
+            Aries.Common.AriesSingleton<Alice.Model.Card.CardDataModelRepository>.Instance.SetLimitBreakBaseCardDataId(1);
+            var limitBreak = Open<Alice.Controller.LimitBreak.LimitBreakController>("LimitBreak", data, MstApi.MstTable.CardMst);
+            limitBreak.Initialize(new Alice.Controller.LimitBreak.LimitBreakController.InitialData(new System.Collections.Generic.List<int> { 2 }));
+            return limitBreak;
+        }
+
+        [Fact]
+        public void LimitBreakSendsBaseAndMaterialAndShowsTheNewMaxLevel()
+        {
+            var limitBreak = OpenLimitBreak("card-limit-break");
+            Assert.True(Settle(() => Game.Request("api/card_limit_break/pre_limit_break") != null));
+            Assert.Contains("\"baseCardDataId\":1,\"materialDataIds\":[2]", Game.Request("api/card_limit_break/pre_limit_break").Body);
+
+            limitBreak.OnLimitBreakExecute();
+            var result = Game.Find<Alice.View.CardMerge.CardMergeEffectView>();
+            Assert.True(Settle(() => Game.Request("api/card_limit_break/limit_break") != null && result.gameObject.activeInHierarchy && TextOf(result, "afterLevelMaxValueText") == "25"));
+            Assert.Contains("\"baseCardDataId\":1,\"materialDataIds\":[2]", Game.Request("api/card_limit_break/limit_break").Body);
+            Assert.Equal("20", TextOf(result, "levelMaxValueText"));
+        }
+
+        [Fact]
+        public void LimitBreakRefusedShowsTheServersMessage()
+        {
+            var limitBreak = OpenLimitBreak("card-limit-break-refused");
+            Assert.True(Settle(() => Game.Request("api/card_limit_break/pre_limit_break") != null));
+            StandInPlayer.RunFrames(30);
+            limitBreak.OnLimitBreakExecute();
+            Assert.True(Settle(() => Game.Request("api/card_limit_break/limit_break") != null));
+            Assert.True(Settle(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
+            Assert.Equal("This card cannot be limit broken now.", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
+        }
+
+        [Fact]
+        public void JobSelectionListsTheCharactersWithTheJobPoints()
+        {
+            var select = Open<JobSelectionController>("JobSelection", "job-selection", MstApi.MstTable.CharacterMst);
+            Assert.True(Settle(() => select.GetComponentsInChildren<Alice.View.Deck.JobParts>(true).Length == 2));
+
+            var levels = select.GetComponentsInChildren<Alice.View.Deck.JobParts>(true).Select(p => TextOf(p, "jobLevelValueText")).ToArray();
+            Assert.Equal(new[] { "JLv.3/50", "JLv.7/50" }, levels);
+            Assert.Equal("1,234", TextOf(Game.Find<Alice.View.Job.JobExpValue>(), "jobExpValueText"));
+        }
+    }
+}
