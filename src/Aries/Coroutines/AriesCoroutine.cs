@@ -85,14 +85,13 @@ namespace Aries.Coroutines
 
 		private void Update()
 		{
-			while (true)
+			// Only the actions queued before this frame run now; one queued by an action runs next frame.
+			int count;
+			lock (mainThreadActions) count = mainThreadActions.Count;
+			for (int i = 0; i < count; i++)
 			{
 				Action action;
-				lock (mainThreadActions)
-				{
-					if (mainThreadActions.Count == 0) break;
-					action = mainThreadActions.Dequeue();
-				}
+				lock (mainThreadActions) action = mainThreadActions.Dequeue();
 				action();
 			}
 		}

@@ -31,6 +31,14 @@ namespace UnityEngine
             return new Dictionary<string, string> { { "Login", "LoginMenuController" }, { "Mypage", "MyPageController" } };
         }
 
+        // What a scene holds beside its controller, by class name (the canvases and the sound manager of the shared Common scene).
+        public static IDictionary<string, string[]> SceneObjects { get; } = DefaultSceneObjects();
+
+        static Dictionary<string, string[]> DefaultSceneObjects()
+        {
+            return new Dictionary<string, string[]> { { "Common", new[] { "HeaderCanvas", "FooterCanvas", "BackCanvas", "TransitionCanvas", "EventMaskCanvas", "SystemCanvas", "SoundManager" } } };
+        }
+
         public static bool QuitRequested { get { return Application.s_quitRequested; } }
 
         static Assembly ResolveEngineAssembly(object sender, ResolveEventArgs args)
@@ -85,6 +93,9 @@ namespace UnityEngine
         {
             Tick++;
             Time.BeginFrame();
+            // The thread that runs frames is the engine's main thread, a foreground thread (the game tells it from workers by IsBackground).
+            bool background = Thread.CurrentThread.IsBackground;
+            Thread.CurrentThread.IsBackground = false;
             try
             {
                 Phase = FramePhase.Fixed;
@@ -112,6 +123,7 @@ namespace UnityEngine
             {
                 Phase = FramePhase.Outside;
                 Time.EndFrame();
+                Thread.CurrentThread.IsBackground = background;
             }
             if (Volatile.Read(ref s_httpInFlight) > 0) s_httpSignal.WaitOne(33);
         }
@@ -234,6 +246,17 @@ namespace UnityEngine
             GameObject root = new GameObject(name, false);
             root.m_placeholder = true;
             root.MoveToScene(s);
+            string[] held;
+            if (SceneObjects.TryGetValue(name, out held))
+                foreach (string n in held)
+                {
+                    Type t = MonoBehaviourNamed(n);
+                    if (t == null) continue;
+                    // One made earlier by the game (a singleton asked for before the scene) gets the scene's blank fields.
+                    Object existing = Object.FindObjectOfType(t);
+                    if (existing is Component c) SerializedFields.Fill(c, c.gameObject, 0);
+                    else Lifecycle.AddComponent(SerializedFields.NewPlaceholderChild(root, n), t, true, 0);
+                }
             Type controller = FindController(name);
             if (controller != null) Lifecycle.AddComponent(root, controller, true, 0);
             else Debug.Log("[StandInPlayer] no controller found for scene " + name + ": root object alone");
@@ -325,6 +348,8 @@ namespace UnityEngine
             SceneManager.ClearEvents();
             SceneControllers.Clear();
             foreach (var kv in DefaultControllers()) SceneControllers[kv.Key] = kv.Value;
+            SceneObjects.Clear();
+            foreach (var kv in DefaultSceneObjects()) SceneObjects[kv.Key] = kv.Value;
             Tick = 0;
             Phase = FramePhase.Outside;
             Time.ResetTime();
