@@ -3,7 +3,9 @@ using System.IO;
 using System.Linq;
 using Alice.Config;
 using Alice.Controller.Common;
+using Alice.Controller.Tutorial;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -27,18 +29,29 @@ namespace Alice.Tests
             Assert.Equal("Alice", Field(Game.Request("api/tutorial/set_user_name").Body, "userName"));
         }
 
+        [Fact]
+        public void MovieSkipOfTheOpeningsLastPartMovesToTheHomePage()
+        {
+            Game.Boot("TutorialMovie", "tutorial-movie");
+            var controller = Game.Find<TutorialMovieController>();
+            controller.Initialize(new TutorialMovieController.InitialData(MoviePattern.pattern2, 1));
+            StandInPlayer.Frame();
+
+            controller.SkipMovie();
+
+            Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "Mypage", 300));
+        }
+
         /// <summary>The scene booted as the tutorial reaches it: after the login set up the API.</summary>
-        static T BootAfterLogin<T>(string scene, string data, Action<T> initialize = null) where T : UnityEngine.Object
+        static T BootAfterLogin<T>(string scene, string data) where T : UnityEngine.Object
         {
             Game.Boot(scene, data);
             AppConfig.InitLoginAppConfig();
             // The login's AGRoot (kept across scenes) holds the server lines read from netconfig.json.
             if (AG.Net.NetHelper.Instance == null) UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load("AGRoot")));
             Assert.True(Game.RunUntil(() => AG.Net.NetHelper.Instance.GameServerMulitLine != null, 60));
-            T controller = Game.Find<T>();
-            if (initialize != null) initialize(controller);
             Game.RunUntil(() => false, 120);
-            return controller;
+            return Game.Find<T>();
         }
 
         /// <summary>The banned-word list as the login leaves it: checking on, the list read from the device.</summary>
