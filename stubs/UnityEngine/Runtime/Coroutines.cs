@@ -85,6 +85,17 @@ namespace UnityEngine
             }
         }
 
+        // As in the engine, a coroutine that waits on a scene load goes on as soon as the scene is in, before the new scene's Start.
+        internal static void ResumeWaitingOn(AsyncOperation op)
+        {
+            foreach (Coroutine c in Running.ToArray())
+            {
+                if (c.m_done || !ReferenceEquals(c.m_wait, op)) continue;
+                if (c.m_owner.m_destroyed) { Finish(c); continue; }
+                Step(c);
+            }
+        }
+
         internal static bool AnyWaiting(FramePhase phase)
         {
             foreach (Coroutine c in Running)

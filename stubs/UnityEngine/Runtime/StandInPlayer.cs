@@ -198,6 +198,7 @@ namespace UnityEngine
                 if (!l.op.allowSceneActivation) { l.op.SetProgress(0.9f); break; }
                 s_loads.RemoveAt(0);
                 LoadNow(l.name, l.mode, l.op);
+                if (l.op != null) Coroutines.ResumeWaitingOn(l.op);
             }
             foreach (var u in s_unloads.ToArray())
             {
