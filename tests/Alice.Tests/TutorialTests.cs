@@ -27,6 +27,12 @@ namespace Alice.Tests
             controller.OnCompleteUserNameInput("Alice");
             Assert.True(Game.RunUntil(() => Game.Request("api/tutorial/set_user_name") != null));
             Assert.Equal("Alice", Field(Game.Request("api/tutorial/set_user_name").Body, "userName"));
+
+            // The introduction's animation ends: the tutorial goes on to the resource download.
+            Animator animator = controller.gameObject.AddComponent<Animator>();
+            animator.Play("TutorialNameIntroductionEnd");
+            controller.OnEnterState(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+            Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "TutorialResourceDownload", 300));
         }
 
         [Fact]
