@@ -1,0 +1,132 @@
+using System;
+using System.IO;
+using System.Linq;
+using Alice.Config;
+using Alice.Controller.Common;
+using Alice.Controller.Tutorial;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Alice.Tests
+{
+    public class TutorialTests
+    {
+        [Fact]
+        public void NameEntrySendsTheTypedNameAndRejectsABannedWord()
+        {
+            var controller = BootAfterLogin<TutorialNameController>("TutorialName", "tutorial-name");
+            LoadKeywords(controller, "badword");
+
+            controller.OnCompleteUserNameInput("bad word");
+            Game.RunUntil(() => false, 30);
+            Assert.Null(Game.Request("api/tutorial/set_user_name"));
+            Assert.Contains(Texts(), t => t.Contains("無法輸入"));
+
+            controller.OnCompleteUserNameInput("Alice");
+            Assert.True(Game.RunUntil(() => Game.Request("api/tutorial/set_user_name") != null));
+            Assert.Equal("Alice", Field(Game.Request("api/tutorial/set_user_name").Body, "userName"));
+
+            // The introduction's animation ends: the tutorial goes on to the resource download.
+            Animator animator = controller.gameObject.AddComponent<Animator>();
+            animator.Play("TutorialNameIntroductionEnd");
+            controller.OnEnterState(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+            Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "TutorialResourceDownload", 300));
+        }
+
+        [Fact]
+        public void MovieSkipOfTheOpeningsLastPartMovesToTheHomePage()
+        {
+            Game.Boot("TutorialMovie", "tutorial-movie");
+            var controller = Game.Find<TutorialMovieController>();
+            controller.Initialize(new TutorialMovieController.InitialData(MoviePattern.pattern2, 1));
+            StandInPlayer.Frame();
+
+            controller.SkipMovie();
+
+            Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "Mypage", 300));
+        }
+
+        [Fact]
+        public void CharacterSelectionSendsTheChosenCharacter()
+        {
+            var controller = BootAfterLogin<TutorialCharacterSelectionController>("TutorialCharacterSelection", "tutorial-character");
+
+            controller.OnSelectTutorialCharacter(TutorialCharacterSelectionController.SnowWhiteMstId, false);
+            controller.OnCompleteSelection();
+
+            Assert.True(Game.RunUntil(() => Game.Request("api/tutorial/set_character") != null));
+            Assert.Equal("2", Field(Game.Request("api/tutorial/set_character").Body, "characterMstId"));
+        }
+
+        [Fact]
+        public void ResourceDownloadPlaysTheOpeningMovieThenMovesToCharacterSelection()
+        {
+            BootAfterLogin<TutorialResourceDownloadController>("TutorialResourceDownload", "tutorial-download");
+
+            Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "TutorialCharacterSelection", 900));
+        }
+
+        /// <summary>The scene booted as the tutorial reaches it: after the login set up the API.</summary>
+        static T BootAfterLogin<T>(string scene, string data) where T : UnityEngine.Object
+        {
+            Game.Boot(scene, data);
+            ReleaseConnectionScheduler();
+            AppConfig.InitLoginAppConfig();
+            // The login's AGRoot (kept across scenes) holds the server lines read from netconfig.json.
+            if (AG.Net.NetHelper.Instance == null) UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load("AGRoot")));
+            Assert.True(Game.RunUntil(() => AG.Net.NetHelper.Instance.GameServerMulitLine != null, 60));
+            Game.RunUntil(() => false, 120);
+            return Game.Find<T>();
+        }
+
+        /// <summary>
+        /// The engine reset at Boot drops every coroutine, among them the connection scheduler's loop that an
+        /// earlier test's requests started; its flag would still say it runs and no request would go out.
+        /// </summary>
+        static void ReleaseConnectionScheduler()
+        {
+            object scheduler = Aries.Common.AriesSingleton<Aries.Http.ConnectionOperationScheduler>.GetInstance();
+            typeof(Aries.Coroutines.OperationScheduler<Aries.Http.ConnectionOperationScheduler>)
+                .GetField("running", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(scheduler, false);
+        }
+
+        /// <summary>The banned-word list as the login leaves it: checking on, the list read from the device.</summary>
+        static void LoadKeywords(MonoBehaviour host, string words)
+        {
+            QuaviNex.KeywordFilter.Service.checkFilterWords = true;
+            string dir = Aries.Common.AriesSingleton<RenvaNix.Manager.ResourceFile.ResourceFileManager>.Instance.LocalPathBase + QuaviNex.KeywordFilter.Service.KeywordsFilterRootPath;
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(dir + QuaviNex.KeywordFilter.Service.FileName, words);
+            QuaviNex.KeywordFilter.Service.SrvVERSION = PlayerPrefs.GetInt(QuaviNex.KeywordFilter.Service.KEYWORDS_VER_KEY);
+            bool done = false;
+            host.StartCoroutine(Aries.GameLib.KeywordFilter.Load(() => done = true));
+            Assert.True(Game.RunUntil(() => done, 30));
+        }
+
+        /// <summary>A field of the decoded request body, wherever the request container holds it.</summary>
+        static string Field(string body, string name)
+        {
+            return Find(System.Text.Json.JsonDocument.Parse(body).RootElement, name);
+        }
+
+        static string Find(System.Text.Json.JsonElement e, string name)
+        {
+            if (e.ValueKind != System.Text.Json.JsonValueKind.Object) return null;
+            foreach (var p in e.EnumerateObject())
+            {
+                if (p.Name == name) return p.Value.ToString();
+                string inner = Find(p.Value, name);
+                if (inner != null) return inner;
+            }
+            return null;
+        }
+
+        static string[] Texts()
+        {
+            return UnityEngine.Object.FindObjectsOfType<Text>().Select(t => t.text).ToArray();
+        }
+    }
+}
