@@ -85,6 +85,14 @@ namespace UnityEngine
             }
         }
 
+        // As in the engine, a coroutine that yields an AsyncOperation goes on as soon as the operation completes
+        // (a scene load: after the new scene's Awake and OnEnable, before its Start).
+        internal static void ResumeWaitingOn(AsyncOperation op)
+        {
+            foreach (Coroutine c in Running.ToArray())
+                if (!c.m_done && !c.m_owner.m_destroyed && ReferenceEquals(c.m_wait, op)) Step(c);
+        }
+
         internal static bool AnyWaiting(FramePhase phase)
         {
             foreach (Coroutine c in Running)

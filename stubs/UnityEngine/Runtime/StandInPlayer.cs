@@ -26,6 +26,15 @@ namespace UnityEngine
 
         public static IDictionary<string, string> SceneControllers { get; } = DefaultControllers();
 
+        /// <summary>Other root objects a scene holds beside its controller (scene name to MonoBehaviour class names), filled like the controller.</summary>
+        public static IDictionary<string, List<string>> SceneObjects { get; } = DefaultSceneObjects();
+
+        static Dictionary<string, List<string>> DefaultSceneObjects()
+        {
+            // The Common scene, loaded beside each screen, holds the header, footer, back button and transition canvases.
+            return new Dictionary<string, List<string>> { { "Common", new List<string> { "HeaderCanvas", "FooterCanvas", "BackCanvas", "TransitionCanvas" } } };
+        }
+
         static Dictionary<string, string> DefaultControllers()
         {
             return new Dictionary<string, string> { { "Login", "LoginMenuController" }, { "Mypage", "MyPageController" } };
@@ -41,6 +50,8 @@ namespace UnityEngine
 
         public static void Boot(string firstScene, params Assembly[] game)
         {
+            // The engine's main thread is a foreground thread; code that tells worker threads by IsBackground relies on it.
+            Thread.CurrentThread.IsBackground = false;
             // The engine's assemblies (UnityEngine, UnityEngine.UI, ...) are all this one: names that ask for them resolve here.
             AppDomain.CurrentDomain.AssemblyResolve -= ResolveEngineAssembly;
             AppDomain.CurrentDomain.AssemblyResolve += ResolveEngineAssembly;
@@ -186,6 +197,7 @@ namespace UnityEngine
                 if (!l.op.allowSceneActivation) { l.op.SetProgress(0.9f); break; }
                 s_loads.RemoveAt(0);
                 LoadNow(l.name, l.mode, l.op);
+                Coroutines.ResumeWaitingOn(l.op);
             }
             foreach (var u in s_unloads.ToArray())
             {
@@ -237,6 +249,16 @@ namespace UnityEngine
             Type controller = FindController(name);
             if (controller != null) Lifecycle.AddComponent(root, controller, true, 0);
             else Debug.Log("[StandInPlayer] no controller found for scene " + name + ": root object alone");
+            if (SceneObjects.TryGetValue(name, out List<string> held))
+                foreach (string n in held)
+                {
+                    Type t2 = MonoBehaviourNamed(n);
+                    if (t2 == null) { Debug.Log("[StandInPlayer] no MonoBehaviour named " + n + " for scene " + name); continue; }
+                    GameObject g = new GameObject(n, false);
+                    g.m_placeholder = true;
+                    g.MoveToScene(s);
+                    Lifecycle.AddComponent(g, t2, true, 0);
+                }
             op?.Complete();
             SceneManager.RaiseLoaded(new Scene(s.handle), mode);
         }
@@ -324,6 +346,8 @@ namespace UnityEngine
             SceneData.BuildNames.Clear();
             SceneManager.ClearEvents();
             SceneControllers.Clear();
+            SceneObjects.Clear();
+            foreach (var kv in DefaultSceneObjects()) SceneObjects[kv.Key] = kv.Value;
             foreach (var kv in DefaultControllers()) SceneControllers[kv.Key] = kv.Value;
             Tick = 0;
             Phase = FramePhase.Outside;

@@ -35,6 +35,7 @@ namespace RenvaNix.Core.Common
 						try
 						{
 							instance = go.AddComponent<T>();
+							madeOnDemand = instance;
 						}
 						finally
 						{
@@ -46,10 +47,14 @@ namespace RenvaNix.Core.Common
 			}
 		}
 
+		/// <summary>The instance Instance made because none was in the scene; one placed in a scene takes over from it.</summary>
+		private static T madeOnDemand;
+
 		protected virtual void Awake()
 		{
-			if (instance == null)
+			if (instance == null || instance == madeOnDemand && instance != this && gameObject != creatingObject)
 			{
+				if (instance != null) Destroy(instance.gameObject);
 				instance = this as T;
 			}
 		}
