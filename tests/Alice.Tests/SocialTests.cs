@@ -10,7 +10,7 @@ namespace Alice.Tests
     public class SocialTests
     {
         /// <summary>What the login leaves behind (the network helper on the server's net config, the API set up), then the scene loaded as a transition does.</summary>
-        static void Open(string scene, string data)
+        static void Open(string scene, string data, System.Action masters = null)
         {
             Game.Boot("Common", data);
             // The engine reset cut off the requests of the last boot: cancel them and let the scheduler run anew.
@@ -26,8 +26,14 @@ namespace Alice.Tests
             Object.DontDestroyOnLoad(net);
             Assert.True(Game.RunUntil(() => helper.LoadedNetConfig));
             AppConfig.InitLoginAppConfig();
+            masters?.Invoke();
             UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
             StandInPlayer.RunFrames(5);
+        }
+
+        static void Master<T>(T record) where T : global::RenvaNix.Core.Local.RecordBase, new()
+        {
+            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<T>(record);
         }
 
         static string[] Texts()
@@ -38,9 +44,8 @@ namespace Alice.Tests
         [Fact]
         public void FriendTopFollowButtonOpensTheFollowListWithTheServersFriends()
         {
-            Open("FriendTop", "friends");
             // The friend's character, as the master data download leaves it.
-            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<Alice.Data.Mst.CharacterMstRecord>(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" });
+            Open("FriendTop", "social", () => Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" }));
 
             Game.Find<FriendTopController>().OnFollowListButtonClicked();
 
@@ -48,6 +53,39 @@ namespace Alice.Tests
             Assert.NotNull(Game.Find<FriendListController>());
             Assert.Contains("追蹤名單", Texts());
             Assert.Matches("\"relationShip\":\\[\"FOLLOW\",\"FRIEND\"\\]", Game.Request("api/relationship/get_relationship_data").Body);
+        }
+    
+        static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
+        {
+            return new Alice.Data.Mst.HelpMstRecord { helpMstId = id, categoryType = type, mainCategoryId = main, mainCategoryOrder = order, subCategoryOrder = order, title = title, isDeleted = deleted };
+        }
+
+        [Fact]
+        public void HelpListsLiveMainCategoriesInOrderAndOpensTheChosenOnesTopics()
+        {
+            Open("Help", "social", () =>
+            {
+                Master(Help(1, 1, 10, 2, "Battle"));
+                Master(Help(2, 1, 20, 1, "Basics"));
+                Master(Help(3, 1, 30, 0, "Old", deleted: true));
+                Master(Help(4, 2, 20, 2, "Stamina"));
+                Master(Help(5, 2, 20, 1, "Gold"));
+                Master(Help(6, 2, 10, 1, "Skills"));
+            });
+            var list = Game.Find<Alice.Controller.Help.HelpController>();
+            Assert.True(Game.RunUntil(() => list.GetComponentsInChildren<Alice.View.Help.HelpItem>().Length > 0));
+            Assert.Equal(new[] { "Basics", "Battle" }, ItemTitles());
+
+            list.OnHelpItemButtonClick(Alice.Model.Help.HelpMstModelRepository.Instance.GetMainCategory(20));
+
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.Controller.Help.HelpSubController>() != null && ItemTitles().Length > 0));
+            Assert.Equal(new[] { "Gold", "Stamina" }, ItemTitles());
+            Assert.Contains("Basics", Texts());
+        }
+
+        static string[] ItemTitles()
+        {
+            return Object.FindObjectsOfType<Alice.View.Help.HelpItem>().Select(i => i.transform.Find("helpItemTitle").GetComponent<Text>().text).ToArray();
         }
     }
 }
