@@ -55,6 +55,18 @@ namespace Alice.Tests
             Assert.Matches("\"relationShip\":\\[\"FOLLOW\",\"FRIEND\"\\]", Game.Request("api/relationship/get_relationship_data").Body);
         }
     
+        [Fact]
+        public void BbsThreadListOpensOnTheRecruitmentTabWithTheServersThreads()
+        {
+            Open("BbsThreadList", "social");
+
+            var list = Game.Find<Alice.View.Bbs.ThreadList.BbsThreadListMainViewFacade>();
+            Assert.True(Game.RunUntil(() => Texts().Contains("1 / 1")));
+            Assert.Contains("佈告欄・募集", Texts());
+            Assert.Equal(1, list.GetNumberOfCells(null));
+            Assert.Contains("\"category\":3", Game.Request("api/bbs/thread_list").Body);
+        }
+
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
         {
             return new Alice.Data.Mst.HelpMstRecord { helpMstId = id, categoryType = type, mainCategoryId = main, mainCategoryOrder = order, subCategoryOrder = order, title = title, isDeleted = deleted };
