@@ -67,6 +67,32 @@ namespace Alice.Tests
             Assert.Contains("\"category\":3", Game.Request("api/bbs/thread_list").Body);
         }
 
+        [Fact]
+        public void BbsNewThreadPostsOnlyWithTitleAndTextThenOpensItsReplies()
+        {
+            Open("BbsNewThread", "social");
+            var controller = Game.Find<Alice.Controller.Common.BbsNewThreadController>();
+            // The word filter on, with its list, as the login leaves it.
+            QuaviNex.KeywordFilter.Service.checkFilterWords = true;
+            bool filterLoaded = false;
+            controller.StartCoroutine(Aries.GameLib.KeywordFilter.Load(() => filterLoaded = true));
+            Assert.True(Game.RunUntil(() => filterLoaded));
+            var view = Game.Find<Alice.View.Bbs.NewThread.BbsNewThreadMainViewFacade>();
+            view.transform.Find("threadTitleInputField").GetComponent<InputField>().text = "Raid tonight";
+
+            controller.OnNewThread();
+            StandInPlayer.RunFrames(10);
+            Assert.Null(Game.Request("api/bbs/new_thread"));
+
+            view.transform.Find("threadDescriptionInputField").GetComponent<InputField>().text = "Join us";
+            controller.OnNewThread();
+
+            Assert.True(Game.RunUntil(() => Game.Request("api/bbs/reply_list") != null));
+            Assert.Contains("\"title\":\"Raid tonight\",\"description\":\"Join us\"", Game.Request("api/bbs/new_thread").Body);
+            Assert.Contains("\"bbsThreadDataId\":77", Game.Request("api/bbs/reply_list").Body);
+            Assert.NotNull(Game.Find<Alice.Controller.Bbs.BbsReplyListController>());
+        }
+
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
         {
             return new Alice.Data.Mst.HelpMstRecord { helpMstId = id, categoryType = type, mainCategoryId = main, mainCategoryOrder = order, subCategoryOrder = order, title = title, isDeleted = deleted };
