@@ -93,6 +93,16 @@ namespace Alice.Tests
             Assert.NotNull(Game.Find<Alice.Controller.Bbs.BbsReplyListController>());
         }
 
+        [Fact]
+        public void TestPopupSceneButtonShowsItsQuestionPopup()
+        {
+            Open("TestPopup", "social");
+
+            Game.Find<TestPopupController>().popupButton.OnPointerClick(null);
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("OHhhh!!!!Yeahhhhhhh!!!!\nHeyyyyy!!!!")), StandInPlayer.DumpTree());
+        }
+
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
         {
             return new Alice.Data.Mst.HelpMstRecord { helpMstId = id, categoryType = type, mainCategoryId = main, mainCategoryOrder = order, subCategoryOrder = order, title = title, isDeleted = deleted };
