@@ -103,6 +103,17 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => Texts().Contains("OHhhh!!!!Yeahhhhhhh!!!!\nHeyyyyy!!!!")), StandInPlayer.DumpTree());
         }
 
+        [Fact]
+        public void TestQuestApiSceneShowsTheFirstErrorOfAFailedCall()
+        {
+            Open("TestQuestApi", "social");
+            var controller = Game.Find<TestQuestApiController>();
+            var result = Game.Find<TestApiMainView>().transform.Find("resultText").GetComponent<Text>();
+
+            controller.OnClickApi("FinalizeStageForUser");
+            Assert.True(Game.RunUntil(() => result.text == "@stage not in a stage"), result.text);
+        }
+
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
         {
             return new Alice.Data.Mst.HelpMstRecord { helpMstId = id, categoryType = type, mainCategoryId = main, mainCategoryOrder = order, subCategoryOrder = order, title = title, isDeleted = deleted };
