@@ -347,6 +347,8 @@ namespace UnityEngine
             SceneData.BuildNames.Clear();
             SceneManager.ClearEvents();
             SceneControllers.Clear();
+            SceneObjects.Clear();
+            foreach (var kv in DefaultSceneObjects()) SceneObjects[kv.Key] = kv.Value;
             foreach (var kv in DefaultControllers()) SceneControllers[kv.Key] = kv.Value;
             SceneObjects.Clear();
             foreach (var kv in DefaultSceneObjects()) SceneObjects[kv.Key] = kv.Value;

@@ -1,0 +1,150 @@
+using System.Linq;
+using Alice.Config;
+using Alice.Controller.RelationShip;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Alice.Tests
+{
+    public class SocialTests
+    {
+        /// <summary>What the login leaves behind (the network helper on the server's net config, the API set up), then the scene loaded as a transition does.</summary>
+        static void Open(string scene, string data, System.Action masters = null)
+        {
+            Game.Boot("Common", data);
+            // The engine reset cut off the requests of the last boot: cancel them and let the scheduler run anew.
+            Aries.Http.ConnectionOperationScheduler.CancelAll();
+            int limit = Aries.Http.ConnectionOperationScheduler.MaxConcurrent;
+            Aries.Http.ConnectionOperationScheduler.MaxConcurrent = limit + 1;
+            Aries.Http.ConnectionOperationScheduler.MaxConcurrent = limit;
+            GameObject net = new GameObject("NetHelper");
+            net.SetActive(false);
+            AG.Net.NetHelper helper = net.AddComponent<AG.Net.NetHelper>();
+            helper.netConfigUrlArr = new[] { Game.Server.BaseUrl.TrimEnd('/') + "/netconfig.json" };
+            net.SetActive(true);
+            Object.DontDestroyOnLoad(net);
+            Assert.True(Game.RunUntil(() => helper.LoadedNetConfig));
+            AppConfig.InitLoginAppConfig();
+            masters?.Invoke();
+            UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+            StandInPlayer.RunFrames(5);
+        }
+
+        static void Master<T>(T record) where T : global::RenvaNix.Core.Local.RecordBase, new()
+        {
+            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<T>(record);
+        }
+
+        static string[] Texts()
+        {
+            return Object.FindObjectsOfType<Text>().Select(t => t.text).ToArray();
+        }
+
+        [Fact]
+        public void FriendTopFollowButtonOpensTheFollowListWithTheServersFriends()
+        {
+            // The friend's character, as the master data download leaves it.
+            Open("FriendTop", "social", () => Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" }));
+
+            Game.Find<FriendTopController>().OnFollowListButtonClicked();
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("Rin")), StandInPlayer.DumpTree());
+            Assert.NotNull(Game.Find<FriendListController>());
+            Assert.Contains("追蹤名單", Texts());
+            Assert.Matches("\"relationShip\":\\[\"FOLLOW\",\"FRIEND\"\\]", Game.Request("api/relationship/get_relationship_data").Body);
+        }
+    
+        [Fact]
+        public void BbsThreadListOpensOnTheRecruitmentTabWithTheServersThreads()
+        {
+            Open("BbsThreadList", "social");
+
+            var list = Game.Find<Alice.View.Bbs.ThreadList.BbsThreadListMainViewFacade>();
+            Assert.True(Game.RunUntil(() => Texts().Contains("1 / 1")));
+            Assert.Contains("佈告欄・募集", Texts());
+            Assert.Equal(1, list.GetNumberOfCells(null));
+            Assert.Contains("\"category\":3", Game.Request("api/bbs/thread_list").Body);
+        }
+
+        [Fact]
+        public void BbsNewThreadPostsOnlyWithTitleAndTextThenOpensItsReplies()
+        {
+            Open("BbsNewThread", "social");
+            var controller = Game.Find<Alice.Controller.Common.BbsNewThreadController>();
+            // The word filter on, with its list, as the login leaves it.
+            QuaviNex.KeywordFilter.Service.checkFilterWords = true;
+            bool filterLoaded = false;
+            controller.StartCoroutine(Aries.GameLib.KeywordFilter.Load(() => filterLoaded = true));
+            Assert.True(Game.RunUntil(() => filterLoaded));
+            var view = Game.Find<Alice.View.Bbs.NewThread.BbsNewThreadMainViewFacade>();
+            view.transform.Find("threadTitleInputField").GetComponent<InputField>().text = "Raid tonight";
+
+            controller.OnNewThread();
+            StandInPlayer.RunFrames(10);
+            Assert.Null(Game.Request("api/bbs/new_thread"));
+
+            view.transform.Find("threadDescriptionInputField").GetComponent<InputField>().text = "Join us";
+            controller.OnNewThread();
+
+            Assert.True(Game.RunUntil(() => Game.Request("api/bbs/reply_list") != null));
+            Assert.Contains("\"title\":\"Raid tonight\",\"description\":\"Join us\"", Game.Request("api/bbs/new_thread").Body);
+            Assert.Contains("\"bbsThreadDataId\":77", Game.Request("api/bbs/reply_list").Body);
+            Assert.NotNull(Game.Find<Alice.Controller.Bbs.BbsReplyListController>());
+        }
+
+        [Fact]
+        public void TestPopupSceneButtonShowsItsQuestionPopup()
+        {
+            Open("TestPopup", "social");
+
+            Game.Find<TestPopupController>().popupButton.OnPointerClick(null);
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("OHhhh!!!!Yeahhhhhhh!!!!\nHeyyyyy!!!!")), StandInPlayer.DumpTree());
+        }
+
+        [Fact]
+        public void TestQuestApiSceneShowsTheFirstErrorOfAFailedCall()
+        {
+            Open("TestQuestApi", "social");
+            var controller = Game.Find<TestQuestApiController>();
+            var result = Game.Find<TestApiMainView>().transform.Find("resultText").GetComponent<Text>();
+
+            controller.OnClickApi("FinalizeStageForUser");
+            Assert.True(Game.RunUntil(() => result.text == "@stage not in a stage"), result.text);
+        }
+
+        static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
+        {
+            return new Alice.Data.Mst.HelpMstRecord { helpMstId = id, categoryType = type, mainCategoryId = main, mainCategoryOrder = order, subCategoryOrder = order, title = title, isDeleted = deleted };
+        }
+
+        [Fact]
+        public void HelpListsLiveMainCategoriesInOrderAndOpensTheChosenOnesTopics()
+        {
+            Open("Help", "social", () =>
+            {
+                Master(Help(1, 1, 10, 2, "Battle"));
+                Master(Help(2, 1, 20, 1, "Basics"));
+                Master(Help(3, 1, 30, 0, "Old", deleted: true));
+                Master(Help(4, 2, 20, 2, "Stamina"));
+                Master(Help(5, 2, 20, 1, "Gold"));
+                Master(Help(6, 2, 10, 1, "Skills"));
+            });
+            var list = Game.Find<Alice.Controller.Help.HelpController>();
+            Assert.True(Game.RunUntil(() => list.GetComponentsInChildren<Alice.View.Help.HelpItem>().Length > 0));
+            Assert.Equal(new[] { "Basics", "Battle" }, ItemTitles());
+
+            list.OnHelpItemButtonClick(Alice.Model.Help.HelpMstModelRepository.Instance.GetMainCategory(20));
+
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.Controller.Help.HelpSubController>() != null && ItemTitles().Length > 0));
+            Assert.Equal(new[] { "Gold", "Stamina" }, ItemTitles());
+            Assert.Contains("Basics", Texts());
+        }
+
+        static string[] ItemTitles()
+        {
+            return Object.FindObjectsOfType<Alice.View.Help.HelpItem>().Select(i => i.transform.Find("helpItemTitle").GetComponent<Text>().text).ToArray();
+        }
+    }
+}
