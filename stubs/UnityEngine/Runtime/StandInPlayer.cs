@@ -31,8 +31,8 @@ namespace UnityEngine
 
         static Dictionary<string, List<string>> DefaultSceneObjects()
         {
-            // The Common scene, loaded beside each screen, holds the header, footer, back button and transition canvases and the sound manager.
-            return new Dictionary<string, List<string>> { { "Common", new List<string> { "HeaderCanvas", "FooterCanvas", "BackCanvas", "TransitionCanvas", "SoundManager" } } };
+            // The Common scene, loaded beside each screen, holds the header, footer, back button, transition, event mask and system canvases and the sound manager.
+            return new Dictionary<string, List<string>> { { "Common", new List<string> { "HeaderCanvas", "FooterCanvas", "BackCanvas", "TransitionCanvas", "EventMaskCanvas", "SystemCanvas", "SoundManager" } } };
         }
 
         static Dictionary<string, string> DefaultControllers()
