@@ -84,5 +84,62 @@ namespace Alice.Tests
             Assert.DoesNotContain("api/mst/check_mst_version", Game.Requests());
             Assert.False(SceneManager.GetSceneByName("Mypage").isLoaded);
         }
+
+        [Fact]
+        public void TheHostSelectorClearsTheCacheShowsTheUuidAndSavesTheChosenHost()
+        {
+            var login = BootLogin("login");
+            // The scene's root holds the host selector's controller beside the login's, disabled.
+            login.gameObject.AddComponent<LoginHostSelectorController>().enabled = false;
+            PlayerPrefs.SetString("debug_uuid", "player1");
+            Aries.Http.TelvonexUserInfo.UUID = "player1";
+
+            login.OnSelectHost();
+            Game.RunUntil(() => false, 5);
+
+            Assert.IsType<LoginHostSelectorController>(Alice.Controller.Common.BaseController.Instance);
+            Assert.False(PlayerPrefs.HasKey("debug_uuid"));
+            var main = Alice.View.Login.LoginHostSelectorMainView.Instance;
+            Assert.Equal("player1", main.GetUuid());
+
+            main.SetSelectedUrl("https://host.example/");
+            Game.Find<LoginHostSelectorController>().OnSaveHostSelect();
+            Assert.Equal(new[] { "https://host.example/" }, LoginHostSelectorController.netConfigUrlArr);
+            Assert.True(Game.RunUntil(() => Game.Find<LoginMenuController>() != login, 300));
+        }
+
+        [Fact]
+        public void ResettingTheHostForgetsTheSavedIdAndHostAndQuits()
+        {
+            var login = BootLogin("login");
+            login.gameObject.AddComponent<LoginHostSelectorController>().enabled = false;
+            login.OnSelectHost();
+            PlayerPrefs.SetString("debug_uuid", "player1");
+            PlayerPrefs.SetString("debug_domain", "https://host.example/");
+
+            Game.Find<LoginHostSelectorController>().OnResetHostSelect();
+
+            Assert.False(PlayerPrefs.HasKey("debug_uuid"));
+            Assert.False(PlayerPrefs.HasKey("debug_domain"));
+            Assert.True(StandInPlayer.QuitRequested);
+        }
+
+        [Fact]
+        public void CacheClearEmptiesTheSavedDataAndReturnsToTheTop()
+        {
+            var login = BootLogin("login");
+            PlayerPrefs.SetString("debug_uuid", "player1");
+            login.OnCacheClearButtonClick();
+            Game.RunUntil(() => false, 30);
+            var popup = Game.Find<Alice.View.Common.CacheClearPopupView>();
+            Assert.Contains(popup.GetComponentsInChildren<Text>(true), t => t.text.StartsWith("要刪除暫存檔嗎"));
+
+            login.OnCacheClearConfirmButtonClick(popup);
+
+            Assert.False(PlayerPrefs.HasKey("debug_uuid"));
+            Assert.Contains(popup.GetComponentsInChildren<Text>(true), t => t.text.StartsWith("已刪除暫存檔"));
+            login.OnReturnToTopButtonClick(popup);
+            Assert.True(Game.RunUntil(() => Game.Find<LoginMenuController>() != login, 300));
+        }
     }
 }
