@@ -141,5 +141,25 @@ namespace Alice.Tests
             login.OnReturnToTopButtonClick(popup);
             Assert.True(Game.RunUntil(() => Game.Find<LoginMenuController>() != login, 300));
         }
+
+        [Fact]
+        public void ALoginTheServerRefusesShowsTheErrorCodeAndStopsTheLoading()
+        {
+            var login = BootLogin("login-refused");
+            var animator = login.gameObject.AddComponent<Animator>();
+            animator.Play("CompanyLogoEnd");
+            login.OnEnterState(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+            Assert.True(Game.RunUntil(() => LoginMenuController.checkedMaintenance, 300));
+            login.transform.Find("accountInput").GetComponent<InputField>().text = "player1";
+
+            login.OnClickLoginBth();
+
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null, 600));
+            Game.RunUntil(() => false, 30);
+            var texts = Game.Find<Alice.View.Common.Popup.GeneralPopupView>().GetComponentsInChildren<Text>(true).Select(t => t.text);
+            Assert.Contains(texts, t => t.Contains("發生預期外錯誤") && t.Contains("(1234)"));
+            Assert.Contains("api/alice_login", Game.Requests());
+            Assert.DoesNotContain("api/user/get_user_data", Game.Requests());
+        }
     }
 }
