@@ -68,6 +68,18 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "TutorialCharacterSelection", 900));
         }
 
+        [Fact]
+        public void TutorialGachaLoadsTheUserAndTheTutorialGachaWhenTheNavigatorsTalkEnds()
+        {
+            var controller = BootAfterLogin<TutorialGachaController>("TutorialGacha", "tutorial-gacha");
+            Assert.Null(Game.Request("api/tutorial/get_tutorial_gacha"));
+
+            controller.OnNavigatorTalkFinished();
+
+            Assert.True(Game.RunUntil(() => Game.Request("api/tutorial/get_tutorial_gacha") != null, 300));
+            Assert.Contains("api/user/get_user_data", Game.Requests());
+        }
+
         /// <summary>The scene booted as the tutorial reaches it: after the login set up the API.</summary>
         static T BootAfterLogin<T>(string scene, string data) where T : UnityEngine.Object
         {
