@@ -136,5 +136,67 @@ namespace Alice.Tests
             var list = Game.Find<Alice.View.PresentBox.PresentHistoryListView>();
             Assert.True(Game.RunUntil(() => list.transform.Find("emptyMessageObject").gameObject.activeSelf));
         }
+            static void ItemMasters()
+        {
+            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<Alice.Data.Mst.ItemMstRecord>(new Alice.Data.Mst.ItemMstRecord { itemMstId = 1, name = "Potion", startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2100, 1, 1) });
+        }
+
+        [Fact]
+        public void MainMenuItemButtonMovesToTheItemList()
+        {
+            Open("MainMenu", "items", ItemMasters);
+            StandInPlayer.RunFrames(10);
+            // The menu's item button is a scene-asset transition button naming its scene; it calls this handler.
+            Game.Find<Alice.Controller.MainMenuController.MainMenuController>().OnTransitionSceneStart(AppDefine.SceneType.ItemList);
+            Assert.True(Game.RunUntil(() => SceneManager.GetSceneByName("ItemList").isLoaded && Game.Requests().Contains("api/item/get_item_data_list")));
+            Assert.False(SceneManager.GetSceneByName("MainMenu").isLoaded);
+        }
+
+        [Fact]
+        public void ItemListShowsTheHeldItemsAndUsesOne()
+        {
+            Open("ItemList", "items", ItemMasters);
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Item.ItemButtonView>() != null));
+            var button = Game.Find<Alice.View.Item.ItemButtonView>();
+            Assert.Equal("Potion", TextOf(button, "itemNameText"));
+
+            Game.Find<Alice.Controller.Item.ItemListController>().OnItemButtonUse(1, null);
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
+            Assert.Equal("Potion被使用了。", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
+            Assert.Contains("\"itemMstId\":1,\"num\":1", Game.Request("api/item/use_item_data").Body);
+        }
+
+        [Fact]
+        public void CrystalPurchaseCreatesAnOrderButTheUnpaidBillingNeverCompletesIt()
+        {
+            Open("AGShop", "crystals");
+            var products = Game.Find<AG.Controller.AGShopCrystalListView>().transform.Find("productListParent");
+            Assert.True(Game.RunUntil(() => products.childCount == 2));
+            Assert.Equal("60 crystals", TextOf(products.GetChild(0), "itemShopNameText"));
+
+            var shop = Game.Find<SELVARIA.Controller.AGShop>();
+            shop.OnClickProduct(new AG.Net.AGShopItemInfo { coinShopMstId = 5, name = "60 crystals", price = 30 });
+            StandInPlayer.RunFrames(5);
+            shop.OnPurchaseConfirmOkButton(null);
+            Assert.True(Game.RunUntil(() => Game.Requests().Contains("api/purchase/create_order_android")));
+            Assert.Contains("\"payload\":{\"coinShopMstId\":5}", Game.Request("api/purchase/create_order_android").Body);
+            StandInPlayer.RunFrames(300);
+            Assert.DoesNotContain("api/purchase/check_order", Game.Requests());
+            Assert.Null(Game.Find<Alice.View.Common.Popup.GeneralPopupView>());
+        }
+
+        [Fact]
+        public void CrystalProductWithItsLimitUsedUpOpensNoOrder()
+        {
+            Open("AGShop", "crystals");
+            var products = Game.Find<AG.Controller.AGShopCrystalListView>().transform.Find("productListParent");
+            Assert.True(Game.RunUntil(() => products.childCount == 2));
+            var shop = Game.Find<SELVARIA.Controller.AGShop>();
+            shop.OnClickProduct(new AG.Net.AGShopItemInfo { coinShopMstId = 6, name = "Once only", price = 10, limitValue = "0" });
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
+            Assert.Equal("限購商品可購數量已用完", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
+            StandInPlayer.RunFrames(60);
+            Assert.DoesNotContain("api/purchase/create_order_android", Game.Requests());
+        }
     }
 }
