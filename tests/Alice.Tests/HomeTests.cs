@@ -141,6 +141,60 @@ namespace Alice.Tests
             global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<Alice.Data.Mst.ItemMstRecord>(new Alice.Data.Mst.ItemMstRecord { itemMstId = 1, name = "Potion", startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2100, 1, 1) });
         }
 
+        static void ShopMasters()
+        {
+            ItemAndCardMasters();
+            var rdb = global::RenvaNix.Core.Local.Rdb.Instance;
+            rdb.LocalInsertData<Alice.Data.Mst.ItemShopMstRecord>(new Alice.Data.Mst.ItemShopMstRecord { itemShopMstId = 1, name = "Potion set", price = 100, paymentType = Alice.Model.Shop.ItemShopMstModel.PaymentType.Coin, startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2100, 1, 1) });
+            rdb.LocalInsertData<Alice.Data.Mst.ItemShopDetailMstRecord>(new Alice.Data.Mst.ItemShopDetailMstRecord { itemShopMstId = 1, objectType = 1, objectId = 1, quantity = 3 });
+        }
+
+        /// <summary>Opens the shop top, then the given page of it, as its buttons do.</summary>
+        static void OpenShopPage(string data, Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType page, string scene)
+        {
+            Open("ItemShopTop", data, ShopMasters);
+            Assert.True(Game.RunUntil(() => Game.Requests().Contains("api/card_info/get_card_data_by_user_id")));
+            StandInPlayer.RunFrames(10);
+            Game.Find<Alice.Controller.Shop.ItemShopTopController>().OnTransitionItemShop(page);
+            Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == scene && !SceneManager.GetSceneByName("ItemShopTop").isLoaded));
+            StandInPlayer.RunFrames(30);
+        }
+
+        /// <summary>Puts a popup in the scene's popup list, as the scene asset holds it (the stand-in scene's list is empty).</summary>
+        static T AddPagePopup<T>(Alice.Controller.Common.BaseController controller, string name) where T : Alice.View.Common.PopupView
+        {
+            var prefab = Resources.Load<GameObject>(name);
+            prefab.name = name;
+            var list = controller.GetComponentInChildren<Alice.View.Common.PopupList>();
+            var pages = (System.Collections.Generic.List<Alice.View.Common.PopupView>)typeof(Alice.View.Common.PopupList).GetField("pagePopupList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(list);
+            pages.Add(prefab.GetComponent<T>());
+            var map = (System.Collections.Generic.Dictionary<string, int>)typeof(Alice.Controller.Common.BaseController).GetField("popupMap", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(controller);
+            map[name] = pages.Count - 1;
+            return prefab.GetComponent<T>();
+        }
+
+        [Fact]
+        public void ShopMainBuysTheChosenCountWithCrystals()
+        {
+            OpenShopPage("shop-buy", Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType.ItemBuy, "ItemShopMain");
+            var main = Game.Find<Alice.Controller.Shop.ItemShopMainController>();
+            AddPagePopup<Alice.View.Shop.ItemShopMainBuyPopupView>(main, "ItemShopMainBuyPopup");
+            main.OnShowItemShopMainBuyPopup(null, 1, "");
+            var popup = Game.RunUntil(() => Game.Find<Alice.View.Shop.ItemShopMainBuyPopupView>() != null) ? Game.Find<Alice.View.Shop.ItemShopMainBuyPopupView>() : null;
+            Assert.Equal("250", TextOf(popup, "beforeBuyCrystalCountText"));
+            popup.PlusBuy();
+            popup.PlusBuy();
+            popup.PlusBuy();
+            // 250 crystals pay for two at 100.
+            Assert.Equal("2", TextOf(popup, "inputNumbertext"));
+            Assert.Equal("50", TextOf(popup, "afterBuyCrystalCountText"));
+
+            main.OnShowItemShopMainBuyConfirmationPopup(popup);
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
+            Assert.Equal("已購買Potion set。\n將道具送至禮物箱了。", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
+            Assert.Contains("\"payload\":{\"itemShopMstId\":1,\"num\":2}", Game.Request("api/shop/buy_item").Body);
+        }
+
         [Fact]
         public void MainMenuItemButtonMovesToTheItemList()
         {
