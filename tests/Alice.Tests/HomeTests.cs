@@ -196,6 +196,31 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void ExpansionShowsTheLimitsAndBuysTenMoreWeaponSlots()
+        {
+            OpenShopPage("expansion", Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType.ExtensionBuy, "ItemShopExpand");
+            var weapon = Game.Find<Alice.View.Shop.ItemShopExtensionView>().WeaponExtensionParts;
+            Assert.EndsWith("/100", TextOf(weapon, "currentExtensionText"));
+            Assert.Equal("50", TextOf(weapon, "priceText"));
+
+            bool done = false;
+            Game.Find<Alice.Controller.Shop.ItemShopExpandController>().OnItemShopTopExtentionButtonClick(Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType.WeaponExtension, () => done = true);
+            Assert.True(Game.RunUntil(() => done));
+            Assert.Contains("\"payload\":{\"type\":1}", Game.Request("api/shop/expand_max_card_num").Body);
+            Assert.EndsWith("/110", TextOf(weapon, "currentExtensionText"));
+        }
+
+        [Fact]
+        public void ExpansionAtTheCapOffersNoPurchase()
+        {
+            OpenShopPage("expansion", Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType.ExtensionBuy, "ItemShopExpand");
+            Game.Find<Alice.Controller.Shop.ItemShopExpandController>().OnShowItemShopTopExtentionPopup(Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType.OtherExtension);
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
+            Assert.Equal("無法再繼續擴張。", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
+            Assert.Null(Game.Find<Alice.View.Shop.ItemShopTopExtensionPopupView>());
+        }
+
+        [Fact]
         public void MainMenuItemButtonMovesToTheItemList()
         {
             Open("MainMenu", "items", ItemMasters);
