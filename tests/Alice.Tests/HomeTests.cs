@@ -221,6 +221,25 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void CrystalHistoryShowsTheBalanceButNoPurchaseLog()
+        {
+            Open("ItemShopCrystalHistory", "crystal-history", () =>
+            {
+                // The login leaves the user's data stored.
+                bool read = false;
+                Alice.Net.Http.User.UserApi.GetUserData(res => read = true);
+                Assert.True(Game.RunUntil(() => read));
+            });
+            var view = Game.Find<Alice.View.Shop.ItemShopCrystalHistoryListView>();
+            Assert.True(Game.RunUntil(() => TextOf(view, "coinBalanceText") != ""));
+            Assert.Equal("1,250", TextOf(view, "coinBalanceText"));
+            Assert.Equal("30", TextOf(view, "freeCoinBalanceText"));
+            // The payment library of this build keeps no transaction history: the log query fails and no row is listed.
+            StandInPlayer.RunFrames(30);
+            Assert.Equal(0, view.GetNumberOfCells(null));
+        }
+
+        [Fact]
         public void MainMenuItemButtonMovesToTheItemList()
         {
             Open("MainMenu", "items", ItemMasters);
