@@ -11,7 +11,7 @@ namespace Alice.Tests
     public class HomeTests
     {
         /// <summary>What the login leaves behind (API setup, stored config), then the scene loaded as a transition does.</summary>
-        static void Open(string scene, string data, Action masters = null)
+        static void Open(string scene, string data, Action masters = null, Action sceneAsset = null)
         {
             Game.Boot("Common", data);
             // The engine reset cut off the requests of the last boot and the scheduler's loop: cancel them and
@@ -40,6 +40,8 @@ namespace Alice.Tests
             masters?.Invoke();
             SceneManager.LoadScene(scene);
             StandInPlayer.Frame();
+            // The scene is loaded at the end of the frame; its Start runs in the next one.
+            sceneAsset?.Invoke();
         }
 
         static void ItemAndCardMasters()
@@ -237,6 +239,49 @@ namespace Alice.Tests
             // The payment library of this build keeps no transaction history: the log query fails and no row is listed.
             StandInPlayer.RunFrames(30);
             Assert.Equal(0, view.GetNumberOfCells(null));
+        }
+
+        static void MissionMasters()
+        {
+            ItemAndCardMasters();
+            var rdb = global::RenvaNix.Core.Local.Rdb.Instance;
+            rdb.LocalInsertData<Alice.Data.Mst.MissionMstRecord>(new Alice.Data.Mst.MissionMstRecord { missionMstId = 101, missionUniqueId = 10, missionType = 1, title = "Clear 3 quests", conditionsCount = 3, objectType = 1, objectId = 1, num = 1, activeView = 1, startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2100, 1, 1) });
+            rdb.LocalInsertData<Alice.Data.Mst.MissionTitleMstRecord>(new Alice.Data.Mst.MissionTitleMstRecord { missionTitleMstId = 1, title = "Event", startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2100, 1, 1) });
+        }
+
+        /// <summary>What the MissionTop scene asset holds beyond its serialized placeholders: a tab and a scroll view per tab, and the navigator talk part.</summary>
+        static void MissionSceneAsset()
+        {
+            var controller = Game.Find<Alice.Controller.Common.MissionTopController>();
+            controller.gameObject.AddComponent<Alice.Controller.Common.NavigatorTalkControllerExtension>();
+            var manager = Game.Find<Alice.View.Mission.MissionScrollViewManager>();
+            Alice.View.Mission.MissionScrollView Tab<T>() where T : Alice.View.Mission.MissionScrollView
+            {
+                var view = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(typeof(T).Name)).GetComponent<T>();
+                view.transform.SetParent(manager.transform, false);
+                return view;
+            }
+            var tabs = new[] { Tab<Alice.View.Mission.MissionScrollView>(), Tab<Alice.View.Mission.DailyMissionScrollView>(), Tab<Alice.View.Mission.EventMissionScrollView>() };
+            const System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            typeof(Alice.View.Mission.MissionScrollViewManager).GetField("missionScrollViews", field).SetValue(manager, tabs);
+            var tabViews = new Alice.View.Mission.MissionTabView[3];
+            for (int i = 0; i < 3; i++)
+            {
+                tabViews[i] = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("MissionTabView")).GetComponent<Alice.View.Mission.MissionTabView>();
+                typeof(Alice.View.Mission.MissionTabView).GetField("missionTabType", field).SetValue(tabViews[i], (Alice.View.Mission.MissionTabManagerView.MissionTabType)i);
+            }
+            typeof(Alice.View.Mission.MissionTabManagerView).GetField("missionTabViews", field).SetValue(Game.Find<Alice.View.Mission.MissionTabManagerView>(), tabViews);
+        }
+
+        [Fact]
+        public void MissionsListTheMissionAndReceiveItsReward()
+        {
+            Open("MissionTop", "missions", MissionMasters, MissionSceneAsset);
+            Assert.True(Game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Alice.View.Mission.MissionItemView>(true).Any(v => TextOf(v, "missionTitleValueText") == "Clear 3 quests")));
+
+            Game.Find<Alice.Controller.Common.MissionTopController>().OnMissionGetOneRewardClick(101);
+            Assert.True(Game.RunUntil(() => Game.Requests().Count(r => r == "api/mission/get_mission_data") == 2));
+            Assert.Contains("\"payload\":{\"distributeMstId\":[101]}", Game.Request("api/mission/get_mission_reward").Body);
         }
 
         [Fact]
