@@ -285,6 +285,35 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void MyPageShowsTheLoginBonusThenTheAnnouncement()
+        {
+            Alice.View.MyPage.NormalLoginBonusPopup prefab = null;
+            Open("Mypage", "login-bonus", () =>
+            {
+                var rdb = global::RenvaNix.Core.Local.Rdb.Instance;
+                rdb.LocalInsertData<Alice.Data.Mst.LoginBonusMstRecord>(new Alice.Data.Mst.LoginBonusMstRecord { loginBonusMstId = 1, title = "Daily bonus", displayType = 1 });
+                rdb.LocalInsertData<Alice.Data.Mst.LoginBonusRewardMstRecord>(new Alice.Data.Mst.LoginBonusRewardMstRecord { loginBonusRewardMstId = 1, loginBonusMstId = 1, dayCount = 2, objectType1 = 5, num1 = 1000 });
+            }, () =>
+            {
+                // The scene asset holds the bonus popup, and its popups sit in a canvas.
+                var page = Game.Find<Alice.Controller.MyPage.MyPageController>();
+                prefab = AddPagePopup<Alice.View.MyPage.NormalLoginBonusPopup>(page, "NormalLoginBonusPopup");
+                page.GetComponentInChildren<Alice.View.Common.PopupList>().gameObject.AddComponent<Canvas>();
+            });
+            Alice.View.MyPage.NormalLoginBonusPopup popup = null;
+            Assert.True(Game.RunUntil(() => (popup = UnityEngine.Object.FindObjectsOfType<Alice.View.MyPage.NormalLoginBonusPopup>().FirstOrDefault(p => p != prefab)) != null));
+            Assert.Equal("Daily bonus", TextOf(popup, "normalNameText"));
+            Assert.Equal("1,000金幣", TextOf(popup, "normalTodayBonusText"));
+            Assert.Equal("累計登入第　5日", TextOf(popup, "normalTotalCountText"));
+            Assert.Null(Game.Find<Alice.View.WebView.WebViewPopupParts>());
+
+            // Closing the bonus lets the start-up go on to the announcement page.
+            Game.Find<Alice.Controller.MyPage.MyPageController>().OnHideLoginBonusPopup(popup);
+            Assert.True(Game.RunUntil(() => Game.Find<Aries.AriesUniWebView.UniWebViewEx>() != null));
+            Assert.EndsWith("/web/announce", Game.Find<Aries.AriesUniWebView.UniWebViewEx>().url);
+        }
+
+        [Fact]
         public void MainMenuItemButtonMovesToTheItemList()
         {
             Open("MainMenu", "items", ItemMasters);
