@@ -314,6 +314,28 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void MainMenuCrystalButtonAsksForTheCurrencyBeforeOpeningTheCrystalShop()
+        {
+            SELVARIA.Controller.AGSelectCurrencyPopupView prefab = null;
+            Open("MainMenu", "crystals", null, () => prefab = AddPagePopup<SELVARIA.Controller.AGSelectCurrencyPopupView>(Game.Find<Alice.Controller.MainMenuController.MainMenuController>(), "AGSelectCurrencyPopup"));
+            StandInPlayer.RunFrames(10);
+            var menu = Game.Find<Alice.Controller.MainMenuController.MainMenuController>();
+            // The menu's crystal button: a scene-asset transition button naming the crystal scene.
+            var button = new GameObject("crystalButton").AddComponent<Alice.View.Common.TransitionSceneButton>();
+            button.SetSceneName("ItemShopCrystal");
+
+            PlayerPrefs.DeleteKey("currencyType");
+            button.Execute(menu);
+            Assert.True(Game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<SELVARIA.Controller.AGSelectCurrencyPopupView>().Any(p => p != prefab)));
+            StandInPlayer.RunFrames(30);
+            Assert.False(SceneManager.GetSceneByName("AGShop").isLoaded);
+
+            PlayerPrefs.SetInt("currencyType", 1);
+            button.Execute(menu);
+            Assert.True(Game.RunUntil(() => SceneManager.GetSceneByName("AGShop").isLoaded && Game.Requests().Contains("api/purchase/product_list")));
+        }
+
+        [Fact]
         public void MainMenuItemButtonMovesToTheItemList()
         {
             Open("MainMenu", "items", ItemMasters);
