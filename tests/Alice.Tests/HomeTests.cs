@@ -109,13 +109,7 @@ namespace Alice.Tests
         [Fact]
         public void ItemShopTopItemButtonMovesToTheShopMain()
         {
-            Open("ItemShopTop", "shop", () =>
-            {
-                ItemAndCardMasters();
-                var rdb = global::RenvaNix.Core.Local.Rdb.Instance;
-                rdb.LocalInsertData<Alice.Data.Mst.ItemShopMstRecord>(new Alice.Data.Mst.ItemShopMstRecord { itemShopMstId = 1, name = "Potion set", price = 100, paymentType = Alice.Model.Shop.ItemShopMstModel.PaymentType.Coin, startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2100, 1, 1) });
-                rdb.LocalInsertData<Alice.Data.Mst.ItemShopDetailMstRecord>(new Alice.Data.Mst.ItemShopDetailMstRecord { itemShopMstId = 1, objectType = 1, objectId = 1, quantity = 3 });
-            });
+            Open("ItemShopTop", "shop", ShopMasters);
             Assert.True(Game.RunUntil(() => Game.Requests().Contains("api/card_info/get_card_data_by_user_id")));
             StandInPlayer.RunFrames(10);
             Game.Find<Alice.Controller.Shop.ItemShopTopController>().OnTransitionItemShop(Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType.ItemBuy);
@@ -182,7 +176,8 @@ namespace Alice.Tests
             var main = Game.Find<Alice.Controller.Shop.ItemShopMainController>();
             AddPagePopup<Alice.View.Shop.ItemShopMainBuyPopupView>(main, "ItemShopMainBuyPopup");
             main.OnShowItemShopMainBuyPopup(null, 1, "");
-            var popup = Game.RunUntil(() => Game.Find<Alice.View.Shop.ItemShopMainBuyPopupView>() != null) ? Game.Find<Alice.View.Shop.ItemShopMainBuyPopupView>() : null;
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Shop.ItemShopMainBuyPopupView>() != null));
+            var popup = Game.Find<Alice.View.Shop.ItemShopMainBuyPopupView>();
             Assert.Equal("250", TextOf(popup, "beforeBuyCrystalCountText"));
             popup.PlusBuy();
             popup.PlusBuy();
