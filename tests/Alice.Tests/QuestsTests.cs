@@ -1,6 +1,8 @@
 using System.Linq;
 using Alice.Controller.QuestOutBattle;
 using Alice.View.QuestOutBattle;
+using Alice.Model.QuestOutBattle;
+using UnityEngine.UI;
 using AG.Net;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -14,7 +16,7 @@ namespace Alice.Tests
         /// Starts as the player does: the Login scene reads the server lines (netconfig.json), then the
         /// quest scene is loaded on them.
         /// </summary>
-        static void BootQuestScene(string scene, string data)
+        static void BootQuestScene(string scene, string data, System.Action masters = null)
         {
             // The game makes its process-long root (AGRoot, holding NetHelper) once per process; an engine
             // reset by an earlier test's boot has destroyed it, so let Login make it again.
@@ -22,12 +24,23 @@ namespace Alice.Tests
                 typeof(AG.AGUtil).GetField("_isInitAGRoot", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
             Game.Boot("Login", data);
             Assert.True(Game.RunUntil(() => NetHelper.Instance != null && NetHelper.Instance.LoadedNetConfig));
+            masters?.Invoke();
             Game.Boot(scene, data);
         }
 
         static GameObject Child(Component root, string name)
         {
             return root.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
+        }
+
+        static void Master<T>(T record) where T : global::RenvaNix.Core.Local.RecordBase, new()
+        {
+            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<T>(record);
+        }
+
+        static string[] Texts()
+        {
+            return Object.FindObjectsOfType<Text>().Select(t => t.text).ToArray();
         }
 
         [Fact]
@@ -43,6 +56,37 @@ namespace Alice.Tests
 
             menu.OnSelectMenuButton(QuestSelectMenuButton.Type.Story);
             Assert.True(Game.RunUntil(() => SceneManager.GetSceneByName("QuestAreaMenu").isLoaded && Game.Find<QuestAreaMenuController>() != null));
+        }
+    
+        [Fact]
+        public void LibraryListsTheServersMapsAndAMapOpensItsAreaMenuInItsGroup()
+        {
+            BootQuestScene("QuestLibraryMenu", "quest-library", () =>
+                Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 2, mapGroup = (int)QuestMapGroupType.Hatred, mapGroupLv = 1, name = "Hatred map" }));
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("Hatred map")), StandInPlayer.DumpTree());
+            Assert.Contains("api/quest/get_alice_map_list", Game.Requests());
+
+            Game.Find<QuestLibraryMenuController>().OnClickSelectMapButton(2);
+            Assert.True(Game.RunUntil(() => Game.Find<QuestAreaMenuController>() != null));
+            Assert.Equal(QuestMapGroupType.Hatred, Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.Get().QuestMapGroupType);
+        }
+
+        [Fact]
+        public void FriendSelectTakesAtMostFourFriendsAndKeepsThemForTheQuest()
+        {
+            BootQuestScene("QuestFriendSelect", "quest-friend-select", () =>
+                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" }));
+            Assert.True(Game.RunUntil(() => Texts().Contains("0/4") && Texts().Contains("Eve")), StandInPlayer.DumpTree());
+
+            // The rows of the list, strongest first (the prefab the list clones holds no friend).
+            foreach (var parts in Object.FindObjectsOfType<QuestJoinFriendParts>().Where(p => p.QuestFriendModel != null).OrderByDescending(p => p.QuestFriendModel.QuestFriendDataModel.TotalPower).ToList())
+                parts.GetComponentInChildren<QuestSelectJoinFriendButton>().OnPointerClick(null);
+            Assert.Contains("4/4", Texts());
+
+            Game.Find<QuestFriendSelectController>().OnClickDecideJoinFriendButton();
+            var joined = Aries.Common.AriesSingleton<UserQuestDataModelRepository>.Instance.GetOwnData();
+            Assert.Equal(new[] { 11, 12, 13, 14 }, new[] { joined.JoinFriend1, joined.JoinFriend2, joined.JoinFriend3, joined.JoinFriend4 });
         }
     }
 }
