@@ -88,5 +88,47 @@ namespace Alice.Tests
             var joined = Aries.Common.AriesSingleton<UserQuestDataModelRepository>.Instance.GetOwnData();
             Assert.Equal(new[] { 11, 12, 13, 14 }, new[] { joined.JoinFriend1, joined.JoinFriend2, joined.JoinFriend3, joined.JoinFriend4 });
         }
+    
+        [Fact]
+        public void EventTopListsTheOpenEventAreasAndOneOpensItsStages()
+        {
+            BootQuestScene("QuestEventTop", "quest-events", () =>
+            {
+                Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 3, mapType = (int)QuestMapType.Event, name = "Festival" });
+                Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 31, questMapMstId = 3, name = "Festival grounds" });
+                Master(new Alice.Data.Mst.QuestScheduleMstRecord { questScheduleMstId = 1, questAreaMstId = 31 });
+            });
+            Assert.True(Game.RunUntil(() => Texts().Contains("Festival grounds")), StandInPlayer.DumpTree());
+
+            Object.FindObjectsOfType<QuestEventSelectButton>().Single(b => b.GetComponentsInChildren<Text>().Any(t => t.text == "Festival grounds")).OnPointerClick(null);
+            Assert.True(Game.RunUntil(() => Game.Find<QuestStageMenuController>() != null));
+            var stored = Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.Get();
+            Assert.Equal(QuestMapType.Event, stored.QuestMapType);
+            Assert.Equal(31, stored.QuestAreaMstId);
+        }
+
+        [Fact]
+        public void StageMenuShowsTheAreaAndOnlyAnOpenStageGoesToTheStandBy()
+        {
+            BootQuestScene("QuestStageMenu", "quest-stages", () =>
+            {
+                Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 2, mapType = (int)QuestMapType.Normal, name = "Forest" });
+                Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
+                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
+                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 212, questAreaMstId = 21, name = "Bears" });
+                Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.SetQuestAreaMstId(21);
+            });
+            var stages = Game.Find<QuestStageMenuController>();
+            Assert.True(Game.RunUntil(() => Texts().Contains("Forest edge")), StandInPlayer.DumpTree());
+            Assert.Matches("\"questAreaMstId\":21", Game.Request("api/quest/get_alice_stage_list").Body);
+
+            stages.OnClickSelectStageButton(212, QuestStageStatueType.Disable);
+            StandInPlayer.RunFrames(30);
+            Assert.Null(Game.Find<QuestUnitStandByController>());
+
+            stages.OnClickSelectStageButton(211, QuestStageStatueType.New);
+            Assert.True(Game.RunUntil(() => Game.Find<QuestUnitStandByController>() != null));
+            Assert.Equal(211, Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.Get().QuestStageMstId);
+        }
     }
 }
