@@ -130,5 +130,32 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => Game.Find<QuestUnitStandByController>() != null));
             Assert.Equal(211, Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.Get().QuestStageMstId);
         }
+    
+        [Fact]
+        public void AreaMenuAsksForTheStoredMapsAreasAndOnlyAnOpenAreaOpensItsStages()
+        {
+            BootQuestScene("QuestAreaMenu", "quest-areas", () =>
+            {
+                Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 1, mapType = (int)QuestMapType.Normal, mapGroup = (int)QuestMapGroupType.Impulse, mapGroupLv = (int)QuestLevelType.Normal, name = "Impulse" });
+                Master(new Alice.Data.Mst.AliceQuestAreaGroupMstRecord { questAreaGroupMstId = 1, questMapMstId = 1, characterOrderNo = 1, questAreaNo = 1, questAreaMstId = 11 });
+                Master(new Alice.Data.Mst.AliceQuestAreaGroupMstRecord { questAreaGroupMstId = 2, questMapMstId = 1, characterOrderNo = 1, questAreaNo = 2, questAreaMstId = 12 });
+                var stored = Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance;
+                stored.SetQuestMapType(QuestMapType.Normal);
+                stored.SetQuestMapGroupType(QuestMapGroupType.Impulse);
+                stored.SetQuestLevelType(QuestLevelType.Normal);
+            });
+            var areas = Game.Find<QuestAreaMenuController>();
+            Assert.True(Game.RunUntil(() => Game.Requests().Contains("api/quest/get_alice_area_map")));
+            StandInPlayer.RunFrames(30);
+            Assert.Matches("\"questMapMstId\":1", Game.Request("api/quest/get_alice_area_map").Body);
+
+            areas.OnClickSelectAreaButton(12, 1, QuestAreaStatus.Disable);
+            StandInPlayer.RunFrames(30);
+            Assert.Null(Game.Find<QuestStageMenuController>());
+
+            areas.OnClickSelectAreaButton(11, 1, QuestAreaStatus.New);
+            Assert.True(Game.RunUntil(() => Game.Find<QuestStageMenuController>() != null));
+            Assert.Equal(11, Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.Get().QuestAreaMstId);
+        }
     }
 }
