@@ -157,5 +157,47 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => Game.Find<QuestStageMenuController>() != null));
             Assert.Equal(11, Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.Get().QuestAreaMstId);
         }
+    
+        [Fact]
+        public void PoemSpellsTheStoryLetterByLetterAndThenOpensTheQuestResult()
+        {
+            BootQuestScene("Poem", "quest-poem", () =>
+                Master(new Alice.Data.Mst.AliceQuestStoryMstRecord { questStoryMstId = 1, storyIndex = 4, storyNo = 1, storyText = "Rain" }));
+            var poem = Game.Find<Alice.Controller.Poem.PoemController>();
+            poem.Initialize(new Alice.Controller.Poem.PoemController.InitialPostData(4, 77, 5));
+            // The scene's letter prefab holds a Text.
+            Child(poem, "poemTextPrefab").AddComponent<Text>();
+
+            Assert.True(Game.RunUntil(() => new[] { "R", "a", "i", "n" }.All(Texts().Contains)), StandInPlayer.DumpTree());
+
+            poem.OnSkipSceneButtonClicked();
+            Assert.True(Game.RunUntil(() => Game.Find<QuestResultController>() != null));
+            Assert.Equal(77, Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.Get().LastResultQuestDataId);
+        }
+
+        [Fact]
+        public void ScenarioPlaysEachPartOfTheStoryInTurnThenOpensTheQuestResult()
+        {
+            string part = "{\"background\":{\"color\":{\"r\":0,\"g\":0,\"b\":0},\"position\":[]},\"monologue\":{\"paragraphs\":[{\"lines\":[{\"line\":\"LINE\",\"words\":[{\"word\":\"LINE\"}]}]}]}}";
+            BootQuestScene("QuestMenu", "quest-scenario", () =>
+            {
+                Master(new Alice.Data.Mst.AliceQuestStoryMstRecord { questStoryMstId = 1, storyIndex = 6, storyNo = 1, storyText = part.Replace("LINE", "Night came.") });
+                Master(new Alice.Data.Mst.AliceQuestStoryMstRecord { questStoryMstId = 2, storyIndex = 6, storyNo = 2, storyText = part.Replace("LINE", "Day broke.") });
+            });
+            // The quest's story opens from a screen, with the Common scene already there.
+            StandInPlayer.RunFrames(10);
+            Alice.Controller.Common.BaseController.Instance.OnTransitionSceneStart<ScenarioController>("Scenario", new ScenarioController.InitialPostData(6, 78, 5));
+            Assert.True(Game.RunUntil(() => Game.Find<ScenarioController>() != null));
+            var scenario = Game.Find<ScenarioController>();
+            StandInPlayer.RunFrames(60);
+
+            scenario.OnNextScene();
+            StandInPlayer.RunFrames(60);
+            Assert.Null(Game.Find<QuestResultController>());
+
+            scenario.OnNextScene();
+            Assert.True(Game.RunUntil(() => Game.Find<QuestResultController>() != null));
+            Assert.Equal(78, Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.Get().LastResultQuestDataId);
+        }
     }
 }
