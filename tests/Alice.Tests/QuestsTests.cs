@@ -199,5 +199,26 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => Game.Find<QuestResultController>() != null));
             Assert.Equal(78, Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.Get().LastResultQuestDataId);
         }
+    
+        [Fact]
+        public void ResultShowsTheQuestsStageAndTheExperienceLeftToTheNextRank()
+        {
+            BootQuestScene("QuestResult", "quest-result", () =>
+            {
+                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
+                Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
+                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
+                Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 301, name = "Sword" });
+                Master(new Alice.Data.Mst.UserLevelupMstRecord { level = 12, levelupExp = 1000 });
+                // The login leaves the user's mini tutorials behind.
+                Master(new Alice.Data.Tutorial.UserMiniTutorialDataRecord());
+            });
+            Game.Find<QuestResultController>().Initialize(new QuestResultController.InitialData(77));
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("Forest edge Wolves"), 1200), StandInPlayer.DumpTree());
+            // The rank's next step: 1000 to level up, 750 reached.
+            Assert.Contains("250", Texts());
+            Assert.Matches("\"questDataId\":77", Game.Request("api/quest/get_result").Body);
+        }
     }
 }
