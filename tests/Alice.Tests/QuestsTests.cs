@@ -220,5 +220,25 @@ namespace Alice.Tests
             Assert.Contains("250", Texts());
             Assert.Matches("\"questDataId\":77", Game.Request("api/quest/get_result").Body);
         }
+    
+        [Fact]
+        public void UnitTopAsksForEachJoinTabAndJoinsTheChosenQuestOnItsStandBy()
+        {
+            BootQuestScene("QuestUnitTop", "quest-unit-top", () =>
+            {
+                Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 2, name = "Forest" });
+                Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
+                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
+            });
+            var top = Game.Find<QuestUnitTopController>();
+            Assert.True(Game.RunUntil(() => Game.Requests().Count(r => r == "api/quest/get_unit_quest_list") == 3));
+            StandInPlayer.RunFrames(30);
+
+            top.OnClickJoinStageSelectButton(91);
+            Assert.True(Game.RunUntil(() => Game.Find<QuestUnitStandByController>() != null), StandInPlayer.DumpTree());
+            var stored = Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.Get();
+            Assert.Equal(211, stored.QuestStageMstId);
+            Assert.Equal(21, stored.QuestAreaMstId);
+        }
     }
 }
