@@ -69,7 +69,15 @@ namespace EnhancedUI.EnhancedScroller
         public IEnhancedScrollerDelegate Delegate
         {
             get { return _delegate; }
-            set { _delegate = value; }
+            set { _delegate = value; _reloadData = true; }
+        }
+
+        // Setting the delegate reloads the list at the next update, unless the caller reloads it first.
+        bool _reloadData;
+
+        void Update()
+        {
+            if (_reloadData) ReloadData();
         }
 
         public ScrollRect ScrollRect
@@ -163,6 +171,7 @@ namespace EnhancedUI.EnhancedScroller
         /// <summary>Rebuilds the list from the delegate; scrollPositionFactor 0..1 places the view within the new content.</summary>
         public void ReloadData(float scrollPositionFactor = 0f)
         {
+            _reloadData = false;
             SetUp();
             foreach (var cellView in _activeCellViews.ToArray()) RecycleCell(cellView);
             _activeCellViews.Clear();
