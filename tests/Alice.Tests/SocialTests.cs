@@ -10,7 +10,7 @@ namespace Alice.Tests
     public class SocialTests
     {
         /// <summary>What the login leaves behind (the network helper on the server's net config, the API set up), then the scene loaded as a transition does.</summary>
-        static void Open(string scene, string data, System.Action masters = null)
+        static void Open(string scene, string data, System.Action masters = null, System.Action loaded = null)
         {
             Game.Boot("Common", data);
             // The engine reset cut off the requests of the last boot: cancel them and let the scheduler run anew.
@@ -28,7 +28,10 @@ namespace Alice.Tests
             AppConfig.InitLoginAppConfig();
             masters?.Invoke();
             UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
-            StandInPlayer.RunFrames(5);
+            StandInPlayer.RunFrames(1);
+            // The scene is there, not yet started: what its assets would have set.
+            loaded?.Invoke();
+            StandInPlayer.RunFrames(4);
         }
 
         static void Master<T>(T record) where T : global::RenvaNix.Core.Local.RecordBase, new()
@@ -112,6 +115,40 @@ namespace Alice.Tests
 
             controller.OnClickApi("FinalizeStageForUser");
             Assert.True(Game.RunUntil(() => result.text == "@stage not in a stage"), result.text);
+        }
+
+        [Fact]
+        public void ChatFixedMessagesShowTheServersPhrasesAndSaveAnEditButRefuseAnEmptyOne()
+        {
+            var fields = new System.Collections.Generic.List<InputField>();
+            Open("ChatFixedMessage", "chat-fixed", loaded: () =>
+            {
+                // The scene's two phrase fields.
+                var view = Game.Find<Alice.View.Option.ChatFixedMessageView>();
+                for (int i = 0; i < 2; i++) fields.Add(new GameObject("field" + i).AddComponent<InputField>());
+                fields.ForEach(f => f.transform.SetParent(view.transform));
+                typeof(Alice.View.Option.ChatFixedMessageView).GetField("fixedMessageInputFieldList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(view, fields);
+            });
+            var view = Game.Find<Alice.View.Option.ChatFixedMessageView>();
+            Assert.True(Game.RunUntil(() => fields[1].text == "Thanks"));
+            // The word filter on and loaded, as the login leaves it.
+            QuaviNex.KeywordFilter.Service.checkFilterWords = true;
+            bool filterLoaded = false;
+            view.StartCoroutine(Aries.GameLib.KeywordFilter.Load(() => filterLoaded = true));
+            Assert.True(Game.RunUntil(() => filterLoaded));
+            Assert.Equal("Hello", fields[0].text);
+
+            fields[0].text = "   ";
+            view.SetFixedMessage(fields[0]);
+            Assert.True(Game.RunUntil(() => Texts().Contains("請輸入文章。")), StandInPlayer.DumpTree());
+            Assert.Equal("Hello", fields[0].text);
+            Assert.Null(Game.Request("api/chat/set_fixed_message"));
+
+            fields[0].text = " Good game ";
+            view.SetFixedMessage(fields[0]);
+            Assert.True(Game.RunUntil(() => Game.Request("api/chat/set_fixed_message") != null));
+            Assert.Contains("{\"chatFixedMessageDataId\":11,\"fixedMessage\":\"Good game\"}", Game.Request("api/chat/set_fixed_message").Body);
+            Assert.True(Game.RunUntil(() => fields[0].text == "Good game"));
         }
 
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
