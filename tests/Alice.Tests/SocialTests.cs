@@ -151,6 +151,25 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => fields[0].text == "Good game"));
         }
 
+        [Fact]
+        public void UserTitleSelectListsTheOwnTitlesAndSetsTheChosenOne()
+        {
+            Open("UserTitleSelect", "user-title", () =>
+            {
+                Master(new Alice.Data.Mst.UserTitleMstRecord { userTitleMstId = 5, name = "Hero" });
+                Master(new Alice.Data.Mst.UserTitleMstRecord { userTitleMstId = 6, name = "Sage" });
+            }, () => Game.Find<Alice.Controller.Profile.UserTitleSelectController>().Initialize(new Alice.Controller.Profile.UserTitleSelectController.InitialData(1)));
+            var controller = Game.Find<Alice.Controller.Profile.UserTitleSelectController>();
+            Assert.True(Game.RunUntil(() => Texts().Contains("Sage")), StandInPlayer.DumpTree());
+            Assert.Contains("Hero", Texts());
+            Assert.Contains("個人稱號設定", Texts());
+
+            controller.OnClickUserSetTitleButton(6, null);
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("Title set")), StandInPlayer.DumpTree());
+            Assert.Contains("\"userTitleMstId\":6", Game.Request("api/profile/set_user_title").Body);
+        }
+
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
         {
             return new Alice.Data.Mst.HelpMstRecord { helpMstId = id, categoryType = type, mainCategoryId = main, mainCategoryOrder = order, subCategoryOrder = order, title = title, isDeleted = deleted };
