@@ -170,6 +170,31 @@ namespace Alice.Tests
             Assert.Contains("\"userTitleMstId\":6", Game.Request("api/profile/set_user_title").Body);
         }
 
+        [Fact]
+        public void MedalTradeTopListsTheSeriesWithTheOwnedMedalsAndOpensOnlyOneInItsPeriod()
+        {
+            Open("MedalTradeTop", "medal-trade", () =>
+            {
+                Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 900, name = "Gold medal", maxNum = 99999 });
+                Master(new Alice.Data.Mst.MedalTradeSeriesMstRecord { medalTradeSeriesMstId = 1, name = "Spring", itemMstId = 900, startTime = System.DateTime.Now.AddDays(-1), endTime = System.DateTime.Now.AddDays(1) });
+                Master(new Alice.Data.Mst.MedalTradeSeriesMstRecord { medalTradeSeriesMstId = 2, name = "Winter", itemMstId = 900, startTime = System.DateTime.Now.AddDays(-9), endTime = System.DateTime.Now.AddDays(-1) });
+                Master(new Alice.Data.Mst.MedalTradeMstRecord { medalTradeMstId = 1, medalTradeSeriesMstId = 1, objectType = 3, objectId = 901, num = 1, itemMstId = 900, medalNum = 10, maxTradeCount = 5, startTime = System.DateTime.Now.AddDays(-1), endTime = System.DateTime.Now.AddDays(1) });
+                Master(new Alice.Data.Mst.MedalTradePickupMstRecord { medalTradePickupMstId = 1, medalTradeSeriesMstId = 1 });
+            });
+            var controller = Game.Find<Alice.Controller.MedalTrade.MedalTradeTopController>();
+            Assert.True(Game.RunUntil(() => Texts().Contains("Winter")), StandInPlayer.DumpTree());
+            Assert.Contains("Spring", Texts());
+            Assert.Contains("42", Texts());
+            var rows = Object.FindObjectsOfType<Alice.View.MedalTrade.MedalPartView>().Where(r => r.MedalTradeSeriesMstModel != null).ToArray();
+
+            controller.OnMedalTradeSeriesButtonClick(rows.Single(r => r.MedalTradeSeriesMstModel.medalTradeSeriesMstRecord.name == "Winter"));
+            StandInPlayer.RunFrames(10);
+            Assert.Null(Game.Find<Alice.Controller.MedalTrade.MedalTradeMainController>());
+
+            controller.OnMedalTradeSeriesButtonClick(rows.Single(r => r.MedalTradeSeriesMstModel.medalTradeSeriesMstRecord.name == "Spring"));
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.Controller.MedalTrade.MedalTradeMainController>() != null), StandInPlayer.DumpTree());
+        }
+
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
         {
             return new Alice.Data.Mst.HelpMstRecord { helpMstId = id, categoryType = type, mainCategoryId = main, mainCategoryOrder = order, subCategoryOrder = order, title = title, isDeleted = deleted };
