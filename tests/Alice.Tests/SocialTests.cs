@@ -39,6 +39,13 @@ namespace Alice.Tests
             global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<T>(record);
         }
 
+        /// <summary>Fills a view's array of parts as the scene asset would.</summary>
+        static void Parts<TView, TPart>(string field, int count) where TView : Component where TPart : Component
+        {
+            var parts = Enumerable.Range(0, count).Select(i => Resources.Load<GameObject>(typeof(TPart).Name + i).GetComponent<TPart>()).ToArray();
+            typeof(TView).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Game.Find<TView>(), parts);
+        }
+
         static string[] Texts()
         {
             return Object.FindObjectsOfType<Text>().Select(t => t.text).ToArray();
@@ -193,6 +200,32 @@ namespace Alice.Tests
 
             controller.OnMedalTradeSeriesButtonClick(rows.Single(r => r.MedalTradeSeriesMstModel.medalTradeSeriesMstRecord.name == "Spring"));
             Assert.True(Game.RunUntil(() => Game.Find<Alice.Controller.MedalTrade.MedalTradeMainController>() != null), StandInPlayer.DumpTree());
+        }
+
+        [Fact]
+        public void OptionCameraZoomSwitchesAreSavedAndTakenByTheBattle()
+        {
+            Open("Option", "option", () =>
+            {
+                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" });
+                Alice.Util.NotificationHelper.initPushNotificationConfigRes();
+            }, () =>
+            {
+                // The scene's energy mode toggles (low, medium, high) and push notification toggles.
+                Parts<Alice.View.Option.EnergySettingView, Alice.View.Option.EnergySettingToggle>("settingToggleList", 3);
+                Parts<Alice.View.Option.NotificationSettingView, Alice.View.Option.NotificationSettingToggle>("settingToggleList", 8);
+            });
+            var controller = Game.Find<Alice.Controller.Option.OptionController>();
+            Assert.True(Game.RunUntil(() => Game.Request("api/user/get_user_data") != null));
+            StandInPlayer.RunFrames(5);
+            Assert.Contains("下載完整檔案", Texts());
+
+            controller.OnUpdateSlider(Alice.View.Option.OptionType.QuestCameraZoom, true);
+            controller.OnUpdateSlider(Alice.View.Option.OptionType.GvgCameraZoom, false);
+
+            Assert.True(Alice.Config.Battle.BattleConfig.QuestCameraZoom);
+            Assert.False(Alice.Config.Battle.BattleConfig.GvgCameraZoom);
+            Assert.True(Alice.Data.OptionSetting.QuestCameraZoomConfigValue.GetValue<Alice.Data.OptionSetting.QuestCameraZoomConfigValue>().isZoom);
         }
 
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
