@@ -54,7 +54,8 @@ namespace UnityEngine.UI
         {
             get
             {
-                if (m_TargetGraphic == null) m_TargetGraphic = GetComponent<Image>();
+                // A blank button's graphic is taken as the Image on its own object (a placeholder adds one).
+                if (!(m_TargetGraphic is Image)) m_TargetGraphic = GetComponent<Image>() ?? m_TargetGraphic;
                 return m_TargetGraphic as Image;
             }
             set { m_TargetGraphic = value; }

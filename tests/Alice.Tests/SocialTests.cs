@@ -228,6 +228,33 @@ namespace Alice.Tests
             Assert.True(Alice.Data.OptionSetting.QuestCameraZoomConfigValue.GetValue<Alice.Data.OptionSetting.QuestCameraZoomConfigValue>().isZoom);
         }
 
+        [Fact]
+        public void ProfileTopShowsTheOwnProfileFromTheServer()
+        {
+            Open("ProfileTop", "profile", () =>
+            {
+                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
+                // The weapon card the profile shows off.
+                Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 3001, name = "Sword", weaponType = 1 });
+            }, () =>
+            {
+                // The avatar prefab's animator controllers (one a weapon type) and spine atlas and skeleton.
+                var flags = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                var prefab = (GameObject)typeof(Alice.View.Profile.ProfileTopParts).GetField("uiAvatarSpine", flags).GetValue(Game.Find<Alice.View.Profile.ProfileTopParts>());
+                var avatar = prefab.GetComponent<Alice.View.Character.SpineAvatar>();
+                foreach (int i in new[] { 1, 2, 3 })
+                {
+                    typeof(Alice.View.Character.SpineAvatar).GetField("characterAnimatorList" + i, flags).SetValue(avatar, Enumerable.Range(0, 8).Select(_ => new AnimatorOverrideController()).ToArray());
+                    typeof(Alice.View.Character.SpineAvatar).GetField("atlasAssetskeletonAsset" + i, flags).SetValue(avatar, new[] { new TextAsset(""), new TextAsset("{}") });
+                }
+            });
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("Hello all")), StandInPlayer.DumpTree());
+            Assert.Contains("12,345", Texts());
+            Assert.Contains("Alice", Texts());
+            Assert.Contains("\"targetUserId\":1", Game.Request("api/profile/get_alice_target_profile_data").Body);
+        }
+
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
         {
             return new Alice.Data.Mst.HelpMstRecord { helpMstId = id, categoryType = type, mainCategoryId = main, mainCategoryOrder = order, subCategoryOrder = order, title = title, isDeleted = deleted };
