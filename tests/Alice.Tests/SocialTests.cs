@@ -255,6 +255,30 @@ namespace Alice.Tests
             Assert.Contains("\"targetUserId\":1", Game.Request("api/profile/get_alice_target_profile_data").Body);
         }
 
+        [Fact]
+        public void FriendAddSearchesAFullPlayerIdAndOpensTheResultButRefusesAShortOne()
+        {
+            Open("FriendAdd", "friend-search", () => Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" }));
+            var controller = Game.Find<FriendAddController>();
+            // The player ID popup, as its page popup would show it under the popup list.
+            var popup = Resources.Load<GameObject>("FriendIdSearchPopup").GetComponent<Alice.View.Friend.FriendIdSearchPopupParts>();
+            var input = new GameObject("playerIdInputField").AddComponent<InputField>();
+            input.transform.SetParent(Game.Find<Alice.View.Common.PopupList>().transform);
+            popup.transform.SetParent(input.transform.parent);
+
+            input.text = "12345678";
+            controller.OnSearchFriend(popup);
+            StandInPlayer.RunFrames(5);
+            Assert.Contains("請輸入9個字的ID", Texts());
+            Assert.Null(Game.Request("api/relationship/get_search_friend_data"));
+
+            input.text = "123456789";
+            controller.OnSearchFriend(popup);
+
+            Assert.True(Game.RunUntil(() => Game.Find<FriendSearchResultController>() != null && Texts().Contains("Rin")), StandInPlayer.DumpTree());
+            Assert.Contains("123456789", Game.Request("api/relationship/get_search_friend_data").Body);
+        }
+
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
         {
             return new Alice.Data.Mst.HelpMstRecord { helpMstId = id, categoryType = type, mainCategoryId = main, mainCategoryOrder = order, subCategoryOrder = order, title = title, isDeleted = deleted };
