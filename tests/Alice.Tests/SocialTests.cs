@@ -279,6 +279,24 @@ namespace Alice.Tests
             Assert.Contains("123456789", Game.Request("api/relationship/get_search_friend_data").Body);
         }
 
+        [Fact]
+        public void MuseumLibraryOffersOnlyTheOpenedStoriesAndOpensTheChosenOne()
+        {
+            Open("MuseumLibraryMenu", "museum", () =>
+            {
+                for (int group = 1; group <= 3; group++) Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = group, mapGroup = group, mapGroupLv = 1 });
+            });
+            var list = Game.Find<MuseumLibraryMenuListView>().transform;
+            Assert.True(Game.RunUntil(() => !list.Find("questRealButton").gameObject.activeSelf), StandInPlayer.DumpTree());
+            Assert.True(list.Find("questRealGreyOutBackGroundImageObj").gameObject.activeSelf);
+            Assert.True(list.Find("questHatredButton").gameObject.activeSelf);
+            Assert.False(list.Find("questHatredGreyOutBackGroundImageObj").gameObject.activeSelf);
+
+            Game.Find<Alice.Controller.Museum.MuseumLibraryMenuController>().OnMuseumLibraryMenuButton(Alice.View.Museum.MuseumLibraryMenuButton.Type.QuestHatred);
+
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.Controller.Museum.MuseumMainStoryController>() != null), StandInPlayer.DumpTree());
+        }
+
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
         {
             return new Alice.Data.Mst.HelpMstRecord { helpMstId = id, categoryType = type, mainCategoryId = main, mainCategoryOrder = order, subCategoryOrder = order, title = title, isDeleted = deleted };
