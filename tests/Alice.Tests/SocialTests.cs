@@ -297,6 +297,24 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => Game.Find<Alice.Controller.Museum.MuseumMainStoryController>() != null), StandInPlayer.DumpTree());
         }
 
+        [Fact]
+        public void BbsSearchListsTheThreadsFoundButRefusesABlankWord()
+        {
+            Open("BbsSearchThread", "bbs-search");
+            var controller = Game.Find<Alice.Controller.Bbs.BbsSearchThreadController>();
+
+            controller.OnSearchThread("   ");
+            Assert.True(Game.RunUntil(() => Texts().Contains("請輸入搜尋關鍵字。")));
+            Assert.Null(Game.Request("api/bbs/search_thread"));
+
+            controller.OnSearchThread(" Raid ");
+
+            var list = Game.Find<Alice.View.Bbs.SearchThread.BbsSearchThreadMainViewFacade>();
+            Assert.True(Game.RunUntil(() => Texts().Contains("1 / 1")), StandInPlayer.DumpTree());
+            Assert.Equal(2, list.GetNumberOfCells(null));
+            Assert.Contains("\"title\":\"Raid\"", Game.Request("api/bbs/search_thread").Body);
+        }
+
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
         {
             return new Alice.Data.Mst.HelpMstRecord { helpMstId = id, categoryType = type, mainCategoryId = main, mainCategoryOrder = order, subCategoryOrder = order, title = title, isDeleted = deleted };
