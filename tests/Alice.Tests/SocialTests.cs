@@ -315,6 +315,23 @@ namespace Alice.Tests
             Assert.Contains("\"title\":\"Raid\"", Game.Request("api/bbs/search_thread").Body);
         }
 
+        [Fact]
+        public void TipsAchievementButtonSignedOutStartsASignInAnew()
+        {
+            Open("Tips", "tips");
+            PlayerPrefs.SetInt("GameServiceFirstRun", 1);
+            var icons = Game.Find<Alice.View.Tips.MenuButtonView>().transform;
+
+            Game.Find<Alice.Controller.TipsController.TipsController>().OnShowAchievementButton();
+            StandInPlayer.RunFrames(40);
+
+            // The platform sign-in (a stand-in that declines) was asked again from its first run.
+            Assert.False(PlayerPrefs.HasKey("GameServiceFirstRun"));
+            Assert.Equal(0, PlayerPrefs.GetInt("GPGSAutoLogin", -1));
+            Assert.True(icons.Find("gamesControllerIconLoggedOut").gameObject.activeSelf);
+            Assert.False(icons.Find("gamesControllerIconLoggedIn").gameObject.activeSelf);
+        }
+
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
         {
             return new Alice.Data.Mst.HelpMstRecord { helpMstId = id, categoryType = type, mainCategoryId = main, mainCategoryOrder = order, subCategoryOrder = order, title = title, isDeleted = deleted };
