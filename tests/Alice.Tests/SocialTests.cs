@@ -284,7 +284,7 @@ namespace Alice.Tests
         {
             Open("MuseumLibraryMenu", "museum", () =>
             {
-                for (int group = 1; group <= 3; group++) Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = group, mapGroup = group, mapGroupLv = 1 });
+                for (int group = 1; group <= 3; group++) Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = group, mapGroup = group, mapGroupLv = 1, name = "Story " + group });
             });
             var list = Game.Find<MuseumLibraryMenuListView>().transform;
             Assert.True(Game.RunUntil(() => !list.Find("questRealButton").gameObject.activeSelf), StandInPlayer.DumpTree());
@@ -294,7 +294,9 @@ namespace Alice.Tests
 
             Game.Find<Alice.Controller.Museum.MuseumLibraryMenuController>().OnMuseumLibraryMenuButton(Alice.View.Museum.MuseumLibraryMenuButton.Type.QuestHatred);
 
-            Assert.True(Game.RunUntil(() => Game.Find<Alice.Controller.Museum.MuseumMainStoryController>() != null), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Texts().Contains("Story 2")), StandInPlayer.DumpTree());
+            Assert.NotNull(Game.Find<Alice.Controller.Museum.MuseumMainStoryController>());
+            Assert.Contains("\"questMapMstId\":2", Game.Request("api/museum/get_main_scenario_progress").Body);
         }
 
         [Fact]
