@@ -255,16 +255,22 @@ namespace Alice.Tests
             Assert.Contains("\"targetUserId\":1", Game.Request("api/profile/get_alice_target_profile_data").Body);
         }
 
+        /// <summary>The player ID popup, as its page popup shows it under the popup list, with its input field.</summary>
+        static Alice.View.Friend.FriendIdSearchPopupParts PlayerIdPopup(out InputField input)
+        {
+            var popup = Resources.Load<GameObject>("FriendIdSearchPopup").GetComponent<Alice.View.Friend.FriendIdSearchPopupParts>();
+            input = new GameObject("playerIdInputField").AddComponent<InputField>();
+            input.transform.SetParent(Game.Find<Alice.View.Common.PopupList>().transform);
+            popup.transform.SetParent(input.transform.parent);
+            return popup;
+        }
+
         [Fact]
         public void FriendAddSearchesAFullPlayerIdAndOpensTheResultButRefusesAShortOne()
         {
             Open("FriendAdd", "friend-search", () => Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" }));
             var controller = Game.Find<FriendAddController>();
-            // The player ID popup, as its page popup would show it under the popup list.
-            var popup = Resources.Load<GameObject>("FriendIdSearchPopup").GetComponent<Alice.View.Friend.FriendIdSearchPopupParts>();
-            var input = new GameObject("playerIdInputField").AddComponent<InputField>();
-            input.transform.SetParent(Game.Find<Alice.View.Common.PopupList>().transform);
-            popup.transform.SetParent(input.transform.parent);
+            var popup = PlayerIdPopup(out InputField input);
 
             input.text = "12345678";
             controller.OnSearchFriend(popup);
@@ -277,6 +283,19 @@ namespace Alice.Tests
 
             Assert.True(Game.RunUntil(() => Game.Find<FriendSearchResultController>() != null && Texts().Contains("Rin")), StandInPlayer.DumpTree());
             Assert.Contains("123456789", Game.Request("api/relationship/get_search_friend_data").Body);
+        }
+
+        [Fact]
+        public void FriendAddSearchOfAnUnknownPlayerSaysSoInThePopup()
+        {
+            Open("FriendAdd", "friend-search-missing");
+            var popup = PlayerIdPopup(out InputField input);
+            input.text = "987654321";
+
+            Game.Find<FriendAddController>().OnSearchFriend(popup);
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("找不到對象玩家，請輸入正確ID")), StandInPlayer.DumpTree());
+            Assert.Null(Game.Find<FriendSearchResultController>());
         }
 
         [Fact]
