@@ -10,7 +10,7 @@ namespace Alice.Tests
     public class SocialTests
     {
         /// <summary>What the login leaves behind (the network helper on the server's net config, the API set up), then the scene loaded as a transition does.</summary>
-        static void Open(string scene, string data, System.Action masters = null)
+        static void Open(string scene, string data, System.Action masters = null, System.Action loaded = null)
         {
             Game.Boot("Common", data);
             // The engine reset cut off the requests of the last boot: cancel them and let the scheduler run anew.
@@ -28,12 +28,22 @@ namespace Alice.Tests
             AppConfig.InitLoginAppConfig();
             masters?.Invoke();
             UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
-            StandInPlayer.RunFrames(5);
+            StandInPlayer.RunFrames(1);
+            // The scene is there, not yet started: what its assets would have set.
+            loaded?.Invoke();
+            StandInPlayer.RunFrames(4);
         }
 
         static void Master<T>(T record) where T : global::RenvaNix.Core.Local.RecordBase, new()
         {
             global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<T>(record);
+        }
+
+        /// <summary>Fills a view's array of parts as the scene asset would.</summary>
+        static void Parts<TView, TPart>(string field, int count) where TView : Component where TPart : Component
+        {
+            var parts = Enumerable.Range(0, count).Select(i => Resources.Load<GameObject>(typeof(TPart).Name + i).GetComponent<TPart>()).ToArray();
+            typeof(TView).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Game.Find<TView>(), parts);
         }
 
         static string[] Texts()
@@ -112,6 +122,235 @@ namespace Alice.Tests
 
             controller.OnClickApi("FinalizeStageForUser");
             Assert.True(Game.RunUntil(() => result.text == "@stage not in a stage"), result.text);
+        }
+
+        [Fact]
+        public void ChatFixedMessagesShowTheServersPhrasesAndSaveAnEditButRefuseAnEmptyOne()
+        {
+            var fields = new System.Collections.Generic.List<InputField>();
+            Open("ChatFixedMessage", "chat-fixed", loaded: () =>
+            {
+                // The scene's two phrase fields.
+                var view = Game.Find<Alice.View.Option.ChatFixedMessageView>();
+                for (int i = 0; i < 2; i++) fields.Add(new GameObject("field" + i).AddComponent<InputField>());
+                fields.ForEach(f => f.transform.SetParent(view.transform));
+                typeof(Alice.View.Option.ChatFixedMessageView).GetField("fixedMessageInputFieldList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(view, fields);
+            });
+            var view = Game.Find<Alice.View.Option.ChatFixedMessageView>();
+            Assert.True(Game.RunUntil(() => fields[1].text == "Thanks"));
+            // The word filter on and loaded, as the login leaves it.
+            QuaviNex.KeywordFilter.Service.checkFilterWords = true;
+            bool filterLoaded = false;
+            view.StartCoroutine(Aries.GameLib.KeywordFilter.Load(() => filterLoaded = true));
+            Assert.True(Game.RunUntil(() => filterLoaded));
+            Assert.Equal("Hello", fields[0].text);
+
+            fields[0].text = "   ";
+            view.SetFixedMessage(fields[0]);
+            Assert.True(Game.RunUntil(() => Texts().Contains("請輸入文章。")), StandInPlayer.DumpTree());
+            Assert.Equal("Hello", fields[0].text);
+            Assert.Null(Game.Request("api/chat/set_fixed_message"));
+
+            fields[0].text = " Good game ";
+            view.SetFixedMessage(fields[0]);
+            Assert.True(Game.RunUntil(() => Game.Request("api/chat/set_fixed_message") != null));
+            Assert.Contains("{\"chatFixedMessageDataId\":11,\"fixedMessage\":\"Good game\"}", Game.Request("api/chat/set_fixed_message").Body);
+            Assert.True(Game.RunUntil(() => fields[0].text == "Good game"));
+        }
+
+        [Fact]
+        public void UserTitleSelectListsTheOwnTitlesAndSetsTheChosenOne()
+        {
+            Open("UserTitleSelect", "user-title", () =>
+            {
+                Master(new Alice.Data.Mst.UserTitleMstRecord { userTitleMstId = 5, name = "Hero" });
+                Master(new Alice.Data.Mst.UserTitleMstRecord { userTitleMstId = 6, name = "Sage" });
+            }, () => Game.Find<Alice.Controller.Profile.UserTitleSelectController>().Initialize(new Alice.Controller.Profile.UserTitleSelectController.InitialData(1)));
+            var controller = Game.Find<Alice.Controller.Profile.UserTitleSelectController>();
+            Assert.True(Game.RunUntil(() => Texts().Contains("Sage")), StandInPlayer.DumpTree());
+            Assert.Contains("Hero", Texts());
+            Assert.Contains("個人稱號設定", Texts());
+
+            controller.OnClickUserSetTitleButton(6, null);
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("Title set")), StandInPlayer.DumpTree());
+            Assert.Contains("\"userTitleMstId\":6", Game.Request("api/profile/set_user_title").Body);
+        }
+
+        [Fact]
+        public void MedalTradeTopListsTheSeriesWithTheOwnedMedalsAndOpensOnlyOneInItsPeriod()
+        {
+            Open("MedalTradeTop", "medal-trade", () =>
+            {
+                Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 900, name = "Gold medal", maxNum = 99999 });
+                Master(new Alice.Data.Mst.MedalTradeSeriesMstRecord { medalTradeSeriesMstId = 1, name = "Spring", itemMstId = 900, startTime = System.DateTime.Now.AddDays(-1), endTime = System.DateTime.Now.AddDays(1) });
+                Master(new Alice.Data.Mst.MedalTradeSeriesMstRecord { medalTradeSeriesMstId = 2, name = "Winter", itemMstId = 900, startTime = System.DateTime.Now.AddDays(-9), endTime = System.DateTime.Now.AddDays(-1) });
+                Master(new Alice.Data.Mst.MedalTradeMstRecord { medalTradeMstId = 1, medalTradeSeriesMstId = 1, objectType = 3, objectId = 901, num = 1, itemMstId = 900, medalNum = 10, maxTradeCount = 5, startTime = System.DateTime.Now.AddDays(-1), endTime = System.DateTime.Now.AddDays(1) });
+                Master(new Alice.Data.Mst.MedalTradePickupMstRecord { medalTradePickupMstId = 1, medalTradeSeriesMstId = 1 });
+            });
+            var controller = Game.Find<Alice.Controller.MedalTrade.MedalTradeTopController>();
+            Assert.True(Game.RunUntil(() => Texts().Contains("Winter")), StandInPlayer.DumpTree());
+            Assert.Contains("Spring", Texts());
+            Assert.Contains("42", Texts());
+            var rows = Object.FindObjectsOfType<Alice.View.MedalTrade.MedalPartView>().Where(r => r.MedalTradeSeriesMstModel != null).ToArray();
+
+            controller.OnMedalTradeSeriesButtonClick(rows.Single(r => r.MedalTradeSeriesMstModel.medalTradeSeriesMstRecord.name == "Winter"));
+            StandInPlayer.RunFrames(10);
+            Assert.Null(Game.Find<Alice.Controller.MedalTrade.MedalTradeMainController>());
+
+            controller.OnMedalTradeSeriesButtonClick(rows.Single(r => r.MedalTradeSeriesMstModel.medalTradeSeriesMstRecord.name == "Spring"));
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.Controller.MedalTrade.MedalTradeMainController>() != null), StandInPlayer.DumpTree());
+        }
+
+        [Fact]
+        public void OptionCameraZoomSwitchesAreSavedAndTakenByTheBattle()
+        {
+            Open("Option", "option", () =>
+            {
+                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" });
+                Alice.Util.NotificationHelper.initPushNotificationConfigRes();
+            }, () =>
+            {
+                // The scene's energy mode toggles (low, medium, high) and push notification toggles.
+                Parts<Alice.View.Option.EnergySettingView, Alice.View.Option.EnergySettingToggle>("settingToggleList", 3);
+                Parts<Alice.View.Option.NotificationSettingView, Alice.View.Option.NotificationSettingToggle>("settingToggleList", 8);
+            });
+            var controller = Game.Find<Alice.Controller.Option.OptionController>();
+            Assert.True(Game.RunUntil(() => Game.Request("api/user/get_user_data") != null));
+            StandInPlayer.RunFrames(5);
+            Assert.Contains("下載完整檔案", Texts());
+
+            controller.OnUpdateSlider(Alice.View.Option.OptionType.QuestCameraZoom, true);
+            controller.OnUpdateSlider(Alice.View.Option.OptionType.GvgCameraZoom, false);
+
+            Assert.True(Alice.Config.Battle.BattleConfig.QuestCameraZoom);
+            Assert.False(Alice.Config.Battle.BattleConfig.GvgCameraZoom);
+            Assert.True(Alice.Data.OptionSetting.QuestCameraZoomConfigValue.GetValue<Alice.Data.OptionSetting.QuestCameraZoomConfigValue>().isZoom);
+        }
+
+        [Fact]
+        public void ProfileTopShowsTheOwnProfileFromTheServer()
+        {
+            Open("ProfileTop", "profile", () =>
+            {
+                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
+                // The weapon card the profile shows off.
+                Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 3001, name = "Sword", weaponType = 1 });
+            }, () =>
+            {
+                // The avatar prefab's animator controllers (one a weapon type) and spine atlas and skeleton.
+                var flags = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                var prefab = (GameObject)typeof(Alice.View.Profile.ProfileTopParts).GetField("uiAvatarSpine", flags).GetValue(Game.Find<Alice.View.Profile.ProfileTopParts>());
+                var avatar = prefab.GetComponent<Alice.View.Character.SpineAvatar>();
+                foreach (int i in new[] { 1, 2, 3 })
+                {
+                    typeof(Alice.View.Character.SpineAvatar).GetField("characterAnimatorList" + i, flags).SetValue(avatar, Enumerable.Range(0, 8).Select(_ => new AnimatorOverrideController()).ToArray());
+                    typeof(Alice.View.Character.SpineAvatar).GetField("atlasAssetskeletonAsset" + i, flags).SetValue(avatar, new[] { new TextAsset(""), new TextAsset("{}") });
+                }
+            });
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("Hello all")), StandInPlayer.DumpTree());
+            Assert.Contains("12,345", Texts());
+            Assert.Contains("Alice", Texts());
+            Assert.Contains("\"targetUserId\":1", Game.Request("api/profile/get_alice_target_profile_data").Body);
+        }
+
+        /// <summary>The player ID popup, as its page popup shows it under the popup list, with its input field.</summary>
+        static Alice.View.Friend.FriendIdSearchPopupParts PlayerIdPopup(out InputField input)
+        {
+            var popup = Resources.Load<GameObject>("FriendIdSearchPopup").GetComponent<Alice.View.Friend.FriendIdSearchPopupParts>();
+            input = new GameObject("playerIdInputField").AddComponent<InputField>();
+            input.transform.SetParent(Game.Find<Alice.View.Common.PopupList>().transform);
+            popup.transform.SetParent(input.transform.parent);
+            return popup;
+        }
+
+        [Fact]
+        public void FriendAddSearchesAFullPlayerIdAndOpensTheResultButRefusesAShortOne()
+        {
+            Open("FriendAdd", "friend-search", () => Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" }));
+            var controller = Game.Find<FriendAddController>();
+            var popup = PlayerIdPopup(out InputField input);
+
+            input.text = "12345678";
+            controller.OnSearchFriend(popup);
+            StandInPlayer.RunFrames(5);
+            Assert.Contains("請輸入9個字的ID", Texts());
+            Assert.Null(Game.Request("api/relationship/get_search_friend_data"));
+
+            input.text = "123456789";
+            controller.OnSearchFriend(popup);
+
+            Assert.True(Game.RunUntil(() => Game.Find<FriendSearchResultController>() != null && Texts().Contains("Rin")), StandInPlayer.DumpTree());
+            Assert.Contains("123456789", Game.Request("api/relationship/get_search_friend_data").Body);
+        }
+
+        [Fact]
+        public void FriendAddSearchOfAnUnknownPlayerSaysSoInThePopup()
+        {
+            Open("FriendAdd", "friend-search-missing");
+            var popup = PlayerIdPopup(out InputField input);
+            input.text = "987654321";
+
+            Game.Find<FriendAddController>().OnSearchFriend(popup);
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("找不到對象玩家，請輸入正確ID")), StandInPlayer.DumpTree());
+            Assert.Null(Game.Find<FriendSearchResultController>());
+        }
+
+        [Fact]
+        public void MuseumLibraryOffersOnlyTheOpenedStoriesAndOpensTheChosenOne()
+        {
+            Open("MuseumLibraryMenu", "museum", () =>
+            {
+                for (int group = 1; group <= 3; group++) Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = group, mapGroup = group, mapGroupLv = 1, name = "Story " + group });
+            });
+            var list = Game.Find<MuseumLibraryMenuListView>().transform;
+            Assert.True(Game.RunUntil(() => !list.Find("questRealButton").gameObject.activeSelf), StandInPlayer.DumpTree());
+            Assert.True(list.Find("questRealGreyOutBackGroundImageObj").gameObject.activeSelf);
+            Assert.True(list.Find("questHatredButton").gameObject.activeSelf);
+            Assert.False(list.Find("questHatredGreyOutBackGroundImageObj").gameObject.activeSelf);
+
+            Game.Find<Alice.Controller.Museum.MuseumLibraryMenuController>().OnMuseumLibraryMenuButton(Alice.View.Museum.MuseumLibraryMenuButton.Type.QuestHatred);
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("Story 2")), StandInPlayer.DumpTree());
+            Assert.NotNull(Game.Find<Alice.Controller.Museum.MuseumMainStoryController>());
+            Assert.Contains("\"questMapMstId\":2", Game.Request("api/museum/get_main_scenario_progress").Body);
+        }
+
+        [Fact]
+        public void BbsSearchListsTheThreadsFoundButRefusesABlankWord()
+        {
+            Open("BbsSearchThread", "bbs-search");
+            var controller = Game.Find<Alice.Controller.Bbs.BbsSearchThreadController>();
+
+            controller.OnSearchThread("   ");
+            Assert.True(Game.RunUntil(() => Texts().Contains("請輸入搜尋關鍵字。")));
+            Assert.Null(Game.Request("api/bbs/search_thread"));
+
+            controller.OnSearchThread(" Raid ");
+
+            var list = Game.Find<Alice.View.Bbs.SearchThread.BbsSearchThreadMainViewFacade>();
+            Assert.True(Game.RunUntil(() => Texts().Contains("1 / 1")), StandInPlayer.DumpTree());
+            Assert.Equal(2, list.GetNumberOfCells(null));
+            Assert.Contains("\"title\":\"Raid\"", Game.Request("api/bbs/search_thread").Body);
+        }
+
+        [Fact]
+        public void TipsAchievementButtonSignedOutStartsASignInAnew()
+        {
+            Open("Tips", "tips");
+            PlayerPrefs.SetInt("GameServiceFirstRun", 1);
+            var icons = Game.Find<Alice.View.Tips.MenuButtonView>().transform;
+
+            Game.Find<Alice.Controller.TipsController.TipsController>().OnShowAchievementButton();
+            StandInPlayer.RunFrames(40);
+
+            // The platform sign-in (a stand-in that declines) was asked again from its first run.
+            Assert.False(PlayerPrefs.HasKey("GameServiceFirstRun"));
+            Assert.Equal(0, PlayerPrefs.GetInt("GPGSAutoLogin", -1));
+            Assert.True(icons.Find("gamesControllerIconLoggedOut").gameObject.activeSelf);
+            Assert.False(icons.Find("gamesControllerIconLoggedIn").gameObject.activeSelf);
         }
 
         static Alice.Data.Mst.HelpMstRecord Help(int id, int type, int main, int order, string title, bool deleted = false)
