@@ -45,6 +45,44 @@ namespace Alice.Tests
             });
         }
 
+        [Fact]
+        public void MemberListShowsTheMembersAndRemovingOneAsksThenSendsItsId()
+        {
+            OnMainThread(() =>
+            {
+                Open("GuildTop", "guild-members");
+                Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.CharacterMstRecord>(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+                Run(() => Texts().Contains("Wonderland"));
+                Game.Find<GuildTopController>().OnClickGetGuildMemberList();
+                Assert.True(Run(() => AllTexts().Contains("Dormouse")), StandInPlayer.DumpTree());
+
+                Game.Find<GuildMemberListController>().OnClickRemoveMemberButton(2, "Dormouse");
+                Run(() => false);
+                Assert.DoesNotContain("api/guild/guild_member_remove", Game.Requests());
+                Confirm("要將Dormouse除名嗎？");
+                Assert.True(Run(() => Game.Request("api/guild/guild_member_remove") != null));
+                Assert.Equal(2, Payload("api/guild/guild_member_remove").GetProperty("removeUserId").GetInt32());
+            });
+        }
+
+        /// <summary>Presses OK on the popup that shows the message.</summary>
+        static void Confirm(string message)
+        {
+            Assert.True(Run(() => Popup(message) != null), string.Join(" | ", AllTexts()));
+            Popup(message).GetComponentsInChildren<Alice.View.Common.HidePagePopupButton>(true).First().OnPointerClick(null);
+        }
+
+        static Alice.View.Common.Popup.GeneralPopupView Popup(string message)
+        {
+            return UnityEngine.Object.FindObjectsOfType<Alice.View.Common.Popup.GeneralPopupView>()
+                .FirstOrDefault(p => p.GetComponentsInChildren<Text>(true).Any(t => t.text == message));
+        }
+
+        static string[] AllTexts()
+        {
+            return UnityEngine.Object.FindObjectsOfType<Text>(true).Select(t => t.text).ToArray();
+        }
+
         /// <summary>Runs frames until done (at most 600), whatever the game asked of the player.</summary>
         static bool Run(Func<bool> done)
         {
