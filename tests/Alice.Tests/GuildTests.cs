@@ -65,6 +65,72 @@ namespace Alice.Tests
             });
         }
 
+        [Fact]
+        public void SettingsSendTheNewNameAndRefuseANameOutsideTheConfiguredLength()
+        {
+            OnMainThread(() =>
+            {
+                OpenFromTop("guild-settings", top => top.OnClickGuildConfigurationButton());
+                Assert.True(Run(() => Game.Find<Alice.Controller.Common.GuildConfigurationController>() != null));
+                var settings = Game.Find<Alice.Controller.Common.GuildConfigurationController>();
+                Run(() => false);
+                var popup = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("BasicConfigurationPopup")).GetComponent<Alice.View.Guild.BasicConfigurationPopupParts>();
+
+                settings.OnClickChangeBasicConfigurationButton("T", "Tea at five", new[] { 1 }, popup);
+                Run(() => false);
+                Assert.Contains("請輸入2個字以上，且在10個字以內。", AllTexts());
+                Assert.DoesNotContain("api/guild/set_basic_guild_data", Game.Requests());
+
+                settings.OnClickChangeBasicConfigurationButton("Tea Party", "Tea at five", new[] { 1 }, popup);
+                Assert.True(Run(() => Game.Request("api/guild/set_basic_guild_data") != null));
+                Assert.Equal("Tea Party", Payload("api/guild/set_basic_guild_data").GetProperty("guildName").GetString());
+                Confirm("已變更公會資訊。");
+                Assert.True(Run(() => AllTexts().Contains("Tea Party")), string.Join(" | ", AllTexts()));
+            });
+        }
+
+        [Fact]
+        public void TacticsPostsTheWrittenTacticsAndShowsThem()
+        {
+            OnMainThread(() =>
+            {
+                OpenFromTop("guild-settings", top => top.OnClickGuildTacticsDescriptionButton());
+                Assert.True(Run(() => Game.Find<TacticsDescriptionController>() != null));
+                var tactics = Game.Find<TacticsDescriptionController>();
+                Run(() => false);
+
+                tactics.OnClickWriteTacticsDescriptionButton("Hold the bridge", new GameObject("posting"));
+                Assert.True(Run(() => AllTexts().Contains("Hold the bridge")), string.Join(" | ", AllTexts()));
+                Assert.Equal("Hold the bridge", Payload("api/guild/set_guild_tactics").GetProperty("tacticsDescription").GetString());
+            });
+        }
+
+        [Fact]
+        public void RankingListsTheGuildsOfTheFirstPage()
+        {
+            OnMainThread(() =>
+            {
+                Open("GuildRanking", "guild-ranking");
+                Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.CharacterMstRecord>(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+                Assert.True(Run(() => AllTexts().Contains("Cheshire")), StandInPlayer.DumpTree());
+                Assert.Equal(1, Payload("api/ranking/guild_ranking").GetProperty("pageNo").GetInt32());
+            });
+        }
+
+        /// <summary>Opens the own guild's top page, then the page its button leads to.</summary>
+        static void OpenFromTop(string data, Action<GuildTopController> click)
+        {
+            Open("GuildTop", data);
+            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.CharacterMstRecord>(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+            Run(() => Texts().Contains("Wonderland"));
+            // The word filter on, with its list, as the login leaves it.
+            QuaviNex.KeywordFilter.Service.checkFilterWords = true;
+            bool filterLoaded = false;
+            Game.Find<GuildTopController>().StartCoroutine(Aries.GameLib.KeywordFilter.Load(() => filterLoaded = true));
+            Run(() => filterLoaded);
+            click(Game.Find<GuildTopController>());
+        }
+
         /// <summary>Presses OK on the popup that shows the message.</summary>
         static void Confirm(string message)
         {
