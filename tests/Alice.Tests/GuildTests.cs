@@ -117,6 +117,31 @@ namespace Alice.Tests
             });
         }
 
+        [Fact]
+        public void GvgTopShowsTheSeasonRecordFromTheServer()
+        {
+            OnMainThread(() =>
+            {
+                Open("GvgTop", "gvg-top");
+                Assert.True(Run(() => AllTexts().Contains("Win 5 to move up")), string.Join(" | ", AllTexts()));
+                Assert.Contains("4", AllTexts());
+                Assert.Contains("2", AllTexts());
+                Assert.Contains("19:30", AllTexts());
+            });
+        }
+
+        [Fact]
+        public void GvgEventTopOutOfItsPeriodGoesToTheGuildTop()
+        {
+            OnMainThread(() =>
+            {
+                Open("GvgEventTop", "gvg-event-over");
+                Assert.True(Run(() => Texts().Contains("Wonderland")), StandInPlayer.DumpTree());
+                Assert.Contains("api/gvg_event/get_gvg_event_data", Game.Requests());
+                Assert.False(SceneManager.GetSceneByName("GvgEventTop").isLoaded);
+            });
+        }
+
         /// <summary>Opens the own guild's top page, then the page its button leads to.</summary>
         static void OpenFromTop(string data, Action<GuildTopController> click)
         {
