@@ -142,6 +142,50 @@ namespace Alice.Tests
             });
         }
 
+        [Fact]
+        public void BoxGachaFirstVisitPlaysTheOpeningMovieInstead()
+        {
+            OnMainThread(() =>
+            {
+                Open("GuildBoxGachaTop", "guild-box-gacha");
+                Assert.True(Run(() => SceneManager.GetSceneByName("GuildBoxGachaOP").isLoaded));
+                Assert.DoesNotContain("api/gacha/get_guild_gacha_top", Game.Requests());
+            });
+        }
+
+        [Fact]
+        public void JoinRequestApprovalAsksThenSendsTheApplicant()
+        {
+            OnMainThread(() =>
+            {
+                OpenFromTop("guild-join-requests", top => top.OnClickJoinInformationButton());
+                Assert.True(Run(() => Game.Request("api/guild/guild_invitation_list") != null));
+                Run(() => false);
+                var applicant = Alice.Model.Guild.GuildJoinRequestModelFactory.Instance.Create(Alice.Model.Guild.GuildJoinRequestDataModelFactory.Instance.Create(
+                    new Alice.Net.Http.Guild.GuildJoinRequestData { userData = new Alice.Data.User.UserDataRecord { userId = 3, name = "Hatter" } }));
+
+                Game.Find<JoinInformationController>().OnClickGuildJoinRequestApprovalButton(applicant);
+                Confirm("要允許【Hatter】加入嗎？");
+                Assert.True(Run(() => Popup("Hatter has joined.") != null), string.Join(" | ", AllTexts()));
+                Assert.Equal(3, Payload("api/guild/guild_join_request_approval").GetProperty("joinUserId").GetInt32());
+            });
+        }
+
+        [Fact]
+        public void TutorialMovieListPlaysTheChosenMovie()
+        {
+            OnMainThread(() =>
+            {
+                OpenFromTop("guild-top", top => top.OnClickShowTutorialMovieList());
+                Assert.True(Run(() => Game.Find<GuildTutorialMovieController>() != null));
+                Run(() => false);
+
+                Game.Find<GuildTutorialMovieController>().OnClickTutorialMovieButton(Alice.Controller.Tutorial.MoviePattern.pattern2);
+                Assert.True(Run(() => Game.Find<Alice.Controller.Tutorial.TutorialMovieController>() != null));
+                Assert.False(SceneManager.GetSceneByName("GuildTutorialMovie").isLoaded);
+            });
+        }
+
         /// <summary>Opens the own guild's top page, then the page its button leads to.</summary>
         static void OpenFromTop(string data, Action<GuildTopController> click)
         {
