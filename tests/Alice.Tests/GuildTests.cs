@@ -186,6 +186,49 @@ namespace Alice.Tests
             });
         }
 
+        [Fact]
+        public void TitleHistoryListsTheGuildsTitles()
+        {
+            OnMainThread(() =>
+            {
+                OpenFromTop("guild-titles", top =>
+                {
+                    Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" });
+                    top.OnClickGuildTitleHistoryButton();
+                });
+                Assert.True(Run(() => AllTexts().Contains("稱號紀錄")), string.Join(" | ", AllTexts()));
+                Assert.Contains("Mad Tea Party", AllTexts());
+            });
+        }
+
+        [Fact]
+        public void TitleSelectSendsTheChosenTitleAndShowsTheServersMessage()
+        {
+            OnMainThread(() =>
+            {
+                OpenFromTop("guild-titles", top =>
+                {
+                    Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" });
+                    top.OnClickGuildConfigurationButton();
+                });
+                Assert.True(Run(() => Game.Find<Alice.Controller.Common.GuildConfigurationController>() != null));
+                Run(() => false);
+                Game.Find<Alice.Controller.Common.GuildConfigurationController>().OnClickGuildTitleSelectButton();
+                Assert.True(Run(() => Game.Find<GuildTitleSelectController>() != null));
+                Run(() => false);
+                var confirm = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("GuildTitleSelectConfirmPopup")).GetComponent<Alice.View.Guild.GuildTitleSelectConfirmPopupView>();
+
+                Game.Find<GuildTitleSelectController>().OnClickGuildSetTitleButton(4, confirm);
+                Assert.True(Run(() => Popup("The title is set.") != null), string.Join(" | ", AllTexts()));
+                Assert.Equal(4, Payload("api/guild/set_guild_title").GetProperty("guildTitleMstId").GetInt32());
+            });
+        }
+
+        static void Master<T>(T row) where T : RenvaNix.Core.Local.RecordBase, new()
+        {
+            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<T>(row);
+        }
+
         /// <summary>Opens the own guild's top page, then the page its button leads to.</summary>
         static void OpenFromTop(string data, Action<GuildTopController> click)
         {
