@@ -224,6 +224,22 @@ namespace Alice.Tests
             });
         }
 
+        [Fact]
+        public void GvgResultOfALostBattleShowsBothGuildsWithoutTheVictoryMovie()
+        {
+            OnMainThread(() =>
+            {
+                Open("GvgTop", "gvg-result");
+                Run(() => AllTexts().Contains("Win 5 to move up"));
+                Game.Find<Alice.Controller.GvgOutBattle.GvgTopController>().OnGvgResultDetailButtonClicked(true, 9);
+
+                Assert.True(Run(() => AllTexts().Contains("Red Queens")), string.Join(" | ", AllTexts()));
+                Assert.Equal(9, Payload("api/gvg_out_battle/get_result").GetProperty("gvgDataId").GetInt32());
+                Assert.Contains("Wonderland", AllTexts());
+                Assert.Null(Game.Find<Alice.Controller.Tutorial.TutorialMovieController>());
+            });
+        }
+
         static void Master<T>(T row) where T : RenvaNix.Core.Local.RecordBase, new()
         {
             Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<T>(row);
