@@ -45,6 +45,238 @@ namespace Alice.Tests
             });
         }
 
+        [Fact]
+        public void MemberListShowsTheMembersAndRemovingOneAsksThenSendsItsId()
+        {
+            OnMainThread(() =>
+            {
+                Open("GuildTop", "guild-members");
+                Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.CharacterMstRecord>(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+                Run(() => Texts().Contains("Wonderland"));
+                Game.Find<GuildTopController>().OnClickGetGuildMemberList();
+                Assert.True(Run(() => AllTexts().Contains("Dormouse")), StandInPlayer.DumpTree());
+
+                Game.Find<GuildMemberListController>().OnClickRemoveMemberButton(2, "Dormouse");
+                Run(() => false);
+                Assert.DoesNotContain("api/guild/guild_member_remove", Game.Requests());
+                Confirm("要將Dormouse除名嗎？");
+                Assert.True(Run(() => Game.Request("api/guild/guild_member_remove") != null));
+                Assert.Equal(2, Payload("api/guild/guild_member_remove").GetProperty("removeUserId").GetInt32());
+            });
+        }
+
+        [Fact]
+        public void SettingsSendTheNewNameAndRefuseANameOutsideTheConfiguredLength()
+        {
+            OnMainThread(() =>
+            {
+                OpenFromTop("guild-settings", top => top.OnClickGuildConfigurationButton());
+                Assert.True(Run(() => Game.Find<Alice.Controller.Common.GuildConfigurationController>() != null));
+                var settings = Game.Find<Alice.Controller.Common.GuildConfigurationController>();
+                Run(() => false);
+                var popup = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("BasicConfigurationPopup")).GetComponent<Alice.View.Guild.BasicConfigurationPopupParts>();
+
+                settings.OnClickChangeBasicConfigurationButton("T", "Tea at five", new[] { 1 }, popup);
+                Run(() => false);
+                Assert.Contains("請輸入2個字以上，且在10個字以內。", AllTexts());
+                Assert.DoesNotContain("api/guild/set_basic_guild_data", Game.Requests());
+
+                settings.OnClickChangeBasicConfigurationButton("Tea Party", "Tea at five", new[] { 1 }, popup);
+                Assert.True(Run(() => Game.Request("api/guild/set_basic_guild_data") != null));
+                Assert.Equal("Tea Party", Payload("api/guild/set_basic_guild_data").GetProperty("guildName").GetString());
+                Confirm("已變更公會資訊。");
+                Assert.True(Run(() => AllTexts().Contains("Tea Party")), string.Join(" | ", AllTexts()));
+            });
+        }
+
+        [Fact]
+        public void TacticsPostsTheWrittenTacticsAndShowsThem()
+        {
+            OnMainThread(() =>
+            {
+                OpenFromTop("guild-settings", top => top.OnClickGuildTacticsDescriptionButton());
+                Assert.True(Run(() => Game.Find<TacticsDescriptionController>() != null));
+                var tactics = Game.Find<TacticsDescriptionController>();
+                Run(() => false);
+
+                tactics.OnClickWriteTacticsDescriptionButton("Hold the bridge", new GameObject("posting"));
+                Assert.True(Run(() => AllTexts().Contains("Hold the bridge")), string.Join(" | ", AllTexts()));
+                Assert.Equal("Hold the bridge", Payload("api/guild/set_guild_tactics").GetProperty("tacticsDescription").GetString());
+            });
+        }
+
+        [Fact]
+        public void RankingListsTheGuildsOfTheFirstPage()
+        {
+            OnMainThread(() =>
+            {
+                Open("GuildRanking", "guild-ranking");
+                Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.CharacterMstRecord>(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+                Assert.True(Run(() => AllTexts().Contains("Cheshire")), StandInPlayer.DumpTree());
+                Assert.Equal(1, Payload("api/ranking/guild_ranking").GetProperty("pageNo").GetInt32());
+            });
+        }
+
+        [Fact]
+        public void GvgTopShowsTheSeasonRecordFromTheServer()
+        {
+            OnMainThread(() =>
+            {
+                Open("GvgTop", "gvg-top");
+                Assert.True(Run(() => AllTexts().Contains("Win 5 to move up")), string.Join(" | ", AllTexts()));
+                Assert.Contains("4", AllTexts());
+                Assert.Contains("2", AllTexts());
+                Assert.Contains("19:30", AllTexts());
+            });
+        }
+
+        [Fact]
+        public void GvgEventTopOutOfItsPeriodGoesToTheGuildTop()
+        {
+            OnMainThread(() =>
+            {
+                Open("GvgEventTop", "gvg-event-over");
+                Assert.True(Run(() => Texts().Contains("Wonderland")), StandInPlayer.DumpTree());
+                Assert.Contains("api/gvg_event/get_gvg_event_data", Game.Requests());
+                Assert.False(SceneManager.GetSceneByName("GvgEventTop").isLoaded);
+            });
+        }
+
+        [Fact]
+        public void BoxGachaFirstVisitPlaysTheOpeningMovieInstead()
+        {
+            OnMainThread(() =>
+            {
+                Open("GuildBoxGachaTop", "guild-box-gacha");
+                Assert.True(Run(() => SceneManager.GetSceneByName("GuildBoxGachaOP").isLoaded));
+                Assert.DoesNotContain("api/gacha/get_guild_gacha_top", Game.Requests());
+            });
+        }
+
+        [Fact]
+        public void JoinRequestApprovalAsksThenSendsTheApplicant()
+        {
+            OnMainThread(() =>
+            {
+                OpenFromTop("guild-join-requests", top => top.OnClickJoinInformationButton());
+                Assert.True(Run(() => Game.Request("api/guild/guild_invitation_list") != null));
+                Run(() => false);
+                var applicant = Alice.Model.Guild.GuildJoinRequestModelFactory.Instance.Create(Alice.Model.Guild.GuildJoinRequestDataModelFactory.Instance.Create(
+                    new Alice.Net.Http.Guild.GuildJoinRequestData { userData = new Alice.Data.User.UserDataRecord { userId = 3, name = "Hatter" } }));
+
+                Game.Find<JoinInformationController>().OnClickGuildJoinRequestApprovalButton(applicant);
+                Confirm("要允許【Hatter】加入嗎？");
+                Assert.True(Run(() => Popup("Hatter has joined.") != null), string.Join(" | ", AllTexts()));
+                Assert.Equal(3, Payload("api/guild/guild_join_request_approval").GetProperty("joinUserId").GetInt32());
+            });
+        }
+
+        [Fact]
+        public void TutorialMovieListPlaysTheChosenMovie()
+        {
+            OnMainThread(() =>
+            {
+                OpenFromTop("guild-top", top => top.OnClickShowTutorialMovieList());
+                Assert.True(Run(() => Game.Find<GuildTutorialMovieController>() != null));
+                Run(() => false);
+
+                Game.Find<GuildTutorialMovieController>().OnClickTutorialMovieButton(Alice.Controller.Tutorial.MoviePattern.pattern2);
+                Assert.True(Run(() => Game.Find<Alice.Controller.Tutorial.TutorialMovieController>() != null));
+                Assert.False(SceneManager.GetSceneByName("GuildTutorialMovie").isLoaded);
+            });
+        }
+
+        [Fact]
+        public void TitleHistoryListsTheGuildsTitles()
+        {
+            OnMainThread(() =>
+            {
+                OpenFromTop("guild-titles", top =>
+                {
+                    Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" });
+                    top.OnClickGuildTitleHistoryButton();
+                });
+                Assert.True(Run(() => AllTexts().Contains("稱號紀錄")), string.Join(" | ", AllTexts()));
+                Assert.Contains("Mad Tea Party", AllTexts());
+            });
+        }
+
+        [Fact]
+        public void TitleSelectSendsTheChosenTitleAndShowsTheServersMessage()
+        {
+            OnMainThread(() =>
+            {
+                OpenFromTop("guild-titles", top =>
+                {
+                    Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" });
+                    top.OnClickGuildConfigurationButton();
+                });
+                Assert.True(Run(() => Game.Find<Alice.Controller.Common.GuildConfigurationController>() != null));
+                Run(() => false);
+                Game.Find<Alice.Controller.Common.GuildConfigurationController>().OnClickGuildTitleSelectButton();
+                Assert.True(Run(() => Game.Find<GuildTitleSelectController>() != null));
+                Run(() => false);
+                var confirm = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("GuildTitleSelectConfirmPopup")).GetComponent<Alice.View.Guild.GuildTitleSelectConfirmPopupView>();
+
+                Game.Find<GuildTitleSelectController>().OnClickGuildSetTitleButton(4, confirm);
+                Assert.True(Run(() => Popup("The title is set.") != null), string.Join(" | ", AllTexts()));
+                Assert.Equal(4, Payload("api/guild/set_guild_title").GetProperty("guildTitleMstId").GetInt32());
+            });
+        }
+
+        [Fact]
+        public void GvgResultOfALostBattleShowsBothGuildsWithoutTheVictoryMovie()
+        {
+            OnMainThread(() =>
+            {
+                Open("GvgTop", "gvg-result");
+                Run(() => AllTexts().Contains("Win 5 to move up"));
+                Game.Find<Alice.Controller.GvgOutBattle.GvgTopController>().OnGvgResultDetailButtonClicked(true, 9);
+
+                Assert.True(Run(() => AllTexts().Contains("Red Queens")), string.Join(" | ", AllTexts()));
+                Assert.Equal(9, Payload("api/gvg_out_battle/get_result").GetProperty("gvgDataId").GetInt32());
+                Assert.Contains("Wonderland", AllTexts());
+                Assert.Null(Game.Find<Alice.Controller.Tutorial.TutorialMovieController>());
+            });
+        }
+
+        static void Master<T>(T row) where T : RenvaNix.Core.Local.RecordBase, new()
+        {
+            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<T>(row);
+        }
+
+        /// <summary>Opens the own guild's top page, then the page its button leads to.</summary>
+        static void OpenFromTop(string data, Action<GuildTopController> click)
+        {
+            Open("GuildTop", data);
+            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.CharacterMstRecord>(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+            Run(() => Texts().Contains("Wonderland"));
+            // The word filter on, with its list, as the login leaves it.
+            QuaviNex.KeywordFilter.Service.checkFilterWords = true;
+            bool filterLoaded = false;
+            Game.Find<GuildTopController>().StartCoroutine(Aries.GameLib.KeywordFilter.Load(() => filterLoaded = true));
+            Run(() => filterLoaded);
+            click(Game.Find<GuildTopController>());
+        }
+
+        /// <summary>Presses OK on the popup that shows the message.</summary>
+        static void Confirm(string message)
+        {
+            Assert.True(Run(() => Popup(message) != null), string.Join(" | ", AllTexts()));
+            Popup(message).GetComponentsInChildren<Alice.View.Common.HidePagePopupButton>(true).First().OnPointerClick(null);
+        }
+
+        static Alice.View.Common.Popup.GeneralPopupView Popup(string message)
+        {
+            return UnityEngine.Object.FindObjectsOfType<Alice.View.Common.Popup.GeneralPopupView>()
+                .FirstOrDefault(p => p.GetComponentsInChildren<Text>(true).Any(t => t.text == message));
+        }
+
+        static string[] AllTexts()
+        {
+            return UnityEngine.Object.FindObjectsOfType<Text>(true).Select(t => t.text).ToArray();
+        }
+
         /// <summary>Runs frames until done (at most 600), whatever the game asked of the player.</summary>
         static bool Run(Func<bool> done)
         {
