@@ -193,5 +193,28 @@ namespace Alice.Tests
             Assert.Equal(new[] { "JLv.3/50", "JLv.7/50" }, levels);
             Assert.Equal("1,234", TextOf(Game.Find<Alice.View.Job.JobExpValue>(), "jobExpValueText"));
         }
-    }
+    
+        [Fact]
+        public void CollectionCountsTheOwnedCardsPerTabAndOpensACardsDetail()
+        {
+            var collection = Open<Alice.Controller.Collection.CollectionController>("Collection", "collection", MstApi.MstTable.CardMst, MstApi.MstTable.CharacterMst);
+            var parts = Game.Find<Alice.View.Collection.CollectionParts>();
+            // The scene's row prefab: a row of card parts.
+            typeof(Alice.View.Collection.CollectionParts).GetField("cardListPartsPrefab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(parts, (Resources.Load("CardPartsList") as GameObject).GetComponent<Alice.View.Card.CardPartsList>());
+            Assert.True(Settle(() => TextOf(parts, "weapCountValueText") == "1 / 2"));
+
+            collection.OnProtectorButtonClicked();
+            Assert.Equal("0 / 1", TextOf(parts, "protectorCountValueText"));
+
+            collection.OnPressCard(101);
+            Assert.True(Settle(() => Game.Find<Alice.Controller.Card.CardDetailController>() != null));
+            var detail = Game.Find<Alice.Controller.Card.CardDetailController>();
+            // The scene's two art skill buttons (quest, battle).
+            var parts2 = Game.Find<Alice.View.CardDetail.CardDetailParts>();
+            typeof(Alice.View.CardDetail.CardDetailParts).GetField("artSkillButtonList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(parts2, new[] { new GameObject("quest").AddComponent<Alice.View.CardDetail.ArtSkillButton>(), new GameObject("battle").AddComponent<Alice.View.CardDetail.ArtSkillButton>() });
+            Assert.True(Settle(() => TextOf(detail, "titleText") == "武器資料"));
+        }
+}
 }
