@@ -216,5 +216,26 @@ namespace Alice.Tests
                 .SetValue(parts2, new[] { new GameObject("quest").AddComponent<Alice.View.CardDetail.ArtSkillButton>(), new GameObject("battle").AddComponent<Alice.View.CardDetail.ArtSkillButton>() });
             Assert.True(Settle(() => TextOf(detail, "titleText") == "武器資料"));
         }
+    
+        [Fact]
+        public void DeckTopListsTheSetsAndMakesOneTheMainSet()
+        {
+            var top = Open<Alice.Controller.Deck.DeckTopController>("DeckTop", "deck-top", MstApi.MstTable.CharacterMst);
+            // The scene's 15 deck rows.
+            typeof(Alice.Controller.Deck.DeckTopController).GetField("deckPartsList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(top,
+                Enumerable.Range(0, 15).Select(_ => Object.Instantiate(Resources.Load("DeckParts") as GameObject, top.transform).GetComponent<Alice.View.Deck.DeckParts>()).ToList());
+            Assert.True(Settle(() => TextOf(top, "deckNameValueText") == "Knight set"));
+            var rows = top.GetComponentsInChildren<Alice.View.Deck.DeckParts>(true);
+            Assert.Equal("Mage set", TextOf(rows[1], "deckNameValueText"));
+            Assert.Equal("", TextOf(rows[2], "deckNameValueText"));
+
+            top.OnSet(2);
+            var question = Game.Find<Alice.View.Common.Popup.GeneralPopupView>();
+            Assert.Contains("主要裝備組", TextOf(question, "messageText"));
+            var ok = typeof(Alice.View.Common.Popup.GeneralPopupView).GetField("okBtn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            ((Alice.View.Common.HidePagePopupButton)ok.GetValue(question)).OnPointerClick(null);
+            Assert.True(Settle(() => Object.FindObjectsOfType<Alice.View.Common.Popup.GeneralPopupView>().Any(p => TextOf(p, "messageText") == "Mage set is now the main set.")));
+            Assert.Contains("\"deckDataId\":2", Game.Request("api/deck/update_is_gvg_deck_fact").Body);
+        }
 }
 }
