@@ -19,6 +19,12 @@ namespace Alice.Tests
         /// </summary>
         static T Open<T>(string scene, string data, params MstApi.MstTable[] tables) where T : BaseController
         {
+            Prepare(data, tables);
+            return Load<T>(scene);
+        }
+
+        static void Prepare(string data, params MstApi.MstTable[] tables)
+        {
             var server = Game.Server;
             Game.Boot("Common", data);
             Alice.Config.AppConfig.InitLoginAppConfig();
@@ -34,6 +40,10 @@ namespace Alice.Tests
             bool user = false;
             Alice.Net.Http.User.UserApi.GetUserData(_ => user = true, null);
             Assert.True(Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return user; }));
+        }
+
+        static T Load<T>(string scene) where T : BaseController
+        {
             SceneManager.LoadScene(scene);
             Game.RunUntil(() => Game.Find<T>() != null, 5);
             return Game.Find<T>();
@@ -237,5 +247,30 @@ namespace Alice.Tests
             Assert.True(Settle(() => Object.FindObjectsOfType<Alice.View.Common.Popup.GeneralPopupView>().Any(p => TextOf(p, "messageText") == "Mage set is now the main set.")));
             Assert.Contains("\"deckDataId\":2", Game.Request("api/deck/update_is_gvg_deck_fact").Body);
         }
-}
+
+        [Fact]
+        public void JobMergeSpendsThePointsAndShowsTheNewLevel()
+        {
+            Prepare("job-merge", MstApi.MstTable.CharacterMst, MstApi.MstTable.CharacterLevelUpExpMst);
+            // What job selection leaves behind: the characters fetched, the job picked last kept.
+            bool characters = false;
+            Alice.Net.Http.Character.CharacterApi.GetCharacterDataList(_ => characters = true);
+            Assert.True(Settle(() => characters));
+            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Kvs>.Instance.SetData(new Alice.Data.Character.CharacterMergeCashValue { characterMstId = 11 });
+            var merge = Load<JobMergeController>("JobMerge");
+            var status = Game.Find<Alice.View.Job.BaseJobStatusView>();
+            Assert.True(Settle(() => TextOf(status, "levelValueText") == "3"));
+            Assert.Equal("職業強化", TextOf(merge, "titleText"));
+            Assert.Equal("1,234", TextOf(merge, "jobExpValueText"));
+
+            merge.OnAddCharacterPoint(11, 500);
+            Assert.True(Settle(() => Game.Request("api/character/add_character_point") != null));
+            StandInPlayer.RunFrames(5);
+            merge.OnCharacterEffectSkip();
+            Assert.True(Settle(() => TextOf(status, "levelValueText") == "9"));
+            Assert.True(Game.Find<Alice.View.Job.JobMergeEffectView>().gameObject.activeSelf);
+            Assert.Equal("400", TextOf(merge, "nextLevelExpValueText"));
+            Assert.Contains("\"characterMstId\":11,\"addPoint\":500", Game.Request("api/character/add_character_point").Body);
+        }
+    }
 }
