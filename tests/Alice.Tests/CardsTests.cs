@@ -272,5 +272,18 @@ namespace Alice.Tests
             Assert.Equal("400", TextOf(merge, "nextLevelExpValueText"));
             Assert.Contains("\"characterMstId\":11,\"addPoint\":500", Game.Request("api/character/add_character_point").Body);
         }
-    }
+    
+        [Fact]
+        public void JobLimitBreakListsTheBreakableJobsFirstAndRefusesAJobWithNoFurtherBreak()
+        {
+            var select = Open<JobLimitBreakSelectionController>("JobLimitBreakSelection", "job-limit-break", MstApi.MstTable.CharacterMst, MstApi.MstTable.ItemMst);
+            Assert.True(Settle(() => select.GetComponentsInChildren<Alice.View.Deck.JobParts>(true).Length == 2));
+            var levels = select.GetComponentsInChildren<Alice.View.Deck.JobParts>(true).Select(p => TextOf(p, "jobLevelValueText")).ToArray();
+            Assert.Equal(new[] { "JLv.50/50", "JLv.3/50" }, levels);
+
+            select.OnClickCharacter(Aries.Common.AriesSingleton<Alice.Model.Character.CharacterModelRepository>.Instance.GetAll().First(c => c.CharacterMstId == 11));
+            Assert.True(Settle(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
+            Assert.Equal("無法再突破界限。", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
+        }
+}
 }
