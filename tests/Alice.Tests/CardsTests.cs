@@ -49,6 +49,18 @@ namespace Alice.Tests
             return Game.Find<T>();
         }
 
+        /// <summary>Puts a page popup into the scene's popup list, as the scene asset holds it.</summary>
+        static void AddPagePopup<P>(BaseController controller, string name) where P : Alice.View.Common.PopupView
+        {
+            const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var list = (Alice.View.Common.PopupList)typeof(BaseController).GetField("popupList", any).GetValue(controller);
+            var popup = Object.Instantiate(Resources.Load(name) as GameObject, list.transform).GetComponent<P>();
+            popup.gameObject.name = name;
+            popup.gameObject.SetActive(false);
+            ((System.Collections.Generic.List<Alice.View.Common.PopupView>)typeof(Alice.View.Common.PopupList).GetField("pagePopupList", any).GetValue(list)).Add(popup);
+            ((System.Collections.IDictionary)typeof(BaseController).GetField("popupMap", any).GetValue(controller)).Add(name, list.PagePopupList().Count() - 1);
+        }
+
         static string TextOf(Component parts, string name)
         {
             return parts.GetComponentsInChildren<Text>(true).FirstOrDefault(t => t.transform.parent.name == name || t.name == name)?.text;
@@ -284,6 +296,28 @@ namespace Alice.Tests
             select.OnClickCharacter(Aries.Common.AriesSingleton<Alice.Model.Character.CharacterModelRepository>.Instance.GetAll().First(c => c.CharacterMstId == 11));
             Assert.True(Settle(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
             Assert.Equal("無法再突破界限。", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
+        }
+
+        [Fact]
+        public void DeckJobSelectAsksBeforeSwitchingToAJobOfTheOtherRowAndEmptiesTheSet()
+        {
+            var select = Open<DeckJobSelectController>("DeckJobSelect", "deck-job-select", MstApi.MstTable.CharacterMst);
+            // What deck detail hands over: deck 1, worn by the Knight (a front-row job).
+            select.Initialize(new DeckJobSelectController.InitialData(1, 1));
+            AddPagePopup<Alice.View.Deck.DeckResetConfirmPopUpParts>(select, "DeckResetConfirmPopUpParts");
+            Assert.True(Settle(() => select.GetComponentsInChildren<Alice.View.Deck.JobParts>(true).Length == 2));
+
+            var mage = Aries.Common.AriesSingleton<Alice.Model.Character.CharacterModelRepository>.Instance.GetByCharacterDataId(2);
+            select.OnClickCharacter(mage);
+            Assert.True(Settle(() => Game.Find<Alice.View.Deck.DeckResetConfirmPopUpParts>() != null));
+            var popup = Game.Find<Alice.View.Deck.DeckResetConfirmPopUpParts>();
+            Assert.Null(Game.Find<DeckDetailController>());
+
+            var ok = typeof(Alice.View.Deck.DeckResetConfirmPopUpParts).GetField("okButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            ((Alice.View.Common.HidePagePopupButton)ok.GetValue(popup)).OnPointerClick(null);
+            Assert.True(Settle(() => Game.Find<DeckDetailController>() != null));
+            Assert.Equal(new int[6], DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.MainWeapon]);
+            Assert.Equal(new int[3], DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.SubArt]);
         }
 }
 }
