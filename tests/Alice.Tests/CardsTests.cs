@@ -319,5 +319,29 @@ namespace Alice.Tests
             Assert.Equal(new int[6], DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.MainWeapon]);
             Assert.Equal(new int[3], DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.SubArt]);
         }
+
+        [Fact]
+        public void DeckSetConfirmShowsTheSetAndEmptiesItOnTheServer()
+        {
+            // Reached from another deck screen (deck top here), which hands over the deck id.
+            var top = Open<Alice.Controller.Deck.DeckTopController>("DeckTop", "deck-set-confirm", MstApi.MstTable.CharacterMst, MstApi.MstTable.CardMst);
+            typeof(Alice.Controller.Deck.DeckTopController).GetField("deckPartsList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(top,
+                Enumerable.Range(0, 15).Select(_ => Object.Instantiate(Resources.Load("DeckParts") as GameObject, top.transform).GetComponent<Alice.View.Deck.DeckParts>()).ToList());
+            Assert.True(Settle(() => TextOf(top, "deckNameValueText") == "Knight set"));
+            top.OnTransitionSceneStart<Alice.Controller.Deck.DeckSetConfirmController>("DeckSetConfirm", new Alice.Controller.Deck.DeckSetConfirmController.InitialData(2));
+            Assert.True(Settle(() => Game.Find<Alice.Controller.Deck.DeckSetConfirmController>() != null));
+            var confirm = Game.Find<Alice.Controller.Deck.DeckSetConfirmController>();
+            Assert.True(Settle(() => TextOf(confirm, "titleText") == "Mage set"));
+            Assert.Contains("\"deckDataId\":2", Game.Request("api/deck/get_deck_detail_data").Body);
+            Assert.Contains(confirm.GetComponentsInChildren<Text>(true), t => t.text == "Mage");
+
+            confirm.OnDelete(2);
+            var question = Game.Find<Alice.View.Common.Popup.GeneralPopupView>();
+            Assert.Equal("要將Mage set重置清空嗎？", TextOf(question, "messageText"));
+            var ok = typeof(Alice.View.Common.Popup.GeneralPopupView).GetField("okBtn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            ((Alice.View.Common.HidePagePopupButton)ok.GetValue(question)).OnPointerClick(null);
+            Assert.True(Settle(() => Object.FindObjectsOfType<Alice.View.Common.Popup.GeneralPopupView>().Any(p => TextOf(p, "messageText") == "Mage set was emptied.")));
+            Assert.Contains("\"deckDataId\":2", Game.Request("api/deck/deck_delete_fact").Body);
+        }
 }
 }
