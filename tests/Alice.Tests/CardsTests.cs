@@ -343,5 +343,33 @@ namespace Alice.Tests
             Assert.True(Settle(() => Object.FindObjectsOfType<Alice.View.Common.Popup.GeneralPopupView>().Any(p => TextOf(p, "messageText") == "Mage set was emptied.")));
             Assert.Contains("\"deckDataId\":2", Game.Request("api/deck/deck_delete_fact").Body);
         }
+
+        [Fact]
+        public void CardSelectionListsTheSlotsCardsAndSortsThemByLevel()
+        {
+            // What deck detail leaves behind while a set is edited: an empty set, no cards in it.
+            var types = System.Enum.GetValues(typeof(Alice.Model.Deck.DeckDetailModel.Type)).Cast<Alice.Model.Deck.DeckDetailModel.Type>().ToArray();
+            DeckDetailController.deckCardDataIdDictionary = types.ToDictionary(t => t, t => new System.Collections.Generic.List<int>());
+            typeof(DeckDetailController).GetField("deckCardModelDictionary", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .SetValue(null, types.ToDictionary(t => t, t => new System.Collections.Generic.List<Alice.Model.Card.CardModel>()));
+            var select = Open<CardSelectionController>("CardSelection", "card-selection", MstApi.MstTable.CardMst, MstApi.MstTable.CharacterMst);
+            // What deck detail hands over when a sub weapon slot is tapped.
+            select.Initialize(new CardSelectionController.InitialData(0, CardSelectionController.PageType.DeckSubWeaponSelect));
+            // The list holds the three weapons (the protector is left out), each a copy of the scene's card view.
+            System.Func<string[]> levels = () => select.GetComponentsInChildren<Alice.View.Card.CardView>(true).Where(v => v.name.EndsWith("(Clone)")).Select(v => TextOf(v, "levelValueText").Split('/')[0]).ToArray();
+            Assert.True(Settle(() => levels().Length == 3));
+
+            var model = Aries.Common.AriesSingleton<Alice.Model.Card.CardListExtensionModelRepository>.Instance.GetByCardListExtension(Alice.Model.Card.CardPageType.SubDeck, Alice.Model.Collection.CollectionObjectType.Weapon);
+            model.sortingType = (int)Alice.Model.Card.CardSortingType.Level;
+            model.sortingOrderType = (int)Alice.Model.Card.CardOrderType.Descending;
+            select.OnCardSortOkButtonClicked(model);
+            StandInPlayer.RunFrames(2);
+            Assert.Equal(new[] { "Lv.10", "Lv.3", "Lv.1" }, levels());
+
+            model.sortingOrderType = (int)Alice.Model.Card.CardOrderType.Ascending;
+            select.OnCardSortOkButtonClicked(model);
+            StandInPlayer.RunFrames(2);
+            Assert.Equal(new[] { "Lv.1", "Lv.3", "Lv.10" }, levels());
+        }
 }
 }
