@@ -371,5 +371,25 @@ namespace Alice.Tests
             StandInPlayer.RunFrames(2);
             Assert.Equal(new[] { "Lv.1", "Lv.3", "Lv.10" }, levels());
         }
+
+        [Fact]
+        public void DeckSkillsListTheSetsSkillsByCategory()
+        {
+            Prepare("deck-skills", MstApi.MstTable.CardMst, MstApi.MstTable.SkillMst);
+            // What the deck screens leave behind: the owned cards fetched.
+            bool cards = false;
+            Alice.Net.Http.Card.CardApi.GetCardDataList(_ => cards = true);
+            Assert.True(Settle(() => cards));
+            var skills = Load<Alice.Controller.Deck.DeckSkillListController>("DeckSkillList");
+            skills.Initialize(new Alice.Controller.Deck.DeckSkillListController.InitialData(0, 2));
+            System.Func<string[]> names = () => skills.GetComponentsInChildren<Alice.View.Deck.SkillParts>(true).Select(p => TextOf(p, "skillNameValueText")).ToArray();
+            Assert.True(Settle(() => names().Length == 2));
+            Assert.Equal(new[] { "Slash", "Pierce" }, names());
+            Assert.Contains("\"deckDataId\":2", Game.Request("api/deck/get_deck_detail_data").Body);
+
+            skills.OnSelect(Alice.Model.Skill.SkillCategory.Auto);
+            StandInPlayer.RunFrames(2);
+            Assert.Equal(new[] { "Guard Up", "Guard Up" }, names());
+        }
 }
 }
