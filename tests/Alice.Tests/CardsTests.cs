@@ -391,5 +391,20 @@ namespace Alice.Tests
             StandInPlayer.RunFrames(2);
             Assert.Equal(new[] { "Guard Up", "Guard Up" }, names());
         }
+
+        [Fact]
+        public void DeckDetailPutsTheSavedCardsIntoTheirSlots()
+        {
+            Prepare("deck-detail", MstApi.MstTable.CharacterMst, MstApi.MstTable.CardMst);
+            // What deck top hands over when a set is edited: deck 2, worn by the Mage.
+            DeckDetailController.deckDataId = 2;
+            DeckDetailController.characterDataId = 2;
+            var detail = Load<DeckDetailController>("DeckDetail");
+            Assert.True(Settle(() => DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.MainWeapon] != null));
+            StandInPlayer.RunFrames(10);
+            Assert.Equal(new[] { 1, 0, 0, 0, 0, 0 }, DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.MainWeapon]);
+            Assert.Equal("1/6", TextOf(detail, "mainWeaponCardCountParts"));
+            Assert.Equal("Mage set", detail.GetComponentInChildren<InputField>(true).text);
+        }
 }
 }
