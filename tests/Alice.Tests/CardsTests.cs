@@ -19,6 +19,12 @@ namespace Alice.Tests
         /// </summary>
         static T Open<T>(string scene, string data, params MstApi.MstTable[] tables) where T : BaseController
         {
+            Prepare(data, tables);
+            return Load<T>(scene);
+        }
+
+        static void Prepare(string data, params MstApi.MstTable[] tables)
+        {
             var server = Game.Server;
             Game.Boot("Common", data);
             Alice.Config.AppConfig.InitLoginAppConfig();
@@ -34,9 +40,25 @@ namespace Alice.Tests
             bool user = false;
             Alice.Net.Http.User.UserApi.GetUserData(_ => user = true, null);
             Assert.True(Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return user; }));
+        }
+
+        static T Load<T>(string scene) where T : BaseController
+        {
             SceneManager.LoadScene(scene);
             Game.RunUntil(() => Game.Find<T>() != null, 5);
             return Game.Find<T>();
+        }
+
+        /// <summary>Puts a page popup into the scene's popup list, as the scene asset holds it.</summary>
+        static void AddPagePopup<P>(BaseController controller, string name) where P : Alice.View.Common.PopupView
+        {
+            const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var list = (Alice.View.Common.PopupList)typeof(BaseController).GetField("popupList", any).GetValue(controller);
+            var popup = Object.Instantiate(Resources.Load(name) as GameObject, list.transform).GetComponent<P>();
+            popup.gameObject.name = name;
+            popup.gameObject.SetActive(false);
+            ((System.Collections.Generic.List<Alice.View.Common.PopupView>)typeof(Alice.View.Common.PopupList).GetField("pagePopupList", any).GetValue(list)).Add(popup);
+            ((System.Collections.IDictionary)typeof(BaseController).GetField("popupMap", any).GetValue(controller)).Add(name, list.PagePopupList().Count() - 1);
         }
 
         static string TextOf(Component parts, string name)
@@ -193,5 +215,196 @@ namespace Alice.Tests
             Assert.Equal(new[] { "JLv.3/50", "JLv.7/50" }, levels);
             Assert.Equal("1,234", TextOf(Game.Find<Alice.View.Job.JobExpValue>(), "jobExpValueText"));
         }
-    }
+    
+        [Fact]
+        public void CollectionCountsTheOwnedCardsPerTabAndOpensACardsDetail()
+        {
+            var collection = Open<Alice.Controller.Collection.CollectionController>("Collection", "collection", MstApi.MstTable.CardMst, MstApi.MstTable.CharacterMst);
+            var parts = Game.Find<Alice.View.Collection.CollectionParts>();
+            // The scene's row prefab: a row of card parts.
+            typeof(Alice.View.Collection.CollectionParts).GetField("cardListPartsPrefab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(parts, (Resources.Load("CardPartsList") as GameObject).GetComponent<Alice.View.Card.CardPartsList>());
+            Assert.True(Settle(() => TextOf(parts, "weapCountValueText") == "1 / 2"));
+
+            collection.OnProtectorButtonClicked();
+            Assert.Equal("0 / 1", TextOf(parts, "protectorCountValueText"));
+
+            collection.OnPressCard(101);
+            Assert.True(Settle(() => Game.Find<Alice.Controller.Card.CardDetailController>() != null));
+            var detail = Game.Find<Alice.Controller.Card.CardDetailController>();
+            // The scene's two art skill buttons (quest, battle).
+            var parts2 = Game.Find<Alice.View.CardDetail.CardDetailParts>();
+            typeof(Alice.View.CardDetail.CardDetailParts).GetField("artSkillButtonList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(parts2, new[] { new GameObject("quest").AddComponent<Alice.View.CardDetail.ArtSkillButton>(), new GameObject("battle").AddComponent<Alice.View.CardDetail.ArtSkillButton>() });
+            Assert.True(Settle(() => TextOf(detail, "titleText") == "武器資料"));
+        }
+    
+        [Fact]
+        public void DeckTopListsTheSetsAndMakesOneTheMainSet()
+        {
+            var top = Open<Alice.Controller.Deck.DeckTopController>("DeckTop", "deck-top", MstApi.MstTable.CharacterMst);
+            // The scene's 15 deck rows.
+            typeof(Alice.Controller.Deck.DeckTopController).GetField("deckPartsList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(top,
+                Enumerable.Range(0, 15).Select(_ => Object.Instantiate(Resources.Load("DeckParts") as GameObject, top.transform).GetComponent<Alice.View.Deck.DeckParts>()).ToList());
+            Assert.True(Settle(() => TextOf(top, "deckNameValueText") == "Knight set"));
+            var rows = top.GetComponentsInChildren<Alice.View.Deck.DeckParts>(true);
+            Assert.Equal("Mage set", TextOf(rows[1], "deckNameValueText"));
+            Assert.Equal("", TextOf(rows[2], "deckNameValueText"));
+
+            top.OnSet(2);
+            var question = Game.Find<Alice.View.Common.Popup.GeneralPopupView>();
+            Assert.Contains("主要裝備組", TextOf(question, "messageText"));
+            var ok = typeof(Alice.View.Common.Popup.GeneralPopupView).GetField("okBtn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            ((Alice.View.Common.HidePagePopupButton)ok.GetValue(question)).OnPointerClick(null);
+            Assert.True(Settle(() => Object.FindObjectsOfType<Alice.View.Common.Popup.GeneralPopupView>().Any(p => TextOf(p, "messageText") == "Mage set is now the main set.")));
+            Assert.Contains("\"deckDataId\":2", Game.Request("api/deck/update_is_gvg_deck_fact").Body);
+        }
+
+        [Fact]
+        public void JobMergeSpendsThePointsAndShowsTheNewLevel()
+        {
+            Prepare("job-merge", MstApi.MstTable.CharacterMst, MstApi.MstTable.CharacterLevelUpExpMst);
+            // What job selection leaves behind: the characters fetched, the job picked last kept.
+            bool characters = false;
+            Alice.Net.Http.Character.CharacterApi.GetCharacterDataList(_ => characters = true);
+            Assert.True(Settle(() => characters));
+            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Kvs>.Instance.SetData(new Alice.Data.Character.CharacterMergeCashValue { characterMstId = 11 });
+            var merge = Load<JobMergeController>("JobMerge");
+            var status = Game.Find<Alice.View.Job.BaseJobStatusView>();
+            Assert.True(Settle(() => TextOf(status, "levelValueText") == "3"));
+            Assert.Equal("職業強化", TextOf(merge, "titleText"));
+            Assert.Equal("1,234", TextOf(merge, "jobExpValueText"));
+
+            merge.OnAddCharacterPoint(11, 500);
+            Assert.True(Settle(() => Game.Request("api/character/add_character_point") != null));
+            StandInPlayer.RunFrames(5);
+            merge.OnCharacterEffectSkip();
+            Assert.True(Settle(() => TextOf(status, "levelValueText") == "9"));
+            Assert.True(Game.Find<Alice.View.Job.JobMergeEffectView>().gameObject.activeSelf);
+            Assert.Equal("400", TextOf(merge, "nextLevelExpValueText"));
+            Assert.Contains("\"characterMstId\":11,\"addPoint\":500", Game.Request("api/character/add_character_point").Body);
+        }
+    
+        [Fact]
+        public void JobLimitBreakListsTheBreakableJobsFirstAndRefusesAJobWithNoFurtherBreak()
+        {
+            var select = Open<JobLimitBreakSelectionController>("JobLimitBreakSelection", "job-limit-break", MstApi.MstTable.CharacterMst, MstApi.MstTable.ItemMst);
+            Assert.True(Settle(() => select.GetComponentsInChildren<Alice.View.Deck.JobParts>(true).Length == 2));
+            var levels = select.GetComponentsInChildren<Alice.View.Deck.JobParts>(true).Select(p => TextOf(p, "jobLevelValueText")).ToArray();
+            Assert.Equal(new[] { "JLv.50/50", "JLv.3/50" }, levels);
+
+            select.OnClickCharacter(Aries.Common.AriesSingleton<Alice.Model.Character.CharacterModelRepository>.Instance.GetAll().First(c => c.CharacterMstId == 11));
+            Assert.True(Settle(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
+            Assert.Equal("無法再突破界限。", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
+        }
+
+        [Fact]
+        public void DeckJobSelectAsksBeforeSwitchingToAJobOfTheOtherRowAndEmptiesTheSet()
+        {
+            var select = Open<DeckJobSelectController>("DeckJobSelect", "deck-job-select", MstApi.MstTable.CharacterMst);
+            // What deck detail hands over: deck 1, worn by the Knight (a front-row job).
+            select.Initialize(new DeckJobSelectController.InitialData(1, 1));
+            AddPagePopup<Alice.View.Deck.DeckResetConfirmPopUpParts>(select, "DeckResetConfirmPopUpParts");
+            Assert.True(Settle(() => select.GetComponentsInChildren<Alice.View.Deck.JobParts>(true).Length == 2));
+
+            var mage = Aries.Common.AriesSingleton<Alice.Model.Character.CharacterModelRepository>.Instance.GetByCharacterDataId(2);
+            select.OnClickCharacter(mage);
+            Assert.True(Settle(() => Game.Find<Alice.View.Deck.DeckResetConfirmPopUpParts>() != null));
+            var popup = Game.Find<Alice.View.Deck.DeckResetConfirmPopUpParts>();
+            Assert.Null(Game.Find<DeckDetailController>());
+
+            var ok = typeof(Alice.View.Deck.DeckResetConfirmPopUpParts).GetField("okButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            ((Alice.View.Common.HidePagePopupButton)ok.GetValue(popup)).OnPointerClick(null);
+            Assert.True(Settle(() => Game.Find<DeckDetailController>() != null));
+            Assert.Equal(new int[6], DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.MainWeapon]);
+            Assert.Equal(new int[3], DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.SubArt]);
+        }
+
+        [Fact]
+        public void DeckSetConfirmShowsTheSetAndEmptiesItOnTheServer()
+        {
+            // Reached from another deck screen (deck top here), which hands over the deck id.
+            var top = Open<Alice.Controller.Deck.DeckTopController>("DeckTop", "deck-set-confirm", MstApi.MstTable.CharacterMst, MstApi.MstTable.CardMst);
+            typeof(Alice.Controller.Deck.DeckTopController).GetField("deckPartsList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(top,
+                Enumerable.Range(0, 15).Select(_ => Object.Instantiate(Resources.Load("DeckParts") as GameObject, top.transform).GetComponent<Alice.View.Deck.DeckParts>()).ToList());
+            Assert.True(Settle(() => TextOf(top, "deckNameValueText") == "Knight set"));
+            top.OnTransitionSceneStart<Alice.Controller.Deck.DeckSetConfirmController>("DeckSetConfirm", new Alice.Controller.Deck.DeckSetConfirmController.InitialData(2));
+            Assert.True(Settle(() => Game.Find<Alice.Controller.Deck.DeckSetConfirmController>() != null));
+            var confirm = Game.Find<Alice.Controller.Deck.DeckSetConfirmController>();
+            Assert.True(Settle(() => TextOf(confirm, "titleText") == "Mage set"));
+            Assert.Contains("\"deckDataId\":2", Game.Request("api/deck/get_deck_detail_data").Body);
+            Assert.Contains(confirm.GetComponentsInChildren<Text>(true), t => t.text == "Mage");
+
+            confirm.OnDelete(2);
+            var question = Game.Find<Alice.View.Common.Popup.GeneralPopupView>();
+            Assert.Equal("要將Mage set重置清空嗎？", TextOf(question, "messageText"));
+            var ok = typeof(Alice.View.Common.Popup.GeneralPopupView).GetField("okBtn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            ((Alice.View.Common.HidePagePopupButton)ok.GetValue(question)).OnPointerClick(null);
+            Assert.True(Settle(() => Object.FindObjectsOfType<Alice.View.Common.Popup.GeneralPopupView>().Any(p => TextOf(p, "messageText") == "Mage set was emptied.")));
+            Assert.Contains("\"deckDataId\":2", Game.Request("api/deck/deck_delete_fact").Body);
+        }
+
+        [Fact]
+        public void CardSelectionListsTheSlotsCardsAndSortsThemByLevel()
+        {
+            // What deck detail leaves behind while a set is edited: an empty set, no cards in it.
+            var types = System.Enum.GetValues(typeof(Alice.Model.Deck.DeckDetailModel.Type)).Cast<Alice.Model.Deck.DeckDetailModel.Type>().ToArray();
+            DeckDetailController.deckCardDataIdDictionary = types.ToDictionary(t => t, t => new System.Collections.Generic.List<int>());
+            typeof(DeckDetailController).GetField("deckCardModelDictionary", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .SetValue(null, types.ToDictionary(t => t, t => new System.Collections.Generic.List<Alice.Model.Card.CardModel>()));
+            var select = Open<CardSelectionController>("CardSelection", "card-selection", MstApi.MstTable.CardMst, MstApi.MstTable.CharacterMst);
+            // What deck detail hands over when a sub weapon slot is tapped.
+            select.Initialize(new CardSelectionController.InitialData(0, CardSelectionController.PageType.DeckSubWeaponSelect));
+            // The list holds the three weapons (the protector is left out), each a copy of the scene's card view.
+            System.Func<string[]> levels = () => select.GetComponentsInChildren<Alice.View.Card.CardView>(true).Where(v => v.name.EndsWith("(Clone)")).Select(v => TextOf(v, "levelValueText").Split('/')[0]).ToArray();
+            Assert.True(Settle(() => levels().Length == 3));
+
+            var model = Aries.Common.AriesSingleton<Alice.Model.Card.CardListExtensionModelRepository>.Instance.GetByCardListExtension(Alice.Model.Card.CardPageType.SubDeck, Alice.Model.Collection.CollectionObjectType.Weapon);
+            model.sortingType = (int)Alice.Model.Card.CardSortingType.Level;
+            model.sortingOrderType = (int)Alice.Model.Card.CardOrderType.Descending;
+            select.OnCardSortOkButtonClicked(model);
+            StandInPlayer.RunFrames(2);
+            Assert.Equal(new[] { "Lv.10", "Lv.3", "Lv.1" }, levels());
+
+            model.sortingOrderType = (int)Alice.Model.Card.CardOrderType.Ascending;
+            select.OnCardSortOkButtonClicked(model);
+            StandInPlayer.RunFrames(2);
+            Assert.Equal(new[] { "Lv.1", "Lv.3", "Lv.10" }, levels());
+        }
+
+        [Fact]
+        public void DeckSkillsListTheSetsSkillsByCategory()
+        {
+            Prepare("deck-skills", MstApi.MstTable.CardMst, MstApi.MstTable.SkillMst);
+            // What the deck screens leave behind: the owned cards fetched.
+            bool cards = false;
+            Alice.Net.Http.Card.CardApi.GetCardDataList(_ => cards = true);
+            Assert.True(Settle(() => cards));
+            var skills = Load<Alice.Controller.Deck.DeckSkillListController>("DeckSkillList");
+            skills.Initialize(new Alice.Controller.Deck.DeckSkillListController.InitialData(0, 2));
+            System.Func<string[]> names = () => skills.GetComponentsInChildren<Alice.View.Deck.SkillParts>(true).Select(p => TextOf(p, "skillNameValueText")).ToArray();
+            Assert.True(Settle(() => names().Length == 2));
+            Assert.Equal(new[] { "Slash", "Pierce" }, names());
+            Assert.Contains("\"deckDataId\":2", Game.Request("api/deck/get_deck_detail_data").Body);
+
+            skills.OnSelect(Alice.Model.Skill.SkillCategory.Auto);
+            StandInPlayer.RunFrames(2);
+            Assert.Equal(new[] { "Guard Up", "Guard Up" }, names());
+        }
+
+        [Fact]
+        public void DeckDetailPutsTheSavedCardsIntoTheirSlots()
+        {
+            Prepare("deck-detail", MstApi.MstTable.CharacterMst, MstApi.MstTable.CardMst);
+            // What deck top hands over when a set is edited: deck 2, worn by the Mage.
+            DeckDetailController.deckDataId = 2;
+            DeckDetailController.characterDataId = 2;
+            var detail = Load<DeckDetailController>("DeckDetail");
+            Assert.True(Settle(() => DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.MainWeapon] != null));
+            StandInPlayer.RunFrames(10);
+            Assert.Equal(new[] { 1, 0, 0, 0, 0, 0 }, DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.MainWeapon]);
+            Assert.Equal("1/6", TextOf(detail, "mainWeaponCardCountParts"));
+            Assert.Equal("Mage set", detail.GetComponentInChildren<InputField>(true).text);
+        }
+}
 }
