@@ -13,9 +13,6 @@ namespace Alice.Tests
         /// <summary>Boots the Login scene as the scene asset holds it: the noise effect waits, inactive, until the life time is shown.</summary>
         static LoginMenuController BootLogin(string data)
         {
-            // A fresh start: the maintenance check not yet passed, the AG root (net config) not yet made.
-            LoginMenuController.checkedMaintenance = false;
-            typeof(AG.AGUtil).GetField("_isInitAGRoot", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
             Game.Boot("Login", data);
             var login = Game.Find<LoginMenuController>();
             login.transform.Find("noiseTypographyParts").gameObject.SetActive(false);

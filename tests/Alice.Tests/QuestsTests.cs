@@ -18,10 +18,6 @@ namespace Alice.Tests
         /// </summary>
         static void BootQuestScene(string scene, string data, System.Action masters = null)
         {
-            // The game makes its process-long root (AGRoot, holding NetHelper) once per process; an engine
-            // reset by an earlier test's boot has destroyed it, so let Login make it again.
-            if (NetHelper.Instance == null || !NetHelper.Instance.LoadedNetConfig)
-                typeof(AG.AGUtil).GetField("_isInitAGRoot", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
             Game.Boot("Login", data);
             Assert.True(Game.RunUntil(() => NetHelper.Instance != null && NetHelper.Instance.LoadedNetConfig));
             masters?.Invoke();

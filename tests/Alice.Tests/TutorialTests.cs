@@ -84,25 +84,12 @@ namespace Alice.Tests
         static T BootAfterLogin<T>(string scene, string data) where T : UnityEngine.Object
         {
             Game.Boot(scene, data);
-            ReleaseConnectionScheduler();
             AppConfig.InitLoginAppConfig();
             // The login's AGRoot (kept across scenes) holds the server lines read from netconfig.json.
             if (AG.Net.NetHelper.Instance == null) UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load("AGRoot")));
             Assert.True(Game.RunUntil(() => AG.Net.NetHelper.Instance.GameServerMulitLine != null, 60));
             Game.RunUntil(() => false, 120);
             return Game.Find<T>();
-        }
-
-        /// <summary>
-        /// The engine reset at Boot drops every coroutine, among them the connection scheduler's loop that an
-        /// earlier test's requests started; its flag would still say it runs and no request would go out.
-        /// </summary>
-        static void ReleaseConnectionScheduler()
-        {
-            object scheduler = Aries.Common.AriesSingleton<Aries.Http.ConnectionOperationScheduler>.GetInstance();
-            typeof(Aries.Coroutines.OperationScheduler<Aries.Http.ConnectionOperationScheduler>)
-                .GetField("running", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .SetValue(scheduler, false);
         }
 
         /// <summary>The banned-word list as the login leaves it: checking on, the list read from the device.</summary>

@@ -37,7 +37,7 @@ namespace UnityEngine
 
         static Dictionary<string, string> DefaultControllers()
         {
-            return new Dictionary<string, string> { { "Login", "LoginMenuController" }, { "Mypage", "MyPageController" }, { "Sale", "CardSaleController" }, { "DeckJobSelection", "DeckJobSelectController" }, { "AGShop", "AGShop" }, { "GuildBoxGachaTop", "GuildBoxGachaController" } };
+            return new Dictionary<string, string> { { "Login", "LoginMenuController" }, { "Mypage", "MyPageController" }, { "Sale", "CardSaleController" }, { "DeckJobSelection", "DeckJobSelectController" }, { "GuildBoxGachaTop", "GuildBoxGachaController" } };
         }
 
         public static bool QuitRequested { get { return Application.s_quitRequested; } }
@@ -347,8 +347,6 @@ namespace UnityEngine
             SceneData.BuildNames.Clear();
             SceneManager.ClearEvents();
             SceneControllers.Clear();
-            SceneObjects.Clear();
-            foreach (var kv in DefaultSceneObjects()) SceneObjects[kv.Key] = kv.Value;
             foreach (var kv in DefaultControllers()) SceneControllers[kv.Key] = kv.Value;
             SceneObjects.Clear();
             foreach (var kv in DefaultSceneObjects()) SceneObjects[kv.Key] = kv.Value;
