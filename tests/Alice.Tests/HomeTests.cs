@@ -14,12 +14,6 @@ namespace Alice.Tests
         static void Open(string scene, string data, Action masters = null, Action sceneAsset = null)
         {
             Game.Boot("Common", data);
-            // The engine reset cut off the requests of the last boot and the scheduler's loop: cancel them and
-            // let the scheduler update once (a change of its limit does) so that it drops them and runs anew.
-            Aries.Http.ConnectionOperationScheduler.CancelAll();
-            int limit = Aries.Http.ConnectionOperationScheduler.MaxConcurrent;
-            Aries.Http.ConnectionOperationScheduler.MaxConcurrent = limit + 1;
-            Aries.Http.ConnectionOperationScheduler.MaxConcurrent = limit;
             // The Login scene's network helper, pointed at the server's net config.
             GameObject net = new GameObject("NetHelper");
             net.SetActive(false);

@@ -13,11 +13,6 @@ namespace Alice.Tests
         static void Open(string scene, string data, System.Action masters = null, System.Action loaded = null)
         {
             Game.Boot("Common", data);
-            // The engine reset cut off the requests of the last boot: cancel them and let the scheduler run anew.
-            Aries.Http.ConnectionOperationScheduler.CancelAll();
-            int limit = Aries.Http.ConnectionOperationScheduler.MaxConcurrent;
-            Aries.Http.ConnectionOperationScheduler.MaxConcurrent = limit + 1;
-            Aries.Http.ConnectionOperationScheduler.MaxConcurrent = limit;
             GameObject net = new GameObject("NetHelper");
             net.SetActive(false);
             AG.Net.NetHelper helper = net.AddComponent<AG.Net.NetHelper>();
