@@ -1,5 +1,7 @@
 using System.Linq;
 using Alice.Controller.Login;
+using Alice.Controller.Transfer;
+using Alice.View.Common.Popup;
 using Alice.View.Transfer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -46,6 +48,50 @@ namespace Alice.Tests
             Assert.Equal(expected, requests.Where(expected.Contains).Distinct());
             Assert.Equal("player1", Field("api/alice_login", "uuid"));
             Assert.Equal("example-session", Field("api/user/get_user_data", "sessionId"));
+        }
+
+        /// <summary>From the title, opens the transfer scene's input popup with an id and password typed in, and presses its confirm button.</summary>
+        static TransferInputPopupParts ConfirmTransfer(string data)
+        {
+            BootLogin(data);
+            SceneManager.LoadScene("TransferInput");
+            Assert.True(Game.RunUntil(() => Game.Find<TransferInputController>() != null));
+            var transfer = Game.Find<TransferInputController>();
+            Game.AddPagePopup<TransferInputPopupParts>(transfer, "TransferInputPopup");
+            Game.AddPagePopup<GeneralPopupView>(transfer, "TransferResultPopup");
+            transfer.OnShowPopup<TransferInputPopupParts.InitialData>("TransferInputPopup", null);
+            Assert.True(Game.RunUntil(() => Game.Find<TransferInputPopupParts>() != null));
+            var popup = Game.Find<TransferInputPopupParts>();
+            var fields = popup.GetComponentsInChildren<InputField>(true);
+            fields.First(f => f.name == "transferIdInputField").text = "player0001";
+            fields.First(f => f.name == "transferPassInputField").text = "secret0001";
+
+            transfer.OnIdPasswordConfirmClick(popup);
+            Assert.True(Game.RunUntil(() => Game.Request("api/transfer/execute_transfer_id") != null, 300));
+            Game.RunUntil(() => false, 30);
+            return popup;
+        }
+
+        [Fact]
+        public void TheTransferSendsTheIdAndPasswordAndShowsTheAnswer()
+        {
+            ConfirmTransfer("transfer");
+
+            Assert.Contains("\"payload\":{\"transferId\":\"player0001\",\"password\":\"secret0001\"}", Game.Request("api/transfer/execute_transfer_id").Body);
+            var result = Game.Find<GeneralPopupView>();
+            Assert.Equal("Transfer complete.", result.GetComponentsInChildren<Text>(true).First(t => t.name == "messageText").text);
+        }
+
+        [Fact]
+        public void AForbiddenIdRefusedByTheServerIsShownBesideTheIdField()
+        {
+            var popup = ConfirmTransfer("transfer-forbidden");
+
+            // The last message is the one reported; a forbidden word stays in the input popup.
+            var error = popup.GetComponentsInChildren<Text>(true).First(t => t.name == "transferIdInputErrorText");
+            Assert.Equal("This ID cannot be used.", error.text);
+            Assert.True(error.enabled);
+            Assert.Null(Game.Find<GeneralPopupView>());
         }
 
         [Fact]
