@@ -25,12 +25,7 @@ namespace Alice.Tests
 
         static void Prepare(string data, params MstApi.MstTable[] tables)
         {
-            var server = Game.Server;
-            Game.Boot("Common", data);
-            Alice.Config.AppConfig.InitLoginAppConfig();
-            if (AG.Net.NetHelper.Instance == null)
-                Object.DontDestroyOnLoad(Object.Instantiate(Resources.Load("AGRoot") as GameObject));
-            Assert.True(Game.RunUntil(() => AG.Net.NetHelper.Instance.LoadedNetConfig));
+            Game.BootAfterLogin(data);
             foreach (var t in tables) MstApi.GetMstList((int)t);
             Assert.True(Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return !MstApi.IsConnection(); }));
             bool tutorials = false;
@@ -47,18 +42,6 @@ namespace Alice.Tests
             SceneManager.LoadScene(scene);
             Game.RunUntil(() => Game.Find<T>() != null, 5);
             return Game.Find<T>();
-        }
-
-        /// <summary>Puts a page popup into the scene's popup list, as the scene asset holds it.</summary>
-        static void AddPagePopup<P>(BaseController controller, string name) where P : Alice.View.Common.PopupView
-        {
-            const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-            var list = (Alice.View.Common.PopupList)typeof(BaseController).GetField("popupList", any).GetValue(controller);
-            var popup = Object.Instantiate(Resources.Load(name) as GameObject, list.transform).GetComponent<P>();
-            popup.gameObject.name = name;
-            popup.gameObject.SetActive(false);
-            ((System.Collections.Generic.List<Alice.View.Common.PopupView>)typeof(Alice.View.Common.PopupList).GetField("pagePopupList", any).GetValue(list)).Add(popup);
-            ((System.Collections.IDictionary)typeof(BaseController).GetField("popupMap", any).GetValue(controller)).Add(name, list.PagePopupList().Count() - 1);
         }
 
         static string TextOf(Component parts, string name)
@@ -304,7 +287,7 @@ namespace Alice.Tests
             var select = Open<DeckJobSelectController>("DeckJobSelect", "deck-job-select", MstApi.MstTable.CharacterMst);
             // What deck detail hands over: deck 1, worn by the Knight (a front-row job).
             select.Initialize(new DeckJobSelectController.InitialData(1, 1));
-            AddPagePopup<Alice.View.Deck.DeckResetConfirmPopUpParts>(select, "DeckResetConfirmPopUpParts");
+            Game.AddPagePopup<Alice.View.Deck.DeckResetConfirmPopUpParts>(select, "DeckResetConfirmPopUpParts");
             Assert.True(Settle(() => select.GetComponentsInChildren<Alice.View.Deck.JobParts>(true).Length == 2));
 
             var mage = Aries.Common.AriesSingleton<Alice.Model.Character.CharacterModelRepository>.Instance.GetByCharacterDataId(2);

@@ -50,6 +50,18 @@ namespace Alice.Tests
             StandInPlayer.Boot(scene, typeof(Alice.Config.AppConfig).Assembly);
         }
 
+        /// <summary>
+        /// Loads the Common scene with what the Login scene leaves behind for a later screen: the
+        /// login's API setup and the AGRoot prefab's net helper on the server's net config.
+        /// </summary>
+        public static void BootAfterLogin(string data)
+        {
+            Boot("Common", data);
+            Alice.Config.AppConfig.InitLoginAppConfig();
+            AG.AGUtil.InitAGRoot();
+            Assert.True(RunUntil(() => AG.Net.NetHelper.Instance != null && AG.Net.NetHelper.Instance.LoadedNetConfig));
+        }
+
         /// <summary>The paths of the API requests the server saw since the last boot.</summary>
         public static string[] Requests()
         {
@@ -69,6 +81,20 @@ namespace Alice.Tests
         public static T Find<T>() where T : UnityEngine.Object
         {
             return UnityEngine.Object.FindObjectOfType<T>();
+        }
+
+        /// <summary>Puts a popup in the scene's popup list, as the scene asset holds it (the stand-in scene's list is empty).</summary>
+        public static T AddPagePopup<T>(Alice.Controller.Common.BaseController controller, string name) where T : Alice.View.Common.PopupView
+        {
+            const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var prefab = Resources.Load<GameObject>(name);
+            prefab.name = name;
+            var list = controller.GetComponentInChildren<Alice.View.Common.PopupList>();
+            var pages = (System.Collections.Generic.List<Alice.View.Common.PopupView>)typeof(Alice.View.Common.PopupList).GetField("pagePopupList", any).GetValue(list);
+            pages.Add(prefab.GetComponent<T>());
+            var map = (System.Collections.Generic.Dictionary<string, int>)typeof(Alice.Controller.Common.BaseController).GetField("popupMap", any).GetValue(controller);
+            map[name] = pages.Count - 1;
+            return prefab.GetComponent<T>();
         }
     }
 }

@@ -13,231 +13,189 @@ namespace Alice.Tests
         [Fact]
         public void GuildTopShowsTheOwnGuildFromTheServer()
         {
-            OnMainThread(() =>
-            {
-                Open("GuildTop", "guild-top");
-                Run(() => Texts().Contains("Wonderland"));
+            Open("GuildTop", "guild-top");
+            Run(() => Texts().Contains("Wonderland"));
 
-                Assert.Contains("api/guild/guild_data", Game.Requests());
-                Assert.Contains("api/guild/user_join_request_list", Game.Requests());
-                Assert.Contains("Wonderland", Texts());
-                Assert.Contains("Tea at four", Texts());
-                Assert.True(SceneManager.GetSceneByName("GuildTop").isLoaded);
-            });
+            Assert.Contains("api/guild/guild_data", Game.Requests());
+            Assert.Contains("api/guild/user_join_request_list", Game.Requests());
+            Assert.Contains("Wonderland", Texts());
+            Assert.Contains("Tea at four", Texts());
+            Assert.True(SceneManager.GetSceneByName("GuildTop").isLoaded);
         }
 
         [Fact]
         public void GuildSearchByNameSendsTheNameAndSkipsAnEmptyOne()
         {
-            OnMainThread(() =>
-            {
-                Open("GuildSearch", "guild-search");
-                Run(() => false); // the recommended list and the applying guild arrive, the view is built
-                var search = Game.Find<GuildSearchController>();
+            Open("GuildSearch", "guild-search");
+            Run(() => false); // the recommended list and the applying guild arrive, the view is built
+            var search = Game.Find<GuildSearchController>();
 
-                search.OnClickSearchByGuildNameButton("");
-                Run(() => false);
-                Assert.DoesNotContain("api/guild/guild_search", Game.Requests());
+            search.OnClickSearchByGuildNameButton("");
+            Run(() => false);
+            Assert.DoesNotContain("api/guild/guild_search", Game.Requests());
 
-                search.OnClickSearchByGuildNameButton("Hat");
-                Run(() => Game.Request("api/guild/guild_search") != null);
-                Assert.Equal("Hat", Payload("api/guild/guild_search").GetProperty("guildName").GetString());
-            });
+            search.OnClickSearchByGuildNameButton("Hat");
+            Run(() => Game.Request("api/guild/guild_search") != null);
+            Assert.Equal("Hat", Payload("api/guild/guild_search").GetProperty("guildName").GetString());
         }
 
         [Fact]
         public void MemberListShowsTheMembersAndRemovingOneAsksThenSendsItsId()
         {
-            OnMainThread(() =>
-            {
-                Open("GuildTop", "guild-members");
-                Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.CharacterMstRecord>(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
-                Run(() => Texts().Contains("Wonderland"));
-                Game.Find<GuildTopController>().OnClickGetGuildMemberList();
-                Assert.True(Run(() => AllTexts().Contains("Dormouse")), StandInPlayer.DumpTree());
+            Open("GuildTop", "guild-members");
+            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.CharacterMstRecord>(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+            Run(() => Texts().Contains("Wonderland"));
+            Game.Find<GuildTopController>().OnClickGetGuildMemberList();
+            Assert.True(Run(() => AllTexts().Contains("Dormouse")), StandInPlayer.DumpTree());
 
-                Game.Find<GuildMemberListController>().OnClickRemoveMemberButton(2, "Dormouse");
-                Run(() => false);
-                Assert.DoesNotContain("api/guild/guild_member_remove", Game.Requests());
-                Confirm("要將Dormouse除名嗎？");
-                Assert.True(Run(() => Game.Request("api/guild/guild_member_remove") != null));
-                Assert.Equal(2, Payload("api/guild/guild_member_remove").GetProperty("removeUserId").GetInt32());
-            });
+            Game.Find<GuildMemberListController>().OnClickRemoveMemberButton(2, "Dormouse");
+            Run(() => false);
+            Assert.DoesNotContain("api/guild/guild_member_remove", Game.Requests());
+            Confirm("要將Dormouse除名嗎？");
+            Assert.True(Run(() => Game.Request("api/guild/guild_member_remove") != null));
+            Assert.Equal(2, Payload("api/guild/guild_member_remove").GetProperty("removeUserId").GetInt32());
         }
 
         [Fact]
         public void SettingsSendTheNewNameAndRefuseANameOutsideTheConfiguredLength()
         {
-            OnMainThread(() =>
-            {
-                OpenFromTop("guild-settings", top => top.OnClickGuildConfigurationButton());
-                Assert.True(Run(() => Game.Find<Alice.Controller.Common.GuildConfigurationController>() != null));
-                var settings = Game.Find<Alice.Controller.Common.GuildConfigurationController>();
-                Run(() => false);
-                var popup = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("BasicConfigurationPopup")).GetComponent<Alice.View.Guild.BasicConfigurationPopupParts>();
+            OpenFromTop("guild-settings", top => top.OnClickGuildConfigurationButton());
+            Assert.True(Run(() => Game.Find<Alice.Controller.Common.GuildConfigurationController>() != null));
+            var settings = Game.Find<Alice.Controller.Common.GuildConfigurationController>();
+            Run(() => false);
+            var popup = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("BasicConfigurationPopup")).GetComponent<Alice.View.Guild.BasicConfigurationPopupParts>();
 
-                settings.OnClickChangeBasicConfigurationButton("T", "Tea at five", new[] { 1 }, popup);
-                Run(() => false);
-                Assert.Contains("請輸入2個字以上，且在10個字以內。", AllTexts());
-                Assert.DoesNotContain("api/guild/set_basic_guild_data", Game.Requests());
+            settings.OnClickChangeBasicConfigurationButton("T", "Tea at five", new[] { 1 }, popup);
+            Run(() => false);
+            Assert.Contains("請輸入2個字以上，且在10個字以內。", AllTexts());
+            Assert.DoesNotContain("api/guild/set_basic_guild_data", Game.Requests());
 
-                settings.OnClickChangeBasicConfigurationButton("Tea Party", "Tea at five", new[] { 1 }, popup);
-                Assert.True(Run(() => Game.Request("api/guild/set_basic_guild_data") != null));
-                Assert.Equal("Tea Party", Payload("api/guild/set_basic_guild_data").GetProperty("guildName").GetString());
-                Confirm("已變更公會資訊。");
-                Assert.True(Run(() => AllTexts().Contains("Tea Party")), string.Join(" | ", AllTexts()));
-            });
+            settings.OnClickChangeBasicConfigurationButton("Tea Party", "Tea at five", new[] { 1 }, popup);
+            Assert.True(Run(() => Game.Request("api/guild/set_basic_guild_data") != null));
+            Assert.Equal("Tea Party", Payload("api/guild/set_basic_guild_data").GetProperty("guildName").GetString());
+            Confirm("已變更公會資訊。");
+            Assert.True(Run(() => AllTexts().Contains("Tea Party")), string.Join(" | ", AllTexts()));
         }
 
         [Fact]
         public void TacticsPostsTheWrittenTacticsAndShowsThem()
         {
-            OnMainThread(() =>
-            {
-                OpenFromTop("guild-settings", top => top.OnClickGuildTacticsDescriptionButton());
-                Assert.True(Run(() => Game.Find<TacticsDescriptionController>() != null));
-                var tactics = Game.Find<TacticsDescriptionController>();
-                Run(() => false);
+            OpenFromTop("guild-settings", top => top.OnClickGuildTacticsDescriptionButton());
+            Assert.True(Run(() => Game.Find<TacticsDescriptionController>() != null));
+            var tactics = Game.Find<TacticsDescriptionController>();
+            Run(() => false);
 
-                tactics.OnClickWriteTacticsDescriptionButton("Hold the bridge", new GameObject("posting"));
-                Assert.True(Run(() => AllTexts().Contains("Hold the bridge")), string.Join(" | ", AllTexts()));
-                Assert.Equal("Hold the bridge", Payload("api/guild/set_guild_tactics").GetProperty("tacticsDescription").GetString());
-            });
+            tactics.OnClickWriteTacticsDescriptionButton("Hold the bridge", new GameObject("posting"));
+            Assert.True(Run(() => AllTexts().Contains("Hold the bridge")), string.Join(" | ", AllTexts()));
+            Assert.Equal("Hold the bridge", Payload("api/guild/set_guild_tactics").GetProperty("tacticsDescription").GetString());
         }
 
         [Fact]
         public void RankingListsTheGuildsOfTheFirstPage()
         {
-            OnMainThread(() =>
-            {
-                Open("GuildRanking", "guild-ranking");
-                Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.CharacterMstRecord>(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
-                Assert.True(Run(() => AllTexts().Contains("Cheshire")), StandInPlayer.DumpTree());
-                Assert.Equal(1, Payload("api/ranking/guild_ranking").GetProperty("pageNo").GetInt32());
-            });
+            Open("GuildRanking", "guild-ranking");
+            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.CharacterMstRecord>(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+            Assert.True(Run(() => AllTexts().Contains("Cheshire")), StandInPlayer.DumpTree());
+            Assert.Equal(1, Payload("api/ranking/guild_ranking").GetProperty("pageNo").GetInt32());
         }
 
         [Fact]
         public void GvgTopShowsTheSeasonRecordFromTheServer()
         {
-            OnMainThread(() =>
-            {
-                Open("GvgTop", "gvg-top");
-                Assert.True(Run(() => AllTexts().Contains("Win 5 to move up")), string.Join(" | ", AllTexts()));
-                Assert.Contains("4", AllTexts());
-                Assert.Contains("2", AllTexts());
-                Assert.Contains("19:30", AllTexts());
-            });
+            Open("GvgTop", "gvg-top");
+            Assert.True(Run(() => AllTexts().Contains("Win 5 to move up")), string.Join(" | ", AllTexts()));
+            Assert.Contains("4", AllTexts());
+            Assert.Contains("2", AllTexts());
+            Assert.Contains("19:30", AllTexts());
         }
 
         [Fact]
         public void GvgEventTopOutOfItsPeriodGoesToTheGuildTop()
         {
-            OnMainThread(() =>
-            {
-                Open("GvgEventTop", "gvg-event-over");
-                Assert.True(Run(() => Texts().Contains("Wonderland")), StandInPlayer.DumpTree());
-                Assert.Contains("api/gvg_event/get_gvg_event_data", Game.Requests());
-                Assert.False(SceneManager.GetSceneByName("GvgEventTop").isLoaded);
-            });
+            Open("GvgEventTop", "gvg-event-over");
+            Assert.True(Run(() => Texts().Contains("Wonderland")), StandInPlayer.DumpTree());
+            Assert.Contains("api/gvg_event/get_gvg_event_data", Game.Requests());
+            Assert.False(SceneManager.GetSceneByName("GvgEventTop").isLoaded);
         }
 
         [Fact]
         public void BoxGachaFirstVisitPlaysTheOpeningMovieInstead()
         {
-            OnMainThread(() =>
-            {
-                Open("GuildBoxGachaTop", "guild-box-gacha");
-                Assert.True(Run(() => SceneManager.GetSceneByName("GuildBoxGachaOP").isLoaded));
-                Assert.DoesNotContain("api/gacha/get_guild_gacha_top", Game.Requests());
-            });
+            Open("GuildBoxGachaTop", "guild-box-gacha");
+            Assert.True(Run(() => SceneManager.GetSceneByName("GuildBoxGachaOP").isLoaded));
+            Assert.DoesNotContain("api/gacha/get_guild_gacha_top", Game.Requests());
         }
 
         [Fact]
         public void JoinRequestApprovalAsksThenSendsTheApplicant()
         {
-            OnMainThread(() =>
-            {
-                OpenFromTop("guild-join-requests", top => top.OnClickJoinInformationButton());
-                Assert.True(Run(() => Game.Request("api/guild/guild_invitation_list") != null));
-                Run(() => false);
-                var applicant = Alice.Model.Guild.GuildJoinRequestModelFactory.Instance.Create(Alice.Model.Guild.GuildJoinRequestDataModelFactory.Instance.Create(
-                    new Alice.Net.Http.Guild.GuildJoinRequestData { userData = new Alice.Data.User.UserDataRecord { userId = 3, name = "Hatter" } }));
+            OpenFromTop("guild-join-requests", top => top.OnClickJoinInformationButton());
+            Assert.True(Run(() => Game.Request("api/guild/guild_invitation_list") != null));
+            Run(() => false);
+            var applicant = Alice.Model.Guild.GuildJoinRequestModelFactory.Instance.Create(Alice.Model.Guild.GuildJoinRequestDataModelFactory.Instance.Create(
+                new Alice.Net.Http.Guild.GuildJoinRequestData { userData = new Alice.Data.User.UserDataRecord { userId = 3, name = "Hatter" } }));
 
-                Game.Find<JoinInformationController>().OnClickGuildJoinRequestApprovalButton(applicant);
-                Confirm("要允許【Hatter】加入嗎？");
-                Assert.True(Run(() => Popup("Hatter has joined.") != null), string.Join(" | ", AllTexts()));
-                Assert.Equal(3, Payload("api/guild/guild_join_request_approval").GetProperty("joinUserId").GetInt32());
-            });
+            Game.Find<JoinInformationController>().OnClickGuildJoinRequestApprovalButton(applicant);
+            Confirm("要允許【Hatter】加入嗎？");
+            Assert.True(Run(() => Popup("Hatter has joined.") != null), string.Join(" | ", AllTexts()));
+            Assert.Equal(3, Payload("api/guild/guild_join_request_approval").GetProperty("joinUserId").GetInt32());
         }
 
         [Fact]
         public void TutorialMovieListPlaysTheChosenMovie()
         {
-            OnMainThread(() =>
-            {
-                OpenFromTop("guild-top", top => top.OnClickShowTutorialMovieList());
-                Assert.True(Run(() => Game.Find<GuildTutorialMovieController>() != null));
-                Run(() => false);
+            OpenFromTop("guild-top", top => top.OnClickShowTutorialMovieList());
+            Assert.True(Run(() => Game.Find<GuildTutorialMovieController>() != null));
+            Run(() => false);
 
-                Game.Find<GuildTutorialMovieController>().OnClickTutorialMovieButton(Alice.Controller.Tutorial.MoviePattern.pattern2);
-                Assert.True(Run(() => Game.Find<Alice.Controller.Tutorial.TutorialMovieController>() != null));
-                Assert.False(SceneManager.GetSceneByName("GuildTutorialMovie").isLoaded);
-            });
+            Game.Find<GuildTutorialMovieController>().OnClickTutorialMovieButton(Alice.Controller.Tutorial.MoviePattern.pattern2);
+            Assert.True(Run(() => Game.Find<Alice.Controller.Tutorial.TutorialMovieController>() != null));
+            Assert.False(SceneManager.GetSceneByName("GuildTutorialMovie").isLoaded);
         }
 
         [Fact]
         public void TitleHistoryListsTheGuildsTitles()
         {
-            OnMainThread(() =>
+            OpenFromTop("guild-titles", top =>
             {
-                OpenFromTop("guild-titles", top =>
-                {
-                    Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" });
-                    top.OnClickGuildTitleHistoryButton();
-                });
-                Assert.True(Run(() => AllTexts().Contains("稱號紀錄")), string.Join(" | ", AllTexts()));
-                Assert.Contains("Mad Tea Party", AllTexts());
+                Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" });
+                top.OnClickGuildTitleHistoryButton();
             });
+            Assert.True(Run(() => AllTexts().Contains("稱號紀錄")), string.Join(" | ", AllTexts()));
+            Assert.Contains("Mad Tea Party", AllTexts());
         }
 
         [Fact]
         public void TitleSelectSendsTheChosenTitleAndShowsTheServersMessage()
         {
-            OnMainThread(() =>
+            OpenFromTop("guild-titles", top =>
             {
-                OpenFromTop("guild-titles", top =>
-                {
-                    Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" });
-                    top.OnClickGuildConfigurationButton();
-                });
-                Assert.True(Run(() => Game.Find<Alice.Controller.Common.GuildConfigurationController>() != null));
-                Run(() => false);
-                Game.Find<Alice.Controller.Common.GuildConfigurationController>().OnClickGuildTitleSelectButton();
-                Assert.True(Run(() => Game.Find<GuildTitleSelectController>() != null));
-                Run(() => false);
-                var confirm = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("GuildTitleSelectConfirmPopup")).GetComponent<Alice.View.Guild.GuildTitleSelectConfirmPopupView>();
-
-                Game.Find<GuildTitleSelectController>().OnClickGuildSetTitleButton(4, confirm);
-                Assert.True(Run(() => Popup("The title is set.") != null), string.Join(" | ", AllTexts()));
-                Assert.Equal(4, Payload("api/guild/set_guild_title").GetProperty("guildTitleMstId").GetInt32());
+                Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" });
+                top.OnClickGuildConfigurationButton();
             });
+            Assert.True(Run(() => Game.Find<Alice.Controller.Common.GuildConfigurationController>() != null));
+            Run(() => false);
+            Game.Find<Alice.Controller.Common.GuildConfigurationController>().OnClickGuildTitleSelectButton();
+            Assert.True(Run(() => Game.Find<GuildTitleSelectController>() != null));
+            Run(() => false);
+            var confirm = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("GuildTitleSelectConfirmPopup")).GetComponent<Alice.View.Guild.GuildTitleSelectConfirmPopupView>();
+
+            Game.Find<GuildTitleSelectController>().OnClickGuildSetTitleButton(4, confirm);
+            Assert.True(Run(() => Popup("The title is set.") != null), string.Join(" | ", AllTexts()));
+            Assert.Equal(4, Payload("api/guild/set_guild_title").GetProperty("guildTitleMstId").GetInt32());
         }
 
         [Fact]
         public void GvgResultOfALostBattleShowsBothGuildsWithoutTheVictoryMovie()
         {
-            OnMainThread(() =>
-            {
-                Open("GvgTop", "gvg-result");
-                Run(() => AllTexts().Contains("Win 5 to move up"));
-                Game.Find<Alice.Controller.GvgOutBattle.GvgTopController>().OnGvgResultDetailButtonClicked(true, 9);
+            Open("GvgTop", "gvg-result");
+            Run(() => AllTexts().Contains("Win 5 to move up"));
+            Game.Find<Alice.Controller.GvgOutBattle.GvgTopController>().OnGvgResultDetailButtonClicked(true, 9);
 
-                Assert.True(Run(() => AllTexts().Contains("Red Queens")), string.Join(" | ", AllTexts()));
-                Assert.Equal(9, Payload("api/gvg_out_battle/get_result").GetProperty("gvgDataId").GetInt32());
-                Assert.Contains("Wonderland", AllTexts());
-                Assert.Null(Game.Find<Alice.Controller.Tutorial.TutorialMovieController>());
-            });
+            Assert.True(Run(() => AllTexts().Contains("Red Queens")), string.Join(" | ", AllTexts()));
+            Assert.Equal(9, Payload("api/gvg_out_battle/get_result").GetProperty("gvgDataId").GetInt32());
+            Assert.Contains("Wonderland", AllTexts());
+            Assert.Null(Game.Find<Alice.Controller.Tutorial.TutorialMovieController>());
         }
 
         static void Master<T>(T row) where T : RenvaNix.Core.Local.RecordBase, new()
@@ -301,15 +259,7 @@ namespace Alice.Tests
         /// </summary>
         static void Open(string scene, string data)
         {
-            Game.Boot("Common", data);
-            Alice.Config.AppConfig.InitLoginAppConfig();
-            if (AG.Net.NetHelper.Instance == null)
-            {
-                // The net helper lives on AGRoot, which the game makes once per process; an earlier
-                // boot's engine reset may have taken it away before its config loaded.
-                UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load("AGRoot")));
-            }
-            Run(() => AG.Net.NetHelper.Instance != null && AG.Net.NetHelper.Instance.LoadedNetConfig);
+            Game.BootAfterLogin(data);
             bool configured = false;
             bool tutored = false;
             Alice.Net.Http.Config.ConfigApi.GetConfig(res => configured = true);
@@ -317,23 +267,6 @@ namespace Alice.Tests
             Run(() => configured && tutored);
             Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.BannerMstRecord>(new Alice.Data.Mst.BannerMstRecord { bannerMstId = 1, type = 1 });
             SceneManager.LoadScene(scene);
-        }
-
-        /// <summary>
-        /// The game takes a background thread for a worker thread (TelvonexMsgPackAPI re-posts
-        /// its connection to the main thread), and the test runner's threads are background
-        /// threads: the game runs on a foreground thread of its own.
-        /// </summary>
-        static void OnMainThread(Action body)
-        {
-            Exception error = null;
-            var thread = new System.Threading.Thread(() =>
-            {
-                try { body(); } catch (Exception e) { error = e; }
-            }) { IsBackground = false };
-            thread.Start();
-            thread.Join();
-            if (error != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Alice.Config;
 using Alice.Net.Http.Config;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -13,16 +12,7 @@ namespace Alice.Tests
         /// <summary>What the login leaves behind (API setup, stored config), then the scene loaded as a transition does.</summary>
         static void Open(string scene, string data, Action masters = null, Action sceneAsset = null)
         {
-            Game.Boot("Common", data);
-            // The Login scene's network helper, pointed at the server's net config.
-            GameObject net = new GameObject("NetHelper");
-            net.SetActive(false);
-            AG.Net.NetHelper helper = net.AddComponent<AG.Net.NetHelper>();
-            helper.netConfigUrlArr = new[] { Game.Server.BaseUrl.TrimEnd('/') + "/netconfig.json" };
-            net.SetActive(true);
-            UnityEngine.Object.DontDestroyOnLoad(net);
-            Assert.True(Game.RunUntil(() => helper.LoadedNetConfig));
-            AppConfig.InitLoginAppConfig();
+            Game.BootAfterLogin(data);
             bool configured = false;
             ConfigApi.GetConfig(res => configured = true);
             Assert.True(Game.RunUntil(() => configured));
@@ -150,25 +140,12 @@ namespace Alice.Tests
             StandInPlayer.RunFrames(30);
         }
 
-        /// <summary>Puts a popup in the scene's popup list, as the scene asset holds it (the stand-in scene's list is empty).</summary>
-        static T AddPagePopup<T>(Alice.Controller.Common.BaseController controller, string name) where T : Alice.View.Common.PopupView
-        {
-            var prefab = Resources.Load<GameObject>(name);
-            prefab.name = name;
-            var list = controller.GetComponentInChildren<Alice.View.Common.PopupList>();
-            var pages = (System.Collections.Generic.List<Alice.View.Common.PopupView>)typeof(Alice.View.Common.PopupList).GetField("pagePopupList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(list);
-            pages.Add(prefab.GetComponent<T>());
-            var map = (System.Collections.Generic.Dictionary<string, int>)typeof(Alice.Controller.Common.BaseController).GetField("popupMap", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(controller);
-            map[name] = pages.Count - 1;
-            return prefab.GetComponent<T>();
-        }
-
         [Fact]
         public void ShopMainBuysTheChosenCountWithCrystals()
         {
             OpenShopPage("shop-buy", Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType.ItemBuy, "ItemShopMain");
             var main = Game.Find<Alice.Controller.Shop.ItemShopMainController>();
-            AddPagePopup<Alice.View.Shop.ItemShopMainBuyPopupView>(main, "ItemShopMainBuyPopup");
+            Game.AddPagePopup<Alice.View.Shop.ItemShopMainBuyPopupView>(main, "ItemShopMainBuyPopup");
             main.OnShowItemShopMainBuyPopup(null, 1, "");
             Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Shop.ItemShopMainBuyPopupView>() != null));
             var popup = Game.Find<Alice.View.Shop.ItemShopMainBuyPopupView>();
@@ -286,7 +263,7 @@ namespace Alice.Tests
             {
                 // The scene asset holds the bonus popup, and its popups sit in a canvas.
                 var page = Game.Find<Alice.Controller.MyPage.MyPageController>();
-                prefab = AddPagePopup<Alice.View.MyPage.NormalLoginBonusPopup>(page, "NormalLoginBonusPopup");
+                prefab = Game.AddPagePopup<Alice.View.MyPage.NormalLoginBonusPopup>(page, "NormalLoginBonusPopup");
                 page.GetComponentInChildren<Alice.View.Common.PopupList>().gameObject.AddComponent<Canvas>();
             });
             Alice.View.MyPage.NormalLoginBonusPopup popup = null;
@@ -306,7 +283,7 @@ namespace Alice.Tests
         public void MainMenuCrystalButtonAsksForTheCurrencyBeforeOpeningTheCrystalShop()
         {
             SELVARIA.Controller.AGSelectCurrencyPopupView prefab = null;
-            Open("MainMenu", "crystals", null, () => prefab = AddPagePopup<SELVARIA.Controller.AGSelectCurrencyPopupView>(Game.Find<Alice.Controller.MainMenuController.MainMenuController>(), "AGSelectCurrencyPopup"));
+            Open("MainMenu", "crystals", null, () => prefab = Game.AddPagePopup<SELVARIA.Controller.AGSelectCurrencyPopupView>(Game.Find<Alice.Controller.MainMenuController.MainMenuController>(), "AGSelectCurrencyPopup"));
             StandInPlayer.RunFrames(10);
             var menu = Game.Find<Alice.Controller.MainMenuController.MainMenuController>();
             // The menu's crystal button: a scene-asset transition button naming the crystal scene.
@@ -330,7 +307,7 @@ namespace Alice.Tests
             Open("MainMenu", "items", ItemMasters);
             StandInPlayer.RunFrames(10);
             // The menu's item button is a scene-asset transition button naming its scene; it calls this handler.
-            Game.Find<Alice.Controller.MainMenuController.MainMenuController>().OnTransitionSceneStart(AppDefine.SceneType.ItemList);
+            Game.Find<Alice.Controller.MainMenuController.MainMenuController>().OnTransitionSceneStart(Alice.Config.AppDefine.SceneType.ItemList);
             Assert.True(Game.RunUntil(() => SceneManager.GetSceneByName("ItemList").isLoaded && Game.Requests().Contains("api/item/get_item_data_list")));
             Assert.False(SceneManager.GetSceneByName("MainMenu").isLoaded);
         }

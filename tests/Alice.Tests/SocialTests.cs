@@ -1,5 +1,4 @@
 using System.Linq;
-using Alice.Config;
 using Alice.Controller.RelationShip;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,15 +11,7 @@ namespace Alice.Tests
         /// <summary>What the login leaves behind (the network helper on the server's net config, the API set up), then the scene loaded as a transition does.</summary>
         static void Open(string scene, string data, System.Action masters = null, System.Action loaded = null)
         {
-            Game.Boot("Common", data);
-            GameObject net = new GameObject("NetHelper");
-            net.SetActive(false);
-            AG.Net.NetHelper helper = net.AddComponent<AG.Net.NetHelper>();
-            helper.netConfigUrlArr = new[] { Game.Server.BaseUrl.TrimEnd('/') + "/netconfig.json" };
-            net.SetActive(true);
-            Object.DontDestroyOnLoad(net);
-            Assert.True(Game.RunUntil(() => helper.LoadedNetConfig));
-            AppConfig.InitLoginAppConfig();
+            Game.BootAfterLogin(data);
             masters?.Invoke();
             UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
             StandInPlayer.RunFrames(1);
