@@ -163,17 +163,25 @@ namespace Alice.Tests
             Assert.Contains("\"userTitleMstId\":6", Game.Request("api/profile/set_user_title").Body);
         }
 
+        /// <summary>The medal trade top with an open and a closed series (42 gold medals owned; the open one trades 10 medals for a ticket, 5 times at most).</summary>
+        static void OpenMedalTradeTop(string data, double seriesSecondsLeft = 86400)
+        {
+            Open("MedalTradeTop", data, () =>
+            {
+                Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 900, name = "Gold medal", maxNum = 99999 });
+                Master(new Alice.Data.Mst.MedalTradeSeriesMstRecord { medalTradeSeriesMstId = 1, name = "Spring", itemMstId = 900, startTime = System.DateTime.Now.AddDays(-1), endTime = System.DateTime.Now.AddSeconds(seriesSecondsLeft) });
+                Master(new Alice.Data.Mst.MedalTradeSeriesMstRecord { medalTradeSeriesMstId = 2, name = "Winter", itemMstId = 900, startTime = System.DateTime.Now.AddDays(-9), endTime = System.DateTime.Now.AddDays(-1) });
+                Master(new Alice.Data.Mst.MedalTradeMstRecord { medalTradeMstId = 1, medalTradeSeriesMstId = 1, name = "Ticket", objectType = 3, objectId = 901, num = 1, itemMstId = 900, medalNum = 10, maxTradeCount = 5, startTime = System.DateTime.Now.AddDays(-1), endTime = System.DateTime.Now.AddDays(1) });
+                Master(new Alice.Data.Mst.MedalTradePickupMstRecord { medalTradePickupMstId = 1, medalTradeSeriesMstId = 1 });
+                Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 1, name = "Card" });
+                Master(new Alice.Data.User.UserDataRecord { userId = 1, name = "Alice" });
+            });
+        }
+
         [Fact]
         public void MedalTradeTopListsTheSeriesWithTheOwnedMedalsAndOpensOnlyOneInItsPeriod()
         {
-            Open("MedalTradeTop", "medal-trade", () =>
-            {
-                Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 900, name = "Gold medal", maxNum = 99999 });
-                Master(new Alice.Data.Mst.MedalTradeSeriesMstRecord { medalTradeSeriesMstId = 1, name = "Spring", itemMstId = 900, startTime = System.DateTime.Now.AddDays(-1), endTime = System.DateTime.Now.AddDays(1) });
-                Master(new Alice.Data.Mst.MedalTradeSeriesMstRecord { medalTradeSeriesMstId = 2, name = "Winter", itemMstId = 900, startTime = System.DateTime.Now.AddDays(-9), endTime = System.DateTime.Now.AddDays(-1) });
-                Master(new Alice.Data.Mst.MedalTradeMstRecord { medalTradeMstId = 1, medalTradeSeriesMstId = 1, objectType = 3, objectId = 901, num = 1, itemMstId = 900, medalNum = 10, maxTradeCount = 5, startTime = System.DateTime.Now.AddDays(-1), endTime = System.DateTime.Now.AddDays(1) });
-                Master(new Alice.Data.Mst.MedalTradePickupMstRecord { medalTradePickupMstId = 1, medalTradeSeriesMstId = 1 });
-            });
+            OpenMedalTradeTop("medal-trade");
             var controller = Game.Find<Alice.Controller.MedalTrade.MedalTradeTopController>();
             Assert.True(Game.RunUntil(() => Texts().Contains("Winter")), StandInPlayer.DumpTree());
             Assert.Contains("Spring", Texts());
@@ -186,6 +194,66 @@ namespace Alice.Tests
 
             controller.OnMedalTradeSeriesButtonClick(rows.Single(r => r.MedalTradeSeriesMstModel.medalTradeSeriesMstRecord.name == "Spring"));
             Assert.True(Game.RunUntil(() => Game.Find<Alice.Controller.MedalTrade.MedalTradeMainController>() != null), StandInPlayer.DumpTree());
+        }
+
+        /// <summary>The top's open series chosen, the exchange screen opened on it with the detail and result popups the scene holds.</summary>
+        static Alice.Controller.MedalTrade.MedalTradeMainController OpenMedalTradeMain(string data, double seriesSecondsLeft = 86400)
+        {
+            OpenMedalTradeTop(data, seriesSecondsLeft);
+            // The exchange list's row prefab and sort button, whose parts lie deeper than the placeholders go.
+            UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) =>
+            {
+                var list = Game.Find<Alice.View.MedalTrade.MedalTradeListScrollView>();
+                if (scene.name != "MedalTradeMain" || list == null) return;
+                foreach (var (field, part) in new[] { ("medalExchangePartViewPrefab", typeof(Alice.View.MedalTrade.MedalExchangePartView)), ("baseSortingButtonView", typeof(Alice.View.Common.BaseSortingButtonView)) })
+                    list.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(list, Resources.Load<GameObject>(part.Name).GetComponent(part));
+            };
+            Assert.True(Game.RunUntil(() => Texts().Contains("Spring")), StandInPlayer.DumpTree());
+            var row = Object.FindObjectsOfType<Alice.View.MedalTrade.MedalPartView>().Single(r => r.MedalTradeSeriesMstModel?.medalTradeSeriesMstRecord.name == "Spring");
+            Game.Find<Alice.Controller.MedalTrade.MedalTradeTopController>().OnMedalTradeSeriesButtonClick(row);
+            Alice.Controller.MedalTrade.MedalTradeMainController main = null;
+            Assert.True(Game.RunUntil(() => (main = Game.Find<Alice.Controller.MedalTrade.MedalTradeMainController>()) != null), StandInPlayer.DumpTree());
+            Game.AddPagePopup<Alice.View.MedalTrade.MedalTradeDetailPopupView>(main, "MedalTradeDetailPopup");
+            Game.AddPagePopup<Alice.View.MedalTrade.MedalTradeExchangeConfirmPopupView>(main, "MedalTradeExchangeConfirmPopup");
+            Game.AddPagePopup<Alice.View.Common.PopupView>(main, "MedalTradeOverPopup");
+            StandInPlayer.RunFrames(10);
+            return main;
+        }
+
+        [Fact]
+        public void MedalTradeExchangeOfAllTakesOnlyWhatTheMedalsPayForAndShowsItSent()
+        {
+            var main = OpenMedalTradeMain("medal-trade-exchange");
+            main.OnMedalTradeExchangeDetailPopupButtonClick(1, null);
+            Alice.View.MedalTrade.MedalTradeDetailPopupView popup = null;
+            Assert.True(Game.RunUntil(() => (popup = Object.FindObjectsOfType<Alice.View.MedalTrade.MedalTradeDetailPopupView>().FirstOrDefault(p => p.MedalTradeMstModel != null)) != null), StandInPlayer.DumpTree());
+
+            popup.AllExchange();
+            Assert.Equal(4, popup.MedalExchangeCurrentValue);
+            main.OnMedalTradeExchangeValidationButtonClick(popup);
+
+            Assert.True(Game.RunUntil(() => Texts().Any(t => t.StartsWith("Ticket (x4)"))), StandInPlayer.DumpTree());
+            Assert.Contains("\"medalTradeMstId\":1", Game.Request("api/medal_trade/exchange_item").Body);
+            Assert.Contains("\"num\":4", Game.Request("api/medal_trade/exchange_item").Body);
+        }
+
+        [Fact]
+        public void MedalTradeExchangeAfterTheSeriesEndedSaysSoAndSendsNothing()
+        {
+            var main = OpenMedalTradeMain("medal-trade-exchange", seriesSecondsLeft: 3);
+            main.OnMedalTradeExchangeDetailPopupButtonClick(1, null);
+            Alice.View.MedalTrade.MedalTradeDetailPopupView popup = null;
+            Assert.True(Game.RunUntil(() => (popup = Object.FindObjectsOfType<Alice.View.MedalTrade.MedalTradeDetailPopupView>().FirstOrDefault(p => p.MedalTradeMstModel != null)) != null));
+            popup.PlusExchange();
+            // The series' end passes while the popup is open.
+            var end = System.DateTime.Now.AddSeconds(3);
+            Assert.True(Game.RunUntil(() => { System.Threading.Thread.Sleep(10); return Aries.Http.Util.ServerTime.Now > end; }, 1000));
+
+            main.OnMedalTradeExchangeValidationButtonClick(popup);
+
+            Assert.True(Game.RunUntil(() => Object.FindObjectsOfType<Alice.View.Common.PopupView>().Any(p => p.name.StartsWith("MedalTradeOverPopup") && p.gameObject.activeInHierarchy)), StandInPlayer.DumpTree());
+            StandInPlayer.RunFrames(10);
+            Assert.DoesNotContain("api/medal_trade/exchange_item", Game.Requests());
         }
 
         [Fact]
