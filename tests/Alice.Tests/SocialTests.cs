@@ -373,6 +373,50 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void MuseumMainStoryOpensOnlyClearedChaptersAndListsTheirStoriesWithTheUnclearedGreyedOut()
+        {
+            Alice.View.Museum.MuseumMainStoryListParts[] chapters = null;
+            Open("MuseumMainStory", "museum-chapters", () =>
+            {
+                Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 1, mapGroup = 1, mapGroupLv = 1, name = "Impulse" });
+                foreach (var area in new[] { 10, 11 }) Master(new Alice.Data.Mst.AliceQuestAreaGroupMstRecord { questAreaGroupMstId = area, questMapMstId = 1, characterUniqueId = 1, questAreaMstId = area });
+                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 100, questAreaMstId = 10, name = "Rabbit hole" });
+                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 101, questAreaMstId = 10, name = "Tea party" });
+                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 110, questAreaMstId = 11, name = "Croquet" });
+                foreach (var stage in new[] { 100, 101, 110 }) Master(new Alice.Data.Mst.AliceQuestScenarioMstRecord { questScenarioMstId = stage * 10, questStageMstId = stage, characterUniqueId = 1, scenarioType = (int)Alice.Model.QuestOutBattle.QuestScenarioType.Scenario });
+            }, () =>
+            {
+                // The scene's two chapter rows (each a button on its parts), their closed story lists, the title sprite of the first character and each character list's buttons.
+                const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                var view = Game.Find<MuseumMainStoryListView>();
+                chapters = Enumerable.Range(0, 2).Select(i => Resources.Load<GameObject>("MuseumMainStoryListParts" + i).GetComponent<Alice.View.Museum.MuseumMainStoryListParts>()).ToArray();
+                var buttons = chapters.Select(c => c.GetComponent<Alice.View.Museum.MuseumMainStoryListButton>()).ToArray();
+                for (int i = 0; i < 2; i++) typeof(Alice.View.Museum.MuseumMainStoryListButton).GetField("museumMainStoryListParts", any).SetValue(buttons[i], chapters[i]);
+                typeof(MuseumMainStoryListView).GetField("museumMainStoryListPartsList", any).SetValue(view, chapters);
+                typeof(MuseumMainStoryListView).GetField("museumMainStoryListButtonList", any).SetValue(view, buttons);
+                var lists = Enumerable.Range(0, 2).Select(i => Resources.Load<GameObject>("scenarioButtonListScrollView" + i)).ToArray();
+                foreach (var list in lists) { list.GetComponent<ScrollRect>(); list.SetActive(false); }
+                typeof(MuseumMainStoryListView).GetField("scenarioButtonListScrollView", any).SetValue(view, lists);
+                foreach (var characters in Object.FindObjectsOfType<Alice.View.Museum.MuseumCharacterListScrollView>())
+                    typeof(Alice.View.Museum.MuseumCharacterListScrollView).GetField("museumCharaterButton", any).SetValue(characters, new[] { Resources.Load<GameObject>("MuseumCharaterButton").GetComponent<Alice.View.Museum.MuseumCharaterButton>() });
+                typeof(MuseumMainStoryListView).GetField("museumMainStoryListTitlePartsSprite", any).SetValue(view, new[] { Resources.Load<Sprite>("museum_title_1") });
+            });
+            Assert.True(Game.RunUntil(() => chapters[1].GetComponent<Button>().interactable == false), StandInPlayer.DumpTree());
+            Assert.True(chapters[0].GetComponent<Button>().interactable);
+            Assert.Contains("\"questMapMstId\":1", Game.Request("api/museum/get_main_scenario_progress").Body);
+
+            chapters[0].GetComponent<Alice.View.Museum.MuseumMainStoryListButton>().Execute(Game.Find<Alice.Controller.Museum.MuseumMainStoryController>());
+
+            Alice.View.Museum.MuseumMainStoryScenarioButton[] stories = null;
+            Assert.True(Game.RunUntil(() => (stories = chapters[0].GetComponentsInChildren<Alice.View.Museum.MuseumMainStoryScenarioButton>(true)).Length == 2), StandInPlayer.DumpTree());
+            Assert.Equal(new[] { "Rabbit hole", "Tea party" }, stories.Select(b => b.transform.Find("scenarioButtonText").GetComponent<Text>().text));
+            Assert.Equal(new[] { true, false }, stories.Select(b => b.GetComponent<Button>().interactable));
+
+            stories[0].Execute(Game.Find<Alice.Controller.Museum.MuseumMainStoryController>());
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.Controller.QuestOutBattle.ScenarioController>() != null), StandInPlayer.DumpTree());
+        }
+
+        [Fact]
         public void BbsSearchListsTheThreadsFoundButRefusesABlankWord()
         {
             Open("BbsSearchThread", "bbs-search");
