@@ -198,6 +198,69 @@ namespace Alice.Tests
             Assert.Null(Game.Find<Alice.Controller.Tutorial.TutorialMovieController>());
         }
 
+        [Fact]
+        public void GvgHistoryListsTheBattleLogAndItsNextButtonStopsAtTheLastPage()
+        {
+            Open("GvgTop", "gvg-history");
+            Run(() => AllTexts().Contains("Win 5 to move up"));
+            Game.Find<Alice.Controller.GvgOutBattle.GvgTopController>().OnGvgResultDetailButtonClicked(true, 9);
+            Assert.True(Run(() => AllTexts().Contains("Red Queens")));
+            WhenLoaded("GvgHistory", () =>
+            {
+                var log = Game.Find<Alice.View.GvgOutBattle.GvgBattleHistoryView>();
+                Set(log, "parent", Rows(log.transform));
+                Set(log, "gvgHistoryList", Resources.Load<GameObject>("GvgHistoryList"));
+            });
+
+            Game.Find<Alice.Controller.GvgOutBattle.GvgResultController>().OnBattleHistoryButtonClicked(9);
+            Assert.True(Run(() => AllTexts().Contains("Dormouse broke the gate")), string.Join(" | ", AllTexts()));
+            Assert.Contains("01/01 19:42", AllTexts());
+            Assert.Contains("1/3", AllTexts());
+
+            var history = Game.Find<Alice.Controller.GvgOutBattle.GvgHistoryController>();
+            for (int page = 2; page <= 4; page++)
+            {
+                history.OnPagerNextButtonClicked();
+                Run(() => AllTexts().Contains(Math.Min(page, 3) + "/3"));
+            }
+            Assert.Contains("3/3", AllTexts());
+            Assert.Equal(3, Payload("api/gvg_out_battle/get_battle_history").GetProperty("pageNo").GetInt32());
+        }
+
+        /// <summary>Runs the action once the scene is loaded, before its controller gets its initial data.</summary>
+        static void WhenLoaded(string scene, Action fill)
+        {
+            UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = null;
+            loaded = (s, mode) =>
+            {
+                if (s.name != scene) return;
+                SceneManager.sceneLoaded -= loaded;
+                fill();
+            };
+            SceneManager.sceneLoaded += loaded;
+        }
+
+        static void Set(object target, string field, object value)
+        {
+            var type = target.GetType();
+            System.Reflection.FieldInfo info = null;
+            for (; info == null && type != null; type = type.BaseType)
+                info = type.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+            info.SetValue(target, value);
+        }
+
+        /// <summary>A list's row parent inside its viewport inside a scroll view, as the scene nests it.</summary>
+        static Transform Rows(Transform under)
+        {
+            var scroll = new GameObject("Scroll View", typeof(RectTransform), typeof(ScrollRect));
+            scroll.transform.SetParent(under, false);
+            var viewport = new GameObject("Viewport", typeof(RectTransform));
+            viewport.transform.SetParent(scroll.transform, false);
+            var content = new GameObject("Content", typeof(RectTransform));
+            content.transform.SetParent(viewport.transform, false);
+            return content.transform;
+        }
+
         static void Master<T>(T row) where T : RenvaNix.Core.Local.RecordBase, new()
         {
             Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<T>(row);
