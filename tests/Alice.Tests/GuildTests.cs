@@ -227,6 +227,31 @@ namespace Alice.Tests
             Assert.Equal(3, Payload("api/gvg_out_battle/get_battle_history").GetProperty("pageNo").GetInt32());
         }
 
+        [Fact]
+        public void GvgRewardsShowTheOwnRankFirstAndAnotherRankWhenChosen()
+        {
+            Open("GvgTop", "gvg-rewards");
+            Run(() => AllTexts().Contains("Win 5 to move up"));
+            Master(Reward(1, 1, (int)Alice.Config.ObjectType.Money));
+            Master(Reward(2, 2, (int)Alice.Config.ObjectType.FreeCoin));
+            WhenLoaded("GvgRewardList", () => Set(Game.Find<Alice.View.GvgResult.GvgRankRewardView>(), "gvgRewardParts", Resources.Load<GameObject>("GvgRewardParts")));
+
+            Game.Find<Alice.Controller.GvgOutBattle.GvgTopController>().OnGvgRewardMstListButtonClicked((int)Alice.Config.Guild.GuildRankType.C);
+            Assert.True(Run(() => AllTexts().Contains("金幣")), string.Join(" | ", AllTexts()));
+            Assert.Contains("C Rank", AllTexts());
+            Assert.DoesNotContain("魔晶石", AllTexts());
+
+            Game.Find<Alice.Controller.GvgResult.GvgRewardListController>().OnRankSelectionOKButtonClicked(Alice.Config.Guild.GuildRankType.B);
+            Assert.True(Run(() => AllTexts().Contains("魔晶石")), string.Join(" | ", AllTexts()));
+            Assert.Contains("B Rank", AllTexts());
+            Assert.Contains("C", AllTexts());
+        }
+
+        static Alice.Data.Mst.GvgRewardMstRecord Reward(int id, int rank, int objectType)
+        {
+            return new Alice.Data.Mst.GvgRewardMstRecord { gvgRewardMstId = id, rank = rank, rewardType = 1, result = 1, objectType = objectType, num = 100, startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2100, 1, 1) };
+        }
+
         /// <summary>Runs the action once the scene is loaded, before its controller gets its initial data.</summary>
         static void WhenLoaded(string scene, Action fill)
         {
