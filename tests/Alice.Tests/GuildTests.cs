@@ -252,6 +252,35 @@ namespace Alice.Tests
             return new Alice.Data.Mst.GvgRewardMstRecord { gvgRewardMstId = id, rank = rank, rewardType = 1, result = 1, objectType = objectType, num = 100, startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2100, 1, 1) };
         }
 
+        [Fact]
+        public void GvgEventTitlesListTheOverallTitlesFirstAndTheScheduleTitlesOnTheirTab()
+        {
+            Open("GvgEventTitle", "gvg-event-title", () =>
+            {
+                Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party", detail = "First overall" });
+                Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 5, name = "Quick Tea", detail = "First of the day" });
+                RowsOf<Alice.View.GvgEvent.GvgEventTotalTitleScrollView, Alice.View.GvgEvent.GvgEventTitleList>(2);
+                RowsOf<Alice.View.GvgEvent.GvgEventTimeTitleScrollView, Alice.View.GvgEvent.GvgEventTitleList>(2);
+            });
+            Assert.True(Run(() => AllTexts().Contains("Mad Tea Party")), string.Join(" | ", AllTexts()));
+            Assert.Contains("First overall", AllTexts());
+            Assert.DoesNotContain("Quick Tea", AllTexts());
+
+            Game.Find<Alice.Controller.GvgEvent.GvgEventTitleController>().OnTabButtonClicked((int)Alice.Controller.GvgEvent.GvgEventTitleType.Time);
+            Assert.Contains("Quick Tea", AllTexts());
+            Assert.Null(Game.Find<Alice.View.GvgEvent.GvgEventTotalTitleScrollView>());
+        }
+
+        /// <summary>Puts a scroll view's rows into its "parent" (inside a scroll rect), as the scene holds them.</summary>
+        static void RowsOf<TView, TRow>(int count) where TView : Component where TRow : Component
+        {
+            var view = UnityEngine.Object.FindObjectsOfType<TView>(true).First();
+            var rows = Rows(view.transform);
+            for (int i = 0; i < count; i++)
+                UnityEngine.Object.Instantiate(Resources.Load<GameObject>(typeof(TRow).Name)).transform.SetParent(rows, false);
+            Set(view, "parent", rows);
+        }
+
         /// <summary>Runs the action once the scene is loaded, before its controller gets its initial data.</summary>
         static void WhenLoaded(string scene, Action fill)
         {
@@ -345,7 +374,7 @@ namespace Alice.Tests
         /// What the login leaves behind for a later screen: the net config (server lines), the
         /// server config in the key-value store and a master banner row; then the scene is loaded.
         /// </summary>
-        static void Open(string scene, string data)
+        static void Open(string scene, string data, Action loaded = null)
         {
             Game.BootAfterLogin(data);
             bool configured = false;
@@ -354,6 +383,7 @@ namespace Alice.Tests
             Alice.Net.Http.Tutorial.MiniTutorialApi.GetUserMiniTutorialData(res => tutored = true);
             Run(() => configured && tutored);
             Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.BannerMstRecord>(new Alice.Data.Mst.BannerMstRecord { bannerMstId = 1, type = 1 });
+            if (loaded != null) WhenLoaded(scene, loaded);
             SceneManager.LoadScene(scene);
         }
     }
