@@ -271,6 +271,23 @@ namespace Alice.Tests
             Assert.Null(Game.Find<Alice.View.GvgEvent.GvgEventTotalTitleScrollView>());
         }
 
+        [Fact]
+        public void GvgEventRewardsMarkTheWinPointRewardsTheGuildHasReached()
+        {
+            Open("GvgEventReward", "gvg-event-rewards", () => RowsOf<Alice.View.GvgEvent.GvgEventWinPointScrollView, Alice.View.GvgEvent.GvgEventRewardRowParts>(2));
+            Assert.True(Run(() => AllTexts().Contains("金幣×1,000")), string.Join(" | ", AllTexts()));
+            Assert.Contains("api/gvg_event/get_gvg_event_reward_data", Game.Requests());
+
+            var rows = Game.Find<Alice.View.GvgEvent.GvgEventWinPointScrollView>().GetComponentsInChildren<Alice.View.GvgEvent.GvgEventRewardRowParts>();
+            Assert.Equal(new[] { "100點", "200點" }, rows.Select(r => r.GetComponentsInChildren<Text>(true).First(t => t.text.EndsWith("點")).text));
+            Assert.Equal(new[] { true, false }, rows.Select(r => Reached(r)));
+        }
+
+        static bool Reached(Alice.View.GvgEvent.GvgEventRewardRowParts row)
+        {
+            return ((GameObject)typeof(Alice.View.GvgEvent.GvgEventRewardRowParts).GetField("achievedMark", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(row)).activeSelf;
+        }
+
         /// <summary>Puts a scroll view's rows into its "parent" (inside a scroll rect), as the scene holds them.</summary>
         static void RowsOf<TView, TRow>(int count) where TView : Component where TRow : Component
         {
