@@ -285,7 +285,30 @@ namespace Alice.Tests
 
         static bool Reached(Alice.View.GvgEvent.GvgEventRewardRowParts row)
         {
-            return ((GameObject)typeof(Alice.View.GvgEvent.GvgEventRewardRowParts).GetField("achievedMark", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(row)).activeSelf;
+            return Field<GameObject>(row, "achievedMark").activeSelf;
+        }
+
+        [Fact]
+        public void GvgEventBattleListAfterTheFinalsShowsThePointsAndTheWinner()
+        {
+            Open("GvgEventTop", "gvg-event-battles");
+            Assert.True(Run(() => Game.Request("api/guild/guild_data") != null && Game.Request("api/gvg_event/get_gvg_event_data") != null));
+            Run(() => false);
+            WhenLoaded("GvgEventMainBattleList", () => RowsOf<Alice.View.GvgEvent.GvgEventMainBattleListScrollView, Alice.View.GvgEvent.GvgEventBattleListParts>(2));
+
+            Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnBattleListButtonClicked();
+            Assert.True(Run(() => AllTexts().Contains("3,000")), string.Join(" | ", AllTexts()));
+            Assert.Contains("1/2", AllTexts());
+            Assert.Equal(1, Payload("api/gvg_event/get_main_battle_guild_list").GetProperty("pageNo").GetInt32());
+            var row = Game.Find<Alice.View.GvgEvent.GvgEventBattleListParts>();
+            Assert.True(Field<GameObject>(row, "afterWinImageA").activeSelf);
+            Assert.False(Field<GameObject>(row, "afterWinImageB").activeSelf);
+            Assert.True(Field<GameObject>(row, "afterOwnGuildFrameA").activeSelf);
+        }
+
+        static T Field<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
         }
 
         /// <summary>Puts a scroll view's rows into its "parent" (inside a scroll rect), as the scene holds them.</summary>
