@@ -306,6 +306,41 @@ namespace Alice.Tests
             Assert.True(Field<GameObject>(row, "afterOwnGuildFrameA").activeSelf);
         }
 
+        [Fact]
+        public void GvgEventRankingOpensOnTheOwnGuildsPlaceAmongItsNeighbours()
+        {
+            Open("GvgEventTop", "gvg-event-ranking");
+            Assert.True(Run(() => Game.Request("api/guild/guild_data") != null && Game.Request("api/gvg_event/get_gvg_event_data") != null));
+            Run(() => false);
+            WhenLoaded("GvgEventRanking", () =>
+            {
+                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+                RowsOf<Alice.View.GvgEvent.GvgEventSelfRankingScrollView, Alice.View.GvgEvent.GvgEventRankingList>(3);
+            });
+
+            Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnRankingButtonClicked();
+            Assert.True(Run(() => AllTexts().Contains("第12名")), string.Join(" | ", AllTexts()));
+            Assert.Contains("Red Queens", AllTexts());
+            Assert.Contains("4,000", AllTexts());
+            Assert.Equal(7, Payload("api/gvg_event/get_gvg_event_ranking").GetProperty("guildDataId").GetInt32());
+            var rows = Game.Find<Alice.View.GvgEvent.GvgEventSelfRankingScrollView>().GetComponentsInChildren<Alice.View.GvgEvent.GvgEventRankingList>();
+            Assert.Equal(new[] { false, true }, rows.Select(r => Field<GameObject>(r, "selfGuildFrame").activeSelf));
+        }
+
+        [Fact]
+        public void GvgEventRankingOfAGuildThatHasNotEnteredShowsTheNoticeAndAsksNothing()
+        {
+            Open("GvgEventTop", "gvg-event-battles");
+            Assert.True(Run(() => Game.Request("api/guild/guild_data") != null && Game.Request("api/gvg_event/get_gvg_event_data") != null));
+            Run(() => false);
+
+            Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnRankingButtonClicked();
+            Assert.True(Run(() => Game.Find<Alice.View.GvgEvent.GvgEventRankingView>() != null));
+            Run(() => false);
+            Assert.True(Field<GameObject>(Game.Find<Alice.View.GvgEvent.GvgEventRankingView>(), "NotEntryParts").activeSelf);
+            Assert.DoesNotContain("api/gvg_event/get_gvg_event_ranking", Game.Requests());
+        }
+
         static T Field<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
