@@ -390,6 +390,19 @@ namespace Alice.Tests
             return content.transform;
         }
 
+        [Fact]
+        public void GuildHistoryShowsTheChosenGuildsFoundingDate()
+        {
+            OpenFromTop("guild-history", top => Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" }));
+            WhenLoaded("GuildHistoryList", () => Set(Game.Find<Alice.View.Guild.GuildHistoryListParts>(), "guildHistoryList",
+                Enumerable.Range(0, 5).Select(i => UnityEngine.Object.Instantiate(Resources.Load<GameObject>("GuildHistoryList"))).ToArray()));
+
+            Alice.Controller.Common.BaseController.Instance.OnTransitionSceneStart<GuildHistoryListController>("GuildHistoryList", new GuildHistoryListController.InitialData(7));
+            Assert.True(Run(() => AllTexts().Contains("2025/04/10")), string.Join(" | ", AllTexts()));
+            Assert.Equal(7, Payload("api/guild/guild_data").GetProperty("guildDataId").GetInt32());
+            Assert.Equal(7, Payload("api/guild/guild_title_list").GetProperty("guildDataId").GetInt32());
+        }
+
         static void Master<T>(T row) where T : RenvaNix.Core.Local.RecordBase, new()
         {
             Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<T>(row);

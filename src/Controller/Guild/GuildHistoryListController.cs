@@ -39,9 +39,6 @@ namespace Alice.Controller.Guild
         
         private IEnumerator Start()
         {
-            // This overwrites the id set by Initialize, so the id passed in is never used.
-            initialGuildDataId = 618;
-            
             Action<GuildTitleHistoryModel> callback = (model) => { guildTitleHistoryModel = model; };
             yield return StartCoroutine(InitializeModel(initialGuildDataId, callback));
             
@@ -53,7 +50,7 @@ namespace Alice.Controller.Guild
         }
 
         /// <summary>
-        /// Both requests start together and the coroutine waits for both to finish.
+        /// The guild is loaded first, then its title list.
         /// </summary>
         private IEnumerator InitializeModel(int guildDataId, Action<GuildTitleHistoryModel> callback)
         {
@@ -67,8 +64,8 @@ namespace Alice.Controller.Guild
             
             List<GuildTitleModel> guildTitleModelList = null;
             bool hasInitializedGuildTitleList = false;            
-            // guildModel is still null here unless the first callback has already run, because
-            // both requests are sent before any waiting.
+            // The title list is asked for the guild model, so it waits for that model first.
+            yield return new WaitUntil(() => hasInitializedGuildModel);
             api.GetGuildTitleList(guildModel, (List<GuildTitleModel> model) =>
             {
                 guildTitleModelList = model;
