@@ -218,13 +218,14 @@ namespace Alice.Tests
             Assert.Contains("1/3", AllTexts());
 
             var history = Game.Find<Alice.Controller.GvgOutBattle.GvgHistoryController>();
-            for (int page = 2; page <= 4; page++)
+            for (int requests = 2; requests <= 4; requests++)
             {
                 history.OnPagerNextButtonClicked();
-                Run(() => AllTexts().Contains(Math.Min(page, 3) + "/3"));
+                Assert.True(Run(() => Game.Requests().Count(r => r == "api/gvg_out_battle/get_battle_history") == requests));
+                Run(() => AllTexts().Contains(Math.Min(requests, 3) + "/3"));
             }
-            Assert.Contains("3/3", AllTexts());
             Assert.Equal(3, Payload("api/gvg_out_battle/get_battle_history").GetProperty("pageNo").GetInt32());
+            Assert.Contains("3/3", AllTexts());
         }
 
         [Fact]
