@@ -198,6 +198,212 @@ namespace Alice.Tests
             Assert.Null(Game.Find<Alice.Controller.Tutorial.TutorialMovieController>());
         }
 
+        [Fact]
+        public void GvgHistoryListsTheBattleLogAndItsNextButtonStopsAtTheLastPage()
+        {
+            Open("GvgTop", "gvg-history");
+            Run(() => AllTexts().Contains("Win 5 to move up"));
+            Game.Find<Alice.Controller.GvgOutBattle.GvgTopController>().OnGvgResultDetailButtonClicked(true, 9);
+            Assert.True(Run(() => AllTexts().Contains("Red Queens")));
+            WhenLoaded("GvgHistory", () =>
+            {
+                var log = Game.Find<Alice.View.GvgOutBattle.GvgBattleHistoryView>();
+                Set(log, "parent", Rows(log.transform));
+                Set(log, "gvgHistoryList", Resources.Load<GameObject>("GvgHistoryList"));
+            });
+
+            Game.Find<Alice.Controller.GvgOutBattle.GvgResultController>().OnBattleHistoryButtonClicked(9);
+            Assert.True(Run(() => AllTexts().Contains("Dormouse broke the gate")), string.Join(" | ", AllTexts()));
+            Assert.Contains("01/01 19:42", AllTexts());
+            Assert.Contains("1/3", AllTexts());
+
+            var history = Game.Find<Alice.Controller.GvgOutBattle.GvgHistoryController>();
+            for (int requests = 2; requests <= 4; requests++)
+            {
+                history.OnPagerNextButtonClicked();
+                Assert.True(Run(() => Game.Requests().Count(r => r == "api/gvg_out_battle/get_battle_history") == requests));
+                Run(() => AllTexts().Contains(Math.Min(requests, 3) + "/3"));
+            }
+            Assert.Equal(3, Payload("api/gvg_out_battle/get_battle_history").GetProperty("pageNo").GetInt32());
+            Assert.Contains("3/3", AllTexts());
+        }
+
+        [Fact]
+        public void GvgRewardsShowTheOwnRankFirstAndAnotherRankWhenChosen()
+        {
+            Open("GvgTop", "gvg-rewards");
+            Run(() => AllTexts().Contains("Win 5 to move up"));
+            Master(Reward(1, 1, (int)Alice.Config.ObjectType.Money));
+            Master(Reward(2, 2, (int)Alice.Config.ObjectType.FreeCoin));
+            WhenLoaded("GvgRewardList", () => Set(Game.Find<Alice.View.GvgResult.GvgRankRewardView>(), "gvgRewardParts", Resources.Load<GameObject>("GvgRewardParts")));
+
+            Game.Find<Alice.Controller.GvgOutBattle.GvgTopController>().OnGvgRewardMstListButtonClicked((int)Alice.Config.Guild.GuildRankType.C);
+            Assert.True(Run(() => AllTexts().Contains("金幣")), string.Join(" | ", AllTexts()));
+            Assert.Contains("C Rank", AllTexts());
+            Assert.DoesNotContain("魔晶石", AllTexts());
+
+            Game.Find<Alice.Controller.GvgResult.GvgRewardListController>().OnRankSelectionOKButtonClicked(Alice.Config.Guild.GuildRankType.B);
+            Assert.True(Run(() => AllTexts().Contains("魔晶石")), string.Join(" | ", AllTexts()));
+            Assert.Contains("B Rank", AllTexts());
+            Assert.Contains("C", AllTexts());
+        }
+
+        static Alice.Data.Mst.GvgRewardMstRecord Reward(int id, int rank, int objectType)
+        {
+            return new Alice.Data.Mst.GvgRewardMstRecord { gvgRewardMstId = id, rank = rank, rewardType = 1, result = 1, objectType = objectType, num = 100, startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2100, 1, 1) };
+        }
+
+        [Fact]
+        public void GvgEventTitlesListTheOverallTitlesFirstAndTheScheduleTitlesOnTheirTab()
+        {
+            Open("GvgEventTitle", "gvg-event-title", () =>
+            {
+                Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party", detail = "First overall" });
+                Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 5, name = "Quick Tea", detail = "First of the day" });
+                RowsOf<Alice.View.GvgEvent.GvgEventTotalTitleScrollView, Alice.View.GvgEvent.GvgEventTitleList>(2);
+                RowsOf<Alice.View.GvgEvent.GvgEventTimeTitleScrollView, Alice.View.GvgEvent.GvgEventTitleList>(2);
+            });
+            Assert.True(Run(() => AllTexts().Contains("Mad Tea Party")), string.Join(" | ", AllTexts()));
+            Assert.Contains("First overall", AllTexts());
+            Assert.DoesNotContain("Quick Tea", AllTexts());
+
+            Game.Find<Alice.Controller.GvgEvent.GvgEventTitleController>().OnTabButtonClicked((int)Alice.Controller.GvgEvent.GvgEventTitleType.Time);
+            Assert.Contains("Quick Tea", AllTexts());
+            Assert.Null(Game.Find<Alice.View.GvgEvent.GvgEventTotalTitleScrollView>());
+        }
+
+        [Fact]
+        public void GvgEventRewardsMarkTheWinPointRewardsTheGuildHasReached()
+        {
+            Open("GvgEventReward", "gvg-event-rewards", () => RowsOf<Alice.View.GvgEvent.GvgEventWinPointScrollView, Alice.View.GvgEvent.GvgEventRewardRowParts>(2));
+            Assert.True(Run(() => AllTexts().Contains("金幣×1,000")), string.Join(" | ", AllTexts()));
+            Assert.Contains("api/gvg_event/get_gvg_event_reward_data", Game.Requests());
+
+            var rows = Game.Find<Alice.View.GvgEvent.GvgEventWinPointScrollView>().GetComponentsInChildren<Alice.View.GvgEvent.GvgEventRewardRowParts>();
+            Assert.Equal(new[] { "100點", "200點" }, rows.Select(r => r.GetComponentsInChildren<Text>(true).First(t => t.text.EndsWith("點")).text));
+            Assert.Equal(new[] { true, false }, rows.Select(r => Reached(r)));
+        }
+
+        static bool Reached(Alice.View.GvgEvent.GvgEventRewardRowParts row)
+        {
+            return Field<GameObject>(row, "achievedMark").activeSelf;
+        }
+
+        [Fact]
+        public void GvgEventBattleListAfterTheFinalsShowsThePointsAndTheWinner()
+        {
+            Open("GvgEventTop", "gvg-event-battles");
+            Assert.True(Run(() => Game.Request("api/guild/guild_data") != null && Game.Request("api/gvg_event/get_gvg_event_data") != null));
+            Run(() => false);
+            WhenLoaded("GvgEventMainBattleList", () => RowsOf<Alice.View.GvgEvent.GvgEventMainBattleListScrollView, Alice.View.GvgEvent.GvgEventBattleListParts>(2));
+
+            Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnBattleListButtonClicked();
+            Assert.True(Run(() => AllTexts().Contains("3,000")), string.Join(" | ", AllTexts()));
+            Assert.Contains("1/2", AllTexts());
+            Assert.Equal(1, Payload("api/gvg_event/get_main_battle_guild_list").GetProperty("pageNo").GetInt32());
+            var row = Game.Find<Alice.View.GvgEvent.GvgEventBattleListParts>();
+            Assert.True(Field<GameObject>(row, "afterWinImageA").activeSelf);
+            Assert.False(Field<GameObject>(row, "afterWinImageB").activeSelf);
+            Assert.True(Field<GameObject>(row, "afterOwnGuildFrameA").activeSelf);
+        }
+
+        [Fact]
+        public void GvgEventRankingOpensOnTheOwnGuildsPlaceAmongItsNeighbours()
+        {
+            Open("GvgEventTop", "gvg-event-ranking");
+            Assert.True(Run(() => Game.Request("api/guild/guild_data") != null && Game.Request("api/gvg_event/get_gvg_event_data") != null));
+            Run(() => false);
+            WhenLoaded("GvgEventRanking", () =>
+            {
+                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+                RowsOf<Alice.View.GvgEvent.GvgEventSelfRankingScrollView, Alice.View.GvgEvent.GvgEventRankingList>(3);
+            });
+
+            Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnRankingButtonClicked();
+            Assert.True(Run(() => AllTexts().Contains("第12名")), string.Join(" | ", AllTexts()));
+            Assert.Contains("Red Queens", AllTexts());
+            Assert.Contains("4,000", AllTexts());
+            Assert.Equal(7, Payload("api/gvg_event/get_gvg_event_ranking").GetProperty("guildDataId").GetInt32());
+            var rows = Game.Find<Alice.View.GvgEvent.GvgEventSelfRankingScrollView>().GetComponentsInChildren<Alice.View.GvgEvent.GvgEventRankingList>();
+            Assert.Equal(new[] { false, true }, rows.Select(r => Field<GameObject>(r, "selfGuildFrame").activeSelf));
+        }
+
+        [Fact]
+        public void GvgEventRankingOfAGuildThatHasNotEnteredShowsTheNoticeAndAsksNothing()
+        {
+            Open("GvgEventTop", "gvg-event-battles");
+            Assert.True(Run(() => Game.Request("api/guild/guild_data") != null && Game.Request("api/gvg_event/get_gvg_event_data") != null));
+            Run(() => false);
+
+            Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnRankingButtonClicked();
+            Assert.True(Run(() => Game.Find<Alice.View.GvgEvent.GvgEventRankingView>() != null));
+            Run(() => false);
+            Assert.True(Field<GameObject>(Game.Find<Alice.View.GvgEvent.GvgEventRankingView>(), "NotEntryParts").activeSelf);
+            Assert.DoesNotContain("api/gvg_event/get_gvg_event_ranking", Game.Requests());
+        }
+
+        static T Field<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>Puts a scroll view's rows into its "parent" (inside a scroll rect), as the scene holds them.</summary>
+        static void RowsOf<TView, TRow>(int count) where TView : Component where TRow : Component
+        {
+            var view = UnityEngine.Object.FindObjectsOfType<TView>(true).First();
+            var rows = Rows(view.transform);
+            for (int i = 0; i < count; i++)
+                UnityEngine.Object.Instantiate(Resources.Load<GameObject>(typeof(TRow).Name)).transform.SetParent(rows, false);
+            Set(view, "parent", rows);
+        }
+
+        /// <summary>Runs the action once the scene is loaded, before its controller gets its initial data.</summary>
+        static void WhenLoaded(string scene, Action fill)
+        {
+            UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = null;
+            loaded = (s, mode) =>
+            {
+                if (s.name != scene) return;
+                SceneManager.sceneLoaded -= loaded;
+                fill();
+            };
+            SceneManager.sceneLoaded += loaded;
+        }
+
+        static void Set(object target, string field, object value)
+        {
+            var type = target.GetType();
+            System.Reflection.FieldInfo info = null;
+            for (; info == null && type != null; type = type.BaseType)
+                info = type.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+            info.SetValue(target, value);
+        }
+
+        /// <summary>A list's row parent inside its viewport inside a scroll view, as the scene nests it.</summary>
+        static Transform Rows(Transform under)
+        {
+            var scroll = new GameObject("Scroll View", typeof(RectTransform), typeof(ScrollRect));
+            scroll.transform.SetParent(under, false);
+            var viewport = new GameObject("Viewport", typeof(RectTransform));
+            viewport.transform.SetParent(scroll.transform, false);
+            var content = new GameObject("Content", typeof(RectTransform));
+            content.transform.SetParent(viewport.transform, false);
+            return content.transform;
+        }
+
+        [Fact]
+        public void GuildHistoryShowsTheChosenGuildsFoundingDate()
+        {
+            OpenFromTop("guild-history", top => Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" }));
+            WhenLoaded("GuildHistoryList", () => Set(Game.Find<Alice.View.Guild.GuildHistoryListParts>(), "guildHistoryList",
+                Enumerable.Range(0, 5).Select(i => UnityEngine.Object.Instantiate(Resources.Load<GameObject>("GuildHistoryList"))).ToArray()));
+
+            Alice.Controller.Common.BaseController.Instance.OnTransitionSceneStart<GuildHistoryListController>("GuildHistoryList", new GuildHistoryListController.InitialData(7));
+            Assert.True(Run(() => AllTexts().Contains("2025/04/10")), string.Join(" | ", AllTexts()));
+            Assert.Equal(7, Payload("api/guild/guild_data").GetProperty("guildDataId").GetInt32());
+            Assert.Equal(7, Payload("api/guild/guild_title_list").GetProperty("guildDataId").GetInt32());
+        }
+
         static void Master<T>(T row) where T : RenvaNix.Core.Local.RecordBase, new()
         {
             Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<T>(row);
@@ -257,7 +463,7 @@ namespace Alice.Tests
         /// What the login leaves behind for a later screen: the net config (server lines), the
         /// server config in the key-value store and a master banner row; then the scene is loaded.
         /// </summary>
-        static void Open(string scene, string data)
+        static void Open(string scene, string data, Action loaded = null)
         {
             Game.BootAfterLogin(data);
             bool configured = false;
@@ -266,6 +472,7 @@ namespace Alice.Tests
             Alice.Net.Http.Tutorial.MiniTutorialApi.GetUserMiniTutorialData(res => tutored = true);
             Run(() => configured && tutored);
             Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.BannerMstRecord>(new Alice.Data.Mst.BannerMstRecord { bannerMstId = 1, type = 1 });
+            if (loaded != null) WhenLoaded(scene, loaded);
             SceneManager.LoadScene(scene);
         }
     }
