@@ -375,19 +375,180 @@ namespace Alice.Tests
             Assert.Equal(new[] { "Guard Up", "Guard Up" }, names());
         }
 
-        [Fact]
-        public void DeckDetailPutsTheSavedCardsIntoTheirSlots()
+        static DeckDetailController OpenDeckDetail(string data, params MstApi.MstTable[] tables)
         {
-            Prepare("deck-detail", MstApi.MstTable.CharacterMst, MstApi.MstTable.CardMst);
+            Prepare(data, tables.Concat(new[] { MstApi.MstTable.CharacterMst, MstApi.MstTable.CardMst }).ToArray());
             // What deck top hands over when a set is edited: deck 2, worn by the Mage.
             DeckDetailController.deckDataId = 2;
             DeckDetailController.characterDataId = 2;
             var detail = Load<DeckDetailController>("DeckDetail");
             Assert.True(Settle(() => DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.MainWeapon] != null));
             StandInPlayer.RunFrames(10);
+            return detail;
+        }
+
+        [Fact]
+        public void DeckDetailPutsTheSavedCardsIntoTheirSlots()
+        {
+            var detail = OpenDeckDetail("deck-detail");
             Assert.Equal(new[] { 1, 0, 0, 0, 0, 0 }, DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.MainWeapon]);
             Assert.Equal("1/6", TextOf(detail, "mainWeaponCardCountParts"));
             Assert.Equal("Mage set", detail.GetComponentInChildren<InputField>(true).text);
+        }
+
+        static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
+        }
+
+        static object Get(object target, string field)
+        {
+            return target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>
+        /// Gives the deck detail's two tab menus what the scene holds: one menu each shared by the
+        /// controller and the detail parts, each with on and off buttons and a slot panel for
+        /// weapon, protector and art. Returns the slot panels, main then sub.
+        /// </summary>
+        static (GameObject[] main, GameObject[] sub) AddTabMenus(DeckDetailController detail)
+        {
+            var parts = Game.Find<Alice.Controller.Deck.DeckDetailParts>();
+            System.Func<string, GameObject[]> three = name => new[] { "Weapon", "Protector", "Art" }.Select(k => new GameObject(name + k)).ToArray();
+            var main = (Alice.View.Deck.MainDeckCardTabMenuParts)Get(parts, "mainDeckCardTabMenuParts");
+            var sub = (Alice.View.Deck.SupportDeckCardTabMenuParts)Get(parts, "subDeckCardTabMenuParts");
+            Set(detail, "mainDeckCardTabMenuParts", main);
+            Set(detail, "subDeckCardTabMenuParts", sub);
+            Set(main, "mainDeckMenuOnButtonList", three("mainOn"));
+            Set(main, "mainDeckMenuOffButtonList", three("mainOff"));
+            Set(main, "mainDeckPartsList", three("main"));
+            Set(sub, "supportDeckMenuOnButtonList", three("subOn"));
+            Set(sub, "supportDeckMenuOffButtonList", three("subOff"));
+            Set(sub, "supportDeckPartsList", three("sub"));
+            return ((GameObject[])Get(main, "mainDeckPartsList"), (GameObject[])Get(sub, "supportDeckPartsList"));
+        }
+
+        /// <summary>The protector tab of the main side, tapped: its type tab tells the controller, its button switches the menu.</summary>
+        static void TapMainProtectorTab()
+        {
+            var tab = new GameObject("protectorTab").AddComponent<Alice.View.Deck.DeckDetailChangeTypeTab>();
+            Set(tab, "deckDetailType", Alice.Model.Deck.DeckDetailModel.Type.MainProtector);
+            tab.OnPointerClick(null);
+            ((Alice.View.Deck.MainDeckCardTabMenuParts)Get(Game.Find<Alice.Controller.Deck.DeckDetailParts>(), "mainDeckCardTabMenuParts")).OnSetMainDeckCardTabButton(1);
+        }
+
+        /// <summary>The change button that turns the main side over to the sub side, tapped.</summary>
+        static void TapSubSideButton()
+        {
+            var parts = Game.Find<Alice.Controller.Deck.DeckDetailParts>();
+            parts.OnSetDeckChangeButton(false);
+            parts.ChangeTabMainToSub();
+        }
+
+        [Fact]
+        public void DeckDetailTabsShowTheirSlotsAndATappedSlotPicksACardOfThatTab()
+        {
+            var detail = OpenDeckDetail("deck-detail-tabs");
+            var (main, sub) = AddTabMenus(detail);
+
+            TapMainProtectorTab();
+            Assert.Equal(new[] { false, true, false }, main.Select(p => p.activeSelf));
+            TapSubSideButton();
+            Assert.Equal(new[] { false, true, false }, sub.Select(p => p.activeSelf));
+            Assert.False(((Component)Get(Game.Find<Alice.Controller.Deck.DeckDetailParts>(), "mainDeckCardTabMenuParts")).gameObject.activeSelf);
+
+            detail.OnClickCard(1);
+            Assert.True(Settle(() => Game.Find<CardSelectionController>() != null));
+            var title = Game.Find<CardSelectionController>().transform.Find("titleText").GetComponent<Text>();
+            Assert.True(Settle(() => title.text == "選擇副防具"));
+        }
+
+        [Fact]
+        public void DeckDetailResetEmptiesOnlyTheSideOfTheOpenTab()
+        {
+            var detail = OpenDeckDetail("deck-detail-tabs");
+            AddTabMenus(detail);
+            Assert.Equal("1/3", TextOf(detail, "subWeaponCardCountParts"));
+            TapMainProtectorTab();
+            TapSubSideButton();
+
+            detail.OnResetDeckCard();
+            var question = Game.Find<Alice.View.Common.Popup.GeneralPopupView>();
+            Assert.Equal("要卸下所有副裝備嗎？", TextOf(question, "messageText"));
+            ((Alice.View.Common.HidePagePopupButton)Get(question, "okBtn")).OnPointerClick(null);
+            Assert.True(Settle(() => TextOf(detail, "subWeaponCardCountParts") == "0/3"));
+            Assert.Equal("1/6", TextOf(detail, "mainWeaponCardCountParts"));
+            Assert.Equal(new[] { 1, 0, 0, 0, 0, 0 }, DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.MainWeapon]);
+        }
+
+        /// <summary>
+        /// The avatar prefab as the project holds it: eight animator controllers per body type (one
+        /// per weapon kind, the last for no weapon) and the atlas and skeleton files per body type,
+        /// here blank.
+        /// </summary>
+        static GameObject AvatarPrefab()
+        {
+            var prefab = Resources.Load("UIAvatarSpine") as GameObject;
+            var avatar = prefab.AddComponent<Alice.View.Character.SpineAvatar>();
+            foreach (var n in new[] { "characterAnimatorList1", "characterAnimatorList2", "characterAnimatorList3" })
+                Set(avatar, n, Enumerable.Range(0, 8).Select(_ => new AnimatorOverrideController()).ToArray());
+            avatar.atlasAssetskeletonAsset1 = new[] { new TextAsset(), new TextAsset() };
+            avatar.atlasAssetskeletonAsset2 = new[] { new TextAsset(), new TextAsset() };
+            avatar.atlasAssetskeletonAsset3 = new[] { new TextAsset(), new TextAsset() };
+            return prefab;
+        }
+
+        /// <summary>
+        /// Opens the job's detail from the deck detail's job button (the Mage), giving the detail
+        /// scene what it holds beyond the placeholders: the avatar prefab and the job status view.
+        /// </summary>
+        static Alice.View.CardDetail.JobDetailParts OpenCharacterDetail(string data)
+        {
+            var deck = OpenDeckDetail(data, MstApi.MstTable.CharacterStoryMst);
+            SceneManager.sceneLoaded += (scene, mode) =>
+            {
+                var c = Game.Find<Alice.Controller.Character.CharacterDetailController>();
+                if (c == null) return;
+                Set(c, "uiAvatarSpine", AvatarPrefab());
+                var job = (Component)Get(c, "jobDetailParts");
+                Set(job, "jobStatusParts", Object.Instantiate(Resources.Load("JobStatusParts") as GameObject, job.transform).GetComponent<Alice.View.Job.BaseJobStatusView>());
+            };
+            ((Alice.View.Deck.JobDetailButton)Get(deck, "jobDetailButton")).OnPointerClick(null);
+            Assert.True(Settle(() => Game.Find<Alice.Controller.Character.CharacterDetailController>() != null));
+            var detail = Game.Find<Alice.Controller.Character.CharacterDetailController>();
+            Assert.True(Settle(() => detail.transform.Find("titleText").GetComponent<Text>().text == "職業詳情"));
+            return (Alice.View.CardDetail.JobDetailParts)Get(detail, "jobDetailParts");
+        }
+
+        [Fact]
+        public void CharacterDetailShowsTheJobAndItsStoryButtonOpensTheNewStoryOnTheServer()
+        {
+            var job = OpenCharacterDetail("character-detail");
+            var status = (Component)Get(job, "jobStatusParts");
+            Assert.Equal("Mage", TextOf(status, "jobNameValueText"));
+            Assert.Equal("7", TextOf(status, "levelValueText"));
+            Assert.Equal("50", TextOf(status, "levelMaxValueText"));
+
+            job.OnSetJobStatusChangeView(true);
+            Assert.True(Settle(() => Game.Request("api/character/update_character_story_step") != null));
+            Assert.Contains("\"characterMstId\":12,\"step\":7", Game.Request("api/character/update_character_story_step").Body);
+            var story = ((Component)Get(job, "jobStoryParts")).gameObject;
+            Assert.True(Settle(() => GameObject.Find("openStoryEffectPref(Clone)") != null));
+            Assert.False(story.activeSelf);
+            // The opening effect ends by destroying itself.
+            Object.Destroy(GameObject.Find("openStoryEffectPref(Clone)"));
+            Assert.True(Settle(() => story.activeSelf));
+            Assert.Equal("A girl who reads the stars.\n\nShe left the tower at dawn.\n", TextOf(story.transform, "storyValueText"));
+        }
+
+        [Fact]
+        public void CharacterDetailShowsAStoryOpenedUpToTheJobsLevelWithoutAskingTheServer()
+        {
+            var job = OpenCharacterDetail("character-detail-story-open");
+            job.OnSetJobStatusChangeView(true);
+            Assert.True(((Component)Get(job, "jobStoryParts")).gameObject.activeSelf);
+            StandInPlayer.RunFrames(10);
+            Assert.Null(Game.Request("api/character/update_character_story_step"));
         }
 }
 }

@@ -65,6 +65,10 @@ namespace UnityEngine
                 // An abstract UI graphic field (a placeholder, a target graphic) is filled with a Text.
                 if (type.IsAbstract && type.IsAssignableFrom(typeof(UnityEngine.UI.Text))) type = typeof(UnityEngine.UI.Text);
                 if (owner == null || type.IsAbstract || type.ContainsGenericParameters || depth >= MaxDepth) return null;
+                // A game part held higher up the same tree (a view's link to its scene's controller) is that part, as the scene links it; a blank copy would start a second one.
+                if (type.Assembly != typeof(Component).Assembly)
+                    for (Transform p = owner.transform; p != null; p = p.m_parent)
+                        if (p.gameObject.Own(type) is Component up) return up;
                 GameObject child = NewPlaceholderChild(owner, name);
                 if (type == typeof(Transform) || type == typeof(RectTransform)) return child.transform;
                 return Lifecycle.AddComponent(child, type, true, depth + 1);
