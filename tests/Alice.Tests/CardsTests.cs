@@ -550,5 +550,26 @@ namespace Alice.Tests
             StandInPlayer.RunFrames(10);
             Assert.Null(Game.Request("api/character/update_character_story_step"));
         }
+
+        [Fact]
+        public void CardDetailLockButtonLocksTheCardOnTheServerAndShowsTheClosedLock()
+        {
+            var deck = OpenDeckDetail("card-detail-lock");
+            // A saved card pressed in the deck detail opens its detail.
+            deck.OnPressCard(101, 1);
+            Assert.True(Settle(() => Game.Find<Alice.Controller.Card.CardDetailController>() != null));
+            var detail = Game.Find<Alice.Controller.Card.CardDetailController>();
+            var parts = Game.Find<Alice.View.CardDetail.CardDetailParts>();
+            // The scene's two art skill buttons (quest, battle).
+            Set(parts, "artSkillButtonList", new[] { new GameObject("quest").AddComponent<Alice.View.CardDetail.ArtSkillButton>(), new GameObject("battle").AddComponent<Alice.View.CardDetail.ArtSkillButton>() });
+            Assert.True(Settle(() => TextOf(detail, "titleText") == "武器資料"));
+            var closedLock = (GameObject)Get(parts, "lockIconCloseButton");
+            Assert.False(closedLock.activeSelf);
+
+            parts.OnSetLockIconButton(true);
+            Assert.True(Settle(() => closedLock.activeSelf));
+            Assert.False(((GameObject)Get(parts, "lockIconOpenButton")).activeSelf);
+            Assert.Contains("\"isProtect\":true,\"cardDataId\":1", Game.Request("api/card_info/set_card_protect").Body);
+        }
 }
 }
