@@ -9,6 +9,10 @@ namespace UnityEngine
     internal static class SerializedFields
     {
         internal const int MaxDepth = 3;
+        // An instance of a placeholder prefab is filled deeper than a scene: prefab views nest further.
+        internal const int InstanceDepth = 6;
+        [ThreadStatic] static int s_maxDepth;
+        static int Limit { get { return s_maxDepth == 0 ? MaxDepth : s_maxDepth; } }
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
         internal static bool HasAttribute(MemberInfo m, string name)
@@ -64,12 +68,12 @@ namespace UnityEngine
             {
                 // An abstract UI graphic field (a placeholder, a target graphic) is filled with a Text.
                 if (type.IsAbstract && type.IsAssignableFrom(typeof(UnityEngine.UI.Text))) type = typeof(UnityEngine.UI.Text);
-                if (owner == null || type.IsAbstract || type.ContainsGenericParameters || depth >= MaxDepth) return null;
+                if (owner == null || type.IsAbstract || type.ContainsGenericParameters || depth >= Limit) return null;
                 GameObject child = NewPlaceholderChild(owner, name);
                 if (type == typeof(Transform) || type == typeof(RectTransform)) return child.transform;
                 return Lifecycle.AddComponent(child, type, true, depth + 1);
             }
-            if (IsPlainSerializable(type) && depth < MaxDepth)
+            if (IsPlainSerializable(type) && depth < Limit)
             {
                 object o;
                 try { o = Activator.CreateInstance(type, true); } catch { return null; }
@@ -103,6 +107,8 @@ namespace UnityEngine
                 root.name = srcGo.name + "(Clone)";
                 foreach (KeyValuePair<Object, Object> kv in new List<KeyValuePair<Object, Object>>(map))
                     if (kv.Key is Component sc && !(sc is Transform)) CopyFields(sc, kv.Value, map, 0);
+                s_maxDepth = InstanceDepth;
+                try { FillPlaceholders(root, 0); } finally { s_maxDepth = 0; }
                 if (parent != null) root.transform.SetParent(parent, worldPositionStays);
                 if (position.HasValue) root.transform.position = position.Value;
                 if (rotation.HasValue) root.transform.rotation = rotation.Value;
@@ -113,6 +119,16 @@ namespace UnityEngine
             }
             Lifecycle.Activate(root);
             return map.TryGetValue(original, out Object result) ? result : root;
+        }
+
+        // An instance of a placeholder is a prefab of its own: what the filler's depth limit left empty is filled, counted from the instance's root.
+        static void FillPlaceholders(GameObject go, int depth)
+        {
+            if (depth >= InstanceDepth) return;
+            if (go.m_placeholder)
+                foreach (Component c in go.m_components.ToArray())
+                    if (!(c is Transform) && !c.m_destroyed) Fill(c, go, depth);
+            foreach (Transform ch in go.transform.m_children.ToArray()) FillPlaceholders(ch.m_gameObject, depth + 1);
         }
 
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)

@@ -1,0 +1,146 @@
+using System;
+using System.Linq;
+using Alice.Controller.Gacha;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Alice.Tests
+{
+    public class GachaTests
+    {
+        static void Master<T>(T row) where T : RenvaNix.Core.Local.RecordBase, new()
+        {
+            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<T>(row);
+        }
+
+        /// <summary>What the login leaves behind (net config, server config, mini tutorial flags), then the scene loaded as a transition does.</summary>
+        static void Open(string scene, string data, Action masters)
+        {
+            Game.BootAfterLogin(data);
+            bool configured = false;
+            bool tutored = false;
+            Alice.Net.Http.Config.ConfigApi.GetConfig(res => configured = true);
+            Alice.Net.Http.Tutorial.MiniTutorialApi.GetUserMiniTutorialData(res => tutored = true);
+            Assert.True(Game.RunUntil(() => configured && tutored));
+            masters();
+            SceneManager.LoadScene(scene);
+            StandInPlayer.Frame();
+        }
+
+        static void GachaMasters(int price)
+        {
+            Master(new Alice.Data.Mst.GachaSeriesMstRecord { gachaSeriesMstId = 1, gachaGroupId = 1, isAlways = true, name = "Wonderland Gacha", priority = 1 });
+            Master(new Alice.Data.Mst.GachaMstRecord { gachaMstId = 11, gachaSeriesMstId = 1, gachaType = 1, gachaName = "Single draw", repeatCount = 1, price = price, startTime = DateTime.Now.AddDays(-1), endTime = DateTime.Now.AddDays(30) });
+            Master(new Alice.Data.Mst.GachaPickupMstRecord { gachaPickupMstId = 21, gachaSeriesMstId = 1, objectType = 1, objectId = 501, priority = 1, startTime = DateTime.Now.AddDays(-1), endTime = DateTime.Now.AddDays(30) });
+            Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 501, name = "Vorpal Sword", cardType = 1, rarity = 2 });
+            // The rest of what the gacha screen reads from the master data download (an empty table sends the player back to the login).
+            Master(new Alice.Data.Mst.BannerMstRecord { bannerMstId = 1, type = 1 });
+            Master(new Alice.Data.Mst.GachaSpecialRewardMstRecord { gachaSpecialRewardMstId = 1 });
+            Master(new Alice.Data.Mst.CardStoryMstRecord { cardStoryMstId = 1 });
+            Master(new Alice.Data.Mst.SkillMstRecord { skillMstId = 1 });
+            Master(new Alice.Data.Mst.GachaSerifMstRecord { gachaSerifMstId = 1 });
+            Master(new Alice.Data.Mst.GachaBonusMstRecord { gachaBonusMstId = 1 });
+            Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 1, name = "Potion" });
+            Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
+        }
+
+        /// <summary>Fills an inspector array of objects on every such view, as the prefab holds it.</summary>
+        static void Objects<TView>(string field, int count) where TView : Component
+        {
+            foreach (var view in UnityEngine.Object.FindObjectsOfType<TView>(true))
+                typeof(TView).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(view, Enumerable.Range(0, count).Select(i => new GameObject(field + i)).ToArray());
+        }
+
+        /// <summary>The prefab at a resources path, holding its view (the placeholder holds none).</summary>
+        static T Prefab<T>(string path) where T : Component
+        {
+            var prefab = Resources.Load<GameObject>(path);
+            return prefab.GetComponent<T>();
+        }
+
+        /// <summary>What the scene's animator reports when it enters (or leaves) a state.</summary>
+        static void State(Alice.Controller.Common.BaseController controller, string state, bool exit = false)
+        {
+            var animator = controller.GetComponent<Animator>() ?? controller.gameObject.AddComponent<Animator>();
+            animator.Play(state);
+            if (exit) controller.OnExitState(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+            else controller.OnEnterState(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+        }
+
+        static string[] Texts()
+        {
+            return UnityEngine.Object.FindObjectsOfType<Text>(true).Select(t => t.text).ToArray();
+        }
+
+        /// <summary>Opens the gacha top, then the series from its banner; answers the series' single-draw button.</summary>
+        static Alice.View.Gacha.GachaOneTimeButtonView OpenSeries(GachaAnimationController controller)
+        {
+            Assert.True(Game.RunUntil(() => Banners().Any()));
+            // The pickup's kind images (weapon, special weapon, nightmare, none), as the prefab holds them.
+            Objects<Alice.View.Gacha.GachaPickupTypeView>("gachaMainTypeImages", 4);
+            // The gacha popups that the scene's view lists, registered as its OnEnable does; their prefabs hold their views.
+            controller.OnSetCommonPopup(new[] { "GachaConfirmOKPopup", "GachaRefusePopup" });
+            Prefab<Alice.View.Gacha.GachaConfirmPopupView>("Prefab/Alice/Gacha/GachaPopup/GachaConfirmOKPopup");
+            Prefab<Alice.View.Gacha.GachaRefusePopupView>("Prefab/Alice/Gacha/GachaPopup/GachaRefusePopup");
+
+            controller.OnGachaBannerClick(Banners().First());
+            Game.RunUntil(() => false, 30);
+            return UnityEngine.Object.FindObjectsOfType<Alice.View.Gacha.GachaOneTimeButtonView>(true).First(b => b.GachaMstModel != null);
+        }
+
+        static System.Collections.Generic.IEnumerable<Alice.View.Gacha.GachaBannerView> Banners()
+        {
+            return UnityEngine.Object.FindObjectsOfType<Alice.View.Gacha.GachaBannerView>().Where(b => b.GachaSeriesModel != null);
+        }
+
+        [Fact]
+        public void SingleDrawSendsTheGachaAndShowsTheDrawnCardAfterTheAnimation()
+        {
+            Open("GachaAnimation", "gacha", () => GachaMasters(50));
+            var controller = Game.Find<GachaAnimationController>();
+            var button = OpenSeries(controller);
+            Assert.Contains("Vorpal Sword", Texts());
+
+            controller.OnGachaButtonClick(button.GachaMstModel, button.RemainingCount);
+            Assert.True(Game.RunUntil(() => Texts().Any(t => t.Contains("50個魔晶石"))), string.Join(" | ", Texts()));
+            var confirm = UnityEngine.Object.FindObjectsOfType<Alice.View.Gacha.GachaConfirmPopupView>().First(p => p.InitData != null);
+            controller.OnGachaButtonConfirmClick(confirm.InitData.gachaMstModel, confirm);
+            Assert.True(Game.RunUntil(() => Game.Request("api/gacha/gacha_exec") != null));
+            Game.RunUntil(() => false, 30);
+
+            // The animation: the board leaves for the result, the book waits for the pull on the rope, then opens.
+            State(controller, "PickupToResultTransition", exit: true);
+            State(controller, "GachaAnimationWaiting");
+            Game.RunUntil(() => false, 10);
+            controller.OnSwipe(Alice.Manager.Common.SwipeSurfaceManager.SwipeDirection.Down, null);
+            State(controller, "OneBookResultWaiting");
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("已獲得Vorpal Sword。"), 60), string.Join(" | ", Texts()));
+            var payload = System.Text.Json.JsonDocument.Parse(Game.Request("api/gacha/gacha_exec").Body).RootElement.GetProperty("payload");
+            Assert.Equal(11, payload.GetProperty("gachaMstId").GetInt32());
+            Assert.Equal(1, payload.GetProperty("gachaType").GetInt32());
+        }
+
+        [Fact]
+        public void DrawCostingMoreCrystalsThanTheUserHasShowsTheRefusalAndSendsNothing()
+        {
+            Open("GachaAnimation", "gacha", () => GachaMasters(500));
+            var controller = Game.Find<GachaAnimationController>();
+            var button = OpenSeries(controller);
+
+            controller.OnGachaButtonClick(button.GachaMstModel, button.RemainingCount);
+
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Gacha.GachaRefusePopupView>() != null));
+            var refusal = Game.Find<Alice.View.Gacha.GachaRefusePopupView>();
+            Assert.True(refusal.transform.Find("refuseText").gameObject.activeSelf);
+            Assert.Equal("300", refusal.transform.Find("crystalAmountText").GetComponent<Text>().text);
+            Assert.Null(UnityEngine.Object.FindObjectsOfType<Alice.View.Gacha.GachaConfirmPopupView>().FirstOrDefault(p => p.InitData != null));
+            Game.RunUntil(() => false, 30);
+            Assert.Null(Game.Request("api/gacha/gacha_exec"));
+        }
+
+    }
+}
