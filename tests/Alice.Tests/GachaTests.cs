@@ -38,7 +38,7 @@ namespace Alice.Tests
             // The rest of what the gacha screen reads from the master data download (an empty table sends the player back to the login).
             Master(new Alice.Data.Mst.BannerMstRecord { bannerMstId = 1, type = 1 });
             Master(new Alice.Data.Mst.GachaSpecialRewardMstRecord { gachaSpecialRewardMstId = 1 });
-            Master(new Alice.Data.Mst.CardStoryMstRecord { cardStoryMstId = 1 });
+            Master(new Alice.Data.Mst.CardStoryMstRecord { cardStoryMstId = 1, story = "One, two! And through and through." });
             Master(new Alice.Data.Mst.SkillMstRecord { skillMstId = 1 });
             Master(new Alice.Data.Mst.GachaSerifMstRecord { gachaSerifMstId = 1 });
             Master(new Alice.Data.Mst.GachaBonusMstRecord { gachaBonusMstId = 1 });
@@ -68,6 +68,16 @@ namespace Alice.Tests
             animator.Play(state);
             if (exit) controller.OnExitState(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
             else controller.OnEnterState(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+        }
+
+        /// <summary>A scene view whose parts nest deeper than the placeholders go, built whole as the scene holds it (before the scene starts).</summary>
+        static void Nested(Component owner, string field)
+        {
+            var f = owner.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            var placeholder = (Component)f.GetValue(owner);
+            var view = UnityEngine.Object.Instantiate(placeholder, placeholder.transform.parent);
+            UnityEngine.Object.DestroyImmediate(placeholder.gameObject);
+            f.SetValue(owner, view);
         }
 
         static string[] Texts()
@@ -142,5 +152,35 @@ namespace Alice.Tests
             Assert.Null(Game.Request("api/gacha/gacha_exec"));
         }
 
+        [Fact]
+        public void GuildBoxGachaDrawSendsTheBoxAndShowsTheGainedItemAfterTheMovie()
+        {
+            Open("GuildBoxGachaTop", "guild-box-gacha-draw", () =>
+            {
+                Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 7, name = "Cheshire Tea" });
+                Master(new Alice.Data.Mst.SkillMstRecord { skillMstId = 1, name = "Snicker-snack" });
+                Master(new Alice.Data.Mst.CardStoryMstRecord { cardStoryMstId = 1, story = "One, two! And through and through." });
+                Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 501, name = "Vorpal Sword", cardType = 1, rarity = 2 });
+                // The opening movie was seen on an earlier visit.
+                Alice.Data.GuildBoxGacha.GuildGachaConfigValue2.SetGuildGachaConfigValue(new Alice.Data.GuildBoxGacha.GuildGachaConfigValue2 { isFirstTransition = false });
+            });
+            var controller = Game.Find<Alice.Controller.GuildBoxGacha.GuildBoxGachaController>();
+            Nested(controller, "gachaTransitionView");
+            Assert.True(Game.RunUntil(() => Game.Request("api/gacha/get_guild_gacha_reward_list") != null));
+            Game.RunUntil(() => false, 30);
+            Game.AddPagePopup<Alice.View.GuildBoxGacha.GuildBoxGachaConfirmPopupView>(controller, "GuildBoxGachaConfirmOKPopup");
+
+            controller.OnGachaButtonClick();
+            Assert.True(Game.RunUntil(() => Texts().Contains("要消費1個眾角色之血\n進行轉蛋嗎？")), string.Join(" | ", Texts()));
+            controller.OnGachaPopupOkButtonClick();
+            Assert.True(Game.RunUntil(() => Game.Request("api/gacha/guild_gacha_exec") != null));
+            Game.RunUntil(() => false, 60);
+            // The draw's movie is skipped.
+            controller.SkipMovie();
+
+            Assert.True(Game.RunUntil(() => Texts().Any(t => t.StartsWith("已獲得Cheshire Tea。"))), string.Join(" | ", Texts()));
+            var payload = System.Text.Json.JsonDocument.Parse(Game.Request("api/gacha/guild_gacha_exec").Body).RootElement.GetProperty("payload");
+            Assert.Equal(3, payload.GetProperty("guildGachaMstId").GetInt32());
+        }
     }
 }
