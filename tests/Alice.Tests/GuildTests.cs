@@ -329,17 +329,33 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void GvgEventTopLoadsTheRankingOfAllGuildsAndAsksForTheOwnPlaceWithoutAGuildId()
+        {
+            Open("GvgEventTop", "gvg-event-ranking");
+            Assert.True(Run(() => Game.Request("api/gvg_event/get_gvg_event_ranking") != null));
+            Assert.Equal(7, Payload("api/gvg_event/get_gvg_event_ranking").GetProperty("guildDataId").GetInt32());
+            Assert.Equal(1, Payload("api/gvg_event/get_gvg_event_ranking").GetProperty("pageNo").GetInt32());
+            Run(() => false);
+
+            var popup = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("GvgEventRankingPopUpParts")).GetComponent<Alice.View.GvgEvent.GvgEventRankingPopUpParts>();
+            Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnClickGvgEventGuildRankingSwitchViewButton(Alice.Model.Guild.GuildGvgEventRankingModel.ModeType.SelfRanking, popup);
+            Assert.True(Run(() => Game.Requests().Count(r => r == "api/gvg_event/get_gvg_event_ranking") == 2));
+            Assert.Equal(0, Payload("api/gvg_event/get_gvg_event_ranking").GetProperty("guildDataId").GetInt32());
+        }
+
+        [Fact]
         public void GvgEventRankingOfAGuildThatHasNotEnteredShowsTheNoticeAndAsksNothing()
         {
             Open("GvgEventTop", "gvg-event-battles");
             Assert.True(Run(() => Game.Request("api/guild/guild_data") != null && Game.Request("api/gvg_event/get_gvg_event_data") != null));
             Run(() => false);
+            int asked = Game.Requests().Count(r => r == "api/gvg_event/get_gvg_event_ranking");
 
             Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnRankingButtonClicked();
             Assert.True(Run(() => Game.Find<Alice.View.GvgEvent.GvgEventRankingView>() != null));
             Run(() => false);
             Assert.True(Field<GameObject>(Game.Find<Alice.View.GvgEvent.GvgEventRankingView>(), "NotEntryParts").activeSelf);
-            Assert.DoesNotContain("api/gvg_event/get_gvg_event_ranking", Game.Requests());
+            Assert.Equal(asked, Game.Requests().Count(r => r == "api/gvg_event/get_gvg_event_ranking"));
         }
 
         static T Field<T>(object target, string field)

@@ -767,11 +767,17 @@ namespace Alice.ControllerExtension.Guild
         /// <param name="callback"></param>
         public void ExecGetGvgEventGuildRanking(GuildGvgEventRankingModel.ModeType modeType, int guildDataId, int pageNo, Action<int, List<GuildGvgEventRankingGuildModel>> callback)
         {
+            // The id given marks the own guild's row, also when the request sends zero.
+            int ownGuildDataId = guildDataId;
             // 自身の見る順位の場合はguildDataIdをゼロにする
             if ((int)modeType == (int)GuildGvgEventRankingModel.ModeType.SelfRanking)
             {
                 guildDataId = 0;
             }
+            Alice.Net.Http.GvgEvent.GvgEventApi.GetGvgEventRanking(guildDataId, pageNo, 0, res =>
+            {
+                callback(res.maxPageNo, GuildGvgEventRankingGuildModelFactory.Instance.CreateList(res.gvgEventRankingDataList, ownGuildDataId));
+            }, OnError);
         }
         #endregion
 
