@@ -46,7 +46,8 @@ namespace GameServer
     /// as TelvonexMsgPackAPI sends it, or encrypted with the bound IMsgPackConfig key, as
     /// TelvonexMsgPackProtocol sends it); the answer is &lt;data&gt;/&lt;path&gt;.json wrapped in a
     /// TelvonexResContainer and encoded the same way as the request. Every other request is served
-    /// as the file &lt;data&gt;/&lt;path&gt;; a missing file is an empty 200 body. In the files it serves,
+    /// as the file &lt;data&gt;/&lt;path&gt;; a missing file is an empty 200 body. A websocket at /socket.io/
+    /// is a reflector client (ReflectorStandIn); its events are logged as SOCKET socket.io/&lt;event&gt;. In the files it serves,
     /// ${SERVER} stands for its own address "127.0.0.1:port" and ${SERVER_URL} for its base URL.
     /// </summary>
     public class GameServerStandIn : IDisposable
@@ -56,6 +57,7 @@ namespace GameServer
         readonly List<GameServerRequest> requests = new List<GameServerRequest>();
         WebApplication app;
         string dataFolder;
+        ReflectorStandIn reflector;
 
         public string BaseUrl { get; private set; }
 
@@ -102,6 +104,8 @@ namespace GameServer
                 kestrel.Listen(IPAddress.Loopback, 0, listen => listen.UseHttps(certificate));
             });
             app = builder.Build();
+            reflector = new ReflectorStandIn(Relay, (eventName, request) => Log(new GameServerRequest { Method = "SOCKET", Path = "socket.io/" + eventName, Body = request }));
+            app.UseWebSockets();
             app.Run(Handle);
             app.StartAsync().GetAwaiter().GetResult();
 
@@ -152,6 +156,11 @@ namespace GameServer
         async Task Handle(HttpContext context)
         {
             var path = RelativePath(context.Request.Path.Value);
+            if (path == "socket.io" && context.WebSockets.IsWebSocketRequest)
+            {
+                await reflector.Accept(context);
+                return;
+            }
             byte[] body;
             using (var buffer = new MemoryStream())
             {
@@ -176,17 +185,32 @@ namespace GameServer
                 contentType = "application/octet-stream";
             }
 
-            var seen = new GameServerRequest { Method = context.Request.Method, Path = path, Body = decoded };
-            lock (requests)
-            {
-                requests.Add(seen);
-            }
-            Console.WriteLine("[GameServer] " + seen);
+            Log(new GameServerRequest { Method = context.Request.Method, Path = path, Body = decoded });
 
             context.Response.StatusCode = 200;
             context.Response.ContentType = contentType;
             context.Response.ContentLength = answer.Length;
             await context.Response.Body.WriteAsync(answer, 0, answer.Length);
+        }
+
+        void Log(GameServerRequest seen)
+        {
+            lock (requests)
+            {
+                requests.Add(seen);
+            }
+            Console.WriteLine("[GameServer] " + seen);
+        }
+
+        /// <summary>
+        /// A request the reflector hands to the app server (path and query, body as JSON text): logged
+        /// as a POST, answered with the JSON of &lt;data&gt;/&lt;path&gt;.json (an empty object when there is none).
+        /// </summary>
+        System.Text.Json.Nodes.JsonNode Relay(string pathAndQuery, string body)
+        {
+            var path = RelativePath(pathAndQuery.Split('?')[0]);
+            Log(new GameServerRequest { Method = "POST", Path = path, Body = body });
+            return System.Text.Json.Nodes.JsonNode.Parse(ToJson(ReadJson(path)));
         }
 
         /// <summary>
@@ -310,6 +334,17 @@ namespace GameServer
         /// </summary>
         Dictionary<string, object> ReadContainer(string relativePath)
         {
+            var json = ReadJson(relativePath);
+            var map = json as Dictionary<string, object>;
+            if (map != null && (map.ContainsKey("errors") || map.ContainsKey("status")))
+            {
+                return map;
+            }
+            return new Dictionary<string, object> { { "payload", json } };
+        }
+
+        object ReadJson(string relativePath)
+        {
             var file = relativePath.Length == 0 ? null : DataPath(relativePath + ".json");
             object json = new Dictionary<string, object>();
             if (file != null && File.Exists(file))
@@ -319,12 +354,7 @@ namespace GameServer
                     json = FromJson(document.RootElement);
                 }
             }
-            var map = json as Dictionary<string, object>;
-            if (map != null && (map.ContainsKey("errors") || map.ContainsKey("status")))
-            {
-                return map;
-            }
-            return new Dictionary<string, object> { { "payload", json } };
+            return json;
         }
 
         static byte[] EncodeResponse(Dictionary<string, object> container, bool encrypted)

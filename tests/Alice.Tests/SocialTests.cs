@@ -144,6 +144,49 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => fields[0].text == "Good game"));
         }
 
+        /// <summary>The footer's chat button on a screen, as the player taps it, after what the login leaves behind (the player, user 7, their uuid, the chat limits); the chat top opens on the guild room.</summary>
+        static Alice.View.Chat.NormalChatTopPopupView OpenGuildChat()
+        {
+            Game.BootAfterLogin("chat-guild");
+            Master(new Alice.Data.User.UserDataRecord { userId = 7, name = "Rin" });
+            Aries.Http.TelvonexUserInfo.UUID = "uuid-7";
+            Alice.Config.LoadedConfig.SetLoadedConfig(new Alice.Net.Http.Config.GetConfigRes { chatConfig = new Alice.Data.Chat.ChatConfigValue { maxChatJoinRoomNum = 50, getNewMessageApiIntervalSec = 30 } });
+            var controller = Alice.Controller.Common.BaseController.Instance;
+            var top = Game.AddPagePopup<Alice.View.Chat.NormalChatTopPopupView>(controller, "NormalChatTopPopup");
+            controller.OnClickFooterButton(Alice.Controller.Common.BaseController.FooterButtonType.Chat);
+            // Entered and joined: the reflector told the room of the join.
+            Assert.True(Game.RunUntil(() => Game.Request("socket.io/room_join") != null && Game.Find<Aries.Chat.InGameChat>().RoomMap[12].ReflectorRoom?.HasJoinedRoom == true), string.Join("\n", Game.Requests()));
+            return top;
+        }
+
+        [Fact]
+        public void GuildChatJoinsTheGuildRoomAndShowsASentMessageWhenTheReflectorCastsItBack()
+        {
+            OpenGuildChat();
+            Assert.Contains("\"room_id\":\"chat_room_12\"", Game.Request("json/venus/join_room").Body.Replace("\\", ""));
+
+            Alice.Controller.Common.BaseController.Instance.GetComponent<Alice.Controller.Chat.ChatControllerExtension>().OnSendMessage(" Hello guild ", Alice.View.Chat.MessageType.Message);
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("Hello guild")), StandInPlayer.DumpTree());
+            Assert.Contains("\"roomId\":\"12\",\"data\":\"Hello guild\"", Game.Request("json/chat/send_text_message").Body);
+        }
+
+        [Fact]
+        public void GuildChatSendsNoBlankMessage()
+        {
+            OpenGuildChat();
+
+            var chat = Alice.Controller.Common.BaseController.Instance.GetComponent<Alice.Controller.Chat.ChatControllerExtension>();
+            chat.OnSendMessage("   ", Alice.View.Chat.MessageType.Message);
+            chat.OnSendMessage("Hi", Alice.View.Chat.MessageType.Message);
+
+            // Only the second reaches the reflector.
+            Assert.True(Game.RunUntil(() => Game.Request("json/chat/send_text_message") != null));
+            StandInPlayer.RunFrames(10);
+            Assert.Single(Game.Requests(), "socket.io/server");
+            Assert.Contains("\"data\":\"Hi\"", Game.Request("json/chat/send_text_message").Body);
+        }
+
         [Fact]
         public void UserTitleSelectListsTheOwnTitlesAndSetsTheChosenOne()
         {
