@@ -571,5 +571,59 @@ namespace Alice.Tests
             Assert.False(((GameObject)Get(parts, "lockIconOpenButton")).activeSelf);
             Assert.Contains("\"isProtect\":true,\"cardDataId\":1", Game.Request("api/card_info/set_card_protect").Body);
         }
+
+        /// <summary>
+        /// Opens the card list of the merge page (weapons) and gives its filter popup what the scene
+        /// holds: the rarity section with its toggles (one per value, in the enum's order) and the OK
+        /// button wired to the sections.
+        /// </summary>
+        static CardBaseSelectionController OpenCardList(string data)
+        {
+            var list = Open<CardBaseSelectionController>("CardBaseSelection", data, MstApi.MstTable.CardMst);
+            var popup = Game.AddPagePopup<Alice.View.Card.CardRefinePopupParts>(list, "CardRefinePopupParts");
+            var rarity = new GameObject("rarityParts");
+            rarity.SetActive(false);
+            rarity.transform.SetParent(popup.transform);
+            RarityToggles.SetValue(rarity.AddComponent<Alice.View.Card.RarityParts>(), Enumerable.Range(0, 7).Select(i => new GameObject("rarity" + i).AddComponent<Toggle>()).ToArray());
+            Set(popup, "rarityParts", rarity);
+            var ok = new GameObject("okButton");
+            ok.transform.SetParent(popup.transform);
+            ok.AddComponent<Button>();
+            var okButton = ok.AddComponent<Alice.View.Card.CardRefineOkButton>();
+            Set(okButton, "cardRefinePopupParts", popup);
+            foreach (var (field, section) in new[] { ("attributeParts", "attributeParts"), ("weaponParts", "weponTypeParts"), ("protectorParts", "protectorTypeParts"), ("rarityParts", "rarityParts"), ("lockParts", "lockParts"), ("materialParts", "materialCardButtonParts") })
+            {
+                var type = okButton.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).FieldType;
+                Set(okButton, field, ((GameObject)Get(popup, section)).GetComponent(type));
+            }
+            Assert.True(Settle(() => CardLevels(list).Length == 3));
+            return list;
+        }
+
+        static readonly System.Reflection.FieldInfo RarityToggles = typeof(Alice.View.Card.RefineTypeParts<Alice.Model.Card.CardRefineRarity>).GetField("typeToggles", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+        static string[] CardLevels(Component list)
+        {
+            return list.GetComponentsInChildren<Alice.View.Card.CardView>().Where(v => v.name.EndsWith("(Clone)")).Select(v => TextOf(v, "levelValueText").Split('/')[0]).ToArray();
+        }
+
+        /// <summary>The header's filter button opens the popup; the rarity toggle is turned on and OK pressed.</summary>
+        static void FilterByRarity(CardBaseSelectionController list, Alice.Model.Card.CardRefineRarity rarity)
+        {
+            list.OnShowPopup("CardRefinePopupParts", null);
+            var popup = Game.Find<Alice.View.Card.CardRefinePopupParts>();
+            var toggles = (Toggle[])RarityToggles.GetValue(Game.Find<Alice.View.Card.RarityParts>());
+            toggles[(int)rarity].isOn = true;
+            popup.GetComponentInChildren<Alice.View.Card.CardRefineOkButton>().OnPointerClick(null);
+            StandInPlayer.RunFrames(2);
+        }
+
+        [Fact]
+        public void CardListFilterShowsOnlyTheCardsOfTheChosenRarity()
+        {
+            var list = OpenCardList("card-list-filter");
+            FilterByRarity(list, Alice.Model.Card.CardRefineRarity.S);
+            Assert.Equal(new[] { "Lv.7" }, CardLevels(list));
+        }
 }
 }
