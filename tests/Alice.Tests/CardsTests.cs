@@ -625,5 +625,19 @@ namespace Alice.Tests
             FilterByRarity(list, Alice.Model.Card.CardRefineRarity.S);
             Assert.Equal(new[] { "Lv.7" }, CardLevels(list));
         }
+
+        [Fact]
+        public void CardListFilterIsKeptWhenTheListIsOpenedAgain()
+        {
+            var list = OpenCardList("card-list-filter");
+            FilterByRarity(list, Alice.Model.Card.CardRefineRarity.S);
+
+            SceneManager.LoadScene("CardBaseSelection");
+            Assert.True(Settle(() => Game.Find<CardBaseSelectionController>() != list && Game.Find<CardBaseSelectionController>() != null));
+            var again = Game.Find<CardBaseSelectionController>();
+            Assert.True(Settle(() => CardLevels(again).Length > 0));
+            Assert.Equal(new[] { "Lv.7" }, CardLevels(again));
+            Assert.True(((Toggle)Get(Get(again, "headerParts"), "baseSelectionRefineButtonToggle")).isOn);
+        }
 }
 }
