@@ -144,16 +144,45 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => fields[0].text == "Good game"));
         }
 
+        /// <summary>What the login leaves behind for the chat (the player, user 7, their uuid, the chat limits), then the chat top popup in the scene's popup list.</summary>
+        static Alice.View.Chat.NormalChatTopPopupView ChatTop(int maxJoinedRooms = 50)
+        {
+            Master(new Alice.Data.User.UserDataRecord { userId = 7, name = "Rin" });
+            Aries.Http.TelvonexUserInfo.UUID = "uuid-7";
+            Alice.Config.LoadedConfig.SetLoadedConfig(new Alice.Net.Http.Config.GetConfigRes { chatConfig = new Alice.Data.Chat.ChatConfigValue { maxChatJoinRoomNum = maxJoinedRooms, maxChatCreateRoomNum = 5, maxChatRoomJoinUserNum = 32, getNewMessageApiIntervalSec = 30 } });
+            return Game.AddPagePopup<Alice.View.Chat.NormalChatTopPopupView>(Alice.Controller.Common.BaseController.Instance, "NormalChatTopPopup");
+        }
+
+        /// <summary>The footer's chat button tapped on the Common scene; the chat top opens on the guild tab.</summary>
+        static Alice.View.Chat.NormalChatTopPopupView OpenChat(string data, int maxJoinedRooms = 50)
+        {
+            Game.BootAfterLogin(data);
+            var top = ChatTop(maxJoinedRooms);
+            Alice.Controller.Common.BaseController.Instance.OnClickFooterButton(Alice.Controller.Common.BaseController.FooterButtonType.Chat);
+            return top;
+        }
+
+        /// <summary>The word filter on and loaded, as the login leaves it.</summary>
+        static void LoadWordFilter()
+        {
+            QuaviNex.KeywordFilter.Service.checkFilterWords = true;
+            bool loaded = false;
+            Alice.Controller.Common.BaseController.Instance.StartCoroutine(Aries.GameLib.KeywordFilter.Load(() => loaded = true));
+            Assert.True(Game.RunUntil(() => loaded));
+        }
+
+        /// <summary>The shown copy of a page popup.</summary>
+        static T Shown<T>() where T : Alice.View.Common.PopupView
+        {
+            T shown = null;
+            Assert.True(Game.RunUntil(() => (shown = Object.FindObjectsOfType<T>().FirstOrDefault(p => p.gameObject.activeInHierarchy && p.transform.parent != null && p.transform.parent.GetComponent<Alice.View.Common.PopupList>() != null)) != null), StandInPlayer.DumpTree());
+            return shown;
+        }
+
         /// <summary>The footer's chat button on a screen, as the player taps it, after what the login leaves behind (the player, user 7, their uuid, the chat limits); the chat top opens on the guild room.</summary>
         static Alice.View.Chat.NormalChatTopPopupView OpenGuildChat()
         {
-            Game.BootAfterLogin("chat-guild");
-            Master(new Alice.Data.User.UserDataRecord { userId = 7, name = "Rin" });
-            Aries.Http.TelvonexUserInfo.UUID = "uuid-7";
-            Alice.Config.LoadedConfig.SetLoadedConfig(new Alice.Net.Http.Config.GetConfigRes { chatConfig = new Alice.Data.Chat.ChatConfigValue { maxChatJoinRoomNum = 50, getNewMessageApiIntervalSec = 30 } });
-            var controller = Alice.Controller.Common.BaseController.Instance;
-            var top = Game.AddPagePopup<Alice.View.Chat.NormalChatTopPopupView>(controller, "NormalChatTopPopup");
-            controller.OnClickFooterButton(Alice.Controller.Common.BaseController.FooterButtonType.Chat);
+            var top = OpenChat("chat-guild");
             // Entered and joined: the reflector told the room of the join.
             Assert.True(Game.RunUntil(() => Game.Request("socket.io/room_join") != null && Game.Find<Aries.Chat.InGameChat>().RoomMap[12].ReflectorRoom?.HasJoinedRoom == true), string.Join("\n", Game.Requests()));
             return top;
@@ -185,6 +214,52 @@ namespace Alice.Tests
             StandInPlayer.RunFrames(10);
             Assert.Single(Game.Requests(), "socket.io/server");
             Assert.Contains("\"data\":\"Hi\"", Game.Request("json/chat/send_text_message").Body);
+        }
+
+        [Fact]
+        public void GroupChatCreatesARoomWithItsNameAndTheChosenFriendEntersItAndListsIt()
+        {
+            var top = OpenChat("chat-group");
+            var controller = Alice.Controller.Common.BaseController.Instance;
+            Game.AddPagePopup<Alice.View.Chat.GroupChatSettingPopupView>(controller, "GroupChatSettingPopup");
+            Game.AddPagePopup<Alice.View.Chat.GroupNameInputPopupView>(controller, "GroupNameInputPopup");
+            LoadWordFilter();
+            Assert.True(Game.RunUntil(() => Game.Request("api/chat/get_new_message") != null));
+
+            // The group tab's "new group" button: the friends to invite, Kai picked.
+            top.ShowChatPopup("GroupChatSettingPopup");
+            Alice.View.Chat.MemberAddListPartsView row = null;
+            Assert.True(Game.RunUntil(() => (row = Object.FindObjectsOfType<Alice.View.Chat.MemberAddListPartsView>().FirstOrDefault(r => r.Name == "Kai")) != null), StandInPlayer.DumpTree());
+            row.SelectMember();
+            Shown<Alice.View.Chat.GroupChatSettingPopupView>().SendGroupChatSetting();
+            var nameInput = Shown<Alice.View.Chat.GroupNameInputPopupView>();
+            nameInput.transform.Find("groupNameValueInput").GetComponent<InputField>().text = "Raiders";
+            nameInput.SendNameInput();
+
+            var chat = controller.GetComponent<Alice.Controller.Chat.ChatControllerExtension>().chat;
+            Assert.True(Game.RunUntil(() => chat.EnteredRoomId == 20 && chat.RoomMap[20].ReflectorRoom?.HasJoinedRoom == true), string.Join("\n", Game.Requests()));
+            Assert.Contains("\"roomType\":1,\"roomName\":\"Raiders\"", Game.Request("api/chat/create_room").Body);
+            Assert.Contains("\"roomId\":20,\"addUserIdList\":[8]", Game.Request("api/chat/add_room_user").Body);
+            Assert.Contains("\"room_id\":\"chat_room_20\"", Game.Request("json/venus/join_room").Body.Replace("\\", ""));
+            // The group list shows the new room.
+            Assert.True(Game.RunUntil(() => Object.FindObjectsOfType<Alice.View.Chat.GroupChatTopPartsView>().Any(r => r.RoomId == 20)), StandInPlayer.DumpTree());
+            Assert.Contains("Raiders", Texts());
+        }
+
+        [Fact]
+        public void GroupChatRefusesANewGroupAtTheJoinedRoomLimit()
+        {
+            var top = OpenChat("chat-group", maxJoinedRooms: 1);
+            Assert.True(Game.RunUntil(() => Game.Request("api/chat/get_new_message") != null));
+            // The group tab lists the one room the player is in.
+            top.SetSelectedTabPage((int)Alice.View.Chat.NormalChatTopPopupView.PageType.Group);
+            Assert.True(Game.RunUntil(() => Object.FindObjectsOfType<Alice.View.Chat.GroupChatTopPartsView>().Any(r => r.RoomId == 20)), StandInPlayer.DumpTree());
+
+            top.ShowChatPopup("GroupChatSettingPopup");
+
+            Assert.True(Game.RunUntil(() => Texts().Any(t => t.StartsWith("由於最多只能加入50個聊天室群組"))), StandInPlayer.DumpTree());
+            StandInPlayer.RunFrames(10);
+            Assert.Null(Game.Request("api/relationship/get_relationship_data"));
         }
 
         [Fact]
