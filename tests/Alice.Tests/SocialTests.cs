@@ -144,10 +144,15 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => fields[0].text == "Good game"));
         }
 
-        /// <summary>What the login leaves behind for the chat (the player, user 7, their uuid, the chat limits), then the chat top popup in the scene's popup list.</summary>
+        /// <summary>The player, user 7, as the login leaves them.</summary>
+        static void ChatPlayer()
+        {
+            Master(new Alice.Data.User.UserDataRecord { userId = 7, playerId = 5007, name = "Rin" });
+        }
+
+        /// <summary>What the login leaves behind for the chat (the player's uuid, the chat limits), then the chat top popup in the scene's popup list.</summary>
         static Alice.View.Chat.NormalChatTopPopupView ChatTop(int maxJoinedRooms = 50)
         {
-            Master(new Alice.Data.User.UserDataRecord { userId = 7, name = "Rin" });
             Aries.Http.TelvonexUserInfo.UUID = "uuid-7";
             Alice.Config.LoadedConfig.SetLoadedConfig(new Alice.Net.Http.Config.GetConfigRes { chatConfig = new Alice.Data.Chat.ChatConfigValue { maxChatJoinRoomNum = maxJoinedRooms, maxChatCreateRoomNum = 5, maxChatRoomJoinUserNum = 32, getNewMessageApiIntervalSec = 30 } });
             return Game.AddPagePopup<Alice.View.Chat.NormalChatTopPopupView>(Alice.Controller.Common.BaseController.Instance, "NormalChatTopPopup");
@@ -157,9 +162,19 @@ namespace Alice.Tests
         static Alice.View.Chat.NormalChatTopPopupView OpenChat(string data, int maxJoinedRooms = 50)
         {
             Game.BootAfterLogin(data);
+            ChatPlayer();
             var top = ChatTop(maxJoinedRooms);
             Alice.Controller.Common.BaseController.Instance.OnClickFooterButton(Alice.Controller.Common.BaseController.FooterButtonType.Chat);
-            return top;
+            return Shown(top);
+        }
+
+        /// <summary>The shown copy of the chat top, once the reflector connection is open and the chat has it.</summary>
+        static Alice.View.Chat.NormalChatTopPopupView Shown(Alice.View.Chat.NormalChatTopPopupView prefab)
+        {
+            Alice.Controller.Chat.ChatControllerExtension chat = null;
+            Assert.True(Game.RunUntil(() => (chat = Alice.Controller.Common.BaseController.Instance.GetComponent<Alice.Controller.Chat.ChatControllerExtension>())?.normalChatTop != null), StandInPlayer.DumpTree());
+            Assert.NotSame(prefab, chat.normalChatTop);
+            return chat.normalChatTop;
         }
 
         /// <summary>The word filter on and loaded, as the login leaves it.</summary>
@@ -260,6 +275,35 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => Texts().Any(t => t.StartsWith("由於最多只能加入50個聊天室群組"))), StandInPlayer.DumpTree());
             StandInPlayer.RunFrames(10);
             Assert.Null(Game.Request("api/relationship/get_relationship_data"));
+        }
+
+        [Fact]
+        public void DirectChatFromAFriendsProfileCreatesTheirRoomAndShowsASentMessageWhenTheReflectorCastsItBack()
+        {
+            // Kai's profile, as a friend row hands it to the profile screen.
+            Open("ProfileTop", "chat-direct", () => { ChatPlayer(); ProfileMasters(); }, () =>
+            {
+                ProfileAvatar();
+                Game.Find<Alice.Controller.Profile.ProfileTopController>().Initialize(new Alice.Controller.Profile.ProfileTopController.InitialData { aliceProfileDataRes = new Alice.Net.Http.Profile.GetAliceProfileDataRes { userId = 8, playerId = 5008, userName = "Kai", level = 30, currentCharacterMstId = 101, appealWeaponCardMstId = 3001, relationship = "FRIEND" } });
+            });
+            Assert.True(Game.RunUntil(() => Texts().Contains("Kai")), StandInPlayer.DumpTree());
+            var top = ChatTop();
+
+            Game.Find<Alice.Controller.Profile.ProfileTopController>().OnChatButtonClicked(true);
+
+            // No room with Kai yet: one is made, Kai added, and it is entered over the reflector.
+            var chat = Alice.Controller.Common.BaseController.Instance.GetComponent<Alice.Controller.Chat.ChatControllerExtension>();
+            Assert.True(Game.RunUntil(() => chat.chat?.EnteredRoomId == 30 && chat.chat.RoomMap[30].ReflectorRoom?.HasJoinedRoom == true), string.Join("\n", Game.Requests()));
+            Assert.Contains("\"addUserId\":8", Game.Request("api/chat/get_direct_room_contact").Body);
+            Assert.Contains("\"roomType\":0,\"roomName\":\"_8\"", Game.Request("api/chat/create_room").Body);
+            Assert.Contains("\"roomId\":30,\"addUserIdList\":[8]", Game.Request("api/chat/add_room_user").Body);
+            Assert.Contains("\"room_id\":\"chat_room_30\"", Game.Request("json/venus/join_room").Body.Replace("\\", ""));
+            Assert.Equal("Kai", Shown(top).transform.Find("directChatNameText").GetComponent<Text>().text);
+
+            chat.OnSendMessage("Hi Kai", Alice.View.Chat.MessageType.Message);
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("Hi Kai")), StandInPlayer.DumpTree());
+            Assert.Contains("\"roomId\":\"30\",\"data\":\"Hi Kai\"", Game.Request("json/chat/send_text_message").Body);
         }
 
         [Fact]
@@ -400,26 +444,31 @@ namespace Alice.Tests
             Assert.True(Alice.Data.OptionSetting.QuestCameraZoomConfigValue.GetValue<Alice.Data.OptionSetting.QuestCameraZoomConfigValue>().isZoom);
         }
 
+        /// <summary>The profile's character and weapon card, as the master data download leaves them.</summary>
+        static void ProfileMasters()
+        {
+            Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
+            // The weapon card the profile shows off.
+            Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 3001, name = "Sword", weaponType = 1 });
+        }
+
+        /// <summary>The avatar prefab's animator controllers (one a weapon type) and spine atlas and skeleton, as the scene holds them.</summary>
+        static void ProfileAvatar()
+        {
+            var flags = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var prefab = (GameObject)typeof(Alice.View.Profile.ProfileTopParts).GetField("uiAvatarSpine", flags).GetValue(Game.Find<Alice.View.Profile.ProfileTopParts>());
+            var avatar = prefab.GetComponent<Alice.View.Character.SpineAvatar>();
+            foreach (int i in new[] { 1, 2, 3 })
+            {
+                typeof(Alice.View.Character.SpineAvatar).GetField("characterAnimatorList" + i, flags).SetValue(avatar, Enumerable.Range(0, 8).Select(_ => new AnimatorOverrideController()).ToArray());
+                typeof(Alice.View.Character.SpineAvatar).GetField("atlasAssetskeletonAsset" + i, flags).SetValue(avatar, new[] { new TextAsset(""), new TextAsset("{}") });
+            }
+        }
+
         [Fact]
         public void ProfileTopShowsTheOwnProfileFromTheServer()
         {
-            Open("ProfileTop", "profile", () =>
-            {
-                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
-                // The weapon card the profile shows off.
-                Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 3001, name = "Sword", weaponType = 1 });
-            }, () =>
-            {
-                // The avatar prefab's animator controllers (one a weapon type) and spine atlas and skeleton.
-                var flags = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-                var prefab = (GameObject)typeof(Alice.View.Profile.ProfileTopParts).GetField("uiAvatarSpine", flags).GetValue(Game.Find<Alice.View.Profile.ProfileTopParts>());
-                var avatar = prefab.GetComponent<Alice.View.Character.SpineAvatar>();
-                foreach (int i in new[] { 1, 2, 3 })
-                {
-                    typeof(Alice.View.Character.SpineAvatar).GetField("characterAnimatorList" + i, flags).SetValue(avatar, Enumerable.Range(0, 8).Select(_ => new AnimatorOverrideController()).ToArray());
-                    typeof(Alice.View.Character.SpineAvatar).GetField("atlasAssetskeletonAsset" + i, flags).SetValue(avatar, new[] { new TextAsset(""), new TextAsset("{}") });
-                }
-            });
+            Open("ProfileTop", "profile", ProfileMasters, ProfileAvatar);
 
             Assert.True(Game.RunUntil(() => Texts().Contains("Hello all")), StandInPlayer.DumpTree());
             Assert.Contains("12,345", Texts());
