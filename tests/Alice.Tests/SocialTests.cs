@@ -144,16 +144,60 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => fields[0].text == "Good game"));
         }
 
+        /// <summary>The player, user 7, as the login leaves them.</summary>
+        static void ChatPlayer()
+        {
+            Master(new Alice.Data.User.UserDataRecord { userId = 7, playerId = 5007, name = "Rin" });
+        }
+
+        /// <summary>What the login leaves behind for the chat (the player's uuid, the chat limits), then the chat top popup in the scene's popup list.</summary>
+        static Alice.View.Chat.NormalChatTopPopupView ChatTop(int maxJoinedRooms = 50)
+        {
+            Aries.Http.TelvonexUserInfo.UUID = "uuid-7";
+            Alice.Config.LoadedConfig.SetLoadedConfig(new Alice.Net.Http.Config.GetConfigRes { chatConfig = new Alice.Data.Chat.ChatConfigValue { maxChatJoinRoomNum = maxJoinedRooms, maxChatCreateRoomNum = 5, maxChatRoomJoinUserNum = 32, getNewMessageApiIntervalSec = 30 } });
+            return Game.AddPagePopup<Alice.View.Chat.NormalChatTopPopupView>(Alice.Controller.Common.BaseController.Instance, "NormalChatTopPopup");
+        }
+
+        /// <summary>The footer's chat button tapped on the Common scene; the chat top opens on the guild tab.</summary>
+        static Alice.View.Chat.NormalChatTopPopupView OpenChat(string data, int maxJoinedRooms = 50)
+        {
+            Game.BootAfterLogin(data);
+            ChatPlayer();
+            var top = ChatTop(maxJoinedRooms);
+            Alice.Controller.Common.BaseController.Instance.OnClickFooterButton(Alice.Controller.Common.BaseController.FooterButtonType.Chat);
+            return Shown(top);
+        }
+
+        /// <summary>The shown copy of the chat top, once the reflector connection is open and the chat has it.</summary>
+        static Alice.View.Chat.NormalChatTopPopupView Shown(Alice.View.Chat.NormalChatTopPopupView prefab)
+        {
+            Alice.Controller.Chat.ChatControllerExtension chat = null;
+            Assert.True(Game.RunUntil(() => (chat = Alice.Controller.Common.BaseController.Instance.GetComponent<Alice.Controller.Chat.ChatControllerExtension>())?.normalChatTop != null), StandInPlayer.DumpTree());
+            Assert.NotSame(prefab, chat.normalChatTop);
+            return chat.normalChatTop;
+        }
+
+        /// <summary>The word filter on and loaded, as the login leaves it.</summary>
+        static void LoadWordFilter()
+        {
+            QuaviNex.KeywordFilter.Service.checkFilterWords = true;
+            bool loaded = false;
+            Alice.Controller.Common.BaseController.Instance.StartCoroutine(Aries.GameLib.KeywordFilter.Load(() => loaded = true));
+            Assert.True(Game.RunUntil(() => loaded));
+        }
+
+        /// <summary>The shown copy of a page popup.</summary>
+        static T Shown<T>() where T : Alice.View.Common.PopupView
+        {
+            T shown = null;
+            Assert.True(Game.RunUntil(() => (shown = Object.FindObjectsOfType<T>().FirstOrDefault(p => p.gameObject.activeInHierarchy && p.transform.parent != null && p.transform.parent.GetComponent<Alice.View.Common.PopupList>() != null)) != null), StandInPlayer.DumpTree());
+            return shown;
+        }
+
         /// <summary>The footer's chat button on a screen, as the player taps it, after what the login leaves behind (the player, user 7, their uuid, the chat limits); the chat top opens on the guild room.</summary>
         static Alice.View.Chat.NormalChatTopPopupView OpenGuildChat()
         {
-            Game.BootAfterLogin("chat-guild");
-            Master(new Alice.Data.User.UserDataRecord { userId = 7, name = "Rin" });
-            Aries.Http.TelvonexUserInfo.UUID = "uuid-7";
-            Alice.Config.LoadedConfig.SetLoadedConfig(new Alice.Net.Http.Config.GetConfigRes { chatConfig = new Alice.Data.Chat.ChatConfigValue { maxChatJoinRoomNum = 50, getNewMessageApiIntervalSec = 30 } });
-            var controller = Alice.Controller.Common.BaseController.Instance;
-            var top = Game.AddPagePopup<Alice.View.Chat.NormalChatTopPopupView>(controller, "NormalChatTopPopup");
-            controller.OnClickFooterButton(Alice.Controller.Common.BaseController.FooterButtonType.Chat);
+            var top = OpenChat("chat-guild");
             // Entered and joined: the reflector told the room of the join.
             Assert.True(Game.RunUntil(() => Game.Request("socket.io/room_join") != null && Game.Find<Aries.Chat.InGameChat>().RoomMap[12].ReflectorRoom?.HasJoinedRoom == true), string.Join("\n", Game.Requests()));
             return top;
@@ -185,6 +229,81 @@ namespace Alice.Tests
             StandInPlayer.RunFrames(10);
             Assert.Single(Game.Requests(), "socket.io/server");
             Assert.Contains("\"data\":\"Hi\"", Game.Request("json/chat/send_text_message").Body);
+        }
+
+        [Fact]
+        public void GroupChatCreatesARoomWithItsNameAndTheChosenFriendEntersItAndListsIt()
+        {
+            var top = OpenChat("chat-group");
+            var controller = Alice.Controller.Common.BaseController.Instance;
+            Game.AddPagePopup<Alice.View.Chat.GroupChatSettingPopupView>(controller, "GroupChatSettingPopup");
+            Game.AddPagePopup<Alice.View.Chat.GroupNameInputPopupView>(controller, "GroupNameInputPopup");
+            LoadWordFilter();
+            Assert.True(Game.RunUntil(() => Game.Request("api/chat/get_new_message") != null));
+
+            // The group tab's "new group" button: the friends to invite, Kai picked.
+            top.ShowChatPopup("GroupChatSettingPopup");
+            Alice.View.Chat.MemberAddListPartsView row = null;
+            Assert.True(Game.RunUntil(() => (row = Object.FindObjectsOfType<Alice.View.Chat.MemberAddListPartsView>().FirstOrDefault(r => r.Name == "Kai")) != null), StandInPlayer.DumpTree());
+            row.SelectMember();
+            Shown<Alice.View.Chat.GroupChatSettingPopupView>().SendGroupChatSetting();
+            var nameInput = Shown<Alice.View.Chat.GroupNameInputPopupView>();
+            nameInput.transform.Find("groupNameValueInput").GetComponent<InputField>().text = "Raiders";
+            nameInput.SendNameInput();
+
+            var chat = controller.GetComponent<Alice.Controller.Chat.ChatControllerExtension>().chat;
+            Assert.True(Game.RunUntil(() => chat.EnteredRoomId == 20 && chat.RoomMap[20].ReflectorRoom?.HasJoinedRoom == true), string.Join("\n", Game.Requests()));
+            Assert.Contains("\"roomType\":1,\"roomName\":\"Raiders\"", Game.Request("api/chat/create_room").Body);
+            Assert.Contains("\"roomId\":20,\"addUserIdList\":[8]", Game.Request("api/chat/add_room_user").Body);
+            Assert.Contains("\"room_id\":\"chat_room_20\"", Game.Request("json/venus/join_room").Body.Replace("\\", ""));
+            // The group list shows the new room.
+            Assert.True(Game.RunUntil(() => Object.FindObjectsOfType<Alice.View.Chat.GroupChatTopPartsView>().Any(r => r.RoomId == 20)), StandInPlayer.DumpTree());
+            Assert.Contains("Raiders", Texts());
+        }
+
+        [Fact]
+        public void GroupChatRefusesANewGroupAtTheJoinedRoomLimit()
+        {
+            var top = OpenChat("chat-group", maxJoinedRooms: 1);
+            Assert.True(Game.RunUntil(() => Game.Request("api/chat/get_new_message") != null));
+            // The group tab lists the one room the player is in.
+            top.SetSelectedTabPage((int)Alice.View.Chat.NormalChatTopPopupView.PageType.Group);
+            Assert.True(Game.RunUntil(() => Object.FindObjectsOfType<Alice.View.Chat.GroupChatTopPartsView>().Any(r => r.RoomId == 20)), StandInPlayer.DumpTree());
+
+            top.ShowChatPopup("GroupChatSettingPopup");
+
+            Assert.True(Game.RunUntil(() => Texts().Any(t => t.StartsWith("由於最多只能加入50個聊天室群組"))), StandInPlayer.DumpTree());
+            StandInPlayer.RunFrames(10);
+            Assert.Null(Game.Request("api/relationship/get_relationship_data"));
+        }
+
+        [Fact]
+        public void DirectChatFromAFriendsProfileCreatesTheirRoomAndShowsASentMessageWhenTheReflectorCastsItBack()
+        {
+            // Kai's profile, as a friend row hands it to the profile screen.
+            Open("ProfileTop", "chat-direct", () => { ChatPlayer(); ProfileMasters(); }, () =>
+            {
+                ProfileAvatar();
+                Game.Find<Alice.Controller.Profile.ProfileTopController>().Initialize(new Alice.Controller.Profile.ProfileTopController.InitialData { aliceProfileDataRes = new Alice.Net.Http.Profile.GetAliceProfileDataRes { userId = 8, playerId = 5008, userName = "Kai", level = 30, currentCharacterMstId = 101, appealWeaponCardMstId = 3001, relationship = "FRIEND" } });
+            });
+            Assert.True(Game.RunUntil(() => Texts().Contains("Kai")), StandInPlayer.DumpTree());
+            var top = ChatTop();
+
+            Game.Find<Alice.Controller.Profile.ProfileTopController>().OnChatButtonClicked(true);
+
+            // No room with Kai yet: one is made, Kai added, and it is entered over the reflector.
+            var chat = Alice.Controller.Common.BaseController.Instance.GetComponent<Alice.Controller.Chat.ChatControllerExtension>();
+            Assert.True(Game.RunUntil(() => chat.chat?.EnteredRoomId == 30 && chat.chat.RoomMap[30].ReflectorRoom?.HasJoinedRoom == true), string.Join("\n", Game.Requests()));
+            Assert.Contains("\"addUserId\":8", Game.Request("api/chat/get_direct_room_contact").Body);
+            Assert.Contains("\"roomType\":0,\"roomName\":\"_8\"", Game.Request("api/chat/create_room").Body);
+            Assert.Contains("\"roomId\":30,\"addUserIdList\":[8]", Game.Request("api/chat/add_room_user").Body);
+            Assert.Contains("\"room_id\":\"chat_room_30\"", Game.Request("json/venus/join_room").Body.Replace("\\", ""));
+            Assert.Equal("Kai", Shown(top).transform.Find("directChatNameText").GetComponent<Text>().text);
+
+            chat.OnSendMessage("Hi Kai", Alice.View.Chat.MessageType.Message);
+
+            Assert.True(Game.RunUntil(() => Texts().Contains("Hi Kai")), StandInPlayer.DumpTree());
+            Assert.Contains("\"roomId\":\"30\",\"data\":\"Hi Kai\"", Game.Request("json/chat/send_text_message").Body);
         }
 
         [Fact]
@@ -325,26 +444,31 @@ namespace Alice.Tests
             Assert.True(Alice.Data.OptionSetting.QuestCameraZoomConfigValue.GetValue<Alice.Data.OptionSetting.QuestCameraZoomConfigValue>().isZoom);
         }
 
+        /// <summary>The profile's character and weapon card, as the master data download leaves them.</summary>
+        static void ProfileMasters()
+        {
+            Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
+            // The weapon card the profile shows off.
+            Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 3001, name = "Sword", weaponType = 1 });
+        }
+
+        /// <summary>The avatar prefab's animator controllers (one a weapon type) and spine atlas and skeleton, as the scene holds them.</summary>
+        static void ProfileAvatar()
+        {
+            var flags = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var prefab = (GameObject)typeof(Alice.View.Profile.ProfileTopParts).GetField("uiAvatarSpine", flags).GetValue(Game.Find<Alice.View.Profile.ProfileTopParts>());
+            var avatar = prefab.GetComponent<Alice.View.Character.SpineAvatar>();
+            foreach (int i in new[] { 1, 2, 3 })
+            {
+                typeof(Alice.View.Character.SpineAvatar).GetField("characterAnimatorList" + i, flags).SetValue(avatar, Enumerable.Range(0, 8).Select(_ => new AnimatorOverrideController()).ToArray());
+                typeof(Alice.View.Character.SpineAvatar).GetField("atlasAssetskeletonAsset" + i, flags).SetValue(avatar, new[] { new TextAsset(""), new TextAsset("{}") });
+            }
+        }
+
         [Fact]
         public void ProfileTopShowsTheOwnProfileFromTheServer()
         {
-            Open("ProfileTop", "profile", () =>
-            {
-                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
-                // The weapon card the profile shows off.
-                Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 3001, name = "Sword", weaponType = 1 });
-            }, () =>
-            {
-                // The avatar prefab's animator controllers (one a weapon type) and spine atlas and skeleton.
-                var flags = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-                var prefab = (GameObject)typeof(Alice.View.Profile.ProfileTopParts).GetField("uiAvatarSpine", flags).GetValue(Game.Find<Alice.View.Profile.ProfileTopParts>());
-                var avatar = prefab.GetComponent<Alice.View.Character.SpineAvatar>();
-                foreach (int i in new[] { 1, 2, 3 })
-                {
-                    typeof(Alice.View.Character.SpineAvatar).GetField("characterAnimatorList" + i, flags).SetValue(avatar, Enumerable.Range(0, 8).Select(_ => new AnimatorOverrideController()).ToArray());
-                    typeof(Alice.View.Character.SpineAvatar).GetField("atlasAssetskeletonAsset" + i, flags).SetValue(avatar, new[] { new TextAsset(""), new TextAsset("{}") });
-                }
-            });
+            Open("ProfileTop", "profile", ProfileMasters, ProfileAvatar);
 
             Assert.True(Game.RunUntil(() => Texts().Contains("Hello all")), StandInPlayer.DumpTree());
             Assert.Contains("12,345", Texts());
