@@ -74,6 +74,7 @@ namespace Alice.Tests
             Game.Find<ApiTesterController>().OnExecute();
 
             Assert.True(Game.RunUntil(() => log.Any(l => l.StartsWith("ApiTester GetUserData:"))), string.Join("\n", log));
+            Assert.Contains("name = Rin", log.First(l => l.StartsWith("ApiTester GetUserData:")));
             Assert.Contains("\"userId\":42", Game.Request("api/user/get_user_data").Body);
         }
 
@@ -122,6 +123,7 @@ namespace Alice.Tests
             var image = OpenTestAsset();
             var controller = Game.Find<Alice.Controller.Item.TestAssetController>();
             var buttons = controller.GetComponentsInChildren<Button>();
+            Assert.Equal(3, buttons.Length);
 
             controller.UnloadAssetFalse();
             StandInPlayer.RunFrames(1);
@@ -210,7 +212,7 @@ namespace Alice.Tests
         }
 
         [Fact]
-        public void DebugOptionsSwitchTheLogTheMaskColourAndTheResolutionAndReloadTheScene()
+        public void DebugOptionsSwitchTheLogTheMaskColourTheResolutionAndThePanelAndReloadTheScene()
         {
             Open("TestHideHeaderFooter", "debug-options");
             var options = SROptions.Current;
@@ -235,6 +237,14 @@ namespace Alice.Tests
             Assert.Equal((720, 1280), (Screen.width, Screen.height));
             options.SetResolution_1334();
             Assert.Equal((720, 1280), (Screen.width, Screen.height));
+
+            // The debug tool's holder, as the scene has it.
+            var parts = new GameObject("DebugParts").AddComponent<Alice.View.WebView.DebugParts>();
+            Set(parts, "debugToolPrefab", Resources.Load<GameObject>("DebugTool"));
+            SRDebugger.SRDebug.Instance.ShowDebugPanel();
+            options.ViewDebugTool();
+            Assert.False(SRDebugger.SRDebug.Instance.IsDebugPanelVisible);
+            Assert.Equal(1, parts.transform.childCount);
 
             options.DisableSRDebugger();
             Assert.False(SRDebugger.SRDebug.Instance.IsTriggerEnabled);

@@ -3,6 +3,7 @@ using Alice.Net.Http.Bbs;
 using Alice.Net.Http.Guild;
 using Alice.Net.Http.GvgEvent;
 using Alice.Net.Http.User;
+using RenvaNix.Core.Extension;
 using UnityEngine;
 
 namespace Alice.Test.Api
@@ -18,31 +19,31 @@ namespace Alice.Test.Api
         [ApiTest("User")]
         public static void GetUserData(int userId = 0)
         {
-            UserApi.GetUserData(userId, res => Debug.Log("ApiTester GetUserData: " + res), OnError);
+            UserApi.GetUserData(userId, res => Debug.Log("ApiTester GetUserData: " + res.Dump()), OnError);
         }
 
         [ApiTest("Guild")]
         public static void GuildMemberList(int guildDataId = 0)
         {
-            GuildApi.GuildMemberList(guildDataId, res => Debug.Log("ApiTester GuildMemberList: " + res), OnError);
+            GuildApi.GuildMemberList(guildDataId, res => Debug.Log("ApiTester GuildMemberList: " + res.Dump()), OnError);
         }
 
         [ApiTest("Guild")]
         public static void GuildSearch(string guildName = "")
         {
-            GuildSearchApi.GuildSearch(guildName, res => Debug.Log("ApiTester GuildSearch: " + res), OnError);
+            GuildSearchApi.GuildSearch(guildName, res => Debug.Log("ApiTester GuildSearch: " + res.Dump()), OnError);
         }
 
         [ApiTest("Bbs")]
         public static void SearchThread(string title = "")
         {
-            BbsApi.SearchThread(title, res => Debug.Log("ApiTester SearchThread: " + res), OnError);
+            BbsApi.SearchThread(title, res => Debug.Log("ApiTester SearchThread: " + res.Dump()), OnError);
         }
 
         [ApiTest("GvgEvent")]
         public static void GetMainBattleGuildList(int pageNo = 1)
         {
-            GvgEventApi.GetMainBattleGuildList(pageNo, res => Debug.Log("ApiTester GetMainBattleGuildList: " + res), OnError);
+            GvgEventApi.GetMainBattleGuildList(pageNo, res => Debug.Log("ApiTester GetMainBattleGuildList: " + res.Dump()), OnError);
         }
 
         static void OnError(System.Collections.Generic.IEnumerable<Aries.Http.TelvonexResError> errors)
