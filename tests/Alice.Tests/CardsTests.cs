@@ -499,17 +499,50 @@ namespace Alice.Tests
         }
 
         /// <summary>
+        /// The Mage's story art as its bundle holds it: a Spine skeleton with one atlas of one
+        /// material (here blank), taken ahead from the served bundle; a bundle read again from the
+        /// same bytes holds the same assets, so the scene's own load finds this one.
+        /// </summary>
+        static void ArtPrefab()
+        {
+            var load = RenvaNix.AssetBundles.AssetBundleManager.LoadAssetAsync("character/mage", "CharacterSpineLMage", typeof(GameObject), false, false);
+            while (load.MoveNext()) System.Threading.Thread.Sleep(2);
+            var atlas = ScriptableObject.CreateInstance<Spine.Unity.AtlasAsset>();
+            atlas.materials = new[] { new Material(Shader.Find("Spine/SkeletonMyPageAvatar")) };
+            var skeleton = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
+            skeleton.atlasAssets = new[] { atlas };
+            load.GetAsset<GameObject>().AddComponent<Spine.Unity.SkeletonAnimation>().skeletonDataAsset = skeleton;
+        }
+
+        /// <summary>
         /// Opens the job's detail from the deck detail's job button (the Mage), giving the detail
         /// scene what it holds beyond the placeholders: the avatar prefab and the job status view.
         /// </summary>
-        static Alice.View.CardDetail.JobDetailParts OpenCharacterDetail(string data)
+        static Alice.View.CardDetail.JobDetailParts OpenCharacterDetail(string data, bool withResourceList = false)
         {
             var deck = OpenDeckDetail(data, MstApi.MstTable.CharacterStoryMst);
+            if (withResourceList)
+            {
+                // What the login leaves behind: the bundle hash list of the server's resource
+                // version, and the bundle manager pointed at the bundle folder.
+                var listed = false;
+                Aries.Coroutines.AriesCoroutine.Process(AG.Protocol.AGABResList.GetResList(() =>
+                    Aries.Coroutines.AriesCoroutine.Process(Aries.Common.AriesSingleton<RenvaNix.AssetBundles.AssetLoader>.Instance.InitializeAssetBundle(() => listed = true), null)), null);
+                Assert.True(Settle(() => listed));
+            }
             SceneManager.sceneLoaded += (scene, mode) =>
             {
                 var c = Game.Find<Alice.Controller.Character.CharacterDetailController>();
                 if (c == null) return;
                 Set(c, "uiAvatarSpine", AvatarPrefab());
+                if (withResourceList)
+                {
+                    ArtPrefab();
+                    // The art's loader sits on the art holder itself, which clears its children
+                    // (earlier models) when shown.
+                    var art = (Component)Get(c, "characterSpineShaderView");
+                    Set(art, "characterSpineL", art.gameObject.AddComponent<Alice.View.CharacterSpine.CharacterSpineLParts>());
+                }
                 var job = (Component)Get(c, "jobDetailParts");
                 Set(job, "jobStatusParts", Object.Instantiate(Resources.Load("JobStatusParts") as GameObject, job.transform).GetComponent<Alice.View.Job.BaseJobStatusView>());
             };
@@ -544,11 +577,25 @@ namespace Alice.Tests
         [Fact]
         public void CharacterDetailShowsAStoryOpenedUpToTheJobsLevelWithoutAskingTheServer()
         {
-            var job = OpenCharacterDetail("character-detail-story-open");
+            var job = OpenCharacterDetail("character-detail-story-open", withResourceList: true);
             job.OnSetJobStatusChangeView(true);
             Assert.True(((Component)Get(job, "jobStoryParts")).gameObject.activeSelf);
             StandInPlayer.RunFrames(10);
             Assert.Null(Game.Request("api/character/update_character_story_step"));
+            // The story mode shows the job's art from its bundle; the zoom button enlarges it and
+            // hides the story, and pressed again puts both back.
+            Assert.NotNull(Game.Request("AGAssetBundle/Android/1/character/mage"));
+            var art = (Alice.View.Common.CharacterSpineShaderView)Get(job, "characterSpineShaderView");
+            Assert.Equal("CharacterSpineLMage(Clone)", art.CharacterSpineManager.SpineObject.name);
+            Assert.True(art.CharacterSpineManager.SpineObject.activeInHierarchy);
+            job.OnSetJobCharacterZoomChangeView();
+            Assert.Equal(new Vector3(1.2f, 1.2f, 1.2f), art.transform.localScale);
+            Assert.Equal(new Vector3(0f, -50f, 0f), art.transform.localPosition);
+            Assert.False(((Component)Get(job, "jobStoryParts")).gameObject.activeSelf);
+            job.OnSetJobCharacterZoomChangeView();
+            Assert.Equal(new Vector3(0.85f, 0.85f, 1f), art.transform.localScale);
+            Assert.True(((Component)Get(job, "jobStoryParts")).gameObject.activeSelf);
+            Assert.True(art.CharacterSpineManager.SpineObject.activeInHierarchy);
         }
 
         [Fact]

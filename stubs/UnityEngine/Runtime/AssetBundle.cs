@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.AssetBundle: loading from a file or memory reads the bytes; the assets asked for are blank placeholders (the art is not in the repository).
+// Stand-in for Unity's UnityEngine.AssetBundle: loading from a file or memory reads the bytes; the assets asked for are blank placeholders (the art is not in the repository), the same ones for a bundle read again from the same bytes, as a real bundle holds the same assets.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,12 +10,15 @@ namespace UnityEngine
         static readonly List<AssetBundle> s_loaded = new List<AssetBundle>();
         byte[] m_bytes;
         readonly Dictionary<(string, Type), Object> m_assets = new Dictionary<(string, Type), Object>();
+        static readonly Dictionary<(string, string, Type), Object> s_assetsByContent = new Dictionary<(string, string, Type), Object>();
+        string m_content;
 
         AssetBundle() { }
 
         internal static AssetBundle FromBytes(string name, byte[] bytes)
         {
             AssetBundle b = new AssetBundle { m_bytes = bytes ?? new byte[0] };
+            b.m_content = Convert.ToBase64String(System.Security.Cryptography.SHA1.HashData(b.m_bytes));
             b.name = name;
             s_loaded.Add(b);
             return b;
@@ -69,8 +72,9 @@ namespace UnityEngine
             Type t = type ?? typeof(Object);
             Object o;
             if (m_assets.TryGetValue((name, t), out o) && o != null) return o;
-            o = Resources.Placeholder(Resources.LastPart(name), t);
-            if (o != null) m_assets[(name, t)] = o;
+            if (!s_assetsByContent.TryGetValue((m_content, name, t), out o) || o == null)
+                o = Resources.Placeholder(Resources.LastPart(name), t);
+            if (o != null) m_assets[(name, t)] = s_assetsByContent[(m_content, name, t)] = o;
             return o;
         }
 
