@@ -396,11 +396,6 @@ namespace Alice.Tests
             Assert.Equal("Mage set", detail.GetComponentInChildren<InputField>(true).text);
         }
 
-        static void Set(object target, string field, object value)
-        {
-            target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
-        }
-
         static object Get(object target, string field)
         {
             return target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
@@ -417,14 +412,14 @@ namespace Alice.Tests
             System.Func<string, GameObject[]> three = name => new[] { "Weapon", "Protector", "Art" }.Select(k => new GameObject(name + k)).ToArray();
             var main = (Alice.View.Deck.MainDeckCardTabMenuParts)Get(parts, "mainDeckCardTabMenuParts");
             var sub = (Alice.View.Deck.SupportDeckCardTabMenuParts)Get(parts, "subDeckCardTabMenuParts");
-            Set(detail, "mainDeckCardTabMenuParts", main);
-            Set(detail, "subDeckCardTabMenuParts", sub);
-            Set(main, "mainDeckMenuOnButtonList", three("mainOn"));
-            Set(main, "mainDeckMenuOffButtonList", three("mainOff"));
-            Set(main, "mainDeckPartsList", three("main"));
-            Set(sub, "supportDeckMenuOnButtonList", three("subOn"));
-            Set(sub, "supportDeckMenuOffButtonList", three("subOff"));
-            Set(sub, "supportDeckPartsList", three("sub"));
+            Game.Set(detail, "mainDeckCardTabMenuParts", main);
+            Game.Set(detail, "subDeckCardTabMenuParts", sub);
+            Game.Set(main, "mainDeckMenuOnButtonList", three("mainOn"));
+            Game.Set(main, "mainDeckMenuOffButtonList", three("mainOff"));
+            Game.Set(main, "mainDeckPartsList", three("main"));
+            Game.Set(sub, "supportDeckMenuOnButtonList", three("subOn"));
+            Game.Set(sub, "supportDeckMenuOffButtonList", three("subOff"));
+            Game.Set(sub, "supportDeckPartsList", three("sub"));
             return ((GameObject[])Get(main, "mainDeckPartsList"), (GameObject[])Get(sub, "supportDeckPartsList"));
         }
 
@@ -432,7 +427,7 @@ namespace Alice.Tests
         static void TapMainProtectorTab()
         {
             var tab = new GameObject("protectorTab").AddComponent<Alice.View.Deck.DeckDetailChangeTypeTab>();
-            Set(tab, "deckDetailType", Alice.Model.Deck.DeckDetailModel.Type.MainProtector);
+            Game.Set(tab, "deckDetailType", Alice.Model.Deck.DeckDetailModel.Type.MainProtector);
             tab.OnPointerClick(null);
             ((Alice.View.Deck.MainDeckCardTabMenuParts)Get(Game.Find<Alice.Controller.Deck.DeckDetailParts>(), "mainDeckCardTabMenuParts")).OnSetMainDeckCardTabButton(1);
         }
@@ -491,7 +486,7 @@ namespace Alice.Tests
             var prefab = Resources.Load("UIAvatarSpine") as GameObject;
             var avatar = prefab.AddComponent<Alice.View.Character.SpineAvatar>();
             foreach (var n in new[] { "characterAnimatorList1", "characterAnimatorList2", "characterAnimatorList3" })
-                Set(avatar, n, Enumerable.Range(0, 8).Select(_ => new AnimatorOverrideController()).ToArray());
+                Game.Set(avatar, n, Enumerable.Range(0, 8).Select(_ => new AnimatorOverrideController()).ToArray());
             avatar.atlasAssetskeletonAsset1 = new[] { new TextAsset(), new TextAsset() };
             avatar.atlasAssetskeletonAsset2 = new[] { new TextAsset(), new TextAsset() };
             avatar.atlasAssetskeletonAsset3 = new[] { new TextAsset(), new TextAsset() };
@@ -534,17 +529,17 @@ namespace Alice.Tests
             {
                 var c = Game.Find<Alice.Controller.Character.CharacterDetailController>();
                 if (c == null) return;
-                Set(c, "uiAvatarSpine", AvatarPrefab());
+                Game.Set(c, "uiAvatarSpine", AvatarPrefab());
                 if (withResourceList)
                 {
                     ArtPrefab();
                     // The art's loader sits on the art holder itself, which clears its children
                     // (earlier models) when shown.
                     var art = (Component)Get(c, "characterSpineShaderView");
-                    Set(art, "characterSpineL", art.gameObject.AddComponent<Alice.View.CharacterSpine.CharacterSpineLParts>());
+                    Game.Set(art, "characterSpineL", art.gameObject.AddComponent<Alice.View.CharacterSpine.CharacterSpineLParts>());
                 }
                 var job = (Component)Get(c, "jobDetailParts");
-                Set(job, "jobStatusParts", Object.Instantiate(Resources.Load("JobStatusParts") as GameObject, job.transform).GetComponent<Alice.View.Job.BaseJobStatusView>());
+                Game.Set(job, "jobStatusParts", Object.Instantiate(Resources.Load("JobStatusParts") as GameObject, job.transform).GetComponent<Alice.View.Job.BaseJobStatusView>());
             };
             ((Alice.View.Deck.JobDetailButton)Get(deck, "jobDetailButton")).OnPointerClick(null);
             Assert.True(Settle(() => Game.Find<Alice.Controller.Character.CharacterDetailController>() != null));
@@ -608,7 +603,7 @@ namespace Alice.Tests
             var detail = Game.Find<Alice.Controller.Card.CardDetailController>();
             var parts = Game.Find<Alice.View.CardDetail.CardDetailParts>();
             // The scene's two art skill buttons (quest, battle).
-            Set(parts, "artSkillButtonList", new[] { new GameObject("quest").AddComponent<Alice.View.CardDetail.ArtSkillButton>(), new GameObject("battle").AddComponent<Alice.View.CardDetail.ArtSkillButton>() });
+            Game.Set(parts, "artSkillButtonList", new[] { new GameObject("quest").AddComponent<Alice.View.CardDetail.ArtSkillButton>(), new GameObject("battle").AddComponent<Alice.View.CardDetail.ArtSkillButton>() });
             Assert.True(Settle(() => TextOf(detail, "titleText") == "武器資料"));
             var closedLock = (GameObject)Get(parts, "lockIconCloseButton");
             Assert.False(closedLock.activeSelf);
@@ -632,16 +627,16 @@ namespace Alice.Tests
             rarity.SetActive(false);
             rarity.transform.SetParent(popup.transform);
             RarityToggles.SetValue(rarity.AddComponent<Alice.View.Card.RarityParts>(), Enumerable.Range(0, 7).Select(i => new GameObject("rarity" + i).AddComponent<Toggle>()).ToArray());
-            Set(popup, "rarityParts", rarity);
+            Game.Set(popup, "rarityParts", rarity);
             var ok = new GameObject("okButton");
             ok.transform.SetParent(popup.transform);
             ok.AddComponent<Button>();
             var okButton = ok.AddComponent<Alice.View.Card.CardRefineOkButton>();
-            Set(okButton, "cardRefinePopupParts", popup);
+            Game.Set(okButton, "cardRefinePopupParts", popup);
             foreach (var (field, section) in new[] { ("attributeParts", "attributeParts"), ("weaponParts", "weponTypeParts"), ("protectorParts", "protectorTypeParts"), ("rarityParts", "rarityParts"), ("lockParts", "lockParts"), ("materialParts", "materialCardButtonParts") })
             {
                 var type = okButton.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).FieldType;
-                Set(okButton, field, ((GameObject)Get(popup, section)).GetComponent(type));
+                Game.Set(okButton, field, ((GameObject)Get(popup, section)).GetComponent(type));
             }
             Assert.True(Settle(() => CardLevels(list).Length == 3));
             return list;

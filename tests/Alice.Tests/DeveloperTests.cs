@@ -21,16 +21,6 @@ namespace Alice.Tests
             StandInPlayer.RunFrames(4);
         }
 
-        static void Set(Object target, string field, object value)
-        {
-            target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
-        }
-
-        static string[] Texts()
-        {
-            return Object.FindObjectsOfType<Text>().Select(t => t.text).ToArray();
-        }
-
         static T[] Children<T>(GameObject content) where T : Component
         {
             return content.transform.Cast<Transform>().Select(c => c.GetComponent<T>()).ToArray();
@@ -44,9 +34,9 @@ namespace Alice.Tests
             {
                 // The scene's button and argument prefabs.
                 var controller = Game.Find<ApiTesterController>();
-                Set(controller, "selectCategoryButtonPrefab", Resources.Load<GameObject>("SelectCategoryButton"));
-                Set(controller, "selectMethodButtonPrefab", Resources.Load<GameObject>("SelectMethodButton"));
-                Set(controller, "methodArgPartsPrefab", Resources.Load<GameObject>("MethodArgParts"));
+                Game.Set(controller, "selectCategoryButtonPrefab", Resources.Load<GameObject>("SelectCategoryButton"));
+                Game.Set(controller, "selectMethodButtonPrefab", Resources.Load<GameObject>("SelectMethodButton"));
+                Game.Set(controller, "methodArgPartsPrefab", Resources.Load<GameObject>("MethodArgParts"));
                 var fields = typeof(ApiTesterController).GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                 categories = (GameObject)fields.First(f => f.Name == "categoryScrollViewContent").GetValue(controller);
                 methods = (GameObject)fields.First(f => f.Name == "methodScrollViewContent").GetValue(controller);
@@ -55,19 +45,19 @@ namespace Alice.Tests
             var log = new List<string>();
             Application.logMessageReceived += (message, trace, type) => log.Add(message);
             var categoryButtons = Children<CategorySelectButton>(categories);
-            Assert.Equal(new[] { "User", "Guild", "Bbs", "GvgEvent" }, Texts().Intersect(new[] { "User", "Guild", "Bbs", "GvgEvent" }));
+            Assert.Equal(new[] { "User", "Guild", "Bbs", "GvgEvent" }, Game.Texts().Intersect(new[] { "User", "Guild", "Bbs", "GvgEvent" }));
 
             categoryButtons[1].OnPointerClick(null);
             StandInPlayer.RunFrames(2);
-            Assert.Contains("GuildSearch", Texts());
+            Assert.Contains("GuildSearch", Game.Texts());
             categoryButtons[0].OnPointerClick(null);
             StandInPlayer.RunFrames(2);
             // The Guild methods are gone; the User one is listed.
-            Assert.DoesNotContain("GuildSearch", Texts());
+            Assert.DoesNotContain("GuildSearch", Game.Texts());
             Children<MethodSelectButton>(methods).Single().OnPointerClick(null);
             StandInPlayer.RunFrames(2);
             var arg = Children<MethodArgParts>(args).Single();
-            Assert.Contains("userId", Texts());
+            Assert.Contains("userId", Game.Texts());
             var field = arg.GetComponentInChildren<InputField>();
             Assert.Equal("0", field.text);
             field.text = "42";
@@ -166,17 +156,12 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => Shown<Alice.View.Common.Header.HeaderCanvas>() == false && Shown<Alice.View.Common.Footer.FooterCanvas>() == false));
         }
 
-        static void Master<T>(T record) where T : global::RenvaNix.Core.Local.RecordBase, new()
-        {
-            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<T>(record);
-        }
-
         static void StoreUserData()
         {
-            Master(new Alice.Data.User.UserDataRecord { userId = 7, name = "Rin" });
-            Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", isAvailable = true });
-            Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 102, name = "Mage", isAvailable = false });
-            Master(new Alice.Data.Character.CharacterDataRecord { characterDataId = 1, characterMstId = 101, userId = 7 });
+            Game.Master(new Alice.Data.User.UserDataRecord { userId = 7, name = "Rin" });
+            Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", isAvailable = true });
+            Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 102, name = "Mage", isAvailable = false });
+            Game.Master(new Alice.Data.Character.CharacterDataRecord { characterDataId = 1, characterMstId = 101, userId = 7 });
         }
 
         [Fact]
@@ -240,7 +225,7 @@ namespace Alice.Tests
 
             // The debug tool's holder, as the scene has it.
             var parts = new GameObject("DebugParts").AddComponent<Alice.View.WebView.DebugParts>();
-            Set(parts, "debugToolPrefab", Resources.Load<GameObject>("DebugTool"));
+            Game.Set(parts, "debugToolPrefab", Resources.Load<GameObject>("DebugTool"));
             SRDebugger.SRDebug.Instance.ShowDebugPanel();
             options.ViewDebugTool();
             Assert.False(SRDebugger.SRDebug.Instance.IsDebugPanelVisible);

@@ -10,11 +10,6 @@ namespace Alice.Tests
 {
     public class GachaTests
     {
-        static void Master<T>(T row) where T : RenvaNix.Core.Local.RecordBase, new()
-        {
-            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<T>(row);
-        }
-
         /// <summary>What the login leaves behind (net config, server config, mini tutorial flags), then the scene loaded as a transition does.</summary>
         static void Open(string scene, string data, Action masters)
         {
@@ -31,19 +26,19 @@ namespace Alice.Tests
 
         static void GachaMasters(int price)
         {
-            Master(new Alice.Data.Mst.GachaSeriesMstRecord { gachaSeriesMstId = 1, gachaGroupId = 1, isAlways = true, name = "Wonderland Gacha", priority = 1 });
-            Master(new Alice.Data.Mst.GachaMstRecord { gachaMstId = 11, gachaSeriesMstId = 1, gachaType = 1, gachaName = "Single draw", repeatCount = 1, price = price, startTime = DateTime.Now.AddDays(-1), endTime = DateTime.Now.AddDays(30) });
-            Master(new Alice.Data.Mst.GachaPickupMstRecord { gachaPickupMstId = 21, gachaSeriesMstId = 1, objectType = 1, objectId = 501, priority = 1, startTime = DateTime.Now.AddDays(-1), endTime = DateTime.Now.AddDays(30) });
-            Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 501, name = "Vorpal Sword", cardType = 1, rarity = 2 });
+            Game.Master(new Alice.Data.Mst.GachaSeriesMstRecord { gachaSeriesMstId = 1, gachaGroupId = 1, isAlways = true, name = "Wonderland Gacha", priority = 1 });
+            Game.Master(new Alice.Data.Mst.GachaMstRecord { gachaMstId = 11, gachaSeriesMstId = 1, gachaType = 1, gachaName = "Single draw", repeatCount = 1, price = price, startTime = DateTime.Now.AddDays(-1), endTime = DateTime.Now.AddDays(30) });
+            Game.Master(new Alice.Data.Mst.GachaPickupMstRecord { gachaPickupMstId = 21, gachaSeriesMstId = 1, objectType = 1, objectId = 501, priority = 1, startTime = DateTime.Now.AddDays(-1), endTime = DateTime.Now.AddDays(30) });
+            Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 501, name = "Vorpal Sword", cardType = 1, rarity = 2 });
             // The rest of what the gacha screen reads from the master data download (an empty table sends the player back to the login).
-            Master(new Alice.Data.Mst.BannerMstRecord { bannerMstId = 1, type = 1 });
-            Master(new Alice.Data.Mst.GachaSpecialRewardMstRecord { gachaSpecialRewardMstId = 1 });
-            Master(new Alice.Data.Mst.CardStoryMstRecord { cardStoryMstId = 1, story = "One, two! And through and through." });
-            Master(new Alice.Data.Mst.SkillMstRecord { skillMstId = 1 });
-            Master(new Alice.Data.Mst.GachaSerifMstRecord { gachaSerifMstId = 1 });
-            Master(new Alice.Data.Mst.GachaBonusMstRecord { gachaBonusMstId = 1 });
-            Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 1, name = "Potion" });
-            Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
+            Game.Master(new Alice.Data.Mst.BannerMstRecord { bannerMstId = 1, type = 1 });
+            Game.Master(new Alice.Data.Mst.GachaSpecialRewardMstRecord { gachaSpecialRewardMstId = 1 });
+            Game.Master(new Alice.Data.Mst.CardStoryMstRecord { cardStoryMstId = 1, story = "One, two! And through and through." });
+            Game.Master(new Alice.Data.Mst.SkillMstRecord { skillMstId = 1 });
+            Game.Master(new Alice.Data.Mst.GachaSerifMstRecord { gachaSerifMstId = 1 });
+            Game.Master(new Alice.Data.Mst.GachaBonusMstRecord { gachaBonusMstId = 1 });
+            Game.Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 1, name = "Potion" });
+            Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
         }
 
         /// <summary>Fills an inspector array of objects on every such view, as the prefab holds it.</summary>
@@ -157,10 +152,10 @@ namespace Alice.Tests
         {
             Open("GuildBoxGachaTop", "guild-box-gacha-draw", () =>
             {
-                Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 7, name = "Cheshire Tea" });
-                Master(new Alice.Data.Mst.SkillMstRecord { skillMstId = 1, name = "Snicker-snack" });
-                Master(new Alice.Data.Mst.CardStoryMstRecord { cardStoryMstId = 1, story = "One, two! And through and through." });
-                Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 501, name = "Vorpal Sword", cardType = 1, rarity = 2 });
+                Game.Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 7, name = "Cheshire Tea" });
+                Game.Master(new Alice.Data.Mst.SkillMstRecord { skillMstId = 1, name = "Snicker-snack" });
+                Game.Master(new Alice.Data.Mst.CardStoryMstRecord { cardStoryMstId = 1, story = "One, two! And through and through." });
+                Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 501, name = "Vorpal Sword", cardType = 1, rarity = 2 });
                 // The opening movie was seen on an earlier visit.
                 Alice.Data.GuildBoxGacha.GuildGachaConfigValue2.SetGuildGachaConfigValue(new Alice.Data.GuildBoxGacha.GuildGachaConfigValue2 { isFirstTransition = false });
             });

@@ -96,5 +96,27 @@ namespace Alice.Tests
             map[name] = pages.Count - 1;
             return prefab.GetComponent<T>();
         }
+
+        /// <summary>A master row, as the master data download leaves it in the local database.</summary>
+        public static void Master<T>(T record) where T : RenvaNix.Core.Local.RecordBase, new()
+        {
+            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<T>(record);
+        }
+
+        /// <summary>Sets a serialized field (declared on the object's class or a base class), as the scene asset would.</summary>
+        public static void Set(object target, string field, object value)
+        {
+            var type = target.GetType();
+            System.Reflection.FieldInfo info = null;
+            for (; info == null && type != null; type = type.BaseType)
+                info = type.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+            info.SetValue(target, value);
+        }
+
+        /// <summary>The texts of the active Text components on screen.</summary>
+        public static string[] Texts()
+        {
+            return UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().Select(t => t.text).ToArray();
+        }
     }
 }

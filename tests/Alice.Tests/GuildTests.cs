@@ -158,7 +158,7 @@ namespace Alice.Tests
         {
             OpenFromTop("guild-titles", top =>
             {
-                Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" });
+                Game.Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" });
                 top.OnClickGuildTitleHistoryButton();
             });
             Assert.True(Run(() => AllTexts().Contains("稱號紀錄")), string.Join(" | ", AllTexts()));
@@ -170,7 +170,7 @@ namespace Alice.Tests
         {
             OpenFromTop("guild-titles", top =>
             {
-                Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" });
+                Game.Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" });
                 top.OnClickGuildConfigurationButton();
             });
             Assert.True(Run(() => Game.Find<Alice.Controller.Common.GuildConfigurationController>() != null));
@@ -208,8 +208,8 @@ namespace Alice.Tests
             WhenLoaded("GvgHistory", () =>
             {
                 var log = Game.Find<Alice.View.GvgOutBattle.GvgBattleHistoryView>();
-                Set(log, "parent", Rows(log.transform));
-                Set(log, "gvgHistoryList", Resources.Load<GameObject>("GvgHistoryList"));
+                Game.Set(log, "parent", Rows(log.transform));
+                Game.Set(log, "gvgHistoryList", Resources.Load<GameObject>("GvgHistoryList"));
             });
 
             Game.Find<Alice.Controller.GvgOutBattle.GvgResultController>().OnBattleHistoryButtonClicked(9);
@@ -233,9 +233,9 @@ namespace Alice.Tests
         {
             Open("GvgTop", "gvg-rewards");
             Run(() => AllTexts().Contains("Win 5 to move up"));
-            Master(Reward(1, 1, (int)Alice.Config.ObjectType.Money));
-            Master(Reward(2, 2, (int)Alice.Config.ObjectType.FreeCoin));
-            WhenLoaded("GvgRewardList", () => Set(Game.Find<Alice.View.GvgResult.GvgRankRewardView>(), "gvgRewardParts", Resources.Load<GameObject>("GvgRewardParts")));
+            Game.Master(Reward(1, 1, (int)Alice.Config.ObjectType.Money));
+            Game.Master(Reward(2, 2, (int)Alice.Config.ObjectType.FreeCoin));
+            WhenLoaded("GvgRewardList", () => Game.Set(Game.Find<Alice.View.GvgResult.GvgRankRewardView>(), "gvgRewardParts", Resources.Load<GameObject>("GvgRewardParts")));
 
             Game.Find<Alice.Controller.GvgOutBattle.GvgTopController>().OnGvgRewardMstListButtonClicked((int)Alice.Config.Guild.GuildRankType.C);
             Assert.True(Run(() => AllTexts().Contains("金幣")), string.Join(" | ", AllTexts()));
@@ -258,8 +258,8 @@ namespace Alice.Tests
         {
             Open("GvgEventTitle", "gvg-event-title", () =>
             {
-                Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party", detail = "First overall" });
-                Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 5, name = "Quick Tea", detail = "First of the day" });
+                Game.Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party", detail = "First overall" });
+                Game.Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 5, name = "Quick Tea", detail = "First of the day" });
                 RowsOf<Alice.View.GvgEvent.GvgEventTotalTitleScrollView, Alice.View.GvgEvent.GvgEventTitleList>(2);
                 RowsOf<Alice.View.GvgEvent.GvgEventTimeTitleScrollView, Alice.View.GvgEvent.GvgEventTitleList>(2);
             });
@@ -315,7 +315,7 @@ namespace Alice.Tests
             Run(() => false);
             WhenLoaded("GvgEventRanking", () =>
             {
-                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+                Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
                 RowsOf<Alice.View.GvgEvent.GvgEventSelfRankingScrollView, Alice.View.GvgEvent.GvgEventRankingList>(3);
             });
 
@@ -370,7 +370,7 @@ namespace Alice.Tests
             var rows = Rows(view.transform);
             for (int i = 0; i < count; i++)
                 UnityEngine.Object.Instantiate(Resources.Load<GameObject>(typeof(TRow).Name)).transform.SetParent(rows, false);
-            Set(view, "parent", rows);
+            Game.Set(view, "parent", rows);
         }
 
         /// <summary>Runs the action once the scene is loaded, before its controller gets its initial data.</summary>
@@ -384,15 +384,6 @@ namespace Alice.Tests
                 fill();
             };
             SceneManager.sceneLoaded += loaded;
-        }
-
-        static void Set(object target, string field, object value)
-        {
-            var type = target.GetType();
-            System.Reflection.FieldInfo info = null;
-            for (; info == null && type != null; type = type.BaseType)
-                info = type.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
-            info.SetValue(target, value);
         }
 
         /// <summary>A list's row parent inside its viewport inside a scroll view, as the scene nests it.</summary>
@@ -410,19 +401,14 @@ namespace Alice.Tests
         [Fact]
         public void GuildHistoryShowsTheChosenGuildsFoundingDate()
         {
-            OpenFromTop("guild-history", top => Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" }));
-            WhenLoaded("GuildHistoryList", () => Set(Game.Find<Alice.View.Guild.GuildHistoryListParts>(), "guildHistoryList",
+            OpenFromTop("guild-history", top => Game.Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" }));
+            WhenLoaded("GuildHistoryList", () => Game.Set(Game.Find<Alice.View.Guild.GuildHistoryListParts>(), "guildHistoryList",
                 Enumerable.Range(0, 5).Select(i => UnityEngine.Object.Instantiate(Resources.Load<GameObject>("GuildHistoryList"))).ToArray()));
 
             Alice.Controller.Common.BaseController.Instance.OnTransitionSceneStart<GuildHistoryListController>("GuildHistoryList", new GuildHistoryListController.InitialData(7));
             Assert.True(Run(() => AllTexts().Contains("2025/04/10")), string.Join(" | ", AllTexts()));
             Assert.Equal(7, Payload("api/guild/guild_data").GetProperty("guildDataId").GetInt32());
             Assert.Equal(7, Payload("api/guild/guild_title_list").GetProperty("guildDataId").GetInt32());
-        }
-
-        static void Master<T>(T row) where T : RenvaNix.Core.Local.RecordBase, new()
-        {
-            Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<T>(row);
         }
 
         /// <summary>Opens the own guild's top page, then the page its button leads to.</summary>

@@ -29,16 +29,6 @@ namespace Alice.Tests
             return root.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
         }
 
-        static void Master<T>(T record) where T : global::RenvaNix.Core.Local.RecordBase, new()
-        {
-            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<T>(record);
-        }
-
-        static string[] Texts()
-        {
-            return Object.FindObjectsOfType<Text>().Select(t => t.text).ToArray();
-        }
-
         [Fact]
         public void QuestMenuShowsTheAttentionAndItsStoryButtonOpensTheAreaMenu()
         {
@@ -58,9 +48,9 @@ namespace Alice.Tests
         public void LibraryListsTheServersMapsAndAMapOpensItsAreaMenuInItsGroup()
         {
             BootQuestScene("QuestLibraryMenu", "quest-library", () =>
-                Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 2, mapGroup = (int)QuestMapGroupType.Hatred, mapGroupLv = 1, name = "Hatred map" }));
+                Game.Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 2, mapGroup = (int)QuestMapGroupType.Hatred, mapGroupLv = 1, name = "Hatred map" }));
 
-            Assert.True(Game.RunUntil(() => Texts().Contains("Hatred map")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Hatred map")), StandInPlayer.DumpTree());
             Assert.Contains("api/quest/get_alice_map_list", Game.Requests());
 
             Game.Find<QuestLibraryMenuController>().OnClickSelectMapButton(2);
@@ -72,13 +62,13 @@ namespace Alice.Tests
         public void FriendSelectTakesAtMostFourFriendsAndKeepsThemForTheQuest()
         {
             BootQuestScene("QuestFriendSelect", "quest-friend-select", () =>
-                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" }));
-            Assert.True(Game.RunUntil(() => Texts().Contains("0/4") && Texts().Contains("Eve")), StandInPlayer.DumpTree());
+                Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" }));
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("0/4") && Game.Texts().Contains("Eve")), StandInPlayer.DumpTree());
 
             // The rows of the list, strongest first (the prefab the list clones holds no friend).
             foreach (var parts in Object.FindObjectsOfType<QuestJoinFriendParts>().Where(p => p.QuestFriendModel != null).OrderByDescending(p => p.QuestFriendModel.QuestFriendDataModel.TotalPower).ToList())
                 parts.GetComponentInChildren<QuestSelectJoinFriendButton>().OnPointerClick(null);
-            Assert.Contains("4/4", Texts());
+            Assert.Contains("4/4", Game.Texts());
 
             Game.Find<QuestFriendSelectController>().OnClickDecideJoinFriendButton();
             var joined = Aries.Common.AriesSingleton<UserQuestDataModelRepository>.Instance.GetOwnData();
@@ -90,11 +80,11 @@ namespace Alice.Tests
         {
             BootQuestScene("QuestEventTop", "quest-events", () =>
             {
-                Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 3, mapType = (int)QuestMapType.Event, name = "Festival" });
-                Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 31, questMapMstId = 3, name = "Festival grounds" });
-                Master(new Alice.Data.Mst.QuestScheduleMstRecord { questScheduleMstId = 1, questAreaMstId = 31 });
+                Game.Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 3, mapType = (int)QuestMapType.Event, name = "Festival" });
+                Game.Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 31, questMapMstId = 3, name = "Festival grounds" });
+                Game.Master(new Alice.Data.Mst.QuestScheduleMstRecord { questScheduleMstId = 1, questAreaMstId = 31 });
             });
-            Assert.True(Game.RunUntil(() => Texts().Contains("Festival grounds")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Festival grounds")), StandInPlayer.DumpTree());
 
             Object.FindObjectsOfType<QuestEventSelectButton>().Single(b => b.GetComponentsInChildren<Text>().Any(t => t.text == "Festival grounds")).OnPointerClick(null);
             Assert.True(Game.RunUntil(() => Game.Find<QuestStageMenuController>() != null));
@@ -108,14 +98,14 @@ namespace Alice.Tests
         {
             BootQuestScene("QuestStageMenu", "quest-stages", () =>
             {
-                Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 2, mapType = (int)QuestMapType.Normal, name = "Forest" });
-                Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
-                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
-                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 212, questAreaMstId = 21, name = "Bears" });
+                Game.Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 2, mapType = (int)QuestMapType.Normal, name = "Forest" });
+                Game.Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
+                Game.Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
+                Game.Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 212, questAreaMstId = 21, name = "Bears" });
                 Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.SetQuestAreaMstId(21);
             });
             var stages = Game.Find<QuestStageMenuController>();
-            Assert.True(Game.RunUntil(() => Texts().Contains("Forest edge")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Forest edge")), StandInPlayer.DumpTree());
             Assert.Matches("\"questAreaMstId\":21", Game.Request("api/quest/get_alice_stage_list").Body);
 
             stages.OnClickSelectStageButton(212, QuestStageStatueType.Disable);
@@ -132,9 +122,9 @@ namespace Alice.Tests
         {
             BootQuestScene("QuestAreaMenu", "quest-areas", () =>
             {
-                Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 1, mapType = (int)QuestMapType.Normal, mapGroup = (int)QuestMapGroupType.Impulse, mapGroupLv = (int)QuestLevelType.Normal, name = "Impulse" });
-                Master(new Alice.Data.Mst.AliceQuestAreaGroupMstRecord { questAreaGroupMstId = 1, questMapMstId = 1, characterOrderNo = 1, questAreaNo = 1, questAreaMstId = 11 });
-                Master(new Alice.Data.Mst.AliceQuestAreaGroupMstRecord { questAreaGroupMstId = 2, questMapMstId = 1, characterOrderNo = 1, questAreaNo = 2, questAreaMstId = 12 });
+                Game.Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 1, mapType = (int)QuestMapType.Normal, mapGroup = (int)QuestMapGroupType.Impulse, mapGroupLv = (int)QuestLevelType.Normal, name = "Impulse" });
+                Game.Master(new Alice.Data.Mst.AliceQuestAreaGroupMstRecord { questAreaGroupMstId = 1, questMapMstId = 1, characterOrderNo = 1, questAreaNo = 1, questAreaMstId = 11 });
+                Game.Master(new Alice.Data.Mst.AliceQuestAreaGroupMstRecord { questAreaGroupMstId = 2, questMapMstId = 1, characterOrderNo = 1, questAreaNo = 2, questAreaMstId = 12 });
                 var stored = Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance;
                 stored.SetQuestMapType(QuestMapType.Normal);
                 stored.SetQuestMapGroupType(QuestMapGroupType.Impulse);
@@ -158,13 +148,13 @@ namespace Alice.Tests
         public void PoemSpellsTheStoryLetterByLetterAndThenOpensTheQuestResult()
         {
             BootQuestScene("Poem", "quest-poem", () =>
-                Master(new Alice.Data.Mst.AliceQuestStoryMstRecord { questStoryMstId = 1, storyIndex = 4, storyNo = 1, storyText = "Rain" }));
+                Game.Master(new Alice.Data.Mst.AliceQuestStoryMstRecord { questStoryMstId = 1, storyIndex = 4, storyNo = 1, storyText = "Rain" }));
             var poem = Game.Find<Alice.Controller.Poem.PoemController>();
             poem.Initialize(new Alice.Controller.Poem.PoemController.InitialPostData(4, 77, 5));
             // The scene's letter prefab holds a Text.
             Child(poem, "poemTextPrefab").AddComponent<Text>();
 
-            Assert.True(Game.RunUntil(() => new[] { "R", "a", "i", "n" }.All(Texts().Contains)), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => new[] { "R", "a", "i", "n" }.All(Game.Texts().Contains)), StandInPlayer.DumpTree());
 
             poem.OnSkipSceneButtonClicked();
             Assert.True(Game.RunUntil(() => Game.Find<QuestResultController>() != null));
@@ -177,8 +167,8 @@ namespace Alice.Tests
             string part = "{\"background\":{\"color\":{\"r\":0,\"g\":0,\"b\":0},\"position\":[]},\"monologue\":{\"paragraphs\":[{\"lines\":[{\"line\":\"LINE\",\"words\":[{\"word\":\"LINE\"}]}]}]}}";
             BootQuestScene("QuestMenu", "quest-scenario", () =>
             {
-                Master(new Alice.Data.Mst.AliceQuestStoryMstRecord { questStoryMstId = 1, storyIndex = 6, storyNo = 1, storyText = part.Replace("LINE", "Night came.") });
-                Master(new Alice.Data.Mst.AliceQuestStoryMstRecord { questStoryMstId = 2, storyIndex = 6, storyNo = 2, storyText = part.Replace("LINE", "Day broke.") });
+                Game.Master(new Alice.Data.Mst.AliceQuestStoryMstRecord { questStoryMstId = 1, storyIndex = 6, storyNo = 1, storyText = part.Replace("LINE", "Night came.") });
+                Game.Master(new Alice.Data.Mst.AliceQuestStoryMstRecord { questStoryMstId = 2, storyIndex = 6, storyNo = 2, storyText = part.Replace("LINE", "Day broke.") });
             });
             // The quest's story opens from a screen, with the Common scene already there.
             StandInPlayer.RunFrames(10);
@@ -201,19 +191,19 @@ namespace Alice.Tests
         {
             BootQuestScene("QuestResult", "quest-result", () =>
             {
-                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
-                Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
-                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
-                Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 301, name = "Sword" });
-                Master(new Alice.Data.Mst.UserLevelupMstRecord { level = 12, levelupExp = 1000 });
+                Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
+                Game.Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
+                Game.Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
+                Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 301, name = "Sword" });
+                Game.Master(new Alice.Data.Mst.UserLevelupMstRecord { level = 12, levelupExp = 1000 });
                 // The login leaves the user's mini tutorials behind.
-                Master(new Alice.Data.Tutorial.UserMiniTutorialDataRecord());
+                Game.Master(new Alice.Data.Tutorial.UserMiniTutorialDataRecord());
             });
             Game.Find<QuestResultController>().Initialize(new QuestResultController.InitialData(77));
 
-            Assert.True(Game.RunUntil(() => Texts().Contains("Forest edge Wolves"), 1200), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Forest edge Wolves"), 1200), StandInPlayer.DumpTree());
             // The rank's next step: 1000 to level up, 750 reached.
-            Assert.Contains("250", Texts());
+            Assert.Contains("250", Game.Texts());
             Assert.Matches("\"questDataId\":77", Game.Request("api/quest/get_result").Body);
         }
     
@@ -222,9 +212,9 @@ namespace Alice.Tests
         {
             BootQuestScene("QuestUnitTop", "quest-unit-top", () =>
             {
-                Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 2, name = "Forest" });
-                Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
-                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
+                Game.Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 2, name = "Forest" });
+                Game.Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
+                Game.Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
             });
             var top = Game.Find<QuestUnitTopController>();
             Assert.True(Game.RunUntil(() => Game.Requests().Count(r => r == "api/quest/get_unit_quest_list") == 3));

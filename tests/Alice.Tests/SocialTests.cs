@@ -20,11 +20,6 @@ namespace Alice.Tests
             StandInPlayer.RunFrames(4);
         }
 
-        static void Master<T>(T record) where T : global::RenvaNix.Core.Local.RecordBase, new()
-        {
-            global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<T>(record);
-        }
-
         /// <summary>Fills a view's array of parts as the scene asset would.</summary>
         static void Parts<TView, TPart>(string field, int count) where TView : Component where TPart : Component
         {
@@ -32,22 +27,17 @@ namespace Alice.Tests
             typeof(TView).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Game.Find<TView>(), parts);
         }
 
-        static string[] Texts()
-        {
-            return Object.FindObjectsOfType<Text>().Select(t => t.text).ToArray();
-        }
-
         [Fact]
         public void FriendTopFollowButtonOpensTheFollowListWithTheServersFriends()
         {
             // The friend's character, as the master data download leaves it.
-            Open("FriendTop", "social", () => Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" }));
+            Open("FriendTop", "social", () => Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" }));
 
             Game.Find<FriendTopController>().OnFollowListButtonClicked();
 
-            Assert.True(Game.RunUntil(() => Texts().Contains("Rin")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Rin")), StandInPlayer.DumpTree());
             Assert.NotNull(Game.Find<FriendListController>());
-            Assert.Contains("追蹤名單", Texts());
+            Assert.Contains("追蹤名單", Game.Texts());
             Assert.Matches("\"relationShip\":\\[\"FOLLOW\",\"FRIEND\"\\]", Game.Request("api/relationship/get_relationship_data").Body);
         }
     
@@ -57,8 +47,8 @@ namespace Alice.Tests
             Open("BbsThreadList", "social");
 
             var list = Game.Find<Alice.View.Bbs.ThreadList.BbsThreadListMainViewFacade>();
-            Assert.True(Game.RunUntil(() => Texts().Contains("1 / 1")));
-            Assert.Contains("佈告欄・募集", Texts());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("1 / 1")));
+            Assert.Contains("佈告欄・募集", Game.Texts());
             Assert.Equal(1, list.GetNumberOfCells(null));
             Assert.Contains("\"category\":3", Game.Request("api/bbs/thread_list").Body);
         }
@@ -96,7 +86,7 @@ namespace Alice.Tests
 
             Game.Find<TestPopupController>().popupButton.OnPointerClick(null);
 
-            Assert.True(Game.RunUntil(() => Texts().Contains("OHhhh!!!!Yeahhhhhhh!!!!\nHeyyyyy!!!!")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("OHhhh!!!!Yeahhhhhhh!!!!\nHeyyyyy!!!!")), StandInPlayer.DumpTree());
         }
 
         [Fact]
@@ -133,7 +123,7 @@ namespace Alice.Tests
 
             fields[0].text = "   ";
             view.SetFixedMessage(fields[0]);
-            Assert.True(Game.RunUntil(() => Texts().Contains("請輸入文章。")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("請輸入文章。")), StandInPlayer.DumpTree());
             Assert.Equal("Hello", fields[0].text);
             Assert.Null(Game.Request("api/chat/set_fixed_message"));
 
@@ -147,7 +137,7 @@ namespace Alice.Tests
         /// <summary>The player, user 7, as the login leaves them.</summary>
         static void ChatPlayer()
         {
-            Master(new Alice.Data.User.UserDataRecord { userId = 7, playerId = 5007, name = "Rin" });
+            Game.Master(new Alice.Data.User.UserDataRecord { userId = 7, playerId = 5007, name = "Rin" });
         }
 
         /// <summary>What the login leaves behind for the chat (the player's uuid, the chat limits), then the chat top popup in the scene's popup list.</summary>
@@ -211,7 +201,7 @@ namespace Alice.Tests
 
             Alice.Controller.Common.BaseController.Instance.GetComponent<Alice.Controller.Chat.ChatControllerExtension>().OnSendMessage(" Hello guild ", Alice.View.Chat.MessageType.Message);
 
-            Assert.True(Game.RunUntil(() => Texts().Contains("Hello guild")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Hello guild")), StandInPlayer.DumpTree());
             Assert.Contains("\"roomId\":\"12\",\"data\":\"Hello guild\"", Game.Request("json/chat/send_text_message").Body);
         }
 
@@ -258,7 +248,7 @@ namespace Alice.Tests
             Assert.Contains("\"room_id\":\"chat_room_20\"", Game.Request("json/venus/join_room").Body.Replace("\\", ""));
             // The group list shows the new room.
             Assert.True(Game.RunUntil(() => Object.FindObjectsOfType<Alice.View.Chat.GroupChatTopPartsView>().Any(r => r.RoomId == 20)), StandInPlayer.DumpTree());
-            Assert.Contains("Raiders", Texts());
+            Assert.Contains("Raiders", Game.Texts());
         }
 
         [Fact]
@@ -272,7 +262,7 @@ namespace Alice.Tests
 
             top.ShowChatPopup("GroupChatSettingPopup");
 
-            Assert.True(Game.RunUntil(() => Texts().Any(t => t.StartsWith("由於最多只能加入50個聊天室群組"))), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Any(t => t.StartsWith("由於最多只能加入50個聊天室群組"))), StandInPlayer.DumpTree());
             StandInPlayer.RunFrames(10);
             Assert.Null(Game.Request("api/relationship/get_relationship_data"));
         }
@@ -286,7 +276,7 @@ namespace Alice.Tests
                 ProfileAvatar();
                 Game.Find<Alice.Controller.Profile.ProfileTopController>().Initialize(new Alice.Controller.Profile.ProfileTopController.InitialData { aliceProfileDataRes = new Alice.Net.Http.Profile.GetAliceProfileDataRes { userId = 8, playerId = 5008, userName = "Kai", level = 30, currentCharacterMstId = 101, appealWeaponCardMstId = 3001, relationship = "FRIEND" } });
             });
-            Assert.True(Game.RunUntil(() => Texts().Contains("Kai")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Kai")), StandInPlayer.DumpTree());
             var top = ChatTop();
 
             Game.Find<Alice.Controller.Profile.ProfileTopController>().OnChatButtonClicked(true);
@@ -302,7 +292,7 @@ namespace Alice.Tests
 
             chat.OnSendMessage("Hi Kai", Alice.View.Chat.MessageType.Message);
 
-            Assert.True(Game.RunUntil(() => Texts().Contains("Hi Kai")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Hi Kai")), StandInPlayer.DumpTree());
             Assert.Contains("\"roomId\":\"30\",\"data\":\"Hi Kai\"", Game.Request("json/chat/send_text_message").Body);
         }
 
@@ -311,17 +301,17 @@ namespace Alice.Tests
         {
             Open("UserTitleSelect", "user-title", () =>
             {
-                Master(new Alice.Data.Mst.UserTitleMstRecord { userTitleMstId = 5, name = "Hero" });
-                Master(new Alice.Data.Mst.UserTitleMstRecord { userTitleMstId = 6, name = "Sage" });
+                Game.Master(new Alice.Data.Mst.UserTitleMstRecord { userTitleMstId = 5, name = "Hero" });
+                Game.Master(new Alice.Data.Mst.UserTitleMstRecord { userTitleMstId = 6, name = "Sage" });
             }, () => Game.Find<Alice.Controller.Profile.UserTitleSelectController>().Initialize(new Alice.Controller.Profile.UserTitleSelectController.InitialData(1)));
             var controller = Game.Find<Alice.Controller.Profile.UserTitleSelectController>();
-            Assert.True(Game.RunUntil(() => Texts().Contains("Sage")), StandInPlayer.DumpTree());
-            Assert.Contains("Hero", Texts());
-            Assert.Contains("個人稱號設定", Texts());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Sage")), StandInPlayer.DumpTree());
+            Assert.Contains("Hero", Game.Texts());
+            Assert.Contains("個人稱號設定", Game.Texts());
 
             controller.OnClickUserSetTitleButton(6, null);
 
-            Assert.True(Game.RunUntil(() => Texts().Contains("Title set")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Title set")), StandInPlayer.DumpTree());
             Assert.Contains("\"userTitleMstId\":6", Game.Request("api/profile/set_user_title").Body);
         }
 
@@ -330,13 +320,13 @@ namespace Alice.Tests
         {
             Open("MedalTradeTop", data, () =>
             {
-                Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 900, name = "Gold medal", maxNum = 99999 });
-                Master(new Alice.Data.Mst.MedalTradeSeriesMstRecord { medalTradeSeriesMstId = 1, name = "Spring", itemMstId = 900, startTime = System.DateTime.Now.AddDays(-1), endTime = System.DateTime.Now.AddSeconds(seriesSecondsLeft) });
-                Master(new Alice.Data.Mst.MedalTradeSeriesMstRecord { medalTradeSeriesMstId = 2, name = "Winter", itemMstId = 900, startTime = System.DateTime.Now.AddDays(-9), endTime = System.DateTime.Now.AddDays(-1) });
-                Master(new Alice.Data.Mst.MedalTradeMstRecord { medalTradeMstId = 1, medalTradeSeriesMstId = 1, name = "Ticket", objectType = 3, objectId = 901, num = 1, itemMstId = 900, medalNum = 10, maxTradeCount = 5, startTime = System.DateTime.Now.AddDays(-1), endTime = System.DateTime.Now.AddDays(1) });
-                Master(new Alice.Data.Mst.MedalTradePickupMstRecord { medalTradePickupMstId = 1, medalTradeSeriesMstId = 1 });
-                Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 1, name = "Card" });
-                Master(new Alice.Data.User.UserDataRecord { userId = 1, name = "Alice" });
+                Game.Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 900, name = "Gold medal", maxNum = 99999 });
+                Game.Master(new Alice.Data.Mst.MedalTradeSeriesMstRecord { medalTradeSeriesMstId = 1, name = "Spring", itemMstId = 900, startTime = System.DateTime.Now.AddDays(-1), endTime = System.DateTime.Now.AddSeconds(seriesSecondsLeft) });
+                Game.Master(new Alice.Data.Mst.MedalTradeSeriesMstRecord { medalTradeSeriesMstId = 2, name = "Winter", itemMstId = 900, startTime = System.DateTime.Now.AddDays(-9), endTime = System.DateTime.Now.AddDays(-1) });
+                Game.Master(new Alice.Data.Mst.MedalTradeMstRecord { medalTradeMstId = 1, medalTradeSeriesMstId = 1, name = "Ticket", objectType = 3, objectId = 901, num = 1, itemMstId = 900, medalNum = 10, maxTradeCount = 5, startTime = System.DateTime.Now.AddDays(-1), endTime = System.DateTime.Now.AddDays(1) });
+                Game.Master(new Alice.Data.Mst.MedalTradePickupMstRecord { medalTradePickupMstId = 1, medalTradeSeriesMstId = 1 });
+                Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 1, name = "Card" });
+                Game.Master(new Alice.Data.User.UserDataRecord { userId = 1, name = "Alice" });
             });
         }
 
@@ -345,9 +335,9 @@ namespace Alice.Tests
         {
             OpenMedalTradeTop("medal-trade");
             var controller = Game.Find<Alice.Controller.MedalTrade.MedalTradeTopController>();
-            Assert.True(Game.RunUntil(() => Texts().Contains("Winter")), StandInPlayer.DumpTree());
-            Assert.Contains("Spring", Texts());
-            Assert.Contains("42", Texts());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Winter")), StandInPlayer.DumpTree());
+            Assert.Contains("Spring", Game.Texts());
+            Assert.Contains("42", Game.Texts());
             var rows = Object.FindObjectsOfType<Alice.View.MedalTrade.MedalPartView>().Where(r => r.MedalTradeSeriesMstModel != null).ToArray();
 
             controller.OnMedalTradeSeriesButtonClick(rows.Single(r => r.MedalTradeSeriesMstModel.medalTradeSeriesMstRecord.name == "Winter"));
@@ -370,7 +360,7 @@ namespace Alice.Tests
                 foreach (var (field, part) in new[] { ("medalExchangePartViewPrefab", typeof(Alice.View.MedalTrade.MedalExchangePartView)), ("baseSortingButtonView", typeof(Alice.View.Common.BaseSortingButtonView)) })
                     list.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(list, Resources.Load<GameObject>(part.Name).GetComponent(part));
             };
-            Assert.True(Game.RunUntil(() => Texts().Contains("Spring")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Spring")), StandInPlayer.DumpTree());
             var row = Object.FindObjectsOfType<Alice.View.MedalTrade.MedalPartView>().Single(r => r.MedalTradeSeriesMstModel?.medalTradeSeriesMstRecord.name == "Spring");
             Game.Find<Alice.Controller.MedalTrade.MedalTradeTopController>().OnMedalTradeSeriesButtonClick(row);
             Alice.Controller.MedalTrade.MedalTradeMainController main = null;
@@ -394,7 +384,7 @@ namespace Alice.Tests
             Assert.Equal(4, popup.MedalExchangeCurrentValue);
             main.OnMedalTradeExchangeValidationButtonClick(popup);
 
-            Assert.True(Game.RunUntil(() => Texts().Any(t => t.StartsWith("Ticket (x4)"))), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Any(t => t.StartsWith("Ticket (x4)"))), StandInPlayer.DumpTree());
             Assert.Contains("\"medalTradeMstId\":1", Game.Request("api/medal_trade/exchange_item").Body);
             Assert.Contains("\"num\":4", Game.Request("api/medal_trade/exchange_item").Body);
         }
@@ -423,7 +413,7 @@ namespace Alice.Tests
         {
             Open("Option", "option", () =>
             {
-                Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" });
+                Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" });
                 Alice.Util.NotificationHelper.initPushNotificationConfigRes();
             }, () =>
             {
@@ -434,7 +424,7 @@ namespace Alice.Tests
             var controller = Game.Find<Alice.Controller.Option.OptionController>();
             Assert.True(Game.RunUntil(() => Game.Request("api/user/get_user_data") != null));
             StandInPlayer.RunFrames(5);
-            Assert.Contains("下載完整檔案", Texts());
+            Assert.Contains("下載完整檔案", Game.Texts());
 
             controller.OnUpdateSlider(Alice.View.Option.OptionType.QuestCameraZoom, true);
             controller.OnUpdateSlider(Alice.View.Option.OptionType.GvgCameraZoom, false);
@@ -447,9 +437,9 @@ namespace Alice.Tests
         /// <summary>The profile's character and weapon card, as the master data download leaves them.</summary>
         static void ProfileMasters()
         {
-            Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
+            Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
             // The weapon card the profile shows off.
-            Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 3001, name = "Sword", weaponType = 1 });
+            Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 3001, name = "Sword", weaponType = 1 });
         }
 
         /// <summary>The avatar prefab's animator controllers (one a weapon type) and spine atlas and skeleton, as the scene holds them.</summary>
@@ -470,9 +460,9 @@ namespace Alice.Tests
         {
             Open("ProfileTop", "profile", ProfileMasters, ProfileAvatar);
 
-            Assert.True(Game.RunUntil(() => Texts().Contains("Hello all")), StandInPlayer.DumpTree());
-            Assert.Contains("12,345", Texts());
-            Assert.Contains("Alice", Texts());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Hello all")), StandInPlayer.DumpTree());
+            Assert.Contains("12,345", Game.Texts());
+            Assert.Contains("Alice", Game.Texts());
             Assert.Contains("\"targetUserId\":1", Game.Request("api/profile/get_alice_target_profile_data").Body);
         }
 
@@ -489,20 +479,20 @@ namespace Alice.Tests
         [Fact]
         public void FriendAddSearchesAFullPlayerIdAndOpensTheResultButRefusesAShortOne()
         {
-            Open("FriendAdd", "friend-search", () => Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" }));
+            Open("FriendAdd", "friend-search", () => Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" }));
             var controller = Game.Find<FriendAddController>();
             var popup = PlayerIdPopup(out InputField input);
 
             input.text = "12345678";
             controller.OnSearchFriend(popup);
             StandInPlayer.RunFrames(5);
-            Assert.Contains("請輸入9個字的ID", Texts());
+            Assert.Contains("請輸入9個字的ID", Game.Texts());
             Assert.Null(Game.Request("api/relationship/get_search_friend_data"));
 
             input.text = "123456789";
             controller.OnSearchFriend(popup);
 
-            Assert.True(Game.RunUntil(() => Game.Find<FriendSearchResultController>() != null && Texts().Contains("Rin")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Find<FriendSearchResultController>() != null && Game.Texts().Contains("Rin")), StandInPlayer.DumpTree());
             Assert.Contains("123456789", Game.Request("api/relationship/get_search_friend_data").Body);
         }
 
@@ -515,7 +505,7 @@ namespace Alice.Tests
 
             Game.Find<FriendAddController>().OnSearchFriend(popup);
 
-            Assert.True(Game.RunUntil(() => Texts().Contains("找不到對象玩家，請輸入正確ID")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("找不到對象玩家，請輸入正確ID")), StandInPlayer.DumpTree());
             Assert.Null(Game.Find<FriendSearchResultController>());
         }
 
@@ -524,7 +514,7 @@ namespace Alice.Tests
         {
             Open("MuseumLibraryMenu", "museum", () =>
             {
-                for (int group = 1; group <= 3; group++) Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = group, mapGroup = group, mapGroupLv = 1, name = "Story " + group });
+                for (int group = 1; group <= 3; group++) Game.Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = group, mapGroup = group, mapGroupLv = 1, name = "Story " + group });
             });
             var list = Game.Find<MuseumLibraryMenuListView>().transform;
             Assert.True(Game.RunUntil(() => !list.Find("questRealButton").gameObject.activeSelf), StandInPlayer.DumpTree());
@@ -534,7 +524,7 @@ namespace Alice.Tests
 
             Game.Find<Alice.Controller.Museum.MuseumLibraryMenuController>().OnMuseumLibraryMenuButton(Alice.View.Museum.MuseumLibraryMenuButton.Type.QuestHatred);
 
-            Assert.True(Game.RunUntil(() => Texts().Contains("Story 2")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Story 2")), StandInPlayer.DumpTree());
             Assert.NotNull(Game.Find<Alice.Controller.Museum.MuseumMainStoryController>());
             Assert.Contains("\"questMapMstId\":2", Game.Request("api/museum/get_main_scenario_progress").Body);
         }
@@ -545,12 +535,12 @@ namespace Alice.Tests
             Alice.View.Museum.MuseumMainStoryListParts[] chapters = null;
             Open("MuseumMainStory", "museum-chapters", () =>
             {
-                Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 1, mapGroup = 1, mapGroupLv = 1, name = "Impulse" });
-                foreach (var area in new[] { 10, 11 }) Master(new Alice.Data.Mst.AliceQuestAreaGroupMstRecord { questAreaGroupMstId = area, questMapMstId = 1, characterUniqueId = 1, questAreaMstId = area });
-                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 100, questAreaMstId = 10, name = "Rabbit hole" });
-                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 101, questAreaMstId = 10, name = "Tea party" });
-                Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 110, questAreaMstId = 11, name = "Croquet" });
-                foreach (var stage in new[] { 100, 101, 110 }) Master(new Alice.Data.Mst.AliceQuestScenarioMstRecord { questScenarioMstId = stage * 10, questStageMstId = stage, characterUniqueId = 1, scenarioType = (int)Alice.Model.QuestOutBattle.QuestScenarioType.Scenario });
+                Game.Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 1, mapGroup = 1, mapGroupLv = 1, name = "Impulse" });
+                foreach (var area in new[] { 10, 11 }) Game.Master(new Alice.Data.Mst.AliceQuestAreaGroupMstRecord { questAreaGroupMstId = area, questMapMstId = 1, characterUniqueId = 1, questAreaMstId = area });
+                Game.Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 100, questAreaMstId = 10, name = "Rabbit hole" });
+                Game.Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 101, questAreaMstId = 10, name = "Tea party" });
+                Game.Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 110, questAreaMstId = 11, name = "Croquet" });
+                foreach (var stage in new[] { 100, 101, 110 }) Game.Master(new Alice.Data.Mst.AliceQuestScenarioMstRecord { questScenarioMstId = stage * 10, questStageMstId = stage, characterUniqueId = 1, scenarioType = (int)Alice.Model.QuestOutBattle.QuestScenarioType.Scenario });
             }, () =>
             {
                 // The scene's two chapter rows (each a button on its parts), their closed story lists, the title sprite of the first character and each character list's buttons.
@@ -590,13 +580,13 @@ namespace Alice.Tests
             var controller = Game.Find<Alice.Controller.Bbs.BbsSearchThreadController>();
 
             controller.OnSearchThread("   ");
-            Assert.True(Game.RunUntil(() => Texts().Contains("請輸入搜尋關鍵字。")));
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("請輸入搜尋關鍵字。")));
             Assert.Null(Game.Request("api/bbs/search_thread"));
 
             controller.OnSearchThread(" Raid ");
 
             var list = Game.Find<Alice.View.Bbs.SearchThread.BbsSearchThreadMainViewFacade>();
-            Assert.True(Game.RunUntil(() => Texts().Contains("1 / 1")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("1 / 1")), StandInPlayer.DumpTree());
             Assert.Equal(2, list.GetNumberOfCells(null));
             Assert.Contains("\"title\":\"Raid\"", Game.Request("api/bbs/search_thread").Body);
         }
@@ -628,12 +618,12 @@ namespace Alice.Tests
         {
             Open("Help", "social", () =>
             {
-                Master(Help(1, 1, 10, 2, "Battle"));
-                Master(Help(2, 1, 20, 1, "Basics"));
-                Master(Help(3, 1, 30, 0, "Old", deleted: true));
-                Master(Help(4, 2, 20, 2, "Stamina"));
-                Master(Help(5, 2, 20, 1, "Gold"));
-                Master(Help(6, 2, 10, 1, "Skills"));
+                Game.Master(Help(1, 1, 10, 2, "Battle"));
+                Game.Master(Help(2, 1, 20, 1, "Basics"));
+                Game.Master(Help(3, 1, 30, 0, "Old", deleted: true));
+                Game.Master(Help(4, 2, 20, 2, "Stamina"));
+                Game.Master(Help(5, 2, 20, 1, "Gold"));
+                Game.Master(Help(6, 2, 10, 1, "Skills"));
             });
             var list = Game.Find<Alice.Controller.Help.HelpController>();
             Assert.True(Game.RunUntil(() => list.GetComponentsInChildren<Alice.View.Help.HelpItem>().Length > 0));
@@ -643,7 +633,7 @@ namespace Alice.Tests
 
             Assert.True(Game.RunUntil(() => Game.Find<Alice.Controller.Help.HelpSubController>() != null && ItemTitles().Length > 0));
             Assert.Equal(new[] { "Gold", "Stamina" }, ItemTitles());
-            Assert.Contains("Basics", Texts());
+            Assert.Contains("Basics", Game.Texts());
         }
 
         static string[] ItemTitles()

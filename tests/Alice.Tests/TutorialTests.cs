@@ -22,7 +22,7 @@ namespace Alice.Tests
             controller.OnCompleteUserNameInput("bad word");
             Game.RunUntil(() => false, 30);
             Assert.Null(Game.Request("api/tutorial/set_user_name"));
-            Assert.Contains(Texts(), t => t.Contains("無法輸入"));
+            Assert.Contains(Game.Texts(), t => t.Contains("無法輸入"));
 
             controller.OnCompleteUserNameInput("Alice");
             Assert.True(Game.RunUntil(() => Game.Request("api/tutorial/set_user_name") != null));
@@ -123,9 +123,5 @@ namespace Alice.Tests
             return null;
         }
 
-        static string[] Texts()
-        {
-            return UnityEngine.Object.FindObjectsOfType<Text>().Select(t => t.text).ToArray();
-        }
     }
 }
