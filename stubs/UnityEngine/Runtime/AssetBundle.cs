@@ -71,7 +71,6 @@ namespace UnityEngine
         {
             Type t = type ?? typeof(Object);
             Object o;
-            if (m_assets.TryGetValue((name, t), out o) && o != null) return o;
             if (!s_assetsByContent.TryGetValue((m_content, name, t), out o) || o == null)
                 o = Resources.Placeholder(Resources.LastPart(name), t);
             if (o != null) m_assets[(name, t)] = s_assetsByContent[(m_content, name, t)] = o;
