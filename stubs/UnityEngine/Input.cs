@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Input, Touch, TouchPhase and KeyCode: a device with nobody touching it (no touches, no buttons or keys down).
+// Stand-in for Unity's UnityEngine.Input, Touch, TouchPhase and KeyCode: a device with no keys down and no touches; the mouse button is down only while the player (a test) puts a finger on the screen.
 namespace UnityEngine
 {
     public enum TouchPhase
@@ -35,14 +35,33 @@ namespace UnityEngine
         public static bool touchSupported { get { return true; } }
         public static int touchCount { get { return 0; } }
         public static Touch[] touches { get { return new Touch[0]; } }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        static Vector3 s_mousePosition;
+        static bool s_held;
+        static int s_downTick = -1, s_upTick = -1;
+
+        /// <summary>Puts the finger (mouse button 0) on the screen at a pixel position; the next frame sees it go down.</summary>
+        public static void PutFinger(Vector3 screenPosition)
+        {
+            if (!s_held) s_downTick = StandInPlayer.Tick + 1;
+            s_held = true;
+            s_mousePosition = screenPosition;
+        }
+
+        /// <summary>Lifts the finger; the next frame sees the button go up.</summary>
+        public static void LiftFinger()
+        {
+            if (s_held) s_upTick = StandInPlayer.Tick + 1;
+            s_held = false;
+        }
+
+        public static Vector3 mousePosition { get { return s_mousePosition; } }
         public static bool anyKey { get { return false; } }
         public static bool anyKeyDown { get { return false; } }
 
         public static Touch GetTouch(int index) { throw new System.ArgumentException("Index out of bounds."); }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButton(int button) { return button == 0 && s_held; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && s_held && StandInPlayer.Tick == s_downTick; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && !s_held && StandInPlayer.Tick == s_upTick; }
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's 3D physics surface (UnityEngine.Collider, BoxCollider, SphereCollider, Ray, RaycastHit, Physics): colliders keep their shape; there is no physics world, so raycasts hit nothing.
+// Stand-in for Unity's 3D physics surface (UnityEngine.Collider, BoxCollider, SphereCollider, Ray, RaycastHit, Physics): colliders keep their shape; a raycast hits the nearest enabled box or sphere collider of an active object on the masked layers; no bodies move.
 using System;
 
 namespace UnityEngine
@@ -10,6 +10,9 @@ namespace UnityEngine
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public bool isTrigger { get; set; }
         public virtual Bounds bounds { get { return new Bounds(transform != null ? transform.position : Vector3.zero, Vector3.zero); } }
+
+        /// <summary>The distance along the unit direction at which the ray enters this shape, or -1.</summary>
+        internal virtual float Enter(Vector3 origin, Vector3 direction) { return -1f; }
     }
 
     public class BoxCollider : Collider
@@ -27,6 +30,21 @@ namespace UnityEngine
                 return new Bounds(p + Vector3.Scale(center, s), Vector3.Scale(m_Size, s));
             }
         }
+
+        internal override float Enter(Vector3 origin, Vector3 direction)
+        {
+            // The slab test against the box's bounds.
+            Bounds b = bounds;
+            float near = float.NegativeInfinity, far = float.PositiveInfinity;
+            for (int i = 0; i < 3; i++)
+            {
+                if (Math.Abs(direction[i]) < 1e-9f) { if (origin[i] < b.min[i] || origin[i] > b.max[i]) return -1f; continue; }
+                float t1 = (b.min[i] - origin[i]) / direction[i], t2 = (b.max[i] - origin[i]) / direction[i];
+                near = Math.Max(near, Math.Min(t1, t2));
+                far = Math.Min(far, Math.Max(t1, t2));
+            }
+            return near >= 0f && near <= far ? near : -1f;
+        }
     }
 
     public class SphereCollider : Collider
@@ -35,6 +53,19 @@ namespace UnityEngine
 
         public Vector3 center { get; set; }
         public float radius { get { return m_Radius; } set { m_Radius = value; } }
+
+        internal override float Enter(Vector3 origin, Vector3 direction)
+        {
+            Vector3 s = transform.lossyScale;
+            float r = m_Radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
+            Vector3 toCenter = transform.TransformPoint(center) - origin;
+            float along = Vector3.Dot(toCenter, direction);
+            float miss = toCenter.sqrMagnitude - along * along;
+            if (miss > r * r) return -1f;
+            // A ray that starts inside the shape does not hit it, as in the engine.
+            float t = along - (float)Math.Sqrt(r * r - miss);
+            return t >= 0f ? t : -1f;
+        }
     }
 
     [Serializable]
@@ -66,11 +97,24 @@ namespace UnityEngine
     {
         public const int DefaultRaycastLayers = -5;
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            hitInfo = default(RaycastHit);
+            Vector3 d = direction.normalized;
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+            {
+                if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+                float t = c.Enter(origin, d);
+                if (t >= 0f && t <= maxDistance && (hitInfo.collider == null || t < hitInfo.distance))
+                    hitInfo = new RaycastHit { collider = c, distance = t, point = origin + d * t };
+            }
+            return hitInfo.collider != null;
+        }
     }
 }

@@ -4,6 +4,7 @@ using Alice.Config;
 using Alice.Controller.Common;
 using Alice.Data.Clean;
 using Alice.EventHandler.Clean;
+using Alice.Manager.AssetBundle;
 using Alice.Manager.Clean;
 using Alice.Manager.LocalPush;
 using Alice.Model.Card;
@@ -92,6 +93,7 @@ namespace Alice.Controller.Clean
 	    /// </summary>
 	    protected override void Awake()
 	    {
+		    base.Awake();
 		    // Setup waits on several API callbacks, so it runs as a coroutine; Awake itself
 		    // returns at once and Start can play the music before the data is ready.
 		    StartCoroutine(WaitLoadSceneAndAwake());
@@ -114,12 +116,13 @@ namespace Alice.Controller.Clean
 		    bool isUserLoaded = false;
 		    UserApi.GetUserData(res =>
 		    {
+			    userModelSave = Aries.Common.AriesSingleton<UserModelRepository>.Instance.GetOwn();
 			    isUserLoaded = true;
 		    }, error => OnShowErrorPopup(error));
 
-		    // TypeA is only the fallback used when CleanCheck never sets a value; after the wait
+		    // level is only the fallback used when CleanCheck never sets a value; after the wait
 		    // the server's cleaningType replaces it.
-		    int cleaningType = (int) CleaningType.TypeA;
+		    int cleaningType = (int) CleaningType.level;
 		    bool isCleanCheckFinished = false;
 		    CleanApi.CleanCheck(res =>
 		    {
@@ -127,38 +130,37 @@ namespace Alice.Controller.Clean
 			    isCleanCheckFinished = true;
 		    }, OnShowErrorPopup);
 
-		    yield return new WaitUntil(() => isUserLoaded && isCleanCheckFinished);
+		    // The play and UI scenes are added beside this one; their managers hand themselves over on Awake.
+		    bool isLoadPlay = false, isLoadUi = false;
+		    OnAddSceneStart(SceneType.CleanPlay.ToString(), () => isLoadPlay = true);
+		    OnAddSceneStart(SceneType.CleanUi.ToString(), () => isLoadUi = true);
+
+		    yield return new WaitUntil(() => isUserLoaded && isCleanCheckFinished && isLoadPlay && isLoadUi);
 
 		    // Thumbnails are requested without waiting, so characterData may still be filling when
 		    // it is passed to the UI manager. The key is bundle name plus resource name, and
 		    // Dictionary.Add throws if two entries give the same key.
-		    foreach (var cleaningStoryMstModel in cleaningStoryMstModels)
+		    foreach (var cleaningStoryMstModel in Aries.Common.AriesSingleton<CleaningStoryMstModelRepository>.Instance.GetAll())
 		    {
-			    CardApi.CharacterThumbnail(cleaningStoryMstModel.AssetBundleName, cleaningStoryMstModel.ThumbResourceName, res =>
+			    StartCoroutine(Aries.Common.AriesSingleton<AliceAssetLoader>.Instance.LoadSpriteFromAssetBundle(cleaningStoryMstModel.AssetBundleName, cleaningStoryMstModel.ThumbResourceName, res =>
 			    {
 				    characterData.Add(cleaningStoryMstModel.AssetBundleName + cleaningStoryMstModel.ThumbResourceName, res);
-			    });
+			    }));
 		    }
 
 		    //武器IDを使いキャラクターのモデルを取得する
-		    int weaponCardMstId = Aries.Common.AriesSingleton<MypageRestoreModel>.Instance.MypageModel.DeckWeaponCardMstId;
 		    CardModel weaponCardModel = null;
-		    Aries.Common.AriesSingleton<Alice.Model.Card.CardModelRepository>.Instance.GetCardModel(weaponCardMstId, model => weaponCardModel = model);
-		    // This polls until the repository callback sets a model, so a missing card keeps setup
+		    Aries.Common.AriesSingleton<CardModelFactory>.Instance.CreateGvgAvatarWeaponCardModel(model => weaponCardModel = model);
+		    // This polls until the factory callback sets a model, so a missing card keeps setup
 		    // waiting forever.
 		    yield return new WaitUntil(() => weaponCardModel != null);
-
-		    //スキルタイプを取得し演出用ポップアップを設定
-		    bool isPopupSetting = false;
-		    // The popup map and the SP recover request run while CardClassSet is still in
-		    // progress; both are joined at the wait below.
-		    playManager.CardClassSet(weaponCardModel, () => { isPopupSetting = true; });
 
 		    //ポップアップのマップを作成
 		    SetPopupMap();
 
 		    bool isCleaningCharaRequest = false;
-		    BattleApi.SpRecoverObject(res =>
+		    // The enemy spine is the one the GvG SP recovery loads.
+		    StartCoroutine(Aries.Common.AriesSingleton<AliceAssetLoader>.Instance.LoadPrefabFromAssetBundle("enemy_spine_prefab/23/01", "enemy_spine_prefab_23_01", res =>
 		    {
 			    // A null response still sets the flag, so setup goes on without the SP recover
 			    // spine.
@@ -168,9 +170,9 @@ namespace Alice.Controller.Clean
 			    }
 			    isCleaningCharaRequest = true;
 			    return;
-		    });
+		    }, false));
 
-		    yield return new WaitUntil(() => isPopupSetting && isCleaningCharaRequest);
+		    yield return new WaitUntil(() => isCleaningCharaRequest);
 
 		    //チュートリアルの初期化
 		    bool isFinish = false;
@@ -184,7 +186,7 @@ namespace Alice.Controller.Clean
 		    // CleanCheck.
 		    cleanGeneralValue.specialAttackMaxValue = cleaningType;
 
-		    cleanGeneralValue.specialAttackAdditionValue = 5.0f;
+		    cleanGeneralValue.specialAttackAdditionValue = 5;
 
 		    // This works out to 1.0, a 100 percent rate written as a percentage times 0.01.
 		    cleanGeneralValue.specialAttackBonusRate = (float)100 * 0.01f;
@@ -250,8 +252,8 @@ namespace Alice.Controller.Clean
 		    uiManager.SetCharacterSpriteData(characterData);
 		    playManager.SetWeaponCardType(weaponCardModel);
 		    // OnPlay runs last, after all four data blocks are stored in CleanDataManager, so play
-		    // reads complete values.
-		    playManager.OnPlay(CleaningProgressMstId, userModelSave.IsTutorial());
+		    // reads complete values; the play starts with the special point the start answer carries.
+		    CleanApi.CleanStart(cleaningType, (res, currentSpecialPoint) => playManager.OnPlay(currentSpecialPoint, userModelSave.IsTutorial()), OnShowErrorPopup);
 	    }
 
 	    /// <summary>

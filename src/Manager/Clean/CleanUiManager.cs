@@ -138,14 +138,14 @@ namespace Alice.Manager.Clean
             tutorial03.GetComponent<TutorialClean03>().GuideText.GetComponent<Animator>().SetBool("TalkEnd", true);
         }
         /// <summary>
-        /// elapsedTime is stored as the remaining seconds, so the timer starts from it and counts
-        /// down to zero; limitTime is kept so CharacterCommentInit can derive time played.
+        /// The timer starts from the time left (limitTime less elapsedTime) and counts down to
+        /// zero; limitTime is kept so CharacterCommentInit can derive time played.
         /// </summary>
         public void StartInit(UserModel ownModel, float limitTime, float elapsedTime, float startdelay)
         {
             CleanDataValue cleanDataValue = CleanDataManager.Instance.CleanData;
             playTimeLimitMax = limitTime;
-            playTimeLimit = elapsedTime;
+            playTimeLimit = limitTime - elapsedTime;
             // Only seconds are shown under a fixed "00:" prefix, so a value of 100 or more gives
             // three digits, e.g. 100 shows "00:100".
             timerText.text = "00:" + playTimeLimit.ToString("00");
