@@ -130,6 +130,43 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void TenDrawOpensTheTenBooksAndShowsTheDrawnCardsInTheirOrder()
+        {
+            var names = new[] { "Dodo", "Duchess", "Hatter", "Knave", "Lory", "March Hare", "Mock Turtle", "Queen", "Rabbit" };
+            Open("GachaAnimation", "gacha-ten", () =>
+            {
+                GachaMasters(50);
+                Game.Master(new Alice.Data.Mst.GachaMstRecord { gachaMstId = 12, gachaSeriesMstId = 1, gachaType = 1, gachaName = "Ten draws", repeatCount = 10, price = 250, startTime = DateTime.Now.AddDays(-1), endTime = DateTime.Now.AddDays(30) });
+                for (int i = 0; i < 9; i++) Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 502 + i, name = names[i], cardType = 1, rarity = 2 });
+            });
+            var controller = Game.Find<GachaAnimationController>();
+            OpenSeries(controller);
+            var button = UnityEngine.Object.FindObjectsOfType<Alice.View.Gacha.GachaTenTimesButtonView>(true).First(b => b.GachaMstModel != null);
+
+            controller.OnGachaButtonClick(button.GachaMstModel, button.RemainingCount);
+            Assert.True(Game.RunUntil(() => Texts().Any(t => t.Contains("250個魔晶石"))), string.Join(" | ", Texts()));
+            var confirm = UnityEngine.Object.FindObjectsOfType<Alice.View.Gacha.GachaConfirmPopupView>().First(p => p.InitData != null);
+            controller.OnGachaButtonConfirmClick(confirm.InitData.gachaMstModel, confirm);
+            Assert.True(Game.RunUntil(() => Game.Request("api/gacha/gacha_exec") != null));
+            Game.RunUntil(() => false, 30);
+
+            // The animation: the board leaves, the ten books wait for the pull on the rope, land, then all are opened, each book's animator reaching its opened state.
+            State(controller, "PickupToResultTransition", exit: true);
+            State(controller, "GachaAnimationWaiting");
+            Game.RunUntil(() => false, 10);
+            controller.OnSwipe(Alice.Manager.Common.SwipeSurfaceManager.SwipeDirection.Down, null);
+            State(controller, "TenBooksResultWaiting");
+            controller.OnGachaAllBooksAutomaticOpenConfirmClick();
+            for (int i = 0; i < 10; i++) State(controller, "gch_book_open_finish_comom");
+            Game.RunUntil(() => false, 10);
+
+            var books = Game.Find<GachaAnimationBeforeResultController>().GachaAllBooksResultView;
+            Assert.Equal(new[] { "Rabbit", "Dodo", "Queen", "Duchess", "Mock Turtle", "Hatter", "March Hare", "Knave", "Lory", "Vorpal Sword" }, books.Select(b => b.GachaCardResultView.CardMstModel.Name));
+            Assert.True(Game.Find<Alice.View.Gacha.GachaResultView>().GachaAllBooksResultView.gameObject.activeSelf);
+            Assert.Equal(12, System.Text.Json.JsonDocument.Parse(Game.Request("api/gacha/gacha_exec").Body).RootElement.GetProperty("payload").GetProperty("gachaMstId").GetInt32());
+        }
+
+        [Fact]
         public void DrawCostingMoreCrystalsThanTheUserHasShowsTheRefusalAndSendsNothing()
         {
             Open("GachaAnimation", "gacha", () => GachaMasters(500));

@@ -1,9 +1,10 @@
 // Stand-in for Unity's UnityEngine.Resources: the art is not in the repository, so every load answers a blank placeholder (a placeholder prefab GameObject, a new empty asset of the asked type), the same one per path and type.
 // A prefab that the game ships as a description (<resources folder>/<path>.prefab.json: its components with their field values,
 // and its children; "${NAME}" in a string is the environment variable NAME) is built from it. The resources folder is the
-// environment variable UNITY_RESOURCES_ROOT, else the folder Resources beside the program.
+// environment variable UNITY_RESOURCES_ROOT, else the folder Resources beside the program. LoadAll answers the descriptions in a folder.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -66,9 +67,14 @@ namespace UnityEngine
         public static Object Load(string path, Type systemTypeInstance)
         {
             Type t = systemTypeInstance ?? typeof(Object);
+            return Load(path, t, () => PrefabDescription.Load(path, t) ?? Placeholder(LastPart(path), t));
+        }
+
+        static Object Load(string path, Type t, Func<Object> make)
+        {
             Object o;
             if (s_cache.TryGetValue((path, t), out o) && o != null) return o;
-            o = PrefabDescription.Load(path, t) ?? Placeholder(LastPart(path), t);
+            o = make();
             if (o != null) s_cache[(path, t)] = o;
             return o;
         }
@@ -87,11 +93,21 @@ namespace UnityEngine
 
         public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
 
-        public static Object[] LoadAll(string path) { return new Object[0]; }
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 
-        public static Object[] LoadAll(string path, Type systemTypeInstance) { return (Object[])Array.CreateInstance(systemTypeInstance, 0); }
+        // The assets of a folder (and its subfolders) of type systemTypeInstance: the prefab descriptions found there; missing art adds none.
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            string dir = Path.Combine(PrefabDescription.Root, path ?? "");
+            Object[] found = !Directory.Exists(dir) ? new Object[0] : Directory.GetFiles(dir, "*.prefab.json", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal)
+                .Select(f => Path.GetRelativePath(PrefabDescription.Root, f).Replace('\\', '/').Replace(".prefab.json", ""))
+                .Select(p => Load(p, systemTypeInstance, () => PrefabDescription.Load(p, systemTypeInstance))).Where(o => o != null).ToArray();
+            Object[] all = (Object[])Array.CreateInstance(systemTypeInstance, found.Length);
+            Array.Copy(found, all, found.Length);
+            return all;
+        }
 
-        public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
+        public static T[] LoadAll<T>(string path) where T : Object { return (T[])LoadAll(path, typeof(T)); }
 
         public static AsyncOperation UnloadUnusedAssets()
         {
