@@ -21,11 +21,13 @@ namespace Alice.Model.Card
 
         SkillMaterial = 7,
 
-        // No list in the code gives the numbers of the next three; they take the next free ones.
+        // No list in the code gives the numbers of the next four; they take the next free ones.
         Soul = 8,
 
         Enemy = 9,
 
-        CardTypeHenshin = 10
+        CardTypeHenshin = 10,
+
+        Weapon2 = 11
     }
 }
