@@ -145,10 +145,13 @@ namespace Alice.Tests
             var main = Alice.View.Login.LoginHostSelectorMainView.Instance;
             Assert.Equal("player1", main.GetUuid());
 
-            main.SetSelectedUrl("https://host.example/");
+            // The chosen host: the stand-in's other net config.
+            string host = System.Environment.GetEnvironmentVariable(Alice.Config.EnvironmentDefineDevelopment.GameServerSetting) + "dev/netconfig.json";
+            main.SetSelectedUrl(host);
             Game.Find<LoginHostSelectorController>().OnSaveHostSelect();
-            Assert.Equal(new[] { "https://host.example/" }, LoginHostSelectorController.netConfigUrlArr);
+            Assert.Equal(new[] { host }, LoginHostSelectorController.netConfigUrlArr);
             Assert.True(Game.RunUntil(() => Game.Find<LoginMenuController>() != login, 300));
+            Assert.True(Game.RunUntil(() => Game.Requests().Contains("dev/netconfig.json")));
         }
 
         [Fact]

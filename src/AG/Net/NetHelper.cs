@@ -50,6 +50,8 @@ namespace AG.Net
 
         public void init()
         {
+            netConfigMultiLine = new MultiLine(30, false, Alice.Controller.Login.LoginHostSelectorController.netConfigUrlArr);
+            RequestNetConfig();
         }
 
         private void Start()
