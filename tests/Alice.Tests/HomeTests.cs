@@ -161,6 +161,9 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
             Assert.Equal("已購買Potion set。\n將道具送至禮物箱了。", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
             Assert.Contains("\"payload\":{\"itemShopMstId\":1,\"num\":2}", Game.Request("api/shop/buy_item").Body);
+            // The buy popup opened again counts from the server's new balance.
+            main.OnShowItemShopMainBuyPopup(null, 1, "");
+            Assert.True(Game.RunUntil(() => TextOf(Game.Find<Alice.View.Shop.ItemShopMainBuyPopupView>(), "beforeBuyCrystalCountText") == "50"));
         }
 
         [Fact]

@@ -88,7 +88,8 @@ namespace Alice.Net.Http.Shop
         public static void BuyItem(int itemShopMstId, int num, Action<ShopBuyItemRes> callback, Action<IEnumerable<TelvonexResError>> onError = null)
         {
             var req = new ShopBuyItemReq { itemShopMstId = itemShopMstId, num = num };
-            AppMsgPackDataApi.Post<ShopBuyItemReq, ShopBuyItemRes>(BuyItemUrl, req, callback, onError);
+            Action<ShopBuyItemRes> saveCallback = res => AriesSingleton<Rdb>.Instance.RegistrationDataAtLocalDB(res.userData);
+            AppMsgPackDataApi.Post<ShopBuyItemReq, ShopBuyItemRes>(BuyItemUrl, req, saveCallback + callback, onError);
         }
 
         /// <summary>
