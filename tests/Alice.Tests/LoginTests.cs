@@ -12,12 +12,11 @@ namespace Alice.Tests
 {
     public class LoginTests
     {
-        /// <summary>Boots the Login scene as the scene asset holds it: the noise effect waits, inactive, until the life time is shown.</summary>
+        /// <summary>Boots the Login scene (its noise effect held switched off until the life time is shown) and waits for the server lines.</summary>
         static LoginMenuController BootLogin(string data)
         {
             Game.Boot("Login", data);
             var login = Game.Find<LoginMenuController>();
-            login.transform.Find("noiseTypographyParts").gameObject.SetActive(false);
             Assert.True(Game.RunUntil(() => AG.Net.NetHelper.Instance != null && AG.Net.NetHelper.Instance.LoadedNetConfig, 300));
             return login;
         }
@@ -32,10 +31,8 @@ namespace Alice.Tests
         {
             var login = BootLogin("login");
 
-            // The company logo's animator reaches its end state.
-            var animator = login.gameObject.AddComponent<Animator>();
-            animator.Play("CompanyLogoEnd");
-            login.OnEnterState(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+            // The company logo's animator reaches its end state, as the player does it.
+            StandInPlayer.EnterState<Alice.Controller.Common.ControllerFsm>(login, "CompanyLogoEnd");
             Assert.True(Game.RunUntil(() => LoginMenuController.checkedMaintenance, 300));
 
             login.transform.Find("accountInput").GetComponent<InputField>().text = "player1";
@@ -189,9 +186,7 @@ namespace Alice.Tests
         public void ALoginTheServerRefusesShowsTheErrorCodeAndStopsTheLoading()
         {
             var login = BootLogin("login-refused");
-            var animator = login.gameObject.AddComponent<Animator>();
-            animator.Play("CompanyLogoEnd");
-            login.OnEnterState(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+            StandInPlayer.EnterState<Alice.Controller.Common.ControllerFsm>(login, "CompanyLogoEnd");
             Assert.True(Game.RunUntil(() => LoginMenuController.checkedMaintenance, 300));
             login.transform.Find("accountInput").GetComponent<InputField>().text = "player1";
 
@@ -203,6 +198,21 @@ namespace Alice.Tests
             Assert.Contains(texts, t => t.Contains("發生預期外錯誤") && t.Contains("(1234)"));
             Assert.Contains("api/alice_login", Game.Requests());
             Assert.DoesNotContain("api/user/get_user_data", Game.Requests());
+        }
+
+        [Fact]
+        public void AMaintenanceCheckTheServerRefusesShowsTheErrorCodeAndLeavesTheLoginButtonOff()
+        {
+            var login = BootLogin("maintenance-refused");
+            StandInPlayer.EnterState<Alice.Controller.Common.ControllerFsm>(login, "CompanyLogoEnd");
+            Assert.True(Game.RunUntil(() => Game.Find<GeneralPopupView>() != null, 300));
+            Game.RunUntil(() => false, 30);
+            Assert.Contains(Game.Find<GeneralPopupView>().GetComponentsInChildren<Text>(true), t => t.text.Contains("(1234)"));
+
+            login.transform.Find("accountInput").GetComponent<InputField>().text = "player1";
+            login.OnClickLoginBth();
+            Game.RunUntil(() => false, 30);
+            Assert.DoesNotContain("api/alice_login", Game.Requests());
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity player loop: boots the game (RuntimeInitializeOnLoadMethod, first scene), runs frames (Start, Update, coroutines, LateUpdate, end of frame, Destroy, scene loads, Time), loads scenes as a root object holding the scene's controller, and prints the object tree.
+// Stand-in for the Unity player loop: boots the game (RuntimeInitializeOnLoadMethod, first scene), runs frames (Start, Update, coroutines, LateUpdate, end of frame, Destroy, scene loads, Time), loads scenes as a root object holding the scene's controller (with the objects a scene holds switched off), enters a scene animator's state, and prints the object tree.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -34,6 +34,9 @@ namespace UnityEngine
             // The Common scene, loaded beside each screen, holds the header, footer, back button, transition, event mask and system canvases and the sound manager.
             return new Dictionary<string, List<string>> { { "Common", new List<string> { "HeaderCanvas", "FooterCanvas", "BackCanvas", "TransitionCanvas", "EventMaskCanvas", "SystemCanvas", "SoundManager" } } };
         }
+
+        // Objects a scene holds switched off (paths under its root) until the game switches them on.
+        static readonly Dictionary<string, string[]> s_inactive = new Dictionary<string, string[]> { { "Login", new[] { "noiseTypographyParts", "noiseTypographyBackgroundParts" } } };
 
         static Dictionary<string, string> DefaultControllers()
         {
@@ -146,6 +149,14 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Does the part of a scene's animator: the animator on owner, whose states hold a T, enters the named state.</summary>
+        public static void EnterState<T>(Component owner, string state) where T : StateMachineBehaviour
+        {
+            Animator animator = owner.GetComponent<Animator>() ?? owner.gameObject.AddComponent<Animator>();
+            animator.GetBehaviour<T>();
+            animator.Play(state);
+        }
+
         // --- main-thread work from other threads (HTTP) ---
         internal static void Post(Action a) { s_posted.Enqueue(a); }
 
@@ -250,6 +261,8 @@ namespace UnityEngine
             Type controller = FindController(name);
             if (controller != null) Lifecycle.AddComponent(root, controller, true, 0);
             else Debug.Log("[StandInPlayer] no controller found for scene " + name + ": root object alone");
+            if (s_inactive.TryGetValue(name, out string[] off))
+                foreach (string path in off) root.transform.Find(path)?.gameObject.SetActive(false);
             if (SceneObjects.TryGetValue(name, out List<string> held))
                 foreach (string n in held)
                 {
