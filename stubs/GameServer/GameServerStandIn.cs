@@ -47,7 +47,8 @@ namespace GameServer
     /// TelvonexMsgPackProtocol sends it); the answer is &lt;data&gt;/&lt;path&gt;.json wrapped in a
     /// TelvonexResContainer and encoded the same way as the request. Every other request is served
     /// as the file &lt;data&gt;/&lt;path&gt;; a missing file is an empty 200 body. A websocket at /socket.io/
-    /// is a reflector client (ReflectorStandIn); its events are logged as SOCKET socket.io/&lt;event&gt;. In the files it serves,
+    /// is a reflector client (ReflectorStandIn); its events are logged as SOCKET socket.io/&lt;event&gt;, and an
+    /// answered API request may start a group of its server casts (&lt;data&gt;/reflector-casts.json). In the files it serves,
     /// ${SERVER} stands for its own address "127.0.0.1:port" and ${SERVER_URL} for its base URL.
     /// </summary>
     public class GameServerStandIn : IDisposable
@@ -64,7 +65,14 @@ namespace GameServer
         public string DataFolder
         {
             get { return dataFolder; }
-            set { dataFolder = Path.GetFullPath(value); }
+            set
+            {
+                dataFolder = Path.GetFullPath(value);
+                if (reflector != null)
+                {
+                    reflector.Restart();
+                }
+            }
         }
 
         /// <summary>
@@ -104,7 +112,8 @@ namespace GameServer
                 kestrel.Listen(IPAddress.Loopback, 0, listen => listen.UseHttps(certificate));
             });
             app = builder.Build();
-            reflector = new ReflectorStandIn(Relay, (eventName, request) => Log(new GameServerRequest { Method = "SOCKET", Path = "socket.io/" + eventName, Body = request }));
+            reflector = new ReflectorStandIn(Relay, (eventName, request) => Log(new GameServerRequest { Method = "SOCKET", Path = "socket.io/" + eventName, Body = request }),
+                name => System.Text.Json.Nodes.JsonNode.Parse(ToJson(ReadJson(name))));
             app.UseWebSockets();
             app.Run(Handle);
             app.StartAsync().GetAwaiter().GetResult();
@@ -191,6 +200,10 @@ namespace GameServer
             context.Response.ContentType = contentType;
             context.Response.ContentLength = answer.Length;
             await context.Response.Body.WriteAsync(answer, 0, answer.Length);
+            if (decoded != null)
+            {
+                reflector.OnRequest(path);
+            }
         }
 
         void Log(GameServerRequest seen)

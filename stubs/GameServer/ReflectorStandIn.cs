@@ -1,6 +1,8 @@
-// Stand-in for the reflector, the game's real-time room relay: socket.io (Engine.IO v3 over a websocket, at /socket.io/ on the game-server stand-in's port). Clients join and leave rooms, cast events to a room's members, keep a room's shared storage, and send "server" requests that the reflector hands to the app server (answered from the data folder) and casts back. No game rules.
+// Stand-in for the reflector, the game's real-time room relay: socket.io (Engine.IO v3 over a websocket, at /socket.io/ on the game-server stand-in's port). Clients join and leave rooms, cast events to a room's members, keep a room's shared storage, and send "server" requests that the reflector hands to the app server (answered from the data folder) and casts back; the server's own casts into a room come from the data folder too. No game rules.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Net.WebSockets;
 using System.Text;
@@ -8,9 +10,11 @@ using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading;
 using System.Threading.Tasks;
+using Ionic.Zlib;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
+using MsgPack;
 
 namespace GameServer
 {
@@ -24,22 +28,67 @@ namespace GameServer
     /// asked with an acknowledgement is acknowledged.
     /// broadcast / unicast: cast_event_name goes with the payload to the room's members (to those
     /// in target_uuid, a comma list).
-    /// server: the payload (a form) goes to the app server at redirect_url; the app's answer is
-    /// cast the same way a client's is: {"cast_event_name", "cast_type" ("broadcast", "unicast"
-    /// with "target_uuid", otherwise the sender only), "payload"}; "errors" as above.
+    /// server: the payload (a form) goes to the app server at redirect_url; the app's answer
+    /// (&lt;data&gt;/&lt;redirect path&gt;.json, e.g. json/quest_battle/attack_player_multi.json) is a cast (below),
+    /// sent to the sender when it names no cast_type; "errors" as above.
     /// set_shared_storage_in_room / get_shared_storage_in_room: the room's value under key is
-    /// stored (members get on_change_event_name, the sender cast_event_name) or read (the sender
-    /// gets cast_event_name).
-    /// A cast event's argument is JSON text {"from_uuid", "payload"} with the payload as JSON text.
+    /// stored (every member gets on_change_event_name, the sender cast_event_name) or read (the
+    /// sender gets cast_event_name); the payload of each is {"value": the stored text, or null}.
+    /// A cast event's argument is JSON text {"from_uuid", "payload"} with the payload as text.
+    ///
+    /// A cast, in an app answer or a step of reflector-casts.json, is a JSON object:
+    ///   "cast_event_name": the event sent, e.g. "response:quest_user_act";
+    ///   "cast_type": "broadcast" (the room's members), "unicast" (those whose uuid is in
+    ///     "target_uuid", a comma list), anything else or none: the sender of the request;
+    ///   "payload": JSON sent as its text (a string is sent as it is), or "{}" when absent;
+    ///   or "msgpack_zlib_base64": a value sent as the client's socket readers
+    ///     (AbstractDeserializer) read it: written with the client's MsgPackWriter as one
+    ///     MessagePack array of flat values, zlib-compressed, Base64. A record is a JSON array of
+    ///     its fields, or a JSON object whose values are its fields (in the order written; the
+    ///     names are for the file's reader only); it is written as its field count, then its
+    ///     fields. A list of records or values is a JSON array, written as its length, then its
+    ///     items. null is nil (a record read as null); [] or {} is a count 0 (also read as null).
+    ///     Integers are written as integers (times are Unix seconds), other numbers as doubles;
+    ///   "from_uuid": the sender named in the cast (default: the uuid of the request's sender).
+    ///
+    /// &lt;data&gt;/reflector-casts.json: what the server casts into rooms by itself, a JSON array of
+    /// steps, each a cast (above) with, in addition:
+    ///   "after": a request the server sees, named as its log names it: "socket.io/&lt;event&gt;" for a
+    ///     client event (socket.io/room_join, socket.io/server, ...), the app path a room request is
+    ///     relayed to (json/quest_battle/join_room, json/gvg/attack_player_multi, ...), or an API
+    ///     path (api/quest_battle/wave_clear). A step with "after" starts a group; the steps after
+    ///     it without "after" belong to its group (leading steps without "after" never run).
+    ///   "room_id": the room the cast goes to, e.g. "alice_gvg12"; default: the room the group's
+    ///     request was made in. On the step that starts a group it also picks that request: one
+    ///     made in this room (a request made in no room, an API request, matches any room_id).
+    ///   "delay_ms": the wait, in real milliseconds, before the step is cast, from the cast of the
+    ///     step before it in its group, or from the request that started the group (default 0).
+    ///     Real time: a test runs frames far faster, so it waits for what a delayed step brings.
+    /// Each request, under each name it goes by, starts the first group in the file, not started
+    /// yet, that waits for it, once it has been handled (the join done, the answer cast back);
+    /// a group starts once, and its steps are cast in order. Setting the data folder again starts
+    /// the file afresh.
+    /// E.g. [{"after": "socket.io/room_join", "room_id": "quest_1", "cast_type": "broadcast",
+    ///   "cast_event_name": "response:quest_system_schedule_info",
+    ///   "msgpack_zlib_base64": [[1, [1, 101, 0, 1, 0, 0], [1700000000], [], [], []], null, null]},
+    ///  {"delay_ms": 200, "cast_type": "broadcast", "cast_event_name": "response:quest_user_retire",
+    ///   "payload": {"userId": 8}}]
+    /// casts a schedule tick into quest_1 when the client has joined it (quest history 1, wave 1 of
+    /// wave master 101 in battle status 1, the time, no guilds, members or arts, no AI act or art
+    /// history), and 200 ms later user 8's retire.
     /// </summary>
     public class ReflectorStandIn
     {
         readonly Func<string, string, JsonNode> app;
         readonly Action<string, string> log;
+        readonly Func<string, JsonNode> data;
         readonly object gate = new object();
         // Room members and shared storage, by namespace + room id.
         readonly Dictionary<string, List<Member>> rooms = new Dictionary<string, List<Member>>();
         readonly Dictionary<string, Dictionary<string, string>> storage = new Dictionary<string, Dictionary<string, string>>();
+        // reflector-casts.json's groups not started yet (read when first needed), and the run they belong to.
+        List<List<JsonObject>> groups;
+        int run;
 
         class Member
         {
@@ -56,10 +105,28 @@ namespace GameServer
 
         /// <param name="app">the app server: (path with query, body as JSON text) to its JSON answer.</param>
         /// <param name="log">adds (event, request) to the server's request log.</param>
-        public ReflectorStandIn(Func<string, string, JsonNode> app, Action<string, string> log)
+        /// <param name="data">reads &lt;data folder&gt;/&lt;name&gt;.json (no file: an empty object).</param>
+        public ReflectorStandIn(Func<string, string, JsonNode> app, Action<string, string> log, Func<string, JsonNode> data)
         {
             this.app = app;
             this.log = log;
+            this.data = data;
+        }
+
+        /// <summary>Starts reflector-casts.json afresh (the data folder was set): steps still waiting are dropped.</summary>
+        public void Restart()
+        {
+            lock (gate)
+            {
+                groups = null;
+                run++;
+            }
+        }
+
+        /// <summary>An API request was answered: starts the group that waits for it.</summary>
+        public void OnRequest(string path)
+        {
+            Start(path, null, null, null);
         }
 
         /// <summary>Serves one socket.io client until it goes.</summary>
@@ -157,10 +224,17 @@ namespace GameServer
                 string eventName = (string)data[0];
                 string argument = data.Count > 1 && data[1] != null ? (data[1].GetValueKind() == JsonValueKind.String ? (string)data[1] : data[1].ToJsonString()) : "{}";
                 log(eventName, argument);
-                await OnEvent(client, nsp, eventName, JsonNode.Parse(argument) as JsonObject ?? new JsonObject());
+                var request = JsonNode.Parse(argument) as JsonObject ?? new JsonObject();
+                await OnEvent(client, nsp, eventName, request);
                 if (ack.Length > 0)
                 {
                     await Send(client, "43" + Prefix(nsp) + ack + "[]");
+                }
+                var sender = new Member { Client = client, Namespace = nsp, Uuid = Text(request["uuid"]) };
+                Start("socket.io/" + eventName, sender, nsp, RoomOf(request));
+                if (request["redirect_url"] != null)
+                {
+                    Start(string.Join("/", AppPath(request).Split('?')[0].Split('/', StringSplitOptions.RemoveEmptyEntries)), sender, nsp, RoomOf(request));
                 }
                 break;
             }
@@ -169,19 +243,13 @@ namespace GameServer
         async Task OnEvent(Client client, string nsp, string eventName, JsonObject request)
         {
             string uuid = Text(request["uuid"]);
-            string roomId = Text(request["room_id"]);
+            string roomId = RoomOf(request);
             var sender = new Member { Client = client, Namespace = nsp, Uuid = uuid };
             switch (eventName)
             {
             case "room_join":
             case "room_leave":
                 {
-                    // The join names its room in the payload only.
-                    var payload = ParseObject(Text(request["payload"]));
-                    if (payload != null && payload["room_id"] != null)
-                    {
-                        roomId = Text(payload["room_id"]);
-                    }
                     var answer = Relay(request);
                     if (await SentError(sender, answer))
                     {
@@ -221,7 +289,7 @@ namespace GameServer
                     {
                         return;
                     }
-                    await Cast(Text(cast["cast_event_name"]), uuid, PayloadOf(cast), Audience(nsp, roomId, Text(cast["cast_type"]), Text(cast["target_uuid"]), sender));
+                    await Cast(cast, sender, nsp, roomId);
                     break;
                 }
             case "set_shared_storage_in_room":
@@ -245,11 +313,13 @@ namespace GameServer
                         values.TryGetValue(key, out value);
                         members = Room(nsp, roomId).ToList();
                     }
+                    // Told as the client reads it: {"value": the stored text}.
+                    var change = new JsonObject { ["value"] = value }.ToJsonString();
                     if (eventName == "set_shared_storage_in_room")
                     {
-                        await Cast(Text(request["on_change_event_name"]), uuid, value, members);
+                        await Cast(Text(request["on_change_event_name"]), uuid, change, members);
                     }
-                    await Cast(Text(request["cast_event_name"]), uuid, value ?? "{}", new List<Member> { sender });
+                    await Cast(Text(request["cast_event_name"]), uuid, change, new List<Member> { sender });
                     break;
                 }
             }
@@ -258,9 +328,7 @@ namespace GameServer
         /// <summary>The app server's answer to a relayed request: the payload is its body (a form, or JSON).</summary>
         JsonNode Relay(JsonObject request)
         {
-            var url = Text(request["redirect_url"]) ?? string.Empty;
-            Uri parsed;
-            string path = Uri.TryCreate(url, UriKind.Absolute, out parsed) ? parsed.PathAndQuery : url;
+            string path = AppPath(request);
             string payload = Text(request["payload"]) ?? string.Empty;
             string body = payload;
             if (ParseObject(payload) == null && payload.Length > 0)
@@ -275,6 +343,84 @@ namespace GameServer
                 body = form.ToJsonString();
             }
             return app(path, body);
+        }
+
+        /// <summary>The path and query of the request's redirect_url.</summary>
+        static string AppPath(JsonObject request)
+        {
+            var url = Text(request["redirect_url"]) ?? string.Empty;
+            Uri parsed;
+            return Uri.TryCreate(url, UriKind.Absolute, out parsed) ? parsed.PathAndQuery : url;
+        }
+
+        /// <summary>The room a request is made in; a join names it in its payload only.</summary>
+        static string RoomOf(JsonObject request)
+        {
+            var payload = request["room_id"] == null ? ParseObject(Text(request["payload"])) : null;
+            return payload != null ? Text(payload["room_id"]) : Text(request["room_id"]);
+        }
+
+        /// <summary>Starts the first group of reflector-casts.json, not started yet, that waits for the request seen under this name.</summary>
+        void Start(string name, Member sender, string nsp, string roomId)
+        {
+            List<JsonObject> group;
+            int started;
+            lock (gate)
+            {
+                if (groups == null)
+                {
+                    groups = new List<List<JsonObject>>();
+                    foreach (var step in (data("reflector-casts") as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+                    {
+                        if (step["after"] != null || groups.Count == 0)
+                        {
+                            groups.Add(new List<JsonObject>());
+                        }
+                        groups[groups.Count - 1].Add(step);
+                    }
+                }
+                group = groups.FirstOrDefault(g => Text(g[0]["after"]) == name && (roomId == null || g[0]["room_id"] == null || Text(g[0]["room_id"]) == roomId));
+                if (group == null)
+                {
+                    return;
+                }
+                groups.Remove(group);
+                started = run;
+            }
+            _ = Play(group, started, sender, nsp, roomId);
+        }
+
+        async Task Play(List<JsonObject> group, int started, Member sender, string nsp, string roomId)
+        {
+            try
+            {
+                foreach (var step in group)
+                {
+                    var delay = step["delay_ms"];
+                    if (delay != null && (int)delay > 0)
+                    {
+                        await Task.Delay((int)delay);
+                    }
+                    if (started != Volatile.Read(ref run))
+                    {
+                        return;
+                    }
+                    // A named room is looked for in every namespace.
+                    bool named = step["room_id"] != null;
+                    await Cast(step, sender, named ? null : nsp, named ? Text(step["room_id"]) : roomId);
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("[GameServer] reflector-casts.json: " + e.Message);
+            }
+        }
+
+        /// <summary>Sends a cast (an app answer or a step): its event, from its sender, to its audience.</summary>
+        async Task Cast(JsonObject cast, Member sender, string nsp, string roomId)
+        {
+            string from = Text(cast["from_uuid"]) ?? (sender == null ? null : sender.Uuid) ?? string.Empty;
+            await Cast(Text(cast["cast_event_name"]), from, PayloadOf(cast), Audience(nsp, roomId, Text(cast["cast_type"]), Text(cast["target_uuid"]), sender));
         }
 
         /// <summary>An answer with "errors" goes to the sender as response:cause_app_error (the first error).</summary>
@@ -292,6 +438,10 @@ namespace GameServer
         static string PayloadOf(JsonNode answer)
         {
             var map = answer as JsonObject;
+            if (map != null && map.ContainsKey("msgpack_zlib_base64"))
+            {
+                return Packed(map["msgpack_zlib_base64"]);
+            }
             var payload = map != null && map.ContainsKey("payload") ? map["payload"] : answer;
             if (payload == null)
             {
@@ -300,11 +450,96 @@ namespace GameServer
             return payload.GetValueKind() == JsonValueKind.String ? (string)payload : payload.ToJsonString();
         }
 
+        /// <summary>
+        /// A value as the client's AbstractDeserializer reads it: one MessagePack array of the
+        /// value's flat items (a JSON array or object as its count, then its items), zlib, Base64.
+        /// </summary>
+        static string Packed(JsonNode value)
+        {
+            using (var packed = new MemoryStream())
+            {
+                var writer = new MsgPackWriter(packed);
+                if (value == null)
+                {
+                    writer.WriteNil();
+                }
+                else
+                {
+                    var flat = new List<object>();
+                    Flatten(value, flat);
+                    writer.WriteArrayHeader(flat.Count);
+                    foreach (var item in flat)
+                    {
+                        Write(writer, item);
+                    }
+                }
+                using (var zipped = new MemoryStream())
+                {
+                    using (var zlib = new ZlibStream(zipped, CompressionMode.Compress, true))
+                    {
+                        var bytes = packed.ToArray();
+                        zlib.Write(bytes, 0, bytes.Length);
+                    }
+                    return Convert.ToBase64String(zipped.ToArray());
+                }
+            }
+        }
+
+        static void Flatten(JsonNode node, List<object> flat)
+        {
+            var items = node is JsonObject ? ((JsonObject)node).Select(p => p.Value).ToList() : node is JsonArray ? ((JsonArray)node).ToList() : null;
+            if (items == null)
+            {
+                flat.Add(node);
+                return;
+            }
+            flat.Add((long)items.Count);
+            foreach (var item in items)
+            {
+                Flatten(item, flat);
+            }
+        }
+
+        static void Write(MsgPackWriter writer, object item)
+        {
+            var node = item as JsonNode;
+            long integer;
+            if (item is long)
+            {
+                writer.Write((long)item);
+            }
+            else if (node == null)
+            {
+                writer.WriteNil();
+            }
+            else if (node.GetValueKind() == JsonValueKind.String)
+            {
+                writer.Write((string)node);
+            }
+            else if (node.GetValueKind() == JsonValueKind.Number)
+            {
+                var number = node.ToJsonString();
+                if (long.TryParse(number, NumberStyles.Integer, CultureInfo.InvariantCulture, out integer))
+                {
+                    writer.Write(integer);
+                }
+                else
+                {
+                    writer.Write(double.Parse(number, CultureInfo.InvariantCulture));
+                }
+            }
+            else
+            {
+                writer.Write(node.GetValueKind() == JsonValueKind.True);
+            }
+        }
+
+        /// <summary>The casts' receivers; a null namespace looks for the room in every namespace, a null sender is nobody.</summary>
         List<Member> Audience(string nsp, string roomId, string castType, string targets, Member sender)
         {
             lock (gate)
             {
-                var members = Room(nsp, roomId);
+                var members = nsp != null ? Room(nsp, roomId) : rooms.Where(r => r.Key.EndsWith("#" + roomId, StringComparison.Ordinal)).SelectMany(r => r.Value).ToList();
                 if (castType == "broadcast")
                 {
                     return members.ToList();
@@ -314,7 +549,7 @@ namespace GameServer
                     var uuids = (targets ?? string.Empty).Split(',');
                     return members.Where(m => uuids.Contains(m.Uuid)).ToList();
                 }
-                return new List<Member> { sender };
+                return sender == null ? new List<Member>() : new List<Member> { sender };
             }
         }
 
