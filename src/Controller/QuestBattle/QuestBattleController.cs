@@ -68,6 +68,12 @@ namespace Alice.Controller.QuestBattle
         internal QuestBattlePlayManager playManager;
 
         /// <summary>
+        /// ストーリー表示 (the boss story's short drama)
+        /// </summary>
+        [SerializeField]
+        internal QuestBattleStoryView storyView;
+
+        /// <summary>
         /// 操作ユーザー (the member this client acts for)
         /// </summary>
         internal QuestBattleUserActionManager userActionManager = new QuestBattleUserActionManager();

@@ -118,6 +118,16 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
         }
 
         /// <summary>
+        /// ソケットクライアントの初期化: the quest socket on the open reflector (one per process;
+        /// its constructor connects it). The room is made on it once it is open.
+        /// </summary>
+        protected IEnumerator InitializeSocket(string socketNameSpace, string nameSpace)
+        {
+            socket = QuestBattleSocketClient.Instance ?? new QuestBattleSocketClient(socketNameSpace, () => { });
+            yield break;
+        }
+
+        /// <summary>
         /// ソケットでコールできるメソッド登録.
         /// </summary>
         protected void SetupSocketEvent()

@@ -13,6 +13,7 @@ using Alice.Model.QuestBattle;
 using Alice.Config;
 using Alice.Config.Battle;
 using Alice.Config.QuestMenu;
+using Alice.Net.Socket.QuestBattle;
 using Alice.Net.Socket.QuestBattle.Response;
 using Alice.Net.Http.QuestBattle;
 using Alice.Config.QuestBattle;
@@ -332,19 +333,13 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
     //---------------------------------------------
     private IEnumerator SetupSocket(ReflectorType reflectorType, string reflectorServerId, string roomId, Action<MultiLine> callback)
     {
-      // Socketクライアントの初期化
-      yield return StartCoroutine(base.InitializeSocket(socketNameSpace, nameSpace));
+      // 接続開始 (the socket client below takes its connection from the open reflector)
+      var socketMultiLine = NetHelper.Instance.QuestMultiLine;
+      RenvaNix.Core.Common.SingletonMonoBehaviour<ReflectorConnector>.Instance.Open(socketMultiLine);
 
-      // 接続開始
-      if(QuestBattleFsmBase.reflector == null)
-      {
-        QuestBattleFsmBase.reflector = ReflectorConnector.Create(reflectorType, reflectorServerId);
-      }
-
-      // SocketClientに購読を行う
+      // Socketクライアントの初期化 (the client connects in its constructor)
       Debug.LogWarning("SocketClientに購読を開始");
-      QuestBattleFsmBase.socket.Connect(roomId);
-      var socketMultiLine = QuestBattleFsmBase.reflector.Request(RequestDefine.Generic.ON, QuestBattleFsmBase.socket);
+      yield return StartCoroutine(base.InitializeSocket(socketNameSpace, nameSpace));
       // Both the reflector and the socket must be open before the room can be joined.
       yield return new WaitUntil(() =>
       {
@@ -360,8 +355,8 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
       Debug.LogWarning("ルームに加入を開始");
       // Short fixed pause after the connection opens, before the room join starts.
       yield return new WaitForSeconds(0.5f);
-      QuestBattleFsmBase.reflectorRoom.BeginInitialize(roomId, socketMultiLine);       
-      QuestBattleFsmBase.reflectorRoom.SetSendDataType(SendData.Type.UXML_2015_1_0b9);
+      QuestBattleFsmBase.reflectorRoom = new QuestBattleReflectorRoom(nameSpace, roomId, QuestBattleFsmBase.socket.Connection);
+      QuestBattleFsmBase.reflectorRoom.Join();
       // There is no timeout; if the room join never finishes, the state never moves on.
       yield return new WaitUntil(() => QuestBattleFsmBase.reflectorRoom.HasJoinedRoom);
 

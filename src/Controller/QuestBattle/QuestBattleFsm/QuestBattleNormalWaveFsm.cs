@@ -301,14 +301,14 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
                 var exist = spriteCache.TryGetValue(model.ThumbResourceName, out sprite);
                 if (!exist)
                 {
-                    yield return ResourceManager.LoadAsync
-                       (model.ThumbResourceName,
-                       (Sprite res) => {
-                           spriteCache[model.ThumbResourceName] = res;
+                    yield return StartCoroutine(Controller.AssetLoadAsync
+                       (model.ThumbResourceName, typeof(Sprite),
+                       res => {
+                           spriteCache[model.ThumbResourceName] = (Sprite)res;
                            exist = true;
-                       });
-                    // This read assumes the load callback has already filled the cache once
-                    // LoadAsync yields. If it has not, the dictionary lookup throws.
+                       }));
+                    // The controller's load calls back before its coroutine ends, so the cache is
+                    // filled here.
                     sprite = spriteCache[model.ThumbResourceName];
                 }
                 yield return new WaitUntil(() => exist);
