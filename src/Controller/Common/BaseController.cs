@@ -1034,6 +1034,9 @@ namespace Alice.Controller.Common
 				// The new controller is looked up only after the additive load has finished,
 				// because before that it does not exist yet.
 				ControllerType newController = FindObjectOfType(typeof(ControllerType)) as ControllerType;
+				// The new controller becomes the instance, as in AliveTransitionSequence: the lookup
+				// by type alone could find the Common scene's controller first.
+				BaseController.instance = newController;
 				newController.Initialize(data);
 			}
 
