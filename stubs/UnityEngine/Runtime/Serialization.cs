@@ -179,7 +179,8 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (f.IsStatic || f.IsLiteral || SkipField(f)) continue;
+                    // A readonly field is never serialized: the copy keeps what its constructor made (its own list or map).
+                    if (f.IsStatic || f.IsLiteral || f.IsInitOnly || SkipField(f)) continue;
                     if (depth > 0 && f.IsNotSerialized) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map, depth));
                 }
