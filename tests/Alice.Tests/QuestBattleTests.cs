@@ -212,5 +212,26 @@ namespace Alice.Tests
             Assert.Contains("json/quest_battle/user_retire", Game.Requests());
             Assert.DoesNotContain("api/quest_battle/finalize_stage_for_user", Game.Requests());
         }
+
+        [Fact]
+        public void TestQuestSocketSceneJoinsItsRoomAndShowsASharedTargetTheRoomCastsBack()
+        {
+            Game.BootAfterLogin("quest-battle");
+            Aries.Http.TelvonexUserInfo.UUID = "uuid-1";
+            SceneManager.LoadScene("TestQuestSocket");
+            StandInPlayer.RunFrames(1);
+            // The scene's inspector values: the reflector's address, its timeout and the room.
+            var socket = Game.Find<TestQuestSocketController>();
+            socket.urlArr = new[] { Game.Server.BaseUrl };
+            socket.timeout = 30;
+            Game.Set(socket, "roomId", "quest-77");
+            Assert.True(Run(() => Game.Request("json/quest_battle/join_room") != null));
+            var result = Game.Find<TestApiMainView>().transform.Find("resultText").GetComponent<UnityEngine.UI.Text>();
+
+            socket.OnClickEvent("SetSharedFromUser");
+
+            Assert.True(Run(() => result.text.Contains("enemyTargetMemberRank = 3")), result.text);
+            Assert.Contains("\"key\":\"shared_from_user0\"", Game.Request("socket.io/set_shared_storage_in_room").Body);
+        }
     }
 }
