@@ -494,22 +494,6 @@ namespace Alice.Tests
         }
 
         /// <summary>
-        /// The Mage's story art as its bundle holds it: a Spine skeleton with one atlas of one
-        /// material (here blank), taken ahead from the served bundle; a bundle read again from the
-        /// same bytes holds the same assets, so the scene's own load finds this one.
-        /// </summary>
-        static void ArtPrefab()
-        {
-            var load = RenvaNix.AssetBundles.AssetBundleManager.LoadAssetAsync("character/mage", "CharacterSpineLMage", typeof(GameObject), false, false);
-            while (load.MoveNext()) System.Threading.Thread.Sleep(2);
-            var atlas = ScriptableObject.CreateInstance<Spine.Unity.AtlasAsset>();
-            atlas.materials = new[] { new Material(Shader.Find("Spine/SkeletonMyPageAvatar")) };
-            var skeleton = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
-            skeleton.atlasAssets = new[] { atlas };
-            load.GetAsset<GameObject>().AddComponent<Spine.Unity.SkeletonAnimation>().skeletonDataAsset = skeleton;
-        }
-
-        /// <summary>
         /// Opens the job's detail from the deck detail's job button (the Mage), giving the detail
         /// scene what it holds beyond the placeholders: the avatar prefab and the job status view.
         /// </summary>
@@ -532,7 +516,6 @@ namespace Alice.Tests
                 Game.Set(c, "uiAvatarSpine", AvatarPrefab());
                 if (withResourceList)
                 {
-                    ArtPrefab();
                     // The art's loader sits on the art holder itself, which clears its children
                     // (earlier models) when shown.
                     var art = (Component)Get(c, "characterSpineShaderView");

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.AssetBundle: loading from a file or memory reads the bytes; the assets asked for are blank placeholders (the art is not in the repository), the same ones for a bundle read again from the same bytes, as a real bundle holds the same assets.
+// Stand-in for Unity's UnityEngine.AssetBundle: loading from a file or memory reads the bytes; the assets asked for are blank placeholders (the art is not in the repository) but for the prefabs that a bundle of JSON bytes describes (PrefabDescription), the same ones for a bundle read again from the same bytes, as a real bundle holds the same assets.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -72,7 +72,7 @@ namespace UnityEngine
             Type t = type ?? typeof(Object);
             Object o;
             if (!s_assetsByContent.TryGetValue((m_content, name, t), out o) || o == null)
-                o = Resources.Placeholder(Resources.LastPart(name), t);
+                o = PrefabDescription.LoadFromBundle(m_bytes, name, t) ?? Resources.Placeholder(Resources.LastPart(name), t);
             if (o != null) m_assets[(name, t)] = s_assetsByContent[(m_content, name, t)] = o;
             return o;
         }

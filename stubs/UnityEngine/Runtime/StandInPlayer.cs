@@ -258,6 +258,8 @@ namespace UnityEngine
             GameObject root = new GameObject(name, false);
             root.m_placeholder = true;
             root.MoveToScene(s);
+            // The scene's UI (its placeholders are RectTransforms) sits in a canvas, as in the scene.
+            Lifecycle.AddComponent(root, typeof(Canvas), false, 0);
             Type controller = FindController(name);
             if (controller != null) Lifecycle.AddComponent(root, controller, true, 0);
             else Debug.Log("[StandInPlayer] no controller found for scene " + name + ": root object alone");
