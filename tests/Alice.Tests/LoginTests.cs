@@ -38,7 +38,8 @@ namespace Alice.Tests
             login.transform.Find("accountInput").GetComponent<InputField>().text = "player1";
             login.OnClickLoginBth();
 
-            Assert.True(Game.RunUntil(() => SceneManager.GetSceneByName("Mypage").isLoaded, 2000));
+            // The master data is written to the local database off the main thread: frames let real time pass, as the player's do.
+            Assert.True(Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return SceneManager.GetSceneByName("Mypage").isLoaded; }, 2000));
             var requests = Game.Requests();
             var expected = new[] { "api/maintenance/get_maintenance", "api/alice_login", "api/user/get_user_data", "api/mst/check_mst_version",
                 "api/mst/get_resource_file_mst_list", "api/life_time/get_life_time", "api/config/get_config" };
