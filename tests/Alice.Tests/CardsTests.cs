@@ -514,13 +514,6 @@ namespace Alice.Tests
                 var c = Game.Find<Alice.Controller.Character.CharacterDetailController>();
                 if (c == null) return;
                 Game.Set(c, "uiAvatarSpine", AvatarPrefab());
-                if (withResourceList)
-                {
-                    // The art's loader sits on the art holder itself, which clears its children
-                    // (earlier models) when shown.
-                    var art = (Component)Get(c, "characterSpineShaderView");
-                    Game.Set(art, "characterSpineL", art.gameObject.AddComponent<Alice.View.CharacterSpine.CharacterSpineLParts>());
-                }
                 var job = (Component)Get(c, "jobDetailParts");
                 Game.Set(job, "jobStatusParts", Object.Instantiate(Resources.Load("JobStatusParts") as GameObject, job.transform).GetComponent<Alice.View.Job.BaseJobStatusView>());
             };

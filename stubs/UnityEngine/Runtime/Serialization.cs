@@ -33,6 +33,9 @@ namespace UnityEngine
             return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(ScriptableObject) || t == typeof(Transform) || t == typeof(RectTransform);
         }
 
+        // Parts the scenes hold on their owner's own object, not on a child (class.field): the character art's loader sits on the art holder, which clears its children when shown.
+        static readonly HashSet<string> s_onOwner = new HashSet<string> { "CharacterSpineShaderView.characterSpineL" };
+
         // Fills the null serialized fields of target (a component, or a plain [Serializable] object held by one).
         internal static void Fill(object target, GameObject owner, int depth)
         {
@@ -44,7 +47,7 @@ namespace UnityEngine
                     object v;
                     try { v = f.GetValue(target); } catch { continue; }
                     if (!ReferenceEquals(v, null)) continue;
-                    object nv = Make(f.FieldType, f.Name, owner, depth);
+                    object nv = owner != null && s_onOwner.Contains(t.Name + "." + f.Name) ? Lifecycle.AddComponent(owner, f.FieldType, true, depth + 1) : Make(f.FieldType, f.Name, owner, depth);
                     if (nv != null) f.SetValue(target, nv);
                 }
             }
