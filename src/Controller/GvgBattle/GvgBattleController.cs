@@ -849,37 +849,33 @@ namespace Alice.Controller.GvgBattle
         protected override IEnumerator TransitionSequence<ControllerType>(string sceneName, BaseInitialData data, Action callback, float time = 0.3f, bool queue = true)
         {
             // マスクを作成
-            if(queue) OnShowMask(MaskType.Default);
+            if(queue) EventMaskCanvas.Instance.Show(MaskType.Transition, TipsType.Quest);
             
             // 遷移開始
-            // アディティブの場合は合成して先に進む、立ち上げの場合はもとのシーン情報を残す→アディティブでもがないと動作しない
-            yield return SceneManager.OnTransitionSceneAsync(sceneName);
+            // The next scene is added, then the battle's own scenes (its play and UI sub-scenes
+            // too) are unloaded, as the base does.
+            StartTransitionOutAnimation();
+            yield return UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sceneName, UnityEngine.SceneManagement.LoadSceneMode.Additive);
+            UnityEngine.SceneManagement.SceneManager.UnloadScene(SceneType.GvgBattlePlay.ToString());
+            UnityEngine.SceneManagement.SceneManager.UnloadScene(SceneType.GvgBattleUI.ToString());
+            UnityEngine.SceneManagement.SceneManager.UnloadScene(gameObject.scene.buildIndex);
 
-            // Finds the incoming scene's controller among this object's children, including
-            // inactive ones. It is only found because the scene was loaded in the previous step.
-            var controller = GetComponentInChildren<ControllerType>(true);
-            controller.SetInitialData(data);
-            
-            // fpsが60になるimmediateを設ける
-            yield return controller.Initialize().WaitForCompletion(true);
-
-            // 計測用
-            Log.PerformanceInfo.Measurement(sceneName);
+            // The incoming scene's controller, found once the battle's own scene is gone (so a
+            // Back does not find this controller).
+            var controller = FindObjectOfType(typeof(ControllerType)) as ControllerType;
+            controller.Initialize(data);
 
             // シーンの遷移が終わったからBackStackに入れる
-            if(queue) BackStack(sceneName, data); 
+            if(queue) queueDatas.Add(new QueueData(sceneName, data)); 
             
             if (callback != null) callback();
 
-            // A time of zero or less skips the wait, and the mask is hidden at once.
+            // This controller went with its scene, so with a wait the sequence ends here; the
+            // next controller lifts the mask when it wakes. A time of zero or less hides it at once.
             if (time > 0) yield return new WaitForSeconds(time);
             
-            // Maskが表示中の場合はmeasureコールバックで消してもらうので、
-            // ここで消さない。
-            if(!MeasurementCallback) HideMask();
+            EventMaskCanvas.Instance.Hide(MaskType.Transition);
             
-            // Runs last so that assets the battle scene no longer references can be freed after
-            // the new scene is up.
             yield return Resources.UnloadUnusedAssets();
         }
 

@@ -37,7 +37,7 @@ namespace UnityEngine
 
         static Dictionary<string, string> DefaultControllers()
         {
-            return new Dictionary<string, string> { { "Login", "LoginMenuController" }, { "Mypage", "MyPageController" }, { "Sale", "CardSaleController" }, { "DeckJobSelection", "DeckJobSelectController" }, { "GuildBoxGachaTop", "GuildBoxGachaController" } };
+            return new Dictionary<string, string> { { "Login", "LoginMenuController" }, { "Mypage", "MyPageController" }, { "Sale", "CardSaleController" }, { "DeckJobSelection", "DeckJobSelectController" }, { "GuildBoxGachaTop", "GuildBoxGachaController" }, { "GvgBattlePlay", "GvgBattlePlayManager" }, { "GvgBattleUI", "GvgBattleUiManager" } };
         }
 
         public static bool QuitRequested { get { return Application.s_quitRequested; } }
