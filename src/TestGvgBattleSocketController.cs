@@ -33,6 +33,9 @@ public class TestGvgBattleSocketController : MonoBehaviour
         // counts as not yet received.
         yield return new WaitUntil(() => !string.IsNullOrEmpty(this.roomId));
 
+        // The socket takes its connection from the reflector, opened on the GvG line as the battle opens it.
+        RenvaNix.Core.Common.SingletonMonoBehaviour<Aries.Reflector.ReflectorConnector>.Instance.Open(AG.Net.NetHelper.Instance.GvgMultiLine);
+        yield return new WaitUntil(() => RenvaNix.Core.Common.SingletonMonoBehaviour<Aries.Reflector.ReflectorConnector>.Instance.IsOpen());
         this.socket = new GvgBattleSocketClient();
         // The handler is attached to OnConnected only after Open is called. A connection that
         // completes before that line would not fire the join.

@@ -14,18 +14,70 @@ namespace Alice.Tests
         public void HeaderGvgButtonEntersTheBattleWhichRunsToTheResult()
         {
             Enter("gvg-battle");
-            Assert.True(Game.RunUntil(() => State() == "GvgBattleEveFsm", 3000), Log());
+            var states = new System.Collections.Generic.List<string>();
+            bool Reached(string state) { var now = State(); if (now != null && now != states.LastOrDefault()) states.Add(now); return now == state; }
+            Assert.True(Run(() => Reached("GvgBattleEveFsm")), Log());
+            string[] entry = { "api/gvg_out_battle/get_gvg_view_params", "api/gvg/get_info", "api/gvg/change_ai_mode", "socket.io/room_join", "json/gvg/join_room" };
+            Assert.Equal(entry, Game.Requests().Intersect(entry));
+            Assert.Contains("api/gvg/get_art_list", Game.Requests());
+            var battle = Game.Find<GvgBattleController>();
+
+            // Before the start the player picks the enemy to aim at (shared with the room); the schedule tick that follows starts the battle.
+            battle.OnChangeTarget(1, false);
+            Assert.True(Run(() => Reached("GvgBattleFieldFsm")), Log());
+            // The tick after the attack puts the own guild in siege; the tick after the siege attack brings it back to the field, ten seconds before the end.
+            battle.OnUseNormalAttack();
+            Assert.True(Run(() => Reached("GvgBattleSiegeFsm")), Log());
+            battle.OnUseNormalAttackSiege();
+            Assert.True(Run(() => Reached("GvgBattleFieldFsm")), Log());
+            var ui = Game.Find<Alice.Manager.GvgBattle.GvgBattleUiManager>();
+            var result = Field<GameObject>(ui, "resultBackgroundMask");
+            result.AddComponent<Venus.View.GvgBattle.GvgBattleResultButton>();
+            // The battle clock runs out: the room is left and the result is shown.
+            Assert.True(Run(() => result.GetComponent<UnityEngine.UI.Button>().interactable && Game.Request("json/gvg/leave_room") != null), Log());
+            Assert.Equal(new[] { "GvgBattleInitializeFsm", "GvgBattleEveFsm", "GvgBattleFieldFsm", "GvgBattleFieldToSiegeFsm", "GvgBattleSiegeFsm", "GvgBattleSiegeToFieldFsm", "GvgBattleFieldFsm" }, states);
+            Assert.Equal(new[] { "socket.io/room_join", "json/gvg/join_room", "socket.io/set_shared_storage_in_room", "socket.io/server", "json/gvg/attack_player_multi", "socket.io/server", "json/gvg/attack_siege", "socket.io/room_leave", "json/gvg/leave_room" },
+                Game.Requests().Where(r => r.StartsWith("socket.io/") || r.StartsWith("json/gvg/")));
+            Assert.Contains(Game.Server.Requests, r => r.Body != null && r.Body.Contains("attack_player_multi?enemyTargetMemberRanks=1"));
+            Assert.True(Field<GameObject>(ui, "resultLose").activeSelf);
+
+            result.GetComponent<Venus.View.GvgBattle.GvgBattleResultButton>().OnPointerClick(null);
+            // The GvG result, with the battle and its play and UI scenes gone.
+            Assert.True(Run(() => Game.Request("api/gvg_out_battle/get_result") != null && Game.Texts().Contains("Red Queens")), Log());
+            Assert.Contains("\"gvgDataId\":9", Game.Request("api/gvg_out_battle/get_result").Body);
+            Assert.Equal(new[] { false, false, false, true }, new[] { "GvgBattleController", "GvgBattlePlay", "GvgBattleUI", "GvgResult" }.Select(n => SceneManager.GetSceneByName(n).isLoaded));
         }
 
         [Fact]
         public void BattleInfoRefusedGoesToTheLoginWithoutLoadingTheBattlesScenes()
         {
             Enter("gvg-battle-refused");
-            Assert.True(Game.RunUntil(() => SceneManager.GetSceneByName("Login").isLoaded), Log());
+            Assert.True(Run(() => SceneManager.GetSceneByName("Login").isLoaded), Log());
             Assert.Contains("api/gvg/get_info", Game.Requests());
             Assert.False(SceneManager.GetSceneByName("GvgBattleController").isLoaded);
             Assert.False(SceneManager.GetSceneByName("GvgBattlePlay").isLoaded);
             Assert.DoesNotContain("socket.io/room_join", Game.Requests());
+        }
+
+        [Fact]
+        public void DeveloperSocketSceneJoinsTheBattleRoomAndShowsWhatItCasts()
+        {
+            Game.BootAfterLogin("gvg-battle");
+            Aries.Http.TelvonexUserInfo.UUID = "uuid-7";
+            SceneManager.LoadScene("TestGvgBattleSocket");
+            Assert.True(Run(() => Game.Texts().Any(t => t.Contains("GvgBattleJoinRoomMeRes"))), Log());
+            Assert.Contains("\"room_id\":\"alice_gvg9\"", Game.Request("json/gvg/join_room").Body);
+
+            Game.Find<TestGvgBattleSocketController>().OnClickEvent("AttackPlayer");
+            // The act comes back, then the schedule tick the server casts after an attack.
+            Assert.True(Run(() => Game.Texts().Any(t => t.Contains("gvgHistoryId = 3"))), Log());
+            Assert.Contains(Game.Server.Requests, r => r.Body != null && r.Body.Contains("attack_player_multi?enemyTargetMemberRanks=5"));
+        }
+
+        /// <summary>Runs frames until done, a millisecond apart, so that what the reflector sends in real time arrives.</summary>
+        static bool Run(Func<bool> done)
+        {
+            return Game.RunUntil(() => { System.Threading.Thread.Sleep(1); return done(); }, 5000);
         }
 
         static string State()
@@ -54,7 +106,7 @@ namespace Alice.Tests
             bool configured = false, tutored = false;
             Alice.Net.Http.Config.ConfigApi.GetConfig(res => configured = true);
             Alice.Net.Http.Tutorial.MiniTutorialApi.GetUserMiniTutorialData(res => tutored = true);
-            Assert.True(Game.RunUntil(() => configured && tutored));
+            Assert.True(Run(() => configured && tutored));
             Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101", isAvailable = true });
             Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 501, name = "Vorpal Sword", cardType = 1, rarity = 2, weaponType = 1 });
             WhenLoaded("GvgBattleController", () => AddStateGraph(Game.Find<GvgBattleController>().gameObject));
@@ -63,14 +115,40 @@ namespace Alice.Tests
             Alice.Controller.Common.BaseController.Instance.OnHeaderGvgButtonClicked();
         }
 
-        /// <summary>What the play scene's inspector holds: the background prefab by type, the stand positions (each with its hit point).</summary>
+        /// <summary>What the play scene's inspector holds: the background prefab by type, the stand positions (each with its hit point), the effect and line prefabs, the spine characters' arrays, the camera root.</summary>
         static void FillPlayScene()
         {
             var resources = Game.Find<Alice.Manager.BattleCommon.BattleResourceManager>();
-            Game.Set(resources, "BackgroundPrefabs", new[] { Prefab<Alice.View.Background.BackgroundNormal>("Background") });
+            var background = Resources.Load<GameObject>("Background");
+            background.GetComponent<Alice.View.Background.BackgroundNormal>();
+            Game.Set(resources, "BackgroundPrefabs", new[] { background });
             Transform Position(int i) { var p = new GameObject("Position" + i).transform; new GameObject("Hit").transform.SetParent(p); return p; }
             Game.Set(resources, "spineCharacterPositionMap", new[] { Alice.Manager.GvgBattle.CharacterPositionMap.NormalFront, Alice.Manager.GvgBattle.CharacterPositionMap.NormalBack }
                 .Select(m => new Alice.Manager.BattleCommon.PositionMap { map = m, positions = Enumerable.Range(0, 15).Select(Position).ToArray() }).ToArray());
+            Game.Set(resources, "EnemyDeath", new[] { Resources.Load<GameObject>("EnemyDeath") });
+            Game.Set(resources, "DamageEffect", new[] { Resources.Load<GameObject>("DamageEffect") });
+            var line = Resources.Load<GameObject>("LineToTarget");
+            Game.Set(line.GetComponent<LineRendererPositionSet>(), "lineMaterial", new Material[2]);
+            Game.Set(resources, "LineToTarget", line);
+            var play = Game.Find<Alice.Manager.GvgBattle.GvgBattlePlayManager>();
+            // The stage camera's root, a root object of the scene.
+            var battleScene = SceneManager.GetActiveScene();
+            SceneManager.SetActiveScene(SceneManager.GetSceneByName("GvgBattlePlay"));
+            new GameObject("SceneCameraRoot");
+            SceneManager.SetActiveScene(battleScene);
+            Avatar(Field<GameObject>(play, "characterSpine"));
+            Avatar(Field<GameObject>(Field<Alice.View.GvgBattle.GvgRecoverySpPlayView>(play, "spRecoveryMode"), "characterSpine"));
+        }
+
+        /// <summary>A spine character prefab's animator controllers (by weapon) and atlas and skeleton files (by body type).</summary>
+        static void Avatar(GameObject spine)
+        {
+            var avatar = spine.GetComponent<Alice.View.Character.SpineAvatar>();
+            foreach (var n in new[] { "1", "2", "3" })
+            {
+                Game.Set(avatar, "characterAnimatorList" + n, new AnimatorOverrideController[8]);
+                Game.Set(avatar, "atlasAssetskeletonAsset" + n, new TextAsset[2]);
+            }
         }
 
         /// <summary>What the UI scene's inspector holds: the status parts' own and enemy target icons.</summary>
@@ -83,14 +161,6 @@ namespace Alice.Tests
         static T Field<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(target);
-        }
-
-        /// <summary>A prefab holding T, its parts filled as the asset holds them.</summary>
-        static GameObject Prefab<T>(string name) where T : Component
-        {
-            var prefab = Resources.Load<GameObject>(name);
-            prefab.GetComponent<T>();
-            return prefab;
         }
 
         static void WhenLoaded(string scene, Action fill)
