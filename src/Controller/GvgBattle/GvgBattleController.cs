@@ -861,8 +861,9 @@ namespace Alice.Controller.GvgBattle
             UnityEngine.SceneManagement.SceneManager.UnloadScene(gameObject.scene.buildIndex);
 
             // The incoming scene's controller, found once the battle's own scene is gone (so a
-            // Back does not find this controller).
+            // Back does not find this controller), becomes the instance, as the base makes it.
             var controller = FindObjectOfType(typeof(ControllerType)) as ControllerType;
+            instance = controller;
             controller.Initialize(data);
 
             // シーンの遷移が終わったからBackStackに入れる
