@@ -46,6 +46,7 @@ namespace Alice.Tests
             Assert.True(Run(() => Game.Request("api/gvg_out_battle/get_result") != null && Game.Texts().Contains("Red Queens")), Log());
             Assert.Contains("\"gvgDataId\":9", Game.Request("api/gvg_out_battle/get_result").Body);
             Assert.Equal(new[] { false, false, false, true }, new[] { "GvgBattleController", "GvgBattlePlay", "GvgBattleUI", "GvgResult" }.Select(n => SceneManager.GetSceneByName(n).isLoaded));
+            Assert.IsType<Alice.Controller.GvgOutBattle.GvgResultController>(Alice.Controller.Common.BaseController.Instance);
         }
 
         [Fact]
