@@ -40,7 +40,7 @@ namespace UnityEngine
 
         static Dictionary<string, string> DefaultControllers()
         {
-            return new Dictionary<string, string> { { "Login", "LoginMenuController" }, { "Mypage", "MyPageController" }, { "Sale", "CardSaleController" }, { "DeckJobSelection", "DeckJobSelectController" }, { "GuildBoxGachaTop", "GuildBoxGachaController" }, { "CleanPlay", "CleanPlayManager" }, { "CleanUi", "CleanUiManager" }, { "QuestBattlePlay", "QuestBattlePlayManager" }, { "QuestBattleUI", "QuestBattleUiManager" } };
+            return new Dictionary<string, string> { { "Login", "LoginMenuController" }, { "Mypage", "MyPageController" }, { "Sale", "CardSaleController" }, { "DeckJobSelection", "DeckJobSelectController" }, { "GuildBoxGachaTop", "GuildBoxGachaController" }, { "CleanPlay", "CleanPlayManager" }, { "CleanUi", "CleanUiManager" }, { "QuestBattlePlay", "QuestBattlePlayManager" }, { "QuestBattleUI", "QuestBattleUiManager" }, { "GvgBattlePlay", "GvgBattlePlayManager" }, { "GvgBattleUI", "GvgBattleUiManager" } };
         }
 
         public static bool QuitRequested { get { return Application.s_quitRequested; } }
