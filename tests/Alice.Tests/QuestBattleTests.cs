@@ -58,13 +58,13 @@ namespace Alice.Tests
             ("FinishStage", typeof(QuestBattleFinishStageFsm), ""),
         };
 
-        static object Get(object target, string field)
+        internal static object Get(object target, string field)
         {
             return target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
         /// <summary>Fills each empty array of parts on a view with n blank parts, as the scene's inspector arrays hold them.</summary>
-        static void Parts(Component view, int n)
+        internal static void Parts(Component view, int n)
         {
             for (var type = view.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -104,7 +104,12 @@ namespace Alice.Tests
             Parts(((GameObject)Get(ui, "deckCardPrefab")).GetComponent<QuestBattleSkillCardButtonView>(), 3);
             foreach (var prefab in new[] { "characterStatusPartsPrefab", "enemyStatusPartsPrefab", "bossStatusPartsPrefab" })
                 Parts(((GameObject)Get(ui, prefab)).GetComponent<Alice.View.Common.QuestCharacterStatusUiView>(), 3);
-            var directions = ui.GetComponentInChildren<QuestBattleDirectionContainerView>(true);
+            Directions(ui.GetComponentInChildren<QuestBattleDirectionContainerView>(true));
+        }
+
+        /// <summary>Each direction as an object under its group, its animator at its End state.</summary>
+        internal static void Directions(QuestBattleDirectionContainerView directions)
+        {
             foreach (var name in new[] { "QuestStartObject", "QuestClearObject", "GameOverObject", "TimeOverObject", "WarningObject", "WaveStartObject" })
             {
                 var group = (GameObject)Get(directions, name);
@@ -117,6 +122,15 @@ namespace Alice.Tests
                 Game.Set(directions, name, shown);
             }
             Parts(((GameObject)Get(directions, "WaveStartObject")).transform.parent.GetComponent<QuestBattleWaveStart>(), 10);
+        }
+
+        /// <summary>An enemy spine prefab as it holds its skeleton data: one atlas and its material.</summary>
+        internal static void SkeletonData(GameObject prefab)
+        {
+            var enemy = prefab.GetComponent<Alice.Manager.Common.EnemySpineManager>().SkeletonAnimator;
+            enemy.skeletonDataAsset = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
+            enemy.skeletonDataAsset.atlasAssets = new[] { ScriptableObject.CreateInstance<Spine.Unity.AtlasAsset>() };
+            enemy.skeletonDataAsset.atlasAssets[0].materials = new[] { new Material(Shader.Find("Sprites/Default")) };
         }
 
         readonly List<string> passed = new List<string>();
@@ -157,11 +171,8 @@ namespace Alice.Tests
             stored.SetQuestStageMstId(211);
             stored.SetJoinFriendSettingStatusType(Alice.Model.QuestOutBattle.QuestUserStoredDataModel.JoinFriendSettingStatusType.Modify);
             Game.Boot("QuestUnitStandBy", "quest-battle");
-            // The game's dummy enemy (Resources), as it holds its skeleton data: one atlas and its material.
-            var enemy = Resources.Load<GameObject>("SpineData\\DummyEnemy\\Character_02_Plant").GetComponent<Alice.Manager.Common.EnemySpineManager>().SkeletonAnimator;
-            enemy.skeletonDataAsset = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
-            enemy.skeletonDataAsset.atlasAssets = new[] { ScriptableObject.CreateInstance<Spine.Unity.AtlasAsset>() };
-            enemy.skeletonDataAsset.atlasAssets[0].materials = new[] { new Material(Shader.Find("Sprites/Default")) };
+            // The game's dummy enemy (Resources).
+            SkeletonData(Resources.Load<GameObject>("SpineData\\DummyEnemy\\Character_02_Plant"));
             SceneManager.sceneLoaded += (scene, mode) =>
             {
                 if (scene.name == "QuestBattlePlay") PlaySceneParts();
