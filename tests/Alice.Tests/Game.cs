@@ -113,6 +113,19 @@ namespace Alice.Tests
             info.SetValue(target, value);
         }
 
+        /// <summary>Runs the action once the scene is loaded, before its controller gets its initial data.</summary>
+        public static void WhenLoaded(string scene, Action fill)
+        {
+            UnityEngine.Events.UnityAction<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode> loaded = null;
+            loaded = (s, mode) =>
+            {
+                if (s.name != scene) return;
+                UnityEngine.SceneManagement.SceneManager.sceneLoaded -= loaded;
+                fill();
+            };
+            UnityEngine.SceneManagement.SceneManager.sceneLoaded += loaded;
+        }
+
         /// <summary>The texts of the active Text components on screen.</summary>
         public static string[] Texts()
         {

@@ -205,7 +205,7 @@ namespace Alice.Tests
             Run(() => AllTexts().Contains("Win 5 to move up"));
             Game.Find<Alice.Controller.GvgOutBattle.GvgTopController>().OnGvgResultDetailButtonClicked(true, 9);
             Assert.True(Run(() => AllTexts().Contains("Red Queens")));
-            WhenLoaded("GvgHistory", () =>
+            Game.WhenLoaded("GvgHistory", () =>
             {
                 var log = Game.Find<Alice.View.GvgOutBattle.GvgBattleHistoryView>();
                 Game.Set(log, "parent", Rows(log.transform));
@@ -235,7 +235,7 @@ namespace Alice.Tests
             Run(() => AllTexts().Contains("Win 5 to move up"));
             Game.Master(Reward(1, 1, (int)Alice.Config.ObjectType.Money));
             Game.Master(Reward(2, 2, (int)Alice.Config.ObjectType.FreeCoin));
-            WhenLoaded("GvgRewardList", () => Game.Set(Game.Find<Alice.View.GvgResult.GvgRankRewardView>(), "gvgRewardParts", Resources.Load<GameObject>("GvgRewardParts")));
+            Game.WhenLoaded("GvgRewardList", () => Game.Set(Game.Find<Alice.View.GvgResult.GvgRankRewardView>(), "gvgRewardParts", Resources.Load<GameObject>("GvgRewardParts")));
 
             Game.Find<Alice.Controller.GvgOutBattle.GvgTopController>().OnGvgRewardMstListButtonClicked((int)Alice.Config.Guild.GuildRankType.C);
             Assert.True(Run(() => AllTexts().Contains("金幣")), string.Join(" | ", AllTexts()));
@@ -295,7 +295,7 @@ namespace Alice.Tests
             Open("GvgEventTop", "gvg-event-battles");
             Assert.True(Run(() => Game.Request("api/guild/guild_data") != null && Game.Request("api/gvg_event/get_gvg_event_data") != null));
             Run(() => false);
-            WhenLoaded("GvgEventMainBattleList", () => RowsOf<Alice.View.GvgEvent.GvgEventMainBattleListScrollView, Alice.View.GvgEvent.GvgEventBattleListParts>(2));
+            Game.WhenLoaded("GvgEventMainBattleList", () => RowsOf<Alice.View.GvgEvent.GvgEventMainBattleListScrollView, Alice.View.GvgEvent.GvgEventBattleListParts>(2));
 
             Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnBattleListButtonClicked();
             Assert.True(Run(() => AllTexts().Contains("3,000")), string.Join(" | ", AllTexts()));
@@ -313,7 +313,7 @@ namespace Alice.Tests
             Open("GvgEventTop", "gvg-event-ranking");
             Assert.True(Run(() => Game.Request("api/guild/guild_data") != null && Game.Request("api/gvg_event/get_gvg_event_data") != null));
             Run(() => false);
-            WhenLoaded("GvgEventRanking", () =>
+            Game.WhenLoaded("GvgEventRanking", () =>
             {
                 Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
                 RowsOf<Alice.View.GvgEvent.GvgEventSelfRankingScrollView, Alice.View.GvgEvent.GvgEventRankingList>(3);
@@ -373,19 +373,6 @@ namespace Alice.Tests
             Game.Set(view, "parent", rows);
         }
 
-        /// <summary>Runs the action once the scene is loaded, before its controller gets its initial data.</summary>
-        static void WhenLoaded(string scene, Action fill)
-        {
-            UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = null;
-            loaded = (s, mode) =>
-            {
-                if (s.name != scene) return;
-                SceneManager.sceneLoaded -= loaded;
-                fill();
-            };
-            SceneManager.sceneLoaded += loaded;
-        }
-
         /// <summary>A list's row parent inside its viewport inside a scroll view, as the scene nests it.</summary>
         static Transform Rows(Transform under)
         {
@@ -402,7 +389,7 @@ namespace Alice.Tests
         public void GuildHistoryShowsTheChosenGuildsFoundingDate()
         {
             OpenFromTop("guild-history", top => Game.Master(new Alice.Data.Mst.GuildTitleMstRecord { guildTitleMstId = 4, name = "Mad Tea Party" }));
-            WhenLoaded("GuildHistoryList", () => Game.Set(Game.Find<Alice.View.Guild.GuildHistoryListParts>(), "guildHistoryList",
+            Game.WhenLoaded("GuildHistoryList", () => Game.Set(Game.Find<Alice.View.Guild.GuildHistoryListParts>(), "guildHistoryList",
                 Enumerable.Range(0, 5).Select(i => UnityEngine.Object.Instantiate(Resources.Load<GameObject>("GuildHistoryList"))).ToArray()));
 
             Alice.Controller.Common.BaseController.Instance.OnTransitionSceneStart<GuildHistoryListController>("GuildHistoryList", new GuildHistoryListController.InitialData(7));
@@ -474,7 +461,7 @@ namespace Alice.Tests
             Alice.Net.Http.Tutorial.MiniTutorialApi.GetUserMiniTutorialData(res => tutored = true);
             Run(() => configured && tutored);
             Aries.Common.AriesSingleton<RenvaNix.Core.Local.Rdb>.Instance.LocalInsertData<Alice.Data.Mst.BannerMstRecord>(new Alice.Data.Mst.BannerMstRecord { bannerMstId = 1, type = 1 });
-            if (loaded != null) WhenLoaded(scene, loaded);
+            if (loaded != null) Game.WhenLoaded(scene, loaded);
             SceneManager.LoadScene(scene);
         }
     }

@@ -110,9 +110,9 @@ namespace Alice.Tests
             Assert.True(Run(() => configured && tutored));
             Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101", isAvailable = true });
             Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 501, name = "Vorpal Sword", cardType = 1, rarity = 2, weaponType = 1 });
-            WhenLoaded("GvgBattleController", () => AddStateGraph(Game.Find<GvgBattleController>().gameObject));
-            WhenLoaded("GvgBattlePlay", FillPlayScene);
-            WhenLoaded("GvgBattleUI", FillUiScene);
+            Game.WhenLoaded("GvgBattleController", () => AddStateGraph(Game.Find<GvgBattleController>().gameObject));
+            Game.WhenLoaded("GvgBattlePlay", FillPlayScene);
+            Game.WhenLoaded("GvgBattleUI", FillUiScene);
             Alice.Controller.Common.BaseController.Instance.OnHeaderGvgButtonClicked();
         }
 
@@ -162,18 +162,6 @@ namespace Alice.Tests
         static T Field<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(target);
-        }
-
-        static void WhenLoaded(string scene, Action fill)
-        {
-            UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = null;
-            loaded = (s, mode) =>
-            {
-                if (s.name != scene) return;
-                SceneManager.sceneLoaded -= loaded;
-                fill();
-            };
-            SceneManager.sceneLoaded += loaded;
         }
 
         /// <summary>The battle scene's Arbor graph: the nine states, each link to the state it leads to.</summary>
