@@ -56,6 +56,21 @@ namespace Alice.Tests
             return prefab.GetComponent<T>();
         }
 
+        /// <summary>Draws from the gacha's button through its confirm popup (showing the price) and the server's draw, then lets the board leave and pulls the rope.</summary>
+        static void DrawToTheRope(GachaAnimationController controller, Alice.Model.Gacha.GachaMstModel model, int remaining, string price)
+        {
+            controller.OnGachaButtonClick(model, remaining);
+            Assert.True(Game.RunUntil(() => Texts().Any(t => t.Contains(price))), string.Join(" | ", Texts()));
+            var confirm = UnityEngine.Object.FindObjectsOfType<Alice.View.Gacha.GachaConfirmPopupView>().First(p => p.InitData != null);
+            controller.OnGachaButtonConfirmClick(confirm.InitData.gachaMstModel, confirm);
+            Assert.True(Game.RunUntil(() => Game.Request("api/gacha/gacha_exec") != null));
+            Game.RunUntil(() => false, 30);
+            State(controller, "PickupToResultTransition", exit: true);
+            State(controller, "GachaAnimationWaiting");
+            Game.RunUntil(() => false, 10);
+            controller.OnSwipe(Alice.Manager.Common.SwipeSurfaceManager.SwipeDirection.Down, null);
+        }
+
         /// <summary>What the scene's animator reports when it enters (or leaves) a state.</summary>
         static void State(Alice.Controller.Common.BaseController controller, string state, bool exit = false)
         {
@@ -109,18 +124,8 @@ namespace Alice.Tests
             var button = OpenSeries(controller);
             Assert.Contains("Vorpal Sword", Texts());
 
-            controller.OnGachaButtonClick(button.GachaMstModel, button.RemainingCount);
-            Assert.True(Game.RunUntil(() => Texts().Any(t => t.Contains("50個魔晶石"))), string.Join(" | ", Texts()));
-            var confirm = UnityEngine.Object.FindObjectsOfType<Alice.View.Gacha.GachaConfirmPopupView>().First(p => p.InitData != null);
-            controller.OnGachaButtonConfirmClick(confirm.InitData.gachaMstModel, confirm);
-            Assert.True(Game.RunUntil(() => Game.Request("api/gacha/gacha_exec") != null));
-            Game.RunUntil(() => false, 30);
-
             // The animation: the board leaves for the result, the book waits for the pull on the rope, then opens.
-            State(controller, "PickupToResultTransition", exit: true);
-            State(controller, "GachaAnimationWaiting");
-            Game.RunUntil(() => false, 10);
-            controller.OnSwipe(Alice.Manager.Common.SwipeSurfaceManager.SwipeDirection.Down, null);
+            DrawToTheRope(controller, button.GachaMstModel, button.RemainingCount, "50個魔晶石");
             State(controller, "OneBookResultWaiting");
 
             Assert.True(Game.RunUntil(() => Texts().Contains("已獲得Vorpal Sword。"), 60), string.Join(" | ", Texts()));
@@ -143,18 +148,8 @@ namespace Alice.Tests
             OpenSeries(controller);
             var button = UnityEngine.Object.FindObjectsOfType<Alice.View.Gacha.GachaTenTimesButtonView>(true).First(b => b.GachaMstModel != null);
 
-            controller.OnGachaButtonClick(button.GachaMstModel, button.RemainingCount);
-            Assert.True(Game.RunUntil(() => Texts().Any(t => t.Contains("250個魔晶石"))), string.Join(" | ", Texts()));
-            var confirm = UnityEngine.Object.FindObjectsOfType<Alice.View.Gacha.GachaConfirmPopupView>().First(p => p.InitData != null);
-            controller.OnGachaButtonConfirmClick(confirm.InitData.gachaMstModel, confirm);
-            Assert.True(Game.RunUntil(() => Game.Request("api/gacha/gacha_exec") != null));
-            Game.RunUntil(() => false, 30);
-
             // The animation: the board leaves, the ten books wait for the pull on the rope, land, then all are opened, each book's animator reaching its opened state.
-            State(controller, "PickupToResultTransition", exit: true);
-            State(controller, "GachaAnimationWaiting");
-            Game.RunUntil(() => false, 10);
-            controller.OnSwipe(Alice.Manager.Common.SwipeSurfaceManager.SwipeDirection.Down, null);
+            DrawToTheRope(controller, button.GachaMstModel, button.RemainingCount, "250個魔晶石");
             State(controller, "TenBooksResultWaiting");
             controller.OnGachaAllBooksAutomaticOpenConfirmClick();
             for (int i = 0; i < 10; i++) State(controller, "gch_book_open_finish_comom");
