@@ -557,6 +557,7 @@ namespace Alice.Tests
             // hides the story, and pressed again puts both back.
             Assert.NotNull(Game.Request("AGAssetBundle/Android/1/character/mage"));
             var art = (Alice.View.Common.CharacterSpineShaderView)Get(job, "characterSpineShaderView");
+            Assert.True(Settle(() => art.CharacterSpineManager != null && art.CharacterSpineManager.SpineObject != null));
             Assert.Equal("CharacterSpineLMage(Clone)", art.CharacterSpineManager.SpineObject.name);
             Assert.True(art.CharacterSpineManager.SpineObject.activeInHierarchy);
             job.OnSetJobCharacterZoomChangeView();

@@ -65,7 +65,8 @@ namespace RenvaNix.AssetBundles
             LoadABOperation operation;
             if (!loadingBundles.TryGetValue(assetBundleName, out operation))
             {
-                error = "Asset bundle " + assetBundleName + " is not being loaded";
+                // Unloaded (or its load dropped) by a scene change after it was asked for: load it anew.
+                startLoading(assetBundleName, false);
                 return null;
             }
             if (operation.error != null)
