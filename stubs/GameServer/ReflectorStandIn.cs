@@ -442,12 +442,7 @@ namespace GameServer
             {
                 return Packed(map["msgpack_zlib_base64"]);
             }
-            var payload = map != null && map.ContainsKey("payload") ? map["payload"] : answer;
-            if (payload == null)
-            {
-                return "{}";
-            }
-            return payload.GetValueKind() == JsonValueKind.String ? (string)payload : payload.ToJsonString();
+            return Text(map != null && map.ContainsKey("payload") ? map["payload"] : answer) ?? "{}";
         }
 
         /// <summary>
