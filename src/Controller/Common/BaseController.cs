@@ -941,6 +941,8 @@ namespace Alice.Controller.Common
 			{
 				SceneManager.UnloadScene(aliveSceneObj.scene.buildIndex);
 			}
+			// The new page's controller becomes the instance, as in the scene change with initial data.
+			BaseController.instance = SceneManager.GetSceneByName(sceneName).GetRootGameObjects().Select(root => root.GetComponentInChildren<BaseController>()).FirstOrDefault(controller => controller != null);
 		}
 		
 		protected IEnumerator TransitionSequence(string sceneName, bool isAdditive, Action callback, float time = 0.3f)
@@ -976,6 +978,8 @@ namespace Alice.Controller.Common
 			{
 				SceneManager.UnloadScene(aliveSceneObj.scene.buildIndex);
 			}
+			// The new page's controller becomes the instance, as in the scene change with initial data.
+			BaseController.instance = SceneManager.GetSceneByName(sceneName).GetRootGameObjects().Select(root => root.GetComponentInChildren<BaseController>()).FirstOrDefault(controller => controller != null);
 
 			if (callback != null)
 			{

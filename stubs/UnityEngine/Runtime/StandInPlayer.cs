@@ -204,7 +204,8 @@ namespace UnityEngine
 
         static void ProcessScenes()
         {
-            while (s_loads.Count > 0)
+            // A load asked for while a scene is activated (by its Awake) waits for the next frame, as in the engine.
+            for (int pending = s_loads.Count; pending > 0 && s_loads.Count > 0; pending--)
             {
                 var l = s_loads[0];
                 if (!l.op.allowSceneActivation) { l.op.SetProgress(0.9f); break; }
