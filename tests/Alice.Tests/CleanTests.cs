@@ -111,7 +111,7 @@ namespace Alice.Tests
         }
 
         [Fact]
-        public void CleaningButtonOnATicketAsksToUseOne()
+        public void CleaningButtonOnATicketAsksToUseOneAndItsOkPlaysWithTheTicket()
         {
             var home = OpenHome("clean-ticket");
             Game.Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 9, name = "Clean ticket" });
@@ -124,6 +124,14 @@ namespace Alice.Tests
             StandInPlayer.RunFrames(30);
             Assert.False(SceneManager.GetSceneByName("CleanController").isLoaded);
             Assert.DoesNotContain("api/cleaning/start", Game.Requests());
+
+            // The popup's OK, pressed as the player presses it, loads the cleaning beside the home screen and plays it with the ticket.
+            Field<GameObject>(popup, "okButton").GetComponent<Alice.View.MyPage.MyPageUseCleaningTicketButton>().OnPointerClick(null);
+            Assert.True(Game.RunUntil(() => Game.Find<CleanPlayManager>() != null && Game.Find<CleanUiManager>() != null));
+            CleanScenes(Game.Find<CleanPlayManager>(), Game.Find<CleanUiManager>());
+            Assert.True(Game.RunUntil(() => Game.Requests().Contains("api/cleaning/start")));
+            Assert.Contains("\"cleaningType\":2", Game.Request("api/cleaning/start").Body);
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("已獲得41EXP"), 1500));
         }
     }
 }

@@ -46,6 +46,14 @@ namespace Alice.Tests
             Assert.Equal(expected, requests.Where(expected.Contains).Distinct());
             Assert.Equal("player1", Field("api/alice_login", "uuid"));
             Assert.Equal("example-session", Field("api/user/get_user_data", "sessionId"));
+
+            // A scene button of the home screen, pressed as the player presses it, reaches the home screen's controller.
+            Assert.IsType<Alice.Controller.MyPage.MyPageController>(Alice.Controller.Common.BaseController.Instance);
+            var option = new GameObject("OptionButton").AddComponent<Alice.View.Common.TransitionSceneButton>();
+            option.SetSceneName("Option");
+            option.OnPointerClick(null);
+            Assert.True(Game.RunUntil(() => SceneManager.GetSceneByName("Option").isLoaded && !SceneManager.GetSceneByName("Mypage").isLoaded, 300));
+            Assert.IsType<Alice.Controller.Option.OptionController>(Alice.Controller.Common.BaseController.Instance);
         }
 
         /// <summary>From the title, opens the transfer scene's input popup with an id and password typed in, and presses its confirm button.</summary>
@@ -150,6 +158,15 @@ namespace Alice.Tests
             Assert.Equal(new[] { host }, LoginHostSelectorController.netConfigUrlArr);
             Assert.True(Game.RunUntil(() => Game.Find<LoginMenuController>() != login, 300));
             Assert.True(Game.RunUntil(() => Game.Requests().Contains("dev/netconfig.json")));
+
+            // The new title asks the saved host (its game-server line is the stand-in's dev/ path) for the maintenance check and the login.
+            var title = Assert.IsType<LoginMenuController>(Alice.Controller.Common.BaseController.Instance);
+            StandInPlayer.EnterState<Alice.Controller.Common.ControllerFsm>(title, "CompanyLogoEnd");
+            Assert.True(Game.RunUntil(() => Game.Requests().Contains("dev/api/maintenance/get_maintenance"), 300));
+            Assert.True(Game.RunUntil(() => LoginMenuController.checkedMaintenance, 300));
+            title.transform.Find("accountInput").GetComponent<InputField>().text = "player1";
+            title.OnClickLoginBth();
+            Assert.True(Game.RunUntil(() => Game.Requests().Contains("dev/api/alice_login"), 300));
         }
 
         [Fact]
