@@ -155,14 +155,17 @@ namespace QuaviNex
 
         public override void requestMigrationCode(int renew, Action<string> onSuccess, Action<int, string> onFailure)
         {
+            onFailure(ERROR_CODE_NOT_IMPLMENT, ERROR_MESSAGE_NOT_IMPLEMENT);
         }
 
         public override void registerMigrationPassword(string password, Action onSuccess, Action<int, string> onFailure)
         {
+            onFailure(ERROR_CODE_NOT_IMPLMENT, ERROR_MESSAGE_NOT_IMPLEMENT);
         }
 
         public override void verifyMigrationCode(string code, string password, Action<MigrationCodeVerifyResult> onSuccess, Action<int, string> onFailure)
         {
+            onFailure(ERROR_CODE_NOT_IMPLMENT, ERROR_MESSAGE_NOT_IMPLEMENT);
         }
 
         public override string[] getGoogleAccountNames()
@@ -180,6 +183,7 @@ namespace QuaviNex
 
         public override void requestMigration(MigrationVerifyResult result, Action onSuccess, Action<int, string> onFailure)
         {
+            onFailure(ERROR_CODE_NOT_IMPLMENT, ERROR_MESSAGE_NOT_IMPLEMENT);
         }
 
         public override void queryProductList(Action<ProductList> onSuccess, Action<int, string> onFailure)

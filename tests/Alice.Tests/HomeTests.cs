@@ -316,6 +316,27 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void TransferSettingPasswordConfirmShowsTheErrorPopupAndLiftsTheMask()
+        {
+            Open("TransferSetting", "home", null, () => Game.AddPagePopup<Alice.View.Common.Popup.GeneralPopupView>(Game.Find<Alice.Controller.Common.TransferSettingController>(), "TransferSettingErrorPopup"));
+            var mask = Alice.View.Common.EventMaskCanvas.Instance;
+            Assert.True(Game.RunUntil(() => !mask.CheckIsMask()));
+            var setting = Game.Find<Alice.Controller.Common.TransferSettingController>();
+            setting.GetComponentsInChildren<UnityEngine.UI.InputField>(true).First(f => f.name == "transferPassInputField").text = "secret0001";
+            var log = new System.Collections.Generic.List<string>();
+            Application.logMessageReceived += (message, trace, type) => log.Add(message);
+
+            setting.OnIdPasswordConfirmClick();
+
+            // The payment SDK's local backend answers with its not-implemented code; the message has no place for it, the log line has.
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
+            Assert.Equal("登錄失敗。\n請在過一段時間後再次嘗試登錄。", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
+            Assert.Contains(log, l => l.StartsWith("failed: code = -6789"));
+            // The popup lifts every mask, its own once it is open: the screen takes taps again.
+            Assert.True(Game.RunUntil(() => !mask.CheckIsMask()));
+        }
+
+        [Fact]
         public void ItemListShowsTheHeldItemsAndUsesOne()
         {
             Open("ItemList", "items", ItemMasters);
