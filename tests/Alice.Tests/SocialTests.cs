@@ -530,6 +530,34 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void MuseumLibraryBackOpensTheMuseumTopWhoseMainStoryButtonOpensTheLibraryAgain()
+        {
+            Open("MuseumLibraryMenu", "museum", () =>
+            {
+                for (int group = 1; group <= 3; group++) Game.Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = group, mapGroup = group, mapGroupLv = 1, name = "Story " + group });
+            });
+            var mask = RenvaNix.Core.Common.SingletonMonoBehaviour<Alice.View.Common.EventMaskCanvas>.Instance;
+            Assert.True(Game.RunUntil(() => Game.Request("api/quest/get_alice_map_list") != null && !mask.CheckIsMask()), StandInPlayer.DumpTree());
+
+            // The back button, pressed as the player presses it.
+            new GameObject("backButton").AddComponent<Alice.View.Common.TransitionSceneBackButton>().OnPointerClick(null);
+
+            Alice.Controller.Museum.MuseumTopController top = null;
+            Assert.True(Game.RunUntil(() => (top = Game.Find<Alice.Controller.Museum.MuseumTopController>()) != null && Game.Find<Alice.Controller.Museum.MuseumLibraryMenuController>() == null), StandInPlayer.DumpTree());
+
+            // The top's main-story button, as the scene holds it.
+            var mainStory = new GameObject("mainStoryButton").AddComponent<Alice.View.Museum.MuseumTopButton>();
+            mainStory.transform.SetParent(top.transform, false);
+            Game.Set(mainStory, "type", Alice.View.Museum.MuseumTopButton.Type.MainStory);
+            mainStory.OnPointerClick(null);
+
+            // The library menu loads its list anew and lifts its mask.
+            Assert.True(Game.RunUntil(() => Game.Requests().Count(path => path == "api/quest/get_alice_map_list") == 2 && !mask.CheckIsMask()), StandInPlayer.DumpTree());
+            Assert.NotNull(Game.Find<Alice.Controller.Museum.MuseumLibraryMenuController>());
+            Assert.Null(Game.Find<Alice.Controller.Museum.MuseumTopController>());
+        }
+
+        [Fact]
         public void MuseumMainStoryOpensOnlyClearedChaptersAndListsTheirStoriesWithTheUnclearedGreyedOut()
         {
             Alice.View.Museum.MuseumMainStoryListParts[] chapters = null;
