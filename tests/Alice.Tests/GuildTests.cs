@@ -102,11 +102,14 @@ namespace Alice.Tests
         [Fact]
         public void GvgTopShowsTheSeasonRecordFromTheServer()
         {
-            Open("GvgTop", "gvg-top");
-            Assert.True(Run(() => AllTexts().Contains("Win 5 to move up")), string.Join(" | ", AllTexts()));
-            Assert.Contains("4", AllTexts());
-            Assert.Contains("2", AllTexts());
-            Assert.Contains("19:30", AllTexts());
+            // The event banner sits in a frame of its own under the view, as the scene holds it; the view hides the frame.
+            Transform view = null;
+            Open("GvgTop", "gvg-top", () => { view = Game.Find<Alice.View.GvgOutBattle.GvgTopView>().transform; var frame = new GameObject("EventBannerFrame").transform; frame.SetParent(view, false); view.Find("gvgTopEventBanner001").SetParent(frame, false); });
+            string[] Shown() => view == null ? new string[0] : view.GetComponentsInChildren<Text>().Select(t => t.text).ToArray();
+            Assert.True(Run(() => Shown().Contains("Win 5 to move up")), string.Join(" | ", AllTexts()));
+            Assert.Contains("4", Shown());
+            Assert.Contains("2", Shown());
+            Assert.Contains("19:30", Shown());
         }
 
         [Fact]

@@ -39,7 +39,8 @@ namespace Alice.Tests
             Assert.Equal(new[] { "socket.io/room_join", "json/gvg/join_room", "socket.io/set_shared_storage_in_room", "socket.io/server", "json/gvg/attack_player_multi", "socket.io/server", "json/gvg/attack_siege", "socket.io/room_leave", "json/gvg/leave_room" },
                 Game.Requests().Where(r => r.StartsWith("socket.io/") || r.StartsWith("json/gvg/")));
             Assert.Contains(Game.Server.Requests, r => r.Body != null && r.Body.Contains("attack_player_multi?enemyTargetMemberRanks=1"));
-            Assert.True(Field<GameObject>(ui, "resultLose").activeSelf);
+            // The own guild ends with 120 points to the enemy's 300: only the loss is shown, over the mask.
+            Assert.Equal(new[] { false, true, false, true }, Results.Select(n => Field<GameObject>(ui, n).activeInHierarchy));
 
             result.GetComponent<Venus.View.GvgBattle.GvgBattleResultButton>().OnPointerClick(null);
             // The GvG result, with the battle and its play and UI scenes gone.
@@ -152,10 +153,13 @@ namespace Alice.Tests
             }
         }
 
-        /// <summary>What the UI scene's inspector holds: the status parts' own and enemy target icons.</summary>
+        static readonly string[] Results = { "resultWin", "resultLose", "resultDraw", "resultBackgroundMask" };
+
+        /// <summary>What the UI scene's inspector holds: the status parts' own and enemy target icons; the results and their mask switched off until the end.</summary>
         static void FillUiScene()
         {
             var ui = Game.Find<Alice.Manager.GvgBattle.GvgBattleUiManager>();
+            foreach (var n in Results) Field<GameObject>(ui, n).SetActive(false);
             Game.Set(Field<GameObject>(ui, "characterStatusParts").GetComponent<Alice.View.Common.CharacterStatusUiView>(), "targetIcon", new Sprite[2]);
         }
 
