@@ -323,15 +323,12 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => !mask.CheckIsMask()));
             var setting = Game.Find<Alice.Controller.Common.TransferSettingController>();
             setting.GetComponentsInChildren<UnityEngine.UI.InputField>(true).First(f => f.name == "transferPassInputField").text = "secret0001";
-            var log = new System.Collections.Generic.List<string>();
-            Application.logMessageReceived += (message, trace, type) => log.Add(message);
 
             setting.OnIdPasswordConfirmClick();
 
-            // The payment SDK's local backend answers with its not-implemented code; the message has no place for it, the log line has.
+            // The payment SDK's local backend answers with its not-implemented code.
             Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
-            Assert.Equal("登錄失敗。\n請在過一段時間後再次嘗試登錄。", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
-            Assert.Contains(log, l => l.StartsWith("failed: code = -6789"));
+            Assert.Equal("登錄失敗。\n請在過一段時間後再次嘗試登錄。\n(-6789)", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
             // The popup lifts every mask, its own once it is open: the screen takes taps again.
             Assert.True(Game.RunUntil(() => !mask.CheckIsMask()));
         }

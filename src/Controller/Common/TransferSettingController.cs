@@ -35,7 +35,7 @@ namespace Alice.Controller.Common
         /// <summary>
         /// Used as a format string with the error code as its argument.
         /// </summary>
-        private const string errorStr = "登錄失敗。\n請在過一段時間後再次嘗試登錄。";
+        private const string errorStr = "登錄失敗。\n請在過一段時間後再次嘗試登錄。\n({0})";
         private string idStr;
         /// <summary>
         /// Shows the transition mask, initialises the game library, then requests an ID. A failed
