@@ -39,12 +39,15 @@ namespace Alice.Tests
         }
 
         /// <summary>
-        /// What the CleanPlay and CleanUi scenes hold and the placeholders can't give: the avatar prefab tagged Spine with its
+        /// Once the CleanPlay and CleanUi scenes are loaded, what they hold and the placeholders can't give: the avatar prefab tagged Spine with its
         /// animator controllers and spine files, eleven enemy slots on the enemy layer, the chain-number and countdown sprites
         /// and the effect prefabs.
         /// </summary>
-        static Transform[] CleanScenes(CleanPlayManager play, CleanUiManager ui)
+        static Transform[] CleanScenes()
         {
+            Assert.True(Game.RunUntil(() => Game.Find<CleanPlayManager>() != null && Game.Find<CleanUiManager>() != null));
+            var play = Game.Find<CleanPlayManager>();
+            var ui = Game.Find<CleanUiManager>();
             var spine = Field<GameObject>(play, "characterSpine");
             spine.tag = "Spine";
             var avatar = spine.GetComponent<Alice.View.Character.SpineAvatar>();
@@ -76,9 +79,8 @@ namespace Alice.Tests
         public void CleaningButtonPlaysTheWavesToTheResultAndBackHome()
         {
             OpenHome("clean").OnCleaningButtonClicked();
-            Assert.True(Game.RunUntil(() => Game.Find<CleanPlayManager>() != null && Game.Find<CleanUiManager>() != null));
+            var slots = CleanScenes();
             var play = Game.Find<CleanPlayManager>();
-            var slots = CleanScenes(play, Game.Find<CleanUiManager>());
 
             // The first wave (8 and 3 rare) comes up; each enemy is tapped as the player's finger would.
             Assert.True(Game.RunUntil(() => slots.Count(t => t.childCount > 0) == 11, 1200), string.Join("\n", Game.Requests()));
@@ -127,8 +129,7 @@ namespace Alice.Tests
 
             // The popup's OK, pressed as the player presses it, loads the cleaning beside the home screen and plays it with the ticket.
             Field<GameObject>(popup, "okButton").GetComponent<Alice.View.MyPage.MyPageUseCleaningTicketButton>().OnPointerClick(null);
-            Assert.True(Game.RunUntil(() => Game.Find<CleanPlayManager>() != null && Game.Find<CleanUiManager>() != null));
-            CleanScenes(Game.Find<CleanPlayManager>(), Game.Find<CleanUiManager>());
+            CleanScenes();
             Assert.True(Game.RunUntil(() => Game.Requests().Contains("api/cleaning/start")));
             Assert.Contains("\"cleaningType\":2", Game.Request("api/cleaning/start").Body);
             Assert.True(Game.RunUntil(() => Game.Texts().Contains("已獲得41EXP"), 1500));

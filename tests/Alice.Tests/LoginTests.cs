@@ -21,6 +21,15 @@ namespace Alice.Tests
             return login;
         }
 
+        /// <summary>The company logo's animator reaches its end state; once maintenance is checked, the player types the id and presses login.</summary>
+        static void LogIn(LoginMenuController title)
+        {
+            StandInPlayer.EnterState<Alice.Controller.Common.ControllerFsm>(title, "CompanyLogoEnd");
+            Assert.True(Game.RunUntil(() => LoginMenuController.checkedMaintenance, 300));
+            title.transform.Find("accountInput").GetComponent<InputField>().text = "player1";
+            title.OnClickLoginBth();
+        }
+
         static string Field(string path, string name)
         {
             return System.Text.Json.JsonDocument.Parse(Game.Request(path).Body).RootElement.GetProperty(name).GetString();
@@ -29,14 +38,7 @@ namespace Alice.Tests
         [Fact]
         public void TheLoginChecksMaintenanceLogsInLoadsTheDataAndMovesToMyPage()
         {
-            var login = BootLogin("login");
-
-            // The company logo's animator reaches its end state, as the player does it.
-            StandInPlayer.EnterState<Alice.Controller.Common.ControllerFsm>(login, "CompanyLogoEnd");
-            Assert.True(Game.RunUntil(() => LoginMenuController.checkedMaintenance, 300));
-
-            login.transform.Find("accountInput").GetComponent<InputField>().text = "player1";
-            login.OnClickLoginBth();
+            LogIn(BootLogin("login"));
 
             // The master data is written to the local database off the main thread: frames let real time pass, as the player's do.
             Assert.True(Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return SceneManager.GetSceneByName("Mypage").isLoaded; }, 2000));
@@ -160,12 +162,8 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => Game.Requests().Contains("dev/netconfig.json")));
 
             // The new title asks the saved host (its game-server line is the stand-in's dev/ path) for the maintenance check and the login.
-            var title = Assert.IsType<LoginMenuController>(Alice.Controller.Common.BaseController.Instance);
-            StandInPlayer.EnterState<Alice.Controller.Common.ControllerFsm>(title, "CompanyLogoEnd");
-            Assert.True(Game.RunUntil(() => Game.Requests().Contains("dev/api/maintenance/get_maintenance"), 300));
-            Assert.True(Game.RunUntil(() => LoginMenuController.checkedMaintenance, 300));
-            title.transform.Find("accountInput").GetComponent<InputField>().text = "player1";
-            title.OnClickLoginBth();
+            LogIn(Assert.IsType<LoginMenuController>(Alice.Controller.Common.BaseController.Instance));
+            Assert.Contains("dev/api/maintenance/get_maintenance", Game.Requests());
             Assert.True(Game.RunUntil(() => Game.Requests().Contains("dev/api/alice_login"), 300));
         }
 
@@ -206,12 +204,7 @@ namespace Alice.Tests
         [Fact]
         public void ALoginTheServerRefusesShowsTheErrorCodeAndStopsTheLoading()
         {
-            var login = BootLogin("login-refused");
-            StandInPlayer.EnterState<Alice.Controller.Common.ControllerFsm>(login, "CompanyLogoEnd");
-            Assert.True(Game.RunUntil(() => LoginMenuController.checkedMaintenance, 300));
-            login.transform.Find("accountInput").GetComponent<InputField>().text = "player1";
-
-            login.OnClickLoginBth();
+            LogIn(BootLogin("login-refused"));
 
             Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null, 600));
             Game.RunUntil(() => false, 30);

@@ -20,6 +20,15 @@ namespace Alice.Tests
             StandInPlayer.RunFrames(4);
         }
 
+        /// <summary>The museum library menu, with the map rows of three story groups.</summary>
+        static void OpenMuseumLibraryMenu()
+        {
+            Open("MuseumLibraryMenu", "museum", () =>
+            {
+                for (int group = 1; group <= 3; group++) Game.Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = group, mapGroup = group, mapGroupLv = 1, name = "Story " + group });
+            });
+        }
+
         /// <summary>Fills a view's array of parts as the scene asset would.</summary>
         static void Parts<TView, TPart>(string field, int count) where TView : Component where TPart : Component
         {
@@ -512,10 +521,7 @@ namespace Alice.Tests
         [Fact]
         public void MuseumLibraryOffersOnlyTheOpenedStoriesAndOpensTheChosenOne()
         {
-            Open("MuseumLibraryMenu", "museum", () =>
-            {
-                for (int group = 1; group <= 3; group++) Game.Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = group, mapGroup = group, mapGroupLv = 1, name = "Story " + group });
-            });
+            OpenMuseumLibraryMenu();
             var list = Game.Find<MuseumLibraryMenuListView>().transform;
             Assert.True(Game.RunUntil(() => !list.Find("questRealButton").gameObject.activeSelf), StandInPlayer.DumpTree());
             Assert.True(list.Find("questRealGreyOutBackGroundImageObj").gameObject.activeSelf);
@@ -532,10 +538,7 @@ namespace Alice.Tests
         [Fact]
         public void MuseumLibraryBackOpensTheMuseumTopWhoseMainStoryButtonOpensTheLibraryAgain()
         {
-            Open("MuseumLibraryMenu", "museum", () =>
-            {
-                for (int group = 1; group <= 3; group++) Game.Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = group, mapGroup = group, mapGroupLv = 1, name = "Story " + group });
-            });
+            OpenMuseumLibraryMenu();
             var mask = RenvaNix.Core.Common.SingletonMonoBehaviour<Alice.View.Common.EventMaskCanvas>.Instance;
             Assert.True(Game.RunUntil(() => Game.Request("api/quest/get_alice_map_list") != null && !mask.CheckIsMask()), StandInPlayer.DumpTree());
 
