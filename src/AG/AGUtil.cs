@@ -132,7 +132,7 @@ using Aries.Common;
 					{
 						bw.Write(strings);
 
-						var buf = ms.GetBuffer();
+						var buf = ms.ToArray();
 						var bufLength = buf.Length;
 
 						byte c1, c2, c3, c4;
