@@ -64,9 +64,13 @@ namespace AG
 				if (www != null) {
 					bool result = false;
 					if (www.error != null) {
-						domain.Error();
+						if (mRetryCount >= domain.lineCount) {
+							result = true;
+						} else {
+							domain.Error();
 
-						CreateWWW(mUrl, true);
+							CreateWWW(mUrl, true);
+						}
 					} else if (www.isDone && mWriteFlag) {
 						HashList hashList = AGABResList.ReadFromLocal();
 						string rname = GetNameInHashList(name);
@@ -93,8 +97,12 @@ namespace AG
 						else
 						{
 							// A hash mismatch counts as a retry, restarting the download on the
-							// current server line.
-							CreateWWW(mUrl, true);
+							// current server line until the retries run out.
+							if (mRetryCount < domain.lineCount) {
+								CreateWWW(mUrl, true);
+							} else {
+								mWriteFlag = false;
+							}
 							Debug.LogWarningFormat("AB File MD5:<color=green>{0}</color> not equal!\n{1}\n{2}", name, md5, hash);
 						}
 
@@ -102,9 +110,8 @@ namespace AG
 							Debug.LogWarningFormat("Download AB <color=green>{0}</color> doesn't exist in hashlist.", name);
 						}
 
-						// Reports done on any finished poll, including a mismatch that has just
-						// restarted the request.
-						result = true;
+						// Reports done once the bytes are saved or the retries run out.
+						result = !mWriteFlag;
 					}
 
 					return result;
