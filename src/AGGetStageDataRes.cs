@@ -66,6 +66,7 @@ public class AGGetStageDataRes
     {
         GetStageAllDataReq req = new GetStageAllDataReq();
         req.questStageMstId = questStageMstId;
+        req.questAreaMstId = questAreaMstId;
 
         // Every cached stage table is wiped on each call before the new stage data is stored, so
         // only the last fetched stage remains locally.

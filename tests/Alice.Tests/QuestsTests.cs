@@ -116,6 +116,19 @@ namespace Alice.Tests
             Assert.True(Game.RunUntil(() => Game.Find<QuestUnitStandByController>() != null));
             Assert.Equal(211, Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.Get().QuestStageMstId);
         }
+
+        [Fact]
+        public void StandByAsksForItsStageWithTheStoredArea()
+        {
+            BootQuestScene("QuestUnitStandBy", "quest-battle", () =>
+            {
+                var stored = Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance;
+                stored.SetQuestAreaMstId(21);
+                stored.SetQuestStageMstId(211);
+            });
+            Assert.True(Game.RunUntil(() => Game.Request("api/quest/get_stage_all_data") != null));
+            Assert.Contains("\"questStageMstId\":211,\"questAreaMstId\":21", Game.Request("api/quest/get_stage_all_data").Body);
+        }
     
         [Fact]
         public void AreaMenuAsksForTheStoredMapsAreasAndOnlyAnOpenAreaOpensItsStages()
