@@ -202,6 +202,11 @@ namespace Aries.Coroutines
 			OperationScheduler<T> instance = getInstance();
 			lock (instance.activeOperations)
 			{
+				instance.waitingOperations.ToList().ForEach(delegate(IOperation ope)
+				{
+					ope.Cancel();
+					ope.State = OperationState.Done;
+				});
 				instance.waitingOperations.Clear();
 				instance.activeOperations.ToList().ForEach(delegate(IOperation ope)
 				{
@@ -226,9 +231,8 @@ namespace Aries.Coroutines
 
 		protected IEnumerator loop()
 		{
-			// Setting Paused ends this loop, and nothing shown here restarts it until the next
-			// Enqueue or AddFirst.
-			while (running && !paused)
+			// While Paused is set this loop keeps going, but update does nothing until it is cleared.
+			while (running)
 			{
 				update();
 				yield return null;
