@@ -54,6 +54,9 @@ namespace Aries.GameLib
                 {
                     status = updateStatus.error;
 
+                    //filter待機中のものがあればERRORで返す
+                    processPendingFilter();
+
                     if (!ReferenceEquals(onFailure, null))
                         onFailure();
                 });
@@ -106,7 +109,7 @@ namespace Aries.GameLib
                     if (string.IsNullOrEmpty(pendingTargetString))
                     {
                         // The first request during loading is stored and answered when loading
-                        // succeeds; if loading fails it is never answered.
+                        // succeeds; if loading fails it is answered with ERROR.
                         pendingTargetString = targetString;
                         pendingCallback = onComplete;
                     }
