@@ -32,7 +32,7 @@ namespace Aries.Http {
         }
 
         public bool MoveNext() {
-            return !IsWorking;
+            return IsWorking;
         }
 
         public void Reset() {}
