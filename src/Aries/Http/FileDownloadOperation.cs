@@ -45,8 +45,11 @@ public class FileDownloadOperation : BasicOperation
 
         // Any transport error is reported as Reason.Unknown with the request's error text; on
         // success the file has been written by the handler.
+        ((fileDownloadHandler)request.downloadHandler).closeFile();
         if (request.isError) {
             Error = new AriesHttpException(AriesHttpException.Reason.Unknown, request.error);
+        } else if (request.responseCode >= 400) {
+            Error = new AriesHttpException(AriesHttpException.Reason.Unknown, "HTTP " + request.responseCode);
         } else {
             resultStatus = OperationResultStatus.Succeeded;
         }
@@ -138,6 +141,11 @@ public class FileDownloadOperation : BasicOperation
         protected override void CompleteContent()
         {
             fs.Flush();
+            fs.Close();
+        }
+
+        internal void closeFile()
+        {
             fs.Close();
         }
 
