@@ -15,7 +15,7 @@ namespace Aries.Http {
 
         protected override WWW createWWW() {
             Headers["User-Agent"] = UserAgent.GetUserAgent();
-            return new WWW(Url);
+            return new WWW(Url, null, Headers);
         }
     }
 }
