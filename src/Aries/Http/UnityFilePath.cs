@@ -21,6 +21,7 @@ internal static class UnityFilePath
         streamingAssetsPathUrl = urlString(Application.streamingAssetsPath);
 		// Files and cache dirs are read via the Android activity as canonical paths, so the prefix
 		// checks in LocalUrl compare resolved paths; this runs on Android only.
+		if (Application.platform == RuntimePlatform.Android) {
 		using (var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
 			using (var activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity")) {
 				using (var filesDir = activity.Call<AndroidJavaObject>("getFilesDir")) {
@@ -30,6 +31,10 @@ internal static class UnityFilePath
 					temporaryCachePath = cacheDir.Call<string>("getCanonicalPath");
 				}
 			}
+		}
+		} else {
+			persistentDataPath = Application.persistentDataPath;
+			temporaryCachePath = Application.temporaryCachePath;
 		}
         persistentDataPathUrl = urlString(persistentDataPath);
         temporaryCachePathUrl = urlString(temporaryCachePath);
