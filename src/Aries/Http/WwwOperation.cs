@@ -58,6 +58,7 @@ namespace Aries.Http {
         public override void Reset() {
             base.Reset();
             www = null;
+            progress = 0;
         }
 
 		/// <summary>
