@@ -13,9 +13,9 @@ namespace Aries.Purchase
 
             if (isConverted)
             {
-                // "hh" is the 12-hour clock with no AM/PM marker, so 13:05 and 01:05 both print as
+                // "HH" is the 24-hour clock, so 13:05 prints as "13:05" and 01:05 prints as
                 // "01:05".
-                return dt.ToString("yyyy-MM-dd hh:mm");
+                return dt.ToString("yyyy-MM-dd HH:mm");
             }
             else
             {
