@@ -56,11 +56,11 @@ namespace Aries.Reflector
 		public void Open (string ns, SocketManager manager)
 		{
 			// Listeners on a previous socket are removed first so it stops calling these handlers,
-			// but eventMap keeps its names, so Attach on the new socket only changes the chain and
-			// never calls Socket.On again.
+			// and eventMap is emptied so Attach on the new socket calls Socket.On again.
 			if (Socket != null) {
 				Socket.Off ();
 			}
+			eventMap.Clear ();
 
 			Namespace = ns;
 			Socket = manager.GetSocket (ns);
