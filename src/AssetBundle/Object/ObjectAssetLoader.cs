@@ -32,8 +32,11 @@ namespace Alice.AssetBundle.Object
         /// <param name="callback">Callback.</param>
         public IEnumerator LoadObjectSprite(string resourceName, Action<Sprite> callback)
         {
-            // Uses objectTypeConfig without resolving it, so calling this directly before
-            // LoadLSprite or LoadSSprite has run at least once finds the field still null.
+            // Resolves objectTypeConfig here too, so this can be called directly.
+            if (objectTypeConfig == null)
+            {
+                objectTypeConfig = DefaultContainer.Resolve<IObjectTypeConfig>();
+            }
             return AliceAssetLoader.Instance.LoadSpriteFromAssetBundle(
                 objectTypeConfig.OtherAssetBundleName,
                 resourceName,
