@@ -13,7 +13,7 @@ namespace Alice.Config
     public static class AppUrl
     {
         public const string HttpScheme = "http://";
-        public const string HttpsScheme = "http://";
+        public const string HttpsScheme = "https://";
 
         static string gameServerDomain;
 
