@@ -63,6 +63,7 @@ namespace Alice.Config.Avatar
                 return null;
             }
 
+            linkedMeshes.Clear();
             Spine.SkeletonData storedSkeletonData = skeletonDataDic[thisDataSet];
             Spine.SkeletonData thisSkeletonData = new Spine.SkeletonData();
             float scaleRatio = 1;
@@ -86,15 +87,16 @@ namespace Alice.Config.Avatar
             // Skins.
             for (int i = 0, n2 = storedSkeletonData.Skins.Count; i < n2; i++)
             {
-                thisSkeletonData.skins.Add(ReadSkin(storedSkeletonData.Skins.Items[i], storedSkeletonData.Skins.Items[i].Name, attachmentLoader, scaleRatio));
+                Spine.Skin readSkin = ReadSkin(storedSkeletonData.Skins.Items[i], storedSkeletonData.Skins.Items[i].Name, attachmentLoader, scaleRatio);
+                if (readSkin != null) thisSkeletonData.skins.Add(readSkin);
             }
             // Linked meshes.
             for (int i = 0, n = linkedMeshes.Count; i < n; i++)
             {
                 Spine.SkeletonJson.LinkedMesh linkedMesh = linkedMeshes[i];
                 Spine.Skin parentSkin = linkedMesh.skin != null ? thisSkeletonData.FindSkin(linkedMesh.skin) : thisSkeletonData.DefaultSkin;
-                // An unknown skin or parent name throws here, and linkedMeshes is then not
-                // cleared, so the entries remain for the next call.
+                // An unknown skin or parent name throws here; any entries left in linkedMeshes
+                // are cleared at the start of the next call.
                 if (parentSkin == null) throw new Exception("Skin not found: " + linkedMesh.skin);
                 Spine.Attachment parent = parentSkin.GetAttachment(linkedMesh.slotIndex, linkedMesh.parent);
                 if (parent == null) throw new Exception("Parent mesh not found: " + linkedMesh.parent);
@@ -251,7 +253,7 @@ namespace Alice.Config.Avatar
                     // GetSkeletonData links the pair.
                     thisAttachment.inheritFFD = baseAttachment.InheritFFD;
 
-                    linkedMeshes.Add(new Spine.SkeletonJson.LinkedMesh(thisAttachment, baseAttachment.Name, slotIndex, baseAttachment.parentMesh.Name));
+                    linkedMeshes.Add(new Spine.SkeletonJson.LinkedMesh(thisAttachment, skin.Name, slotIndex, baseAttachment.parentMesh.Name));
                     return thisAttachment;
                 }
 
@@ -287,7 +289,7 @@ namespace Alice.Config.Avatar
                 {
                     thisAttachment.inheritFFD = baseAttachment.InheritFFD;
 
-                    linkedMeshes.Add(new Spine.SkeletonJson.LinkedMesh(thisAttachment, baseAttachment.Name, slotIndex, baseAttachment.parentMesh.Name));
+                    linkedMeshes.Add(new Spine.SkeletonJson.LinkedMesh(thisAttachment, skin.Name, slotIndex, baseAttachment.parentMesh.Name));
                     return thisAttachment;
                 }
             }
