@@ -63,6 +63,17 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void BbsThreadListShowsTheRefusedUserDataAndStillListsTheThreads()
+        {
+            Open("BbsThreadList", "bbs-user-refused");
+
+            var list = Game.Find<Alice.View.Bbs.ThreadList.BbsThreadListMainViewFacade>();
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("1 / 1")));
+            Assert.Equal(1, list.GetNumberOfCells(null));
+            Assert.Contains("user data unavailable", Game.Texts());
+        }
+
+        [Fact]
         public void BbsNewThreadPostsOnlyWithTitleAndTextThenOpensItsReplies()
         {
             Open("BbsNewThread", "social");

@@ -96,10 +96,10 @@ namespace Alice.Controller.Bbs
             bool isGetUserModel = false;
             StartCoroutine(AriesSingleton<UserModelRepository>.Instance.GetUserData(
                 delegate (UserModel res) { isGetUserModel = true; },
-                OnShowErrorPopup
+                err => { isGetUserModel = true; OnShowErrorPopup(err); }
             ));
-            // The user data must arrive before setup; if GetUserData only reports an error, this
-            // wait never ends.
+            // The user data must arrive before setup; if GetUserData reports an error, the error
+            // popup is shown and setup continues.
             yield return new WaitWhile(delegate () { return !isGetUserModel; });
 
             page = 1;
