@@ -257,6 +257,7 @@ namespace Alice.Controller.CardMerge
 
             // 强化实行api
             bool apiFinished = false;
+            bool mergeSucceeded = false;
             // Both callbacks set apiFinished, so the wait below ends on success, on a refused
             // merge and on a transport error alike; only success sets up the status parts.
             CardMergeApi.Merge(baseCardModel.CardDataId, materialCardDataIdList.ToArray(),
@@ -283,6 +284,7 @@ namespace Alice.Controller.CardMerge
                         // 強化大成功のパーツ
                         isMergeGreatSuccess = mergeLog.IsMergeGreatSuccess;
 
+                        mergeSucceeded = true;
                         apiFinished = true;
                         SingletonMonoBehaviour<EventMaskCanvas>.Instance.Hide(MaskType.Scene);
                     }
@@ -308,8 +310,9 @@ namespace Alice.Controller.CardMerge
             bool animationFinished = false;
             StartCoroutine(MergeAnimationSequence(() => animationFinished = true));
 
-            // The sound is started right after the request is sent, so the merge result is usually
-            // not known yet at this point.
+            // The sound is started once the server reply has arrived, so the merge result is known
+            // at this point.
+            yield return new WaitUntil(() => apiFinished);
             if (isMergeGreatSuccess)
             {
                 SingletonMonoBehaviour<SoundManager>.Instance.Play(commonSeSoundConfig.SeMergeGreatSuccessAnimation, false);
@@ -319,12 +322,12 @@ namespace Alice.Controller.CardMerge
                 SingletonMonoBehaviour<SoundManager>.Instance.Play(commonSeSoundConfig.SeCardMergeAnimation, false);
             }
             // Waits for both the server reply and either the animation end or a skip tap.
-            // isMergeGreatSuccess is read before this wait, so the sound choice above uses the
-            // value left from the previous merge or the default false, not this response.
             yield return new WaitUntil(() => apiFinished && (animationFinished || isSkipped));
             // Clears the skip flag so the tap that ended the animation wait does not also satisfy
             // the final wait on isSkipped below.
             isSkipped = false;
+            if (!mergeSucceeded)
+                yield break;
 
             if (isMergeGreatSuccess)
             {
