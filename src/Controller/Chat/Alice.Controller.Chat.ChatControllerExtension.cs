@@ -824,7 +824,7 @@ namespace Alice.Controller.Chat {
 			// id differs from the newest loaded message. An empty message list never adds a
 			// marker. Entries are only appended, so one room can gather several markers; each
 			// stays in the list and is matched by lastMessageId in the unread filters.
-			if (this.openedMessageList.Any((NewMessageList x) => x.roomId == roomId) && enumberable.Count<Message>() > 0 && this.openedMessageList.FirstOrDefault((NewMessageList x) => x.roomId == roomId).lastMessageId != enumberable.Last<Message>().messageId || !this.openedMessageList.Any((NewMessageList x) => x.roomId == roomId)) {
+			if (this.openedMessageList.Any((NewMessageList x) => x.roomId == roomId) && enumberable.Count<Message>() > 0 && this.openedMessageList.LastOrDefault((NewMessageList x) => x.roomId == roomId).lastMessageId != enumberable.Last<Message>().messageId || !this.openedMessageList.Any((NewMessageList x) => x.roomId == roomId)) {
 				NewMessageList item = new NewMessageList();
 				item.roomId = roomId;
 				item.roomType = (int)roomType;
@@ -1163,7 +1163,10 @@ namespace Alice.Controller.Chat {
 				this.controller.OnShowPopup<GroupChatSettingData>("GroupChatSettingPopup", initData, null);
 				this.normalChatTop.SetAlpha(0f);
 				this.isPreparePopup = false;
-			}, new Action<IEnumerable<TelvonexResError>>(this.controller.OnShowErrorPopup));
+			}, delegate(IEnumerable<TelvonexResError> errors) {
+				this.isPreparePopup = false;
+				this.controller.OnShowErrorPopup(errors);
+			});
 		}
 
 		
