@@ -1369,7 +1369,7 @@ namespace Alice.Controller.Common
 
 		public void OnShowErrorPopup(TelvonexResError res, Action okActkon)
 		{
-			OnShowPopup(CommonOKPopupName, new GeneralPopupView.InitData(res.reason), okActkon);
+			OnShowPopup(CommonOKPopupName, new GeneralPopupView.InitData(res.reason, okActkon));
 		}
 
 		/// <summary>
@@ -1516,6 +1516,11 @@ namespace Alice.Controller.Common
 				{
 					chatExtension = this.gameObject.AddComponent<Alice.Controller.Chat.ChatControllerExtension>();
 				}
+			}
+
+			if (chatExtension == null)
+			{
+				return;
 			}
 
 			chatExtension.Initialize(() =>
