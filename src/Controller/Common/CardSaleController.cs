@@ -291,8 +291,9 @@ namespace Alice.Controller.Common
             selectedCardDataIdList.ForEach(cardDataId =>
             {
                 cardModel = GetCardModel(cardDataId);
-                // Only the gold line handles a missing card. The two lines below still read
-                // cardModel.
+                // A card missing from the list adds nothing to the totals.
+                if (cardModel == null)
+                    return;
                 goldAmount += cardModel == null ? 0 : cardModel.cardMstModel.cardMstRecord.defaultSellPrice;
                 givenItemId = cardModel.cardMstModel.cardMstRecord.giveItemMstId;
                 givenItemAmount = cardModel.cardMstModel.cardMstRecord.medalCount;
@@ -319,7 +320,7 @@ namespace Alice.Controller.Common
         {
             var cardList = GetSelectedCardModelList();
             // Rarity 3 or higher counts as high rarity and triggers the extra confirmation popup.
-            var highRarityCardList = cardList.Where(model => model.Rarity >= 3).ToList();
+            var highRarityCardList = cardList.Where(model => model != null && model.Rarity >= 3).ToList();
 
             return highRarityCardList.Count > 0;
         }
