@@ -69,7 +69,11 @@ namespace Alice.Controller.Deck {
             skillPartsList.Clear();
 
             // Uses the list loaded in InitialSequence; a selection made before loading finishes
-            // gets a null list.
+            // builds nothing.
+            if (deckDetailModelList == null)
+            {
+                return;
+            }
             UpdateSkillPartsList(deckDetailModelList, skillCategory);
         }
 
