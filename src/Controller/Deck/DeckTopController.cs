@@ -103,23 +103,23 @@ namespace Alice.Controller.Deck {
                 {
                     var deckModel = deckModelList[i];
 
-                    // These checks only log; the property reads below still run on a null
+                    // These checks only log; the property reads below are skipped on a null
                     // characterModel.
                     if (deckModel.characterModel == null)
                     {
                         Debug.LogWarning("DeckId:" + deckModel.DeckDataId + " characterModel is Null");
                     }
-                    if (deckModel.characterModel.CharacterDataId == 0)
+                    if (deckModel.characterModel?.CharacterDataId == 0)
                     {
 
                         Debug.LogWarning("DeckId:" + deckModel.DeckDataId + " characterModel.characterDataRecord is Null");
                     }
-                    if (deckModel.characterModel.Level <= 0)
+                    if (deckModel.characterModel?.Level <= 0)
                     {
 
                         Debug.LogWarning("DeckId:" + deckModel.DeckDataId + " deckModel.characterModel.Level is illigal");
                     }
-                    if (deckModel.characterModel.MaxLevel <= 0)
+                    if (deckModel.characterModel?.MaxLevel <= 0)
                     {
 
                         Debug.LogWarning("DeckId:" + deckModel.DeckDataId + " deckModel.characterModel.MaxLevel is illigal");
