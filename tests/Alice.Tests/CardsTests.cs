@@ -153,6 +153,18 @@ namespace Alice.Tests
             Assert.Equal("9,500", TextOf(Game.Find<Alice.View.Common.Header.HeaderCanvas>(), "headerMoneyValueText"));
         }
 
+        [Fact]
+        public void EvolutionRefusedShowsTheServersMessage()
+        {
+            Aries.Common.AriesSingleton<Alice.Model.Card.CardDataModelRepository>.Instance.SetEvolutionBaseCardDataId(1);
+            var evolution = Open<Alice.Controller.EvolutionController.EvolutionController>("Evolution", "card-evolution-refused", MstApi.MstTable.CardMst);
+            Assert.True(Settle(() => TextOf(Game.Find<Alice.View.Evolution.EvolutionMaterial>(), "moneyValueText").Contains(">500<")));
+
+            evolution.OnEvolutionExecute();
+            Assert.True(Settle(() => Game.Find<Alice.View.Common.Popup.GeneralPopupView>() != null));
+            Assert.Equal("This card cannot be evolved now.", TextOf(Game.Find<Alice.View.Common.Popup.GeneralPopupView>(), "messageText"));
+        }
+
         static Alice.Controller.LimitBreak.LimitBreakController OpenLimitBreak(string data)
         {
             // What base selection stores and material selection hands over: base card 1, card 2 as material.

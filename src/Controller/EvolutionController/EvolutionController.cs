@@ -200,8 +200,8 @@ namespace Alice.Controller.EvolutionController
             // ここで、進化処理を行う
             CardApi.Evolution(baseCardModel.CardDataId, res =>
             {
-                // Nothing on screen reacts when success is false, and the scene mask is left
-                // showing.
+                // When success is false, the server's message is shown; the popup lifts the
+                // scene mask.
                 if (res.success)
                 {
                     var newCardData = Aries.Common.AriesSingleton<CardDataModelFactory>.Instance.Create(res.cardData); //CardDataModelFactoryクラスにある始原関数（staticじゃない方)
@@ -214,6 +214,10 @@ namespace Alice.Controller.EvolutionController
 
                     // se 
                     SingletonMonoBehaviour<SoundManager>.Instance.Play(commonSeSoundConfig.SeJobMergeAnimation);
+                }
+                else
+                {
+                    OnShowPopup(CommonOKPopupName, new Alice.View.Common.Popup.GeneralPopupView.InitData(res.message, null, null));
                 }
             }, OnShowErrorPopup);
         }
@@ -311,9 +315,8 @@ namespace Alice.Controller.EvolutionController
 
                     break;
                 default:
-                    // Every other popup name is shown with no callback, so the callback given is
-                    // dropped.
-                    base.OnShowPopup(pagePopupName, null);
+                    // Every other popup name is shown with the callback given.
+                    base.OnShowPopup(pagePopupName, callback);
                     break;
             }
         }
