@@ -758,9 +758,9 @@ namespace Alice.Controller.Gacha
         public void BeginShake()
         {
             // Falls back to a search in the children when Awake's GetComponent found nothing on
-            // this object; ReferenceEquals tests only for a true null reference, not Unity's
-            // destroyed-object equality.
-            if (object.ReferenceEquals(this.cameraShakeEffect, null))
+            // this object; the Unity null check also treats a missing-component placeholder as
+            // null.
+            if (this.cameraShakeEffect == null)
             {
                 this.cameraShakeEffect = GetComponentInChildren<CameraShakeEffect>();
             }
@@ -771,7 +771,7 @@ namespace Alice.Controller.Gacha
         public void StopShake()
         {
             // Same child lookup as BeginShake, so Stop works even when BeginShake never ran.
-            if (object.ReferenceEquals(this.cameraShakeEffect, null))
+            if (this.cameraShakeEffect == null)
             {
                 this.cameraShakeEffect = GetComponentInChildren<CameraShakeEffect>();
             }
