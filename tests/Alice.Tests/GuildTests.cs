@@ -91,6 +91,19 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void TacticsRefuseABannedWordWrittenInsideAngleBrackets()
+        {
+            OpenFromTop("guild-settings", top => top.OnClickGuildTacticsDescriptionButton());
+            Assert.True(Run(() => Game.Find<TacticsDescriptionController>() != null));
+            var tactics = Game.Find<TacticsDescriptionController>();
+            TutorialTests.LoadKeywords(tactics, "badword");
+
+            tactics.OnClickWriteTacticsDescriptionButton("Hold <badword>", new GameObject("posting"));
+            Assert.True(Run(() => Popup("由於含有不適當的文字，無法輸入。") != null), string.Join(" | ", AllTexts()));
+            Assert.Null(Game.Request("api/guild/set_guild_tactics"));
+        }
+
+        [Fact]
         public void RankingListsTheGuildsOfTheFirstPage()
         {
             Open("GuildRanking", "guild-ranking");

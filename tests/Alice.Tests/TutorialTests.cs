@@ -93,7 +93,7 @@ namespace Alice.Tests
         }
 
         /// <summary>The banned-word list as the login leaves it: checking on, the list read from the device.</summary>
-        static void LoadKeywords(MonoBehaviour host, string words)
+        internal static void LoadKeywords(MonoBehaviour host, string words)
         {
             QuaviNex.KeywordFilter.Service.checkFilterWords = true;
             string dir = Aries.Common.AriesSingleton<RenvaNix.Manager.ResourceFile.ResourceFileManager>.Instance.LocalPathBase + QuaviNex.KeywordFilter.Service.KeywordsFilterRootPath;

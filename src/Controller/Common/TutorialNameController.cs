@@ -170,7 +170,9 @@ namespace Alice.Controller.Common
             // The filter sees the name with all whitespace and anything between angle brackets
             // stripped, so spaced-out or tag-wrapped words are still caught; the unstripped name
             // is what gets sent to the server.
-            global::Aries.GameLib.KeywordFilter.Filter(System.Text.RegularExpressions.Regex.Replace(userName, @"\s|<.*?>", string.Empty), result =>
+            string replacedName = System.Text.RegularExpressions.Regex.Replace(userName, @"\s|<.*?>", string.Empty);
+            string plainName = System.Text.RegularExpressions.Regex.Replace(userName, @"\s|[<>]", string.Empty);
+            Action<QuaviNex.KeywordFilter.Result> onResult = result =>
             {
                 switch (result)
                 {
@@ -214,6 +216,15 @@ namespace Alice.Controller.Common
                             break;
                         }
                 }
+            };
+            // The name with only the brackets removed is checked too, so a word inside <...> is
+            // not skipped.
+            global::Aries.GameLib.KeywordFilter.Filter(replacedName, result =>
+            {
+                if (plainName == replacedName || result == QuaviNex.KeywordFilter.Result.BLACK || result == QuaviNex.KeywordFilter.Result.ERROR)
+                    onResult(result);
+                else
+                    global::Aries.GameLib.KeywordFilter.Filter(plainName, onResult);
             });
         }
 

@@ -96,7 +96,8 @@ namespace Alice.Controller.Guild
             // tags. For example, "b <b>a</b> d" is checked as "bad".
             Regex reg = new Regex("\\s|<.*?>");
             string replacedStr = reg.Replace(str, string.Empty);
-            // Only the stripped text is sent to the filter, while onSuccess receives nothing.
+            string plainStr = Regex.Replace(str, "\\s|[<>]", string.Empty);
+            // Only the stripped texts are sent to the filter, while onSuccess receives nothing.
             // Callers therefore keep and post the text as the user typed it.
             Aries.GameLib.KeywordFilter.Filter(
                 replacedStr,
@@ -119,7 +120,14 @@ namespace Alice.Controller.Guild
                         case QuaviNex.KeywordFilter.Result.OK:
                         default:
                             {
-                                onSuccess.Invoke();
+                                if (plainStr != replacedStr)
+                                {
+                                    FilterString(plainStr, onSuccess);
+                                }
+                                else
+                                {
+                                    onSuccess.Invoke();
+                                }
                                 break;
                             }
                     }

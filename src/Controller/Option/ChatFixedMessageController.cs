@@ -90,7 +90,9 @@ namespace Alice.Controller.Option
             // The filter checks a copy with all whitespace and anything shaped like a tag removed,
             // so spacing or markup can't split a blocked word. The text actually saved is the
             // trimmed field, not this stripped copy.
-            Aries.GameLib.KeywordFilter.Filter(Regex.Replace(inputField.text, @"\s|<.*?>", string.Empty),
+            string replacedText = Regex.Replace(inputField.text, @"\s|<.*?>", string.Empty);
+            string plainText = Regex.Replace(inputField.text, @"\s|[<>]", string.Empty);
+            System.Action<QuaviNex.KeywordFilter.Result> onResult =
             (result) =>
             {
                 switch (result)
@@ -132,6 +134,15 @@ namespace Alice.Controller.Option
                         );
                         break;
                 }
+            };
+            // The text with only the brackets removed is checked too, so a word inside <...> is
+            // not skipped.
+            Aries.GameLib.KeywordFilter.Filter(replacedText, (result) =>
+            {
+                if (plainText == replacedText || result == QuaviNex.KeywordFilter.Result.BLACK || result == QuaviNex.KeywordFilter.Result.ERROR)
+                    onResult(result);
+                else
+                    Aries.GameLib.KeywordFilter.Filter(plainText, onResult);
             });
         }
     }

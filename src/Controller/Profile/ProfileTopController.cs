@@ -244,6 +244,9 @@ namespace Alice.Controller.Profile
         private void FilterString(string str, System.Action onSuccess)
         {
             // 空白文字除去
+            // The text with only the brackets removed is checked too, so a word inside <...> is
+            // not skipped.
+            string plainStr = Regex.Replace(str, "\\s|[<>]", string.Empty);
             str = Regex.Replace(str, "\\s|<.*?>", string.Empty);
 
             Aries.GameLib.KeywordFilter.Filter(str, delegate(QuaviNex.KeywordFilter.Result result)
@@ -258,7 +261,14 @@ namespace Alice.Controller.Profile
                         break;
                     default:
                         // NG含んでない場合動かす
-                        onSuccess();
+                        if (plainStr != str)
+                        {
+                            FilterString(plainStr, onSuccess);
+                        }
+                        else
+                        {
+                            onSuccess();
+                        }
                         break;
                 }
             });
