@@ -39,6 +39,16 @@ namespace Alice.Controller.Guild
 
         GuildRankingModel guildRankingModel;
 
+        bool isOwnGuildMode;
+
+        /// <summary>
+        /// Rank sent with ranking requests: the own guild's last rank in the own-guild view, else the filter rank
+        /// </summary>
+        int GetRequestRank()
+        {
+            return isOwnGuildMode ? guildRankingModel.OwnGuildDataModel.LastRank : guildRankingModel.Rank;
+        }
+
         IEnumerator Start()
         {
             SingletonMonoBehaviour<EventMaskCanvas>.Instance.Show(MaskType.Transition, TipsMstModel.TipsType.Quest);
@@ -128,6 +138,7 @@ namespace Alice.Controller.Guild
         public void OnClickGuildRankingSwitchVIewButton(GuildRankingModel.ModeType modeType)
         {
             guildRankingModel.SetModeType(modeType);
+            isOwnGuildMode = modeType != GuildRankingModel.ModeType.AllRanking;
 
             guildRankingParts.Initialize(guildRankingModel);
 
@@ -178,7 +189,7 @@ namespace Alice.Controller.Guild
 
             api.ExecGetGuildRanking(guildRankingModel.Period,
                                         guildRankingModel.Mode,
-                                        guildRankingModel.Rank,
+                                        GetRequestRank(),
                                         guildRankingModel.PageNo,
                                         guildRankingModel.OwnGuildDataModel,
                                         callbackWhenAllGuild);
@@ -199,7 +210,7 @@ namespace Alice.Controller.Guild
 
             api.ExecGetGuildRanking(guildRankingModel.Period,
                                         guildRankingModel.Mode,
-                                        guildRankingModel.Rank,
+                                        GetRequestRank(),
                                         guildRankingModel.PageNo,
                                         guildRankingModel.OwnGuildDataModel,
                                         callbackWhenAllGuild);
@@ -220,7 +231,7 @@ namespace Alice.Controller.Guild
 
             api.ExecGetGuildRanking(guildRankingModel.Period,
                                         guildRankingModel.Mode,
-                                        guildRankingModel.Rank,
+                                        GetRequestRank(),
                                         guildRankingModel.PageNo,
                                         guildRankingModel.OwnGuildDataModel,
                                         callbackWhenAllGuild);
@@ -241,7 +252,7 @@ namespace Alice.Controller.Guild
 
             api.ExecGetGuildRanking(guildRankingModel.Period,
                                         guildRankingModel.Mode,
-                                        guildRankingModel.Rank,
+                                        GetRequestRank(),
                                         guildRankingModel.PageNo,
                                         guildRankingModel.OwnGuildDataModel,
                                         callbackWhenAllGuild);
