@@ -108,7 +108,7 @@ namespace Alice.Controller.GvgBattle.GvgBattleFsm
             {
                 GvgBattleFsmBase.cardUsed = true;
             }
-            if(AppConfig.refreshCardOnIdle > 0)
+            if(AppConfig.refreshCardOnIdle > 0 && checkUsingCard(res))
             {
                 // CancelInvoke with no argument cancels every pending Invoke on this component,
                 // not only tryStopUseCard.
