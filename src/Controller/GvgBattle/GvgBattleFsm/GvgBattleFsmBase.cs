@@ -814,7 +814,7 @@ namespace Alice.Controller.GvgBattle.GvgBattleFsm
         {
             // Rearranges the models whose sequence changed, reloads the deck, and clears the flags
             // so the same change is not replayed.
-            var seqChangedMemberModels = AriesSingleton<GvgBattleGuildMemberModelRepository>.Instance.FindAll().Where(x => x.IsSequenceChanged);
+            var seqChangedMemberModels = AriesSingleton<GvgBattleGuildMemberModelRepository>.Instance.FindAll().Where(x => x.IsSequenceChanged).ToList();
             if (CollectionUtil.IsNullOrEmpty(seqChangedMemberModels))
             {
                 return;
