@@ -114,7 +114,7 @@ namespace Alice.Controller.GvgEvent
                     true
                 );
 
-            // The error callback here is empty, so the flag stays false on failure and Start keeps
+            // On failure the error popup is shown and the flag stays false, so Start keeps
             // waiting at the WaitUntil below.
             Aries.Common.AriesSingleton<GuildTutorialModelRepository>.Instance.GetMiniTutorialModel(
                 (MiniTutorialModel miniTutorialModel) =>
@@ -122,7 +122,10 @@ namespace Alice.Controller.GvgEvent
                     hasGuildReleased = miniTutorialModel.HasGuildReleased;
                     isMiniTutorialModelReceivedFinished = true;
                 },
-                (System.Collections.Generic.IEnumerable<Aries.Http.TelvonexResError> errorList) => { }
+                (System.Collections.Generic.IEnumerable<Aries.Http.TelvonexResError> errorList) =>
+                {
+                    OnShowErrorPopup(errorList);
+                }
             );
 
             yield return new WaitUntil(() => isOwnGuildModelReceivedFinished && isMiniTutorialModelReceivedFinished && isGvgEventDataReceivedFinished);
