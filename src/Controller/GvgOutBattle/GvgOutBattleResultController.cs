@@ -92,6 +92,8 @@ namespace Alice.Controller.GvgOutBattle
                 // バトルログ
                 case "GvgBattleLogPopup":
                     // The log popup always opens with the arguments 0 and 1.
+                    type = 0;
+                    pageNo = 1;
                     var battlelogData = new GvgBattleLogPopupView.InitialData(0, 1);
                     OnShowPopup<GvgBattleLogPopupView.InitialData>(pagePopupName, battlelogData);
                     break;
