@@ -1331,14 +1331,14 @@ namespace Alice.Controller.Login
                 }
                 else
                 {
-                    AndroidJavaClass versionClass = new AndroidJavaClass("android.os.Build$VERSION");
+                    AndroidJavaClass versionClass = Application.platform == RuntimePlatform.Android ? new AndroidJavaClass("android.os.Build$VERSION") : null;
                     // The using block disposes the Java class handle once the SDK level has been
                     // read.
                     using (versionClass)
                     {
                         // Devices below Android API level 19 are switched to low energy mode, and
                         // frame rate and resolution are applied again at once.
-                        if (versionClass.GetStatic<int>("SDK_INT") < 19)
+                        if (versionClass != null && versionClass.GetStatic<int>("SDK_INT") < 19)
                         {
                             EnergyModeConfigValue energyModeConfigValue = new EnergyModeConfigValue();
                             energyModeConfigValue.currentEnergyMode = EnergyModeConfigValue.EnergyMode.Low;
