@@ -388,7 +388,7 @@ namespace Alice.Controller.MedalTrade
             }
 
             // The scene mask blocks input until the success path hides it inside the popup-hide
-            // callback.
+            // callback, or the failure branch hides it.
             SingletonMonoBehaviour<EventMaskCanvas>.Instance.Show(MaskType.Scene);
 
             MedalTradeApi.ExchangeItem(
@@ -446,7 +446,8 @@ namespace Alice.Controller.MedalTrade
                     }
                     else
                     {
-                        // On failure the scene mask shown above is not hidden in this branch.
+                        // On failure the scene mask shown above is hidden in this branch.
+                        SingletonMonoBehaviour<EventMaskCanvas>.Instance.Hide(MaskType.Scene);
                         Debug.LogError("メダル交換失敗　medalTradeMstId: " + medalTradeDetailPopupView.MedalTradeMstModel.medalTradeMstRecord.medalTradeMstId + "  num: " + medalTradeDetailPopupView.MedalExchangeCurrentValue);
                     }
                 },
