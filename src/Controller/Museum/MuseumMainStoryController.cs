@@ -452,6 +452,7 @@ namespace Alice.Controller.Museum
 
             yield return new WaitForSeconds(museumDurationFast);
             museumMainStoryListViewCanvasGroup.DOFade(1f, museumDurationFast);
+            museumMainStoryListTitleParts.DOFade(1f, museumDurationFast);
 
             SingletonMonoBehaviour<EventMaskCanvas>.Instance.Hide(MaskType.Scene);
             yield return null;
