@@ -144,6 +144,7 @@ namespace Alice.Controller.MyPage
             {
                 this.loginBonusIndepentDataList.RemoveAt(0);
             }
+            this.loginBonusData = null;
             // SetLoginBonus is passed as a coroutine, and the show callback reads loginBonusData
             // only after it has run. When the lists are empty the field has been set to null, no
             // popup opens, and the login-bonus stage ends.
@@ -152,6 +153,11 @@ namespace Alice.Controller.MyPage
                 {
                     LoginBonusPopupBaseData popupData = this.loginBonusData;
                     base.OnShowPopup<LoginBonusPopupBaseData>(popupData.popupName, this.loginBonusData, null);
+                }
+                else if (!this.isLoginBounsFinished)
+                {
+                    // The next image is still loading; its load callback opens the popup.
+                    this.isLoginBonusInit = true;
                 }
             }, this.SetLoginBonus());
         }
@@ -775,9 +781,9 @@ namespace Alice.Controller.MyPage
             {
                 base.StartCoroutine(Aries.Common.AriesSingleton<AliceAssetLoader>.Instance.LoadSpriteFromAssetBundle(currentMst.AssetBundleName, currentMst.ResourceName, delegate (Sprite x) {
                     this.loginBonusData = new LoginBonusPopupIndependentData(popupName, currentData, currentMst, currentRewardMstItr, this.itemMstList, this.userModel, x);
-                    // isLoginBonusInit lets only the first popup open here. Later bonuses only
-                    // refresh loginBonusData and are opened by the OnHideLoginBonusPopup callback,
-                    // so the same popup never opens twice.
+                    // isLoginBonusInit lets the first popup open here, and a later one whose image
+                    // arrives after the OnHideLoginBonusPopup callback. Otherwise that callback
+                    // opens it, so the same popup never opens twice.
                     if (this.isLoginBonusInit)
                     {
                         base.OnShowPopup<LoginBonusPopupBaseData>(popupName, this.loginBonusData, null);
