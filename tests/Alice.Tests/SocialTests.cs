@@ -486,6 +486,15 @@ namespace Alice.Tests
             Assert.Contains("\"targetUserId\":1", Game.Request("api/profile/get_alice_target_profile_data").Body);
         }
 
+        [Fact]
+        public void ProfileTopTheServerRefusesShowsTheErrorAndLiftsTheMask()
+        {
+            Open("ProfileTop", "profile-refused", ProfileMasters, ProfileAvatar);
+
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("no such profile")), StandInPlayer.DumpTree());
+            Assert.True(Game.RunUntil(() => !Alice.View.Common.EventMaskCanvas.Instance.CheckIsMask()));
+        }
+
         /// <summary>The player ID popup, as its page popup shows it under the popup list, with its input field.</summary>
         static Alice.View.Friend.FriendIdSearchPopupParts PlayerIdPopup(out InputField input)
         {

@@ -127,8 +127,8 @@ namespace Alice.Controller.Profile
             // that request fails, the flag is never set and the coroutine waits here forever.
             yield return new WaitUntil(() => isUserDataFinished);
 
-            // No error callback is given, so a failed profile request never calls callback and
-            // Start keeps waiting with the mask shown.
+            // A failed profile request shows the error popup and still calls callback, so Start
+            // does not keep waiting with the mask shown.
             ProfileApi.GetAliceTargetProfileData(
                     userModel.UserId,
                     (res) =>
@@ -137,7 +137,11 @@ namespace Alice.Controller.Profile
                         profileTopParts.SetData(profileModel);
                         profileTopParts.SetUI(() => callback());
                     },
-                    null
+                    (error) =>
+                    {
+                        OnShowErrorPopup(error);
+                        callback();
+                    }
                 );
             yield break;
         }
