@@ -288,11 +288,11 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
 
 		/// <summary>
 		/// Sets the baseline number of enemies. An enemy counts if it is still alive or has already
-		/// reached its last mode. realEnemyCount is only ever added to, so every call adds to the
-		/// earlier total.
+		/// reached its last mode. realEnemyCount is reset first, so every call counts from zero.
 		/// </summary>
 		private void EnemyCount()
 		{
+			realEnemyCount = 0;
 			var enemyMemberModelList = Aries.Common.AriesSingleton<QuestBattleMemberModelRepository>.Instance.FindBySide(SideType.Rhs);
 
 			foreach (var model in enemyMemberModelList)
