@@ -350,9 +350,18 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
                 isFailure = true;
             });
 
-            // The coroutine waits for either success or failure. On failure members stays null and
-            // the Select below throws.
+            // The coroutine waits for either success or failure. On failure the rebuild is skipped
+            // and the callback is still invoked.
             yield return new WaitUntil(() => isFinished || isFailure);
+
+            if (members == null)
+            {
+                if (callback != null)
+                {
+                    callback.Invoke();
+                }
+                yield break;
+            }
 
             var rebuildMember = members.Select(memberRecord => AriesSingleton<QuestBattleMemberModelFactory>.Instance.Create(memberRecord)).ToList();
             // Existing models are re-registered. Our-side users who are no longer in the server
