@@ -32,8 +32,8 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
 
       // タイムスパンで秒数取得
       var duration = questModel.StartTime - questModel.Time;
-      // Uses only the Seconds part of the TimeSpan, so 1m05s gives 5, not 65.
-      int countSec = duration.Seconds;
+      // Uses the total seconds of the TimeSpan, so 1m05s gives 65.
+      int countSec = (int)duration.TotalSeconds;
       StartCoroutine(PlayCountDownDrama(countSec));
     }
 
