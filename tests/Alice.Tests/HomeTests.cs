@@ -182,6 +182,17 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void ExpansionTheServerRefusesLiftsTheMaskWithoutTheCompletedMessage()
+        {
+            OpenShopPage("expansion-refused", Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType.ExtensionBuy, "ItemShopExpand");
+            bool done = false;
+            Game.Find<Alice.Controller.Shop.ItemShopExpandController>().OnItemShopTopExtentionButtonClick(Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType.WeaponExtension, () => done = true);
+            Assert.True(Game.RunUntil(() => Game.Request("api/shop/expand_max_card_num") != null));
+            Assert.True(Game.RunUntil(() => !Alice.View.Common.EventMaskCanvas.Instance.CheckIsMask()));
+            Assert.False(done);
+        }
+
+        [Fact]
         public void ExpansionAtTheCapOffersNoPurchase()
         {
             OpenShopPage("expansion", Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType.ExtensionBuy, "ItemShopExpand");

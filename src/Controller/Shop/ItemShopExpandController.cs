@@ -191,8 +191,8 @@ namespace Alice.Controller.Shop
 
 		public void OnItemShopTopExtentionButtonClick(Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType type, System.Action callback)
 		{
-			// The scene mask blocks input while the request is in flight; this method does not
-			// hide it on either path.
+			// The scene mask blocks input while the request is in flight; on success the callback
+			// hides it, on a response with success false this method hides it.
 			RenvaNix.Core.Common.SingletonMonoBehaviour<Alice.View.Common.EventMaskCanvas>.Instance.Show(Alice.View.Common.MaskType.Scene, Alice.Model.Mst.TipsMstModel.TipsType.Quest);
 			// The button type's integer value is sent as the category id, so the enum order must
 			// match what the server expects.
@@ -207,9 +207,7 @@ namespace Alice.Controller.Shop
 					// Held counts come from the container built once in Start and are not
 					// recounted here; only the limits change after a purchase.
 					this.SetCountView(this.initData.expandMaxCardInfo, this.initData.userModel);
-					// The callback runs only on success; a response with success false is just
-					// logged, so the caller is never told and any confirmation UI waiting on it
-					// stays as is.
+					// The callback runs only on success; it shows the completed message.
 					callback();
 					return;
 				}
@@ -219,6 +217,7 @@ namespace Alice.Controller.Shop
 					(int)type,
 					" 失敗"
 				}));
+				RenvaNix.Core.Common.SingletonMonoBehaviour<Alice.View.Common.EventMaskCanvas>.Instance.Hide(Alice.View.Common.MaskType.Scene);
 			}, delegate(System.Collections.Generic.IEnumerable<Aries.Http.TelvonexResError> errorList)
 			{
 				this.OnShowErrorPopup(errorList);
