@@ -130,9 +130,9 @@ namespace Alice.Tests
         }
 
         /// <summary>Opens the shop top, then the given page of it, as its buttons do.</summary>
-        static void OpenShopPage(string data, Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType page, string scene)
+        static void OpenShopPage(string data, Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType page, string scene, Action masters = null)
         {
-            Open("ItemShopTop", data, ShopMasters);
+            Open("ItemShopTop", data, masters ?? ShopMasters);
             Assert.True(Game.RunUntil(() => Game.Requests().Contains("api/card_info/get_card_data_by_user_id")));
             StandInPlayer.RunFrames(10);
             Game.Find<Alice.Controller.Shop.ItemShopTopController>().OnTransitionItemShop(page);
@@ -164,6 +164,20 @@ namespace Alice.Tests
             // The buy popup opened again counts from the server's new balance.
             main.OnShowItemShopMainBuyPopup(null, 1, "");
             Assert.True(Game.RunUntil(() => TextOf(Game.Find<Alice.View.Shop.ItemShopMainBuyPopupView>(), "beforeBuyCrystalCountText") == "50"));
+        }
+
+        [Fact]
+        public void ShopMainLeavesOutAnItemPastItsSalePeriod()
+        {
+            OpenShopPage("shop-buy", Alice.Controller.Shop.ItemShopTopController.ItemShopTopButtonType.ItemBuy, "ItemShopMain", () =>
+            {
+                ItemAndCardMasters();
+                Game.Master(new Alice.Data.Mst.ItemShopMstRecord { itemShopMstId = 1, name = "Old set", saleType = Alice.Model.Shop.ItemShopMstModel.SaleType.Normal, paymentType = Alice.Model.Shop.ItemShopMstModel.PaymentType.Coin, startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2001, 1, 1) });
+                Game.Master(new Alice.Data.Mst.ItemShopMstRecord { itemShopMstId = 2, name = "Potion set", saleType = Alice.Model.Shop.ItemShopMstModel.SaleType.Normal, paymentType = Alice.Model.Shop.ItemShopMstModel.PaymentType.Coin, startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2100, 1, 1) });
+            });
+            Func<string[]> names = () => UnityEngine.Object.FindObjectsOfType<Alice.View.Shop.ItemShopPartView>(true).Select(p => TextOf(p, "itemShopNameText")).Where(n => n != "").ToArray();
+            Assert.True(Game.RunUntil(() => names().Length > 0));
+            Assert.Equal(new[] { "Potion set" }, names());
         }
 
         [Fact]

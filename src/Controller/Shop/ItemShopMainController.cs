@@ -175,7 +175,7 @@ namespace Alice.Controller.Shop
 
 		IEnumerator SetItemShopScrollView(Action callback)
 		{
-			foreach (var item in this.itemShopMstModelList)
+			foreach (var item in this.GetValidAndUniqueItem())
 			{
 				var itemShopDetailMstModel = this.itemShopDetailMstModelList.Where(
 					                                 detailItem => detailItem.itemShopDetailMstRecord.itemShopMstId ==
