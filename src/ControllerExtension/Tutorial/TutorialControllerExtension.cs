@@ -90,7 +90,10 @@ namespace Alice.ControllerExtension.Tutorial
 		public void DestoryTutorialMaskParts()
 		{
 			if(tutorialMaskParts != null)
+			{
 				Destroy(tutorialMaskParts);
+				tutorialMaskParts = null;
+			}
 		}
 		
 		/// <summary>
