@@ -51,6 +51,8 @@ namespace Alice.Data.QuestBattle
 			userId = data.userId;
 			modeType = data.modeType;
 			questEnemyMstId = data.questEnemyMstId;
+			magicAttack = data.magicAttack;
+			magicDefence = data.magicDefence;
 		}
 		/// <summary>
 		/// Composite key, for example user 12 in guild 3 gives "12_3"; the same user in another
