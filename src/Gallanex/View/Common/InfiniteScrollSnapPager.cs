@@ -138,9 +138,12 @@ namespace Gallanex.View.Common
             }
             
             // Wraps the unbounded horizontal index onto a page. With 3 pages, 4 gives 4 % 3 = 1
-            // and -1 gives (3 - 1) % 3 = 2. This always uses the horizontal values, whatever the
-            // axis.
-            if (infiniteScrollSnapSelector.HIndexBeforeNormalize > page - 1)
+            // and -1 gives (3 - 1) % 3 = 2. This only applies to the horizontal axis.
+            if (axis == Axis.Vertical)
+            {
+                // The vertical index is used as read.
+            }
+            else if (infiniteScrollSnapSelector.HIndexBeforeNormalize > page - 1)
             {
                 index = Math.Abs(infiniteScrollSnapSelector.HIndexBeforeNormalize) % infiniteScrollSnapSelector.HorizontalPages;
             }
