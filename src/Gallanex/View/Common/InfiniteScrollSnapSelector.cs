@@ -98,7 +98,8 @@ namespace Gallanex.View.Common
 
         protected override void OnEnable()
         {
-            // ScrollRect's own OnEnable is not called from here.
+            // ScrollRect's own OnEnable runs first.
+            base.OnEnable();
             StartCoroutine(ResetInfiniteScrollSnap());
         }
 
