@@ -43,7 +43,7 @@ namespace Alice.Manager.AssetBundle
 
 			assetBundleValue = AssetBundleReplaceMstModelRepository.Instance.CheckReplace(assetBundleValue);
 
-			return AssetLoader.Instance.LoadPrefabFromAssetBundle(assetBundleValue.AssetBundleName, assetBundleValue.ResourceName, (GameObject obj) => { callback(obj); }, deletion, false);
+			return AssetLoader.Instance.LoadPrefabFromAssetBundle(assetBundleValue.AssetBundleName, assetBundleValue.ResourceName, (GameObject obj) => { if (callback != null) callback(obj); }, deletion, false);
 		}
 
 		/// <summary>
@@ -63,7 +63,7 @@ namespace Alice.Manager.AssetBundle
 
 			assetBundleValue = AssetBundleReplaceMstModelRepository.Instance.CheckReplace(assetBundleValue);
 
-			return AssetLoader.Instance.LoadSpriteFromAssetBundle(assetBundleValue.AssetBundleName, assetBundleValue.ResourceName, (Sprite obj) => { callback(obj); }, pivotX, pivotY, spriteMeshType, deletion, false);
+			return AssetLoader.Instance.LoadSpriteFromAssetBundle(assetBundleValue.AssetBundleName, assetBundleValue.ResourceName, (Sprite obj) => { if (callback != null) callback(obj); }, pivotX, pivotY, spriteMeshType, deletion, false);
 		}
 
 		/// <summary>
@@ -80,7 +80,7 @@ namespace Alice.Manager.AssetBundle
 
 			assetBundleValue = AssetBundleReplaceMstModelRepository.Instance.CheckReplace(assetBundleValue);
 
-			return AssetLoader.Instance.LoadTexture2DFromAssetBundle(assetBundleValue.AssetBundleName, assetBundleValue.ResourceName, (Texture2D obj) => { callback(obj); }, deletion, false);
+			return AssetLoader.Instance.LoadTexture2DFromAssetBundle(assetBundleValue.AssetBundleName, assetBundleValue.ResourceName, (Texture2D obj) => { if (callback != null) callback(obj); }, deletion, false);
 		}
 	}
 }
