@@ -172,7 +172,7 @@ namespace Alice.Tests
             stored.SetJoinFriendSettingStatusType(Alice.Model.QuestOutBattle.QuestUserStoredDataModel.JoinFriendSettingStatusType.Modify);
             Game.Boot("QuestUnitStandBy", "quest-battle");
             // The game's dummy enemy (Resources).
-            SkeletonData(Resources.Load<GameObject>("SpineData\\DummyEnemy\\Character_02_Plant"));
+            SkeletonData(Resources.Load<GameObject>("SpineData/DummyEnemy/Character_02_Plant"));
             SceneManager.sceneLoaded += (scene, mode) =>
             {
                 if (scene.name == "QuestBattlePlay") PlaySceneParts();

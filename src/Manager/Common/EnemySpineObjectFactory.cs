@@ -307,7 +307,7 @@ namespace Alice.Manager.Common
         /// <returns>The dummy prefab by local.</returns>
         private GameObject LoadDummyPrefabByLocal()
         {
-            var resourcePath = string.Format("SpineData\\DummyEnemy\\Character_02_Plant");
+            var resourcePath = string.Format("SpineData/DummyEnemy/Character_02_Plant");
 
             // Reading asset straight after LoadAsync relies on Resources completing synchronously
             // when asset is accessed; a path that does not exist returns null.
@@ -324,7 +324,7 @@ namespace Alice.Manager.Common
         {
             // The dummy texture is paired with the dummy prefab so a failed load still yields a
             // matching figure.
-            var resourcePath = string.Format("SpineData\\DummyEnemy\\02_Plant\\02_01_00");
+            var resourcePath = string.Format("SpineData/DummyEnemy/02_Plant/02_01_00");
 
             var request = Resources.LoadAsync<Texture2D>(resourcePath);
 
