@@ -49,6 +49,7 @@ namespace Alice.Manager.Common
 			}
 			switch (Application.platform)
 			{
+			case RuntimePlatform.OSXPlayer:
 			case RuntimePlatform.WindowsPlayer:
 			case RuntimePlatform.LinuxPlayer:
 				break;
