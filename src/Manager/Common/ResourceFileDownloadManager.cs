@@ -33,6 +33,7 @@ namespace Alice.Manager.Common
             "cri/" + MoviePattern.GvGTutorialMovie4 + ".usm",
             "cri/" + MoviePattern.QuestHatredMovie + ".usm",
         };
+        private bool isFullResourceCheck = false;
         public List<string> tutorialMovieResourceNames = new List<string>()
         {
             "cri/TutorialMovie1.usm",
@@ -173,6 +174,7 @@ namespace Alice.Manager.Common
                 }).ToList();
 
             List<ResourceFileMstModel> resultResourceModelList = null;
+            isFullResourceCheck = true;
             yield return CheckResourceFileInternal(resourceFileMstList, res => resultResourceModelList = res);
 
             // Called again after the check because the check moved the shared gauge with SetGauge.
@@ -206,6 +208,7 @@ namespace Alice.Manager.Common
                 }
             };
             yield return DownloadResourceFileInternal(resultResourceModelList, MaskType.Tips, TipsMstModel.TipsType.Character, isShowProcess, downloadFinsihed);
+            isFullResourceCheck = false;
 
             // Called even when isShowProcess is false, in which case ShowProcess was never called
             // above.
@@ -342,10 +345,10 @@ namespace Alice.Manager.Common
             var targetResource = getAllResourceList
                                 .Where(model => model.ResourceFileMstRecord.resourceName == resourceName)
                                 .FirstOrDefault();
-            // An unknown pattern still calls the callback, but the mask shown above stays up,
-            // because Hide only runs on the path below.
+            // An unknown pattern hides the mask shown above and still calls the callback.
             if (targetResource == null)
             {
+                SingletonMonoBehaviour<EventMaskCanvas>.Instance.Hide(MaskType.Tips);
                 if (callback != null)
                 {
                     callback();
@@ -545,12 +548,15 @@ namespace Alice.Manager.Common
                 },
                 param =>
                 {
-                    // An empty result means everything checked is up to date, so the current
-                    // master version is stored as checked; later HasResourceFileUpdate then
-                    // reports false until the master version changes.
+                    // An empty result in a full check means everything checked is up to date, so
+                    // the current master version is stored as checked; later HasResourceFileUpdate
+                    // then reports false until the master version changes.
                     if (param == null || param.Count() == 0)
                     {
-                        RegistResourceFileMstLastCheckVersion(GetResourceFileMstVersion());
+                        if (isFullResourceCheck)
+                        {
+                            RegistResourceFileMstLastCheckVersion(GetResourceFileMstVersion());
+                        }
                     }
                     else
                     {
@@ -654,7 +660,7 @@ namespace Alice.Manager.Common
                     SingletonMonoBehaviour<EventMaskCanvas>.Instance.SetLoadingHintText(string.Empty);
 
                     // リソースファイルのバージョンチェックを更新
-                    if (!isError)
+                    if (!isError && isFullResourceCheck)
                     {
                         RegistResourceFileMstLastCheckVersion(GetResourceFileMstVersion());
                     }
