@@ -51,7 +51,7 @@ namespace Alice.Manager.Common
         {
             swipeStartPosition = eventData.position;
             // Start position and time are stored even while locked, so distance and speed are
-            // always measured from the start of the current drag.
+            // always measured from the start of the current drag, or from its last swipe.
             swipeStartTime = Time.time;
         }
 
@@ -78,6 +78,9 @@ namespace Alice.Manager.Common
                             // clear them, so this still sees this swipe's values.
                             controller.OnSwipe(GetSwipeDirection(), gameObject);
                         });
+
+                swipeStartPosition = swipeEndPosition;
+                swipeStartTime = swipeEndTime;
             }
         }
 
