@@ -64,9 +64,9 @@ namespace Alice.Manager.GvgBattle
         //渡されたGameobjectを隠して、プールに戻す
         public void HideEffect(GameObject effect)
         {
-            // Hiding an object that is not in the list still puts it into the pool.
+            // Hiding an object that is not in the list still puts it into the pool, unless it is already pooled.
             effectList.Remove(effect);
-            if (effect != null)
+            if (effect != null && !effectPool.Contains(effect))
             {
                 effect.SetActive(false);
                 effectPool.Add(effect);
