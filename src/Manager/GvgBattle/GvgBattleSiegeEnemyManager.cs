@@ -252,7 +252,7 @@ namespace Alice.Manager.GvgBattle
             // The same enumerator is stored so Pause and PauseWaitAsync can stop exactly this
             // loop.
             updateCoroutine = UpdateSiegeData();           
-            StartCoroutineFromController(updateCoroutine);
+            StartCoroutine(updateCoroutine);
         }
 
         /// <summary>
@@ -406,15 +406,15 @@ namespace Alice.Manager.GvgBattle
             }
             if (hp <= 0)
             {
-                // The destroyed change is started only from a damaged state; a ship still marked
-                // Normal at zero hp just calls back.
-                if (guildshipNow != StatueStatus.Normal)
+                // The destroyed change is started only once; a ship already marked
+                // DamagedEnd at zero hp just calls back.
+                if (guildshipNow != StatueStatus.DamagedEnd)
                 {
                     Debug.LogWarning("Guildship Die");
                     guildshipNow = StatueStatus.DamagedEnd;
-                    // The callback is not passed on here, so a caller waiting through Pause is not
-                    // called back in this branch.
-                    StartCoroutineFromController(UpdateSiegeData(1.5f, guildshipNow));
+                    // The callback is passed on here, so a caller waiting through Pause is
+                    // called back after the change.
+                    StartCoroutineFromController(UpdateSiegeData(1.5f, guildshipNow, callback));
                 }
                 else
                 {
@@ -433,7 +433,7 @@ namespace Alice.Manager.GvgBattle
                     Debug.LogWarning("Guildship HP Half");
                     guildshipNow = StatueStatus.DamagedHalf;
                     // The 1.5-second delay comes before the sound and the animation change.
-                    StartCoroutineFromController(UpdateSiegeData(1.5f, guildshipNow));
+                    StartCoroutineFromController(UpdateSiegeData(1.5f, guildshipNow, callback));
                 }
                 else
                 {
