@@ -223,8 +223,9 @@ namespace Alice.Manager.LocalPush
 
 		public void AddGvgBattleStartTimeLocalNotifications()
 		{
-			// Only the first battle reminder is scheduled here.
+			// Both battle reminders are scheduled here.
 			this.AddLocalNotification(LocalNotificationId.GvgFirstBattleSoonNotificationId);
+			this.AddLocalNotification(LocalNotificationId.GvgSecondBattleSoonNotificationId);
 		}
 
 		/// <summary>
