@@ -175,6 +175,24 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void PoemSkippedThenTappedClearsTheStoryAndSpellsTheNextOne()
+        {
+            BootQuestScene("Poem", "quest-poem", () =>
+            {
+                Game.Master(new Alice.Data.Mst.AliceQuestStoryMstRecord { questStoryMstId = 1, storyIndex = 4, storyNo = 1, storyText = "Rain" });
+                Game.Master(new Alice.Data.Mst.AliceQuestStoryMstRecord { questStoryMstId = 2, storyIndex = 4, storyNo = 2, storyText = "Snow" });
+            });
+            var poem = Game.Find<Alice.Controller.Poem.PoemController>();
+            poem.Initialize(new Alice.Controller.Poem.PoemController.InitialPostData(4, 77, 5));
+            Child(poem, "poemTextPrefab").AddComponent<Text>();
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("R")), StandInPlayer.DumpTree());
+
+            poem.OnSkipButtonClicked();
+            poem.OnSkipButtonClicked();
+            Assert.True(Game.RunUntil(() => new[] { "S", "o", "w" }.All(Game.Texts().Contains) && !Game.Texts().Contains("R")), StandInPlayer.DumpTree());
+        }
+
+        [Fact]
         public void ScenarioPlaysEachPartOfTheStoryInTurnThenOpensTheQuestResult()
         {
             string part = "{\"background\":{\"color\":{\"r\":0,\"g\":0,\"b\":0},\"position\":[]},\"monologue\":{\"paragraphs\":[{\"lines\":[{\"line\":\"LINE\",\"words\":[{\"word\":\"LINE\"}]}]}]}}";

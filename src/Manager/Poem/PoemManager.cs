@@ -160,7 +160,6 @@ namespace Alice.Manager.Poem
             // Becomes the delay of the last line's animation, so a record's wait grows by 2
             // seconds per line.
             float nextStoryStartDelay = nextStringStartDelay;
-            textCount = 0;
             
             // An index already past the end still marks the screen as ready, so a tap can reach
             // the end-of-story branch of OnPoemSkip.
@@ -324,10 +323,10 @@ namespace Alice.Manager.Poem
                 isInited = true;
                 currentPlayType = PlayType.Play;
                 yield return new WaitForSeconds(nextStoryStartDelay + nextStoryStartAddDelay);
-                currentStoryIndex++;
                 // Setting isPlayEnd makes the next tap advance or transition rather than skip the
                 // animations.
                 isPlayEnd = true;
+                yield break;
             }
         }
 
