@@ -2356,11 +2356,15 @@ namespace Alice.Manager.QuestBattle
 
             Vector3 playerPos = stageCharacterDataList[0].characterAction.AttackerPos.transform.position;
             // Keeping the original z means only x and y move toward the attacker. With the field
-            // of view going to 18 this zooms in, and ZoomEnd returns the camera after 1 s.
+            // of view going to 18 this zooms in, and the camera returns after 1 s.
             Vector3 zoomUpPos = new Vector3(playerPos.x, playerPos.y, cameraGroupOrignalPos.z);
             cameraGroup.DOMove(zoomUpPos, 0.3f).SetEase(Ease.OutSine).OnComplete(() =>
                 {
-                    ZoomEnd(1f);
+                    cameraGroup.DOMove(cameraGroupOrignalPos, 0.2f).SetDelay(1f).SetEase(Ease.InQuad);
+                    foreach (Transform child in cameraGroup.transform)
+                    {
+                        child.GetComponent<Camera>().DOFieldOfView(22f, 0.2f).SetDelay(1f).SetEase(Ease.InQuad).SetUpdate(true);
+                    }
                 });
 
             foreach (Transform cameraTr in cameraGroup.transform)
@@ -2572,7 +2576,7 @@ namespace Alice.Manager.QuestBattle
         public void ZoomEnd(float delay)
         {
             // ZoomEnd always finishes in HowlingBoss, which reads stageEnemyDataList[2] and
-            // enables its collider. This also applies when it is called from UseDeckCard.
+            // enables its collider. It is called only after the boss has appeared.
             cameraGroup.DOMove(cameraGroupOrignalPos, 0.2f).SetDelay(delay).SetEase(Ease.InQuad)
                 .OnComplete(() =>
                 {
