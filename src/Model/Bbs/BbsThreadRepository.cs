@@ -16,10 +16,13 @@ namespace Alice.Model.Bbs
         // DB上のIDで取得
         public BbsThreadModel GetByBbsThreadDataId(int threadId)
         {
-            // FirstOrDefault yields null when no thread has this ID, and that null goes straight
-            // to Create, so the returned model depends on how the factory handles a missing
-            // record.
+            // FirstOrDefault yields null when no thread has this ID; in that case null is
+            // returned without calling Create.
             var record = AriesSingleton<Rdb>.Instance.GetDataSync<BbsThreadDataRecord>(thread => thread.bbsThreadDataId == threadId).FirstOrDefault();
+            if (record == null)
+            {
+                return null;
+            }
             var result = AriesSingleton<BbsThreadFactory>.Instance.Create(record);
             return result;
         }
