@@ -184,8 +184,8 @@ namespace Alice.Controller.Card
             this.deckEditingControllerExtension = GetComponent<Deck.DeckEditingControllerExtension>();
 
             var isFinishCardModelList = false;
-            // The card list must be loaded before the lookups below; on error the wait never ends
-            // and the screen stays on this coroutine.
+            // The card list must be loaded before the lookups below; on error the wait ends too,
+            // after the error popup.
             StartCoroutine(AriesSingleton<CardDataModelRepository>.Instance.GetCardModelList(res => { isFinishCardModelList = true; }, OnShowErrorPopup));
             yield return new WaitUntil(() => isFinishCardModelList);
 

@@ -60,21 +60,30 @@ namespace Alice.Model.Card
         {
             // Reads the local store first; the server is asked only when nothing is stored.
             var cardDataModelList = AriesSingleton<CardDataModelRepository>.Instance.GetAll();
+            var isDone = true;
             if (CollectionUtil.IsNullOrEmpty(cardDataModelList))
             {
+                isDone = false;
                 // The callback re-reads the store rather than reading the response, so it relies
                 // on the API call having saved the cards locally before the callback runs.
                 Alice.Net.Http.Card.CardApi.GetCardDataList(res=>
                 {
                     cardDataModelList = AriesSingleton<CardDataModelRepository>.Instance.GetAll();
+                    isDone = true;
                     return;
-                }, onError);
+                }, errors =>
+                {
+                    isDone = true;
+                    if (onError != null)
+                    {
+                        onError(errors);
+                    }
+                });
             }
             
-            // Waits every frame until the list has entries. If the request fails, or the server
-            // returns no cards, the list stays empty and this coroutine never finishes, even when
-            // onError has fired.
-            yield return new UnityEngine.WaitWhile(()=> CollectionUtil.IsNullOrEmpty(cardDataModelList));
+            // Waits every frame until the request has finished, whether it succeeded or failed.
+            // If the request fails, or the server returns no cards, the list passed on stays empty.
+            yield return new UnityEngine.WaitWhile(()=> !isDone);
 
             callback(cardDataModelList);
         }

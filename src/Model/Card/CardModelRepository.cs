@@ -33,9 +33,16 @@ namespace Alice.Model.Card
                         {
                             cardDataModelList = AriesSingleton<CardDataModelRepository>.Instance.GetAll();
                             isGetCard = true;
-                        }, onError);
-                // This waits only for the success callback. If the request fails, isGetCard never
-                // becomes true, so the coroutine stays here and never calls callback.
+                        }, errors =>
+                        {
+                            isGetCard = true;
+                            if (onError != null)
+                            {
+                                onError(errors);
+                            }
+                        });
+                // Waits until the request has finished. If it fails, the callback gets the empty
+                // list.
                 yield return new WaitUntil(() => isGetCard);
             }
             
