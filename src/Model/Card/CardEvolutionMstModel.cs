@@ -191,9 +191,13 @@ namespace Alice.Model.Card
         public CardEvolutionMstModel GetByCardMstId(int cardMstId)
         {
             // Loads all records and then picks the first match in memory. When none matches, Find
-            // returns null and that null is passed to the factory. If a card has several evolution
+            // returns null and this method returns null. If a card has several evolution
             // rows, only the first one is returned.
             var cardEvolutionMstRecord = AriesSingleton<Rdb>.Instance.GetDataSync<CardEvolutionMstRecord>(null).Find(record => record.cardMstId == cardMstId);
+            if (cardEvolutionMstRecord == null)
+            {
+                return null;
+            }
             return AriesSingleton<CardEvolutionMstModelFactory>.Instance.Create(cardEvolutionMstRecord);
         }
 
