@@ -110,7 +110,7 @@ namespace Alice.Model.Card
 			// once and are awaited together here.
 			yield return new WaitUntil(() => isFinishGetDeckDetail && isFinishGetCard);
 			
-			CardModel cardModel = cardModelList.Where( model => ( model.CardDataId == deckDetailModel.CardDataId ) ).FirstOrDefault();
+			CardModel cardModel = deckDetailModel == null ? null : cardModelList.Where( model => ( model.CardDataId == deckDetailModel.CardDataId ) ).FirstOrDefault();
 			callback( cardModel );
 		}
 
