@@ -46,7 +46,12 @@ namespace Alice.Model.Card
 			var cardMstRecordList = AriesSingleton<Rdb>.Instance.GetDataSync<CardMstRecord>();
 			// The lookup id is read from the first record with this master id; other cards sharing
 			// its unique id are then gathered.
-			var cardUniqueId = cardMstRecordList.FirstOrDefault(mst => mst.cardMstId == cardMstId).cardUniqueId;
+			var firstRecord = cardMstRecordList.FirstOrDefault(mst => mst.cardMstId == cardMstId);
+			if (firstRecord == null)
+			{
+				return Enumerable.Empty<CardMstModel>();
+			}
+			var cardUniqueId = firstRecord.cardUniqueId;
 			// Ordering by the same key used in the filter leaves the order as stored. The result
 			// is lazy, so models are built only on enumeration.
 			return cardMstRecordList.Where((rec) => rec.cardUniqueId == cardUniqueId).OrderBy(rec => rec.cardUniqueId).Select((rec) => AriesSingleton<CardMstModelFactory>.Instance.Create(rec));
