@@ -24,15 +24,15 @@ namespace Alice.Model.Character {
 
 		/// <summary>
 		/// Takes the first data record for this master id, so it is null if the player does not own
-		/// the character. The ability filter then throws when enumerated, because it reads from
-		/// that null record.
+		/// the character. The ability filter takes the id from the master record, so it does not
+		/// read that record.
 		/// </summary>
 		public CharacterModel Create(CharacterMstRecord characterMstRecord) {
             var characterDataRecord = AriesSingleton<Rdb>.Instance.GetDataSync<CharacterDataRecord>()
                 .Find(record => record.characterMstId == characterMstRecord.characterMstId);
 
 			var characterAbilityModelItr = AriesSingleton<CharacterAbilityMstModelRepository>.Instance.GetAll()
-                .Where(item => item.CharacterMstId == characterDataRecord.characterMstId);
+                .Where(item => item.CharacterMstId == characterMstRecord.characterMstId);
 
             var model = new CharacterModel(characterDataRecord, characterMstRecord, characterAbilityModelItr);
 			return model;
