@@ -41,14 +41,21 @@ namespace Alice.Model.Chat
                         chatFixedMessageDataModelList = GetAll();
                         isFinishApi = true;
                     },
-                    onError);
+                    (errors) =>
+                    {
+                        if (onError != null)
+                        {
+                            onError(errors);
+                        }
+                        isFinishApi = true;
+                    });
             }
 
             // 通信結果待ち.
             yield return new WaitUntil(() => !CollectionUtil.IsNullOrEmpty(chatFixedMessageDataModelList) ? true : isFinishApi);
 
             // After a reply with no stored rows the callback gets an empty list. If onError fires
-            // instead, isFinishApi is never set and the coroutine keeps waiting.
+            // instead, isFinishApi is also set and the callback gets the empty list.
             callback(chatFixedMessageDataModelList);
         }
 
