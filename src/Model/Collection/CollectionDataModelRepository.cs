@@ -44,7 +44,14 @@ namespace Alice.Model.Collection
                     CollectionDataRecordList = res.collectionDataList.ToList();
                     isFinish = true;
                 },
-                onError);
+                (errors) =>
+                {
+                    if (onError != null)
+                    {
+                        onError(errors);
+                    }
+                    isFinish = true;
+                });
 
             // 通信結果待ち.
             yield return new WaitUntil(() => isFinish);
