@@ -55,7 +55,7 @@ namespace Alice.Model.Config
 			{
 
 				// Formats only the start time as hours and minutes, e.g. 19:30.
-				string timeTableString = timeTable.battleStartTime.ToString("HH:mm");
+				string timeTableString = (timeTable ?? new GvgTimetable()).battleStartTime.ToString("HH:mm");
 				result.Add(timeTableString);
 			}
 			return result;
