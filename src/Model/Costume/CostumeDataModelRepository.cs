@@ -43,6 +43,7 @@ namespace Alice.Model.Costume
             // Reads the local data first, so the server is called only when there is nothing
             // stored.
             var costumeDataModelList = GetAll();
+            bool requestDone = false;
             if (CollectionUtil.IsNullOrEmpty(costumeDataModelList))
             {
                 // The server callback reads the database again. This assumes the API call has
@@ -51,11 +52,15 @@ namespace Alice.Model.Costume
                                             costumeDataModelList = GetAll();
                                             if(costumeDataModelList == null)
                                             Debug.Log("コスチュームデータが存在しません。");
-                                            }, onError);
+                                            requestDone = true;
+                                            }, err => {
+                                            requestDone = true;
+                                            onError?.Invoke(err);
+                                            });
             }
-            // Keeps waiting while the list is null or empty, so callback never gets an empty list.
-            // If the server returns no costumes, the wait never ends.
-            yield return new WaitWhile(() => (CollectionUtil.IsNullOrEmpty(costumeDataModelList)));
+            // Keeps waiting while the list is null or empty and the request has not ended; if it
+            // ends without any costumes, the callback gets the empty list.
+            yield return new WaitWhile(() => (CollectionUtil.IsNullOrEmpty(costumeDataModelList) && !requestDone));
             callback(costumeDataModelList);
         }
 
@@ -94,6 +99,7 @@ namespace Alice.Model.Costume
                                                Action<IEnumerable<TelvonexResError>> onError = null)
         {
             var costumedataModel = GetByCostumeMstId(currentCostumeMstId);
+            bool requestDone = false;
             // The model itself is never null here, so the check that matters is on its record.
             if (costumedataModel == null || costumedataModel.costumeDataRecord == null)
             {
@@ -101,10 +107,15 @@ namespace Alice.Model.Costume
                     costumedataModel = GetByCostumeMstId(currentCostumeMstId);
                     if(costumedataModel == null)
                     Debug.Log("衣装データが存在しません。");
-                }, onError);
+                    requestDone = true;
+                }, err => {
+                    requestDone = true;
+                    onError?.Invoke(err);
+                });
             }
-            // Waits until the refetch in the callback above finds a record for this id.
-            yield return new WaitWhile(() => (costumedataModel == null || costumedataModel.costumeDataRecord == null));
+            // Waits until a record for this id is found or the request above has ended; without
+            // one, the callback gets a model without a record.
+            yield return new WaitWhile(() => ((costumedataModel == null || costumedataModel.costumeDataRecord == null) && !requestDone));
             callback(costumedataModel);
         }
 
