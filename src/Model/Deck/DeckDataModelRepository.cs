@@ -55,6 +55,7 @@ namespace Alice.Model.Deck
         {
 
             var deckDataModel = GetGvgDeck();
+            var isLoaded = false;
             // The model is always non-null, so only its record shows whether local data exists.
             if (deckDataModel.deckDataRecord == null)
             {
@@ -65,11 +66,12 @@ namespace Alice.Model.Deck
                     deckDataModel = GetGvgDeck();
                     if (deckDataModel == null)
                         Debug.Log("デッキデータが存在しません。");
+                    isLoaded = true;
                 }
                                      );
             }
-            // Resumes only once a GvG record exists after the refetch.
-            yield return new WaitWhile(() => (deckDataModel == null || deckDataModel.deckDataRecord == null));
+            // Resumes once a GvG record exists or the refetch has answered.
+            yield return new WaitWhile(() => !isLoaded && (deckDataModel == null || deckDataModel.deckDataRecord == null));
             callback(deckDataModel);
         }
 
