@@ -408,6 +408,19 @@ namespace Alice.Tests
             Assert.Equal("Mage set", detail.GetComponentInChildren<InputField>(true).text);
         }
 
+        [Fact]
+        public void DeckDetailOfASetWithNoSavedCardsShowsItsSlotsEmpty()
+        {
+            Prepare("deck-detail-empty", MstApi.MstTable.CharacterMst, MstApi.MstTable.CardMst);
+            DeckDetailController.deckDataId = 2;
+            DeckDetailController.characterDataId = 2;
+            // With no card in slot 0 the avatar holds no weapon: the prefab's last controller.
+            Game.WhenLoaded("DeckDetail", () => Game.Set(Game.Find<DeckDetailController>(), "uiAvatarSpine", AvatarPrefab()));
+            var detail = Load<DeckDetailController>("DeckDetail");
+            Assert.True(Settle(() => TextOf(detail, "mainWeaponCardCountParts") == "0/6"));
+            Assert.Equal(new int[6], DeckDetailController.deckCardDataIdDictionary[Alice.Model.Deck.DeckDetailModel.Type.MainWeapon]);
+        }
+
         static object Get(object target, string field)
         {
             return target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);

@@ -42,11 +42,11 @@ namespace Alice.Controller.Deck {
 
             StartCoroutine(AriesSingleton<DeckDetailModelRepository>.Instance.GetDeckDetailModelList(initialData.deckId, res => { deckDetailModelList = res; }));
 
-            // Waits for a non-empty list, so a deck with no cards, or a fetch that never calls
-            // back, leaves this coroutine waiting forever and nothing is drawn.
+            // Waits for the list, which is empty for a deck with no cards; a fetch that never calls
+            // back leaves this coroutine waiting forever and nothing is drawn.
             yield return new WaitWhile(() =>
             {
-                return deckDetailModelList == null || deckDetailModelList.Count == 0;
+                return deckDetailModelList == null;
             });
             Debug.Log(deckDetailModelList.Count);
 

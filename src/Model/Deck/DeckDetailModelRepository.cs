@@ -26,16 +26,19 @@ namespace Alice.Model.Deck
         {
             // Tries the local rows for this deck before calling the server.
             var deckDetailModelList = GetByDeckDataId(deckId);
+            var isWaiting = false;
             if (CollectionUtil.IsNullOrEmpty(deckDetailModelList))
             {
+                isWaiting = true;
                 // Fetches from the server only for this deck id, then reads the database again.
                 DeckApi.GetDeckDetailDataList(deckId, res =>
                 {
                     deckDetailModelList = GetByDeckDataId(deckId);
+                    isWaiting = false;
                 });
             }
-            // A deck with no detail rows on the server keeps this wait running.
-            yield return new WaitWhile(() => CollectionUtil.IsNullOrEmpty(deckDetailModelList));
+            // Waits until the server request has answered, even when it returns no detail rows.
+            yield return new WaitWhile(() => isWaiting);
             callback(deckDetailModelList);
         }
 
