@@ -27,6 +27,7 @@ namespace Alice.Model.Deck
             // Reads local storage first; the server is contacted only when no deck records are
             // stored locally.
             var deckList = GetAll();
+            var isWaiting = deckList == null || deckList.Count == 0;
             if (deckList == null || deckList.Count == 0)
             {
                 // The response is not used directly: the callback rereads local storage, so the
@@ -35,13 +36,14 @@ namespace Alice.Model.Deck
                     res =>
                     {
                         deckList = GetAll();
+                        isWaiting = false;
                     });
             }
 
-            // Waits until the list is non-empty. If the server returns no decks or the request
-            // fails, this coroutine never finishes and the callback never runs.
-            yield return new WaitWhile(() => deckList == null || deckList.Count == 0);
-            // The callback runs only after at least one deck exists.
+            // Waits until the request has answered. If the server returns no decks, the callback
+            // runs with an empty list.
+            yield return new WaitWhile(() => isWaiting);
+            // The callback runs once local storage or the server has answered.
             callback(deckList);
         }
 
@@ -53,6 +55,7 @@ namespace Alice.Model.Deck
             // The factory is also given a null record when no deck matches, so both the model and
             // its record have to be checked.
             var deckModel = GetByDeckDataId(deckId);
+            var isWaiting = deckModel == null || deckModel.deckDataRecord == null;
             if (deckModel == null || deckModel.deckDataRecord == null)
             {
                 // The whole deck list is fetched even though only one deck is wanted, and the
@@ -61,11 +64,12 @@ namespace Alice.Model.Deck
                     res =>
                     {
                         deckModel = GetByDeckDataId(deckId);
+                        isWaiting = false;
                     });
             }
 
-            // If the id is still not stored after the fetch, this waits forever.
-            yield return new WaitWhile(() => deckModel == null || deckModel.deckDataRecord == null);
+            // If the id is still not stored after the fetch, the callback gets a model without a record.
+            yield return new WaitWhile(() => isWaiting);
             callback(deckModel);
         }
 
