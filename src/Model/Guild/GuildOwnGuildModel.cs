@@ -65,9 +65,10 @@ namespace Alice.Model.Guild
             }
 
             this.guildUserModelList = guildUserModelList;
-            // The new record leaves joinTime unset, so the join time is not kept across this
-            // rebuild.
+            // The new record copies joinTime from the current own data, so the join time is kept
+            // across this rebuild.
             var guildOwndataRecord = new GuildOwnDataRecord();
+            guildOwndataRecord.joinTime = GuildOwnDataModel.JoinTime;
             guildOwndataRecord.isOwnGuild = GuildOwnDataModel.IsOwnGuild;
             guildOwndataRecord.isJoinRequest = GuildOwnDataModel.IsApplying;
             guildOwndataRecord.isInvitationRequest = GuildOwnDataModel.IsInvitationRequest;
