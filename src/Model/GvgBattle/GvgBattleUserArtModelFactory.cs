@@ -15,9 +15,9 @@ namespace Alice.Model.GvgBattle
         public GvgBattleUserArtModel Create(GvgBattleUserArtRecord art)
         {
             // Find returns null when no master row matches, and every master-based property then
-            // throws. Dereferences art directly, so the null record FindById can pass in throws
-            // here.
-            ArtMstRecord record = AriesSingleton<Rdb>.Instance.GetDataSync<ArtMstRecord>().Find(r => r.artMstId == art.artMstId);
+            // throws. A null record from FindById matches no master row, so the model gets a null
+            // master row too.
+            ArtMstRecord record = AriesSingleton<Rdb>.Instance.GetDataSync<ArtMstRecord>().Find(r => art != null && r.artMstId == art.artMstId);
             return new GvgBattleUserArtModel(art, record);
         }
     }
