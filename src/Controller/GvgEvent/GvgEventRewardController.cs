@@ -50,6 +50,13 @@ namespace Alice.Controller.GvgEvent
             bool isEndGetData = false;
 
             StartCoroutine(AriesSingleton<GvgEventRewardMstModelRepository>.Instance.GetGvgEventRewardMstModel(res => {
+                // A failed request gives null: the screen opens with its lists empty.
+                if (res == null)
+                {
+                    isEndGetData = true;
+                    return;
+                }
+
                 // Tab 0, win points, is shown first; OnTabButtonClicked uses the same indices 0 to
                 // 2.
                 gvgEventRewardMenuButtonView.SetMenuButton(0);

@@ -9,8 +9,7 @@ namespace Alice.Model.GvgEvent
     {
         /// <summary>
         /// Coroutine: issues the request, waits until its success callback fires, then passes the
-        /// model on. No error callback is given, so isFinish is never set on failure and the
-        /// callback never runs.
+        /// model on. On failure the error callback sets isFinish, and the callback receives a null model.
         /// </summary>
         public IEnumerator GetGvgEventRewardMstModel(System.Action<GvgEventRewardMstModel> callback)
         {
@@ -23,7 +22,7 @@ namespace Alice.Model.GvgEvent
                     model = AriesSingleton<GvgEventRewardMstModelFactory>.Instance.Create(res);
                     isFinish = true;
                 },
-                null
+                delegate { isFinish = true; }
             );
 
             // Waiting on the flag keeps the callback from running before the response has arrived
