@@ -205,7 +205,7 @@ namespace Alice.Model.GvgOutBattle
         /// </summary>
         public void GetGvgBattleResultModel(int gvgDataId, Action<GvgOutBattleResultModel> callback, Action<IEnumerable<TelvonexResError>> onError = null)
         {
-            GvgOutBattleApi.GetResult(gvgDataId, res =>
+            GvgOutBattleApi.GetAliceResult(gvgDataId, res =>
             {
                 if (res == null)
                 {
@@ -213,9 +213,8 @@ namespace Alice.Model.GvgOutBattle
                     return;
                 }
 
-                // The callback receives null, not a model built from res, so callers must handle a
-                // null result here.
-                callback(null);
+                // The callback receives a model built from res.
+                callback(new GvgOutBattleResultModel(res));
             }, onError);
         }
 
