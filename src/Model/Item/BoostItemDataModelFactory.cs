@@ -129,10 +129,15 @@ namespace Alice.Model.Item
                 boostItemDataModelList = GetAll();
                 isFinishApi = true;
             },
-            onError);
+            errors =>
+            {
+                if (onError != null) { onError(errors); }
+                boostItemDataModelList = GetAll();
+                isFinishApi = true;
+            });
 
-            // Waits until the list is non-empty or the request finished; on failure without a
-            // response isFinishApi stays false and this waits indefinitely.
+            // Waits until the list is non-empty or the request finished; on failure the list is
+            // read from the local database.
             yield return new UnityEngine.WaitUntil(() => {
                 return CollectionUtil.IsNullOrEmpty(boostItemDataModelList) == false
                 || isFinishApi;
