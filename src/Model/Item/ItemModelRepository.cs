@@ -83,7 +83,8 @@ namespace Alice.Model.Item
             // Zero and negative ids are taken as no item and return null without a lookup.
             if(mstId <= 0) return null;
             var itemMstRecord = Rdb.Instance.GetDataSync<ItemMstRecord>( r => r.itemMstId == mstId ).FirstOrDefault();
-            // The factory is given null when no master matches.
+            // Null is returned when no master matches.
+            if(itemMstRecord == null) return null;
             return ItemModelFactory.Instance.Create( itemMstRecord );
         }
     }
