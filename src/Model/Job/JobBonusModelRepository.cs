@@ -43,10 +43,12 @@ namespace Alice.Model.Job
         public IEnumerator GetJobBonusModel(System.Action<JobBonusModel> callback, System.Action<IEnumerable<TelvonexResError>> onError = null)
         {
             var jobDataModel = Get();
+            var fetching = false;
             // Get never returns null, so in practice only the record inside it decides whether a
             // fetch happens.
             if (jobDataModel == null || jobDataModel.jobBonusRecord == null)
             {
+                fetching = true;
                 JobApi.GetJobBonus(
                     res =>
                     {
@@ -57,12 +59,16 @@ namespace Alice.Model.Job
                         {
                             Debug.Log("ジョブデータが存在しません。");
                         }
-                    }, onError);
+                        fetching = false;
+                    }, errors =>
+                    {
+                        fetching = false;
+                        onError?.Invoke(errors);
+                    });
             }
 
-            // If the fetch fails, onError is called, but this wait keeps going and the callback
-            // never runs.
-            yield return new WaitWhile(() => jobDataModel == null || jobDataModel.jobBonusRecord == null);
+            // Waits until the fetch has finished, whether it succeeded or failed.
+            yield return new WaitWhile(() => fetching);
             callback(jobDataModel);
         }
         #endregion
