@@ -46,6 +46,8 @@ namespace Alice.Model.Job
         public IEnumerator GetAllJobDataModel(System.Action<List<JobDataModel>> callback, System.Action<IEnumerable<TelvonexResError>> onError = null)
         {
             var jobDataModelList = GetAll();
+            var isDone = !jobDataModelList.IsNullOrEmpty();
+            var isError = false;
             // An empty table starts a fetch of the whole job data list.
             if(jobDataModelList.IsNullOrEmpty())
             {
@@ -53,18 +55,24 @@ namespace Alice.Model.Job
                     res =>
                     {
                         jobDataModelList = GetAll();
+                        isDone = true;
                         // GetAll never returns null, so this log line never fires. An empty result
-                        // instead leaves the wait below running.
+                        // is still handed to the callback below.
                         if (jobDataModelList == null)
                         {
                             Debug.Log("ジョブデータが存在しません。");
                         }
-                    }, onError);
+                    }, errors =>
+                    {
+                        isError = true;
+                        isDone = true;
+                        if (onError != null) onError(errors);
+                    });
             }
 
-            // Waits until at least one job exists. On an error or an empty response it never
-            // finishes.
-            yield return new WaitWhile(() => jobDataModelList.IsNullOrEmpty());
+            // Waits until the fetch has either answered or failed.
+            yield return new WaitWhile(() => !isDone);
+            if (isError && onError != null) yield break;
             callback(jobDataModelList);
         }
 
@@ -96,6 +104,8 @@ namespace Alice.Model.Job
         public IEnumerator GetJobDataModel(int currentJobMstId, System.Action<JobDataModel> callback, System.Action<IEnumerable<TelvonexResError>> onError = null)
         {
             var jobDataModel = GetByJobId(currentJobMstId);
+            var isModelDone = !(jobDataModel == null || jobDataModel.jobDataRecord == null);
+            var isModelError = false;
             // The model is never null here, so whether a fetch happens depends only on the wrapped
             // record.
             if (jobDataModel == null || jobDataModel.jobDataRecord == null)
@@ -104,15 +114,22 @@ namespace Alice.Model.Job
                     res =>
                     {
                         jobDataModel = GetByJobId(currentJobMstId);
+                        isModelDone = true;
                         if (jobDataModel == null)
                         {
                             Debug.Log("ジョブデータが存在しません。");
                         }
-                    }, onError);
+                    }, errors =>
+                    {
+                        isModelError = true;
+                        isModelDone = true;
+                        if (onError != null) onError(errors);
+                    });
             }
 
-            // A job id the server does not return leaves this waiting forever.
-            yield return new WaitWhile(() => jobDataModel == null || jobDataModel.jobDataRecord == null);
+            // Waits until the fetch has either answered or failed.
+            yield return new WaitWhile(() => !isModelDone);
+            if (isModelError && onError != null) yield break;
             callback(jobDataModel);
         }
         #endregion
