@@ -45,15 +45,19 @@ namespace Alice.Model.Login
 
             // Polls once per frame until the scheduler has finished the operation, whether it
             // succeeded or failed.
-            while (!loginOperation.IsDone())
+            LoginOperation operation = loginOperation;
+            while (!operation.IsDone())
             {
                 yield return null;
             }
 
             // The error is copied before the reference is cleared. It is null when the login
             // succeeded.
-            LoginError = loginOperation.Error;
-            loginOperation = null;
+            if (loginOperation == operation)
+            {
+                LoginError = operation.Error;
+                loginOperation = null;
+            }
         }
         #endregion
 
