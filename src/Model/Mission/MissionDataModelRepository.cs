@@ -28,12 +28,17 @@ namespace Alice.Model.Mission
                 // The stored rows are read instead of the response, which assumes the request has
                 // already written its result into the Rdb.
                 missionDataModelList = MissionDataModelRepository.Instance.GetAll();
-            }, onError);
+            }, errors => {
+                isFinished = true;
+                onError?.Invoke(errors);
+            });
 
-            // The wait lasts until success. On error the flag is never set, so this coroutine
-            // waits indefinitely and callback is never invoked.
+            // The wait lasts until the request succeeds or fails. On error only onError runs,
+            // and callback is not invoked.
             yield return new WaitWhile(() => !isFinished);
-            callback.Invoke(missionDataModelList);
+            if (missionDataModelList != null) {
+                callback.Invoke(missionDataModelList);
+            }
             yield break;
         }
 
