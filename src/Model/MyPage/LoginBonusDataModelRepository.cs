@@ -18,6 +18,8 @@ namespace Alice.Model.MyPage {
     public IEnumerator GetAllLoginBonusDataModel(Action<List<LoginBonusDataModel>> callback, Action<IEnumerable<TelvonexResError>> onError = null)
     {
       List<LoginBonusDataModel> loginBonusDataModelList = null;
+      bool isDone = false;
+      bool isFailed = false;
 
       // サーバーから
       if (CollectionUtil.IsNullOrEmpty(loginBonusDataModelList))
@@ -33,14 +35,21 @@ namespace Alice.Model.MyPage {
            {
              Debug.Log("ログインボーナスデータが存在しません。");
            }
-         }, onError);
+           isDone = true;
+         }, (errors) =>
+         {
+           isFailed = true;
+           isDone = true;
+           if (onError != null) onError(errors);
+         });
       }
 
       // データがセットされるまで待ちます。
-      yield return new WaitWhile(() => CollectionUtil.IsNullOrEmpty(loginBonusDataModelList));
+      yield return new WaitWhile(() => !isDone);
 
-      // The wait ends only once the list has at least one entry, so an empty server list or a
-      // failed request keeps this coroutine waiting and the callback is never called.
+      // The wait ends once the request has completed; on failure the error handler has
+      // already been called and the callback is skipped.
+      if (isFailed) yield break;
       callback(loginBonusDataModelList);
     }
 
