@@ -28,9 +28,9 @@ namespace Alice.Model.MyPage
     {
       var data = Rdb.Instance.GetDataSync<LoginBonusMstRecord>(record => record.loginBonusMstId == loginBonusMstId);
 
-      // When no row matches, FirstOrDefault gives null, and the returned model throws on any
-      // property access instead of the method returning null.
-      return LoginBonusMstModelFactory.Instance.Create(data.FirstOrDefault());
+      // When no row matches, the method returns null.
+      var first = data.FirstOrDefault();
+      return first == null ? null : LoginBonusMstModelFactory.Instance.Create(first);
     }    
 
     /// <summary>
