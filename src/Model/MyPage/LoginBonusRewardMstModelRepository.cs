@@ -26,11 +26,11 @@ namespace Alice.Model.MyPage
     /// <returns></returns>
     public LoginBonusRewardMstModel GetByLoginBonusRewardId(int loginBonusRewardMstId)
     {
-      // List.Find returns null when no row matches, and that null is still wrapped into a model
+      // List.Find returns null when no row matches, and null is returned in that case
       // below.
       var data = Rdb.Instance.GetDataSync<LoginBonusRewardMstRecord>().Find(record => record.loginBonusRewardMstId == loginBonusRewardMstId);
 
-      return LoginBonusRewardMstModelFactory.Instance.Create(data);
+      return data == null ? null : LoginBonusRewardMstModelFactory.Instance.Create(data);
     }
 
     /// <summary>
