@@ -105,12 +105,12 @@ namespace Alice.Model.QuestBattle
 
         /// <summary>
         /// Upserts by userId. An existing record is updated in place so references to it stay
-        /// valid; otherwise the record from the new model is appended. Matching ignores side.
+        /// valid; otherwise the record from the new model is appended. Matching also requires the same side.
         /// </summary>
         public void Regist(QuestBattleMemberModel newModel)
         {
             var member = AriesSingleton<QuestBattleDataManager>.Instance.QuestBattleGuildMember
-                .FirstOrDefault(user => user.userId == newModel.UserId);
+                .FirstOrDefault(user => user.userId == newModel.UserId && user.guildDataId == newModel.member.guildDataId);
             if (member != null) member.LoadSameMember(newModel.member);
             else AriesSingleton<QuestBattleDataManager>.Instance.QuestBattleGuildMember.Add(newModel.member);
         }
