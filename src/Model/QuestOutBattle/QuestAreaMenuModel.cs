@@ -440,7 +440,7 @@ namespace Alice.Model.QuestOutBattle
 
             // Several characters can share one area id, so the lowest order number among them
             // wins; with no match (id 0) the result falls back to order 1.
-            var newQuestAreaModel = QuestAreaModelList.Where(model => { return model.QuestAreaDataModel.QuestAreaMstId == newQuestAreaMstId; }).OrderBy(model => model.AliceQuestAreaGroupMstModel.CharacterOrderNo).FirstOrDefault();
+            var newQuestAreaModel = QuestAreaModelList.Where(model => { return newQuestAreaMstId > 0 && model.QuestAreaDataModel.QuestAreaMstId == newQuestAreaMstId; }).OrderBy(model => model.AliceQuestAreaGroupMstModel.CharacterOrderNo).FirstOrDefault();
             return newQuestAreaModel == null ? 1 : newQuestAreaModel.AliceQuestAreaGroupMstModel.CharacterOrderNo;
         }
 
