@@ -30,9 +30,14 @@ namespace Alice.Model.QuestOutBattle
 			QuestOutBattleApi.GetAliceEventAreaList (res => {
 				questEventAreaDataModelList = GetAll ();
 				hasFinished = true;
-			}, onError);
+			}, errors => {
+				if (onError != null) {
+					onError (errors);
+				}
+				hasFinished = true;
+			});
 
-			// The callback runs only after the response handler has set hasFinished.
+			// The callback runs only after the success or error handler has set hasFinished.
 			yield return new WaitUntil (() => hasFinished);
 
 			callback (questEventAreaDataModelList);
