@@ -68,6 +68,7 @@ namespace Alice.Model.QuestOutBattle
 		{
 			var record = new QuestFriendRecord ();
 			record.userId = model.UserId;
+			record.userType = (int)model.UserType;
 			record.name = model.Name;
 			record.characterMstId = model.CharacterMstId;
 			record.characterLevel = model.CharacterLevel;
