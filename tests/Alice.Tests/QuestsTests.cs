@@ -59,6 +59,19 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void LibraryWhoseMapListTheServerRefusesListsTheStoredMaps()
+        {
+            BootQuestScene("QuestLibraryMenu", "quest-library-refused", () =>
+            {
+                Game.Master(new Alice.Data.Mst.AliceQuestMapMstRecord { questMapMstId = 2, mapGroup = (int)QuestMapGroupType.Hatred, mapGroupLv = 1, name = "Hatred map" });
+                Game.Master(new Alice.Data.QuestOutBattle.MapListRecord { questMapMstId = 2, isView = true });
+            });
+
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Hatred map")), StandInPlayer.DumpTree());
+            Assert.Contains("api/quest/get_alice_map_list", Game.Requests());
+        }
+
+        [Fact]
         public void FriendSelectTakesAtMostFourFriendsAndKeepsThemForTheQuest()
         {
             BootQuestScene("QuestFriendSelect", "quest-friend-select", () =>

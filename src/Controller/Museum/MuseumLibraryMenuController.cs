@@ -73,8 +73,8 @@ namespace Alice.Controller.Museum
                 hasGotMapList = true;
             });
 
-            // The flag is set only by the success callback. If the request fails, the error popup
-            // is shown and this wait never ends.
+            // The flag is set by the callback. If the request fails, the error popup is shown and
+            // the callback gets the maps stored before the request.
             yield return new WaitUntil(() => hasGotMapList);
 
             callback(QuestLibraryModelFactory.Instance.Create(questMapList));

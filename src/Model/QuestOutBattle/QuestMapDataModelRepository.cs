@@ -23,10 +23,14 @@ namespace Alice.Model.QuestOutBattle
                                                   {
                                                       list        = GetAll();
                                                       hasFinished = true;
-                                                  }, onError);
+                                                  }, errors =>
+                                                  {
+                                                      onError?.Invoke(errors);
+                                                      hasFinished = true;
+                                                  });
 
-            // hasFinished is set only on success; after an error the coroutine keeps waiting and
-            // callback is never called.
+            // hasFinished is set on success and on error; after an error callback receives the
+            // list read from storage before the request.
             yield return new WaitUntil(() => hasFinished);
             
             callback(list);
