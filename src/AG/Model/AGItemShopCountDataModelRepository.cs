@@ -19,6 +19,7 @@ namespace AG.Model
         public IEnumerator GetItemShopCountDataModelList(System.Action<List<AGItemShopCountDataModel>> callback, System.Action<IEnumerable<TelvonexResError>> onError = null)
         {
             bool isItemShopCountDataReceivedFinished = false;
+            bool isItemShopCountDataFailed = false;
 
             var itemShopCountDataModelList = AGItemShopCountDataModelRepository.Instance.GetAll();
 
@@ -30,16 +31,24 @@ namespace AG.Model
                 {
                     itemShopCountDataModelList = AGItemShopCountDataModelRepository.Instance.GetAll();
                     isItemShopCountDataReceivedFinished = true;
-                }, onError);
+                }, errors =>
+                {
+                    if (onError != null)
+                    {
+                        onError(errors);
+                    }
+                    isItemShopCountDataFailed = true;
+                    isItemShopCountDataReceivedFinished = true;
+                });
             }
             else
             {
                 isItemShopCountDataReceivedFinished = true;
             }
 
-            // If the request fails and never calls back, this coroutine waits forever and callback
-            // never runs.
+            // A failed request also ends the wait; onError has then run and callback is skipped.
             yield return new UnityEngine.WaitWhile(() => { return !isItemShopCountDataReceivedFinished; });
+            if (isItemShopCountDataFailed) yield break;
 
             callback(itemShopCountDataModelList);
         }

@@ -26,6 +26,7 @@ namespace Alice.Model.Shop
         public IEnumerator GetItemShopCountDataModelList(System.Action<List<ItemShopCountDataModel>> callback, System.Action<IEnumerable<TelvonexResError>> onError = null)
         {
             var isItemShopCountDataReceivedFinished = false;
+            var isItemShopCountDataFailed = false;
             var itemShopCountDataModelList = AriesSingleton<ItemShopCountDataModelRepository>.Instance.GetAll();
             if (CollectionUtil.IsNullOrEmpty(itemShopCountDataModelList))
             {
@@ -37,7 +38,15 @@ namespace Alice.Model.Shop
                     // Set last, so the wait below only ends once the reloaded list has been
                     // assigned.
                     isItemShopCountDataReceivedFinished = true;
-                }, onError);
+                }, errors =>
+                {
+                    if (onError != null)
+                    {
+                        onError(errors);
+                    }
+                    isItemShopCountDataFailed = true;
+                    isItemShopCountDataReceivedFinished = true;
+                });
             }
             else
             {
@@ -47,8 +56,9 @@ namespace Alice.Model.Shop
             // WaitWhile polls once per frame. On the local-data path it finishes without waiting
             // for a server reply.
             yield return new UnityEngine.WaitWhile(() => !isItemShopCountDataReceivedFinished);
-            // The callback runs only after the wait ends. onError is passed to the API call, not
-            // handled here.
+            // The callback runs only after the wait ends. onError is called from the API call's
+            // error handler, which also ends the wait; the callback is then skipped.
+            if (isItemShopCountDataFailed) yield break;
             callback(itemShopCountDataModelList);
         }
 
