@@ -24,6 +24,21 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void HeaderGuildButtonWithNoMiniTutorialsStoredWaitsForTheServersThenOpensTheGuildTop()
+        {
+            Game.BootAfterLogin("guild-top");
+            Game.Master(new Alice.Data.Guild.GuildDataRecord { guildDataId = 7, guildName = "Wonderland" });
+            Game.Master(new Alice.Data.Guild.GuildOwnDataRecord { isOwnGuild = true });
+            bool configured = false;
+            Alice.Net.Http.Config.ConfigApi.GetConfig(res => configured = true);
+            Run(() => configured);
+            Alice.Controller.Common.BaseController.Instance.OnHeaderGuildButtonClicked();
+
+            Assert.True(Run(() => Texts().Contains("Tea at four")), string.Join(" | ", AllTexts()));
+            Assert.Contains("api/tutorial/get_user_mini_tutorial_data", Game.Requests());
+        }
+
+        [Fact]
         public void GuildSearchByNameSendsTheNameAndSkipsAnEmptyOne()
         {
             Open("GuildSearch", "guild-search");

@@ -31,7 +31,7 @@ namespace Alice.Model.Tutorial
             // The local copy is used as it is whenever it exists, and no refresh is made in that
             // case.
             var MiniTutorialModel = GetMiniTutorialModel ();
-            var hasGotUserMiniTutorialData = false;
+            var hasGotUserMiniTutorialData = MiniTutorialModel.ExitsRecord;
 
             if (!MiniTutorialModel.ExitsRecord) {
                 // After a successful response, the model is read again from the Rdb. The response
@@ -47,10 +47,9 @@ namespace Alice.Model.Tutorial
                 );
             }
 
-            // This waits while the flag is true, and the flag only becomes true in the success
-            // callback. If the callback has not run by the time this is reached, the wait ends at
-            // once and the callback receives the model from before the request.
-            yield return new WaitWhile (() => hasGotUserMiniTutorialData);
+            // This waits until the flag is true. The flag starts true when a local record exists,
+            // and otherwise becomes true in the success callback, after the model is read again.
+            yield return new WaitUntil (() => hasGotUserMiniTutorialData);
 
             callback.Invoke (MiniTutorialModel);
         }
