@@ -25,6 +25,7 @@ namespace Alice.Model.User
             // Checks the local database first; no server request is made if a record is already
             // stored.
             var user = UserModelRepository.Instance.GetOwn();
+            var done = user != null && user.userDataRecord != null;
 
             // userが未取得なのでゲット
             if (user == null || user.userDataRecord == null)
@@ -34,13 +35,18 @@ namespace Alice.Model.User
                 UserApi.GetUserData((res)=>{
 
                     user = UserModelRepository.Instance.GetOwn();
+                    done = true;
 
-                }, onError);
+                }, (errors) => {
+                    done = true;
+                    if (onError != null) onError(errors);
+                });
             }
 
-            // Waits until a record appears. If the request fails and no record is stored, the loop
-            // never ends and the callback never runs.
-            yield return new UnityEngine.WaitWhile(() => user == null || user.userDataRecord == null);
+            // Waits until the request finishes. If no record is stored afterwards, the callback
+            // does not run.
+            yield return new UnityEngine.WaitWhile(() => !done);
+            if (user == null || user.userDataRecord == null) yield break;
             callback(user);
         }
 
