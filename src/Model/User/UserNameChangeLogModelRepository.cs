@@ -38,15 +38,19 @@ namespace Alice.Model.User
                     // that the API call has saved it.
                     userNameChangeLogModelList = Instance.GetAll();
                     isFinished = true;
-                }, onError);
+                }, (errors) =>
+                {
+                    isFinished = true;
+                    if (onError != null) onError(errors);
+                });
             }
             else 
             {
                 isFinished = true;    
             }
 
-            // isFinished is set only on success; if the request fails the wait never ends and the
-            // callback is never called.
+            // isFinished is set on success and on failure; after a failure the callback receives
+            // the local list.
             yield return new UnityEngine.WaitUntil(() => { return isFinished; });
             callback(userNameChangeLogModelList);
         }
