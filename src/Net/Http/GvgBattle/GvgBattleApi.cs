@@ -226,13 +226,13 @@ namespace Alice.Net.Http.GvgBattle
 
             var req = new GvgBattleGetCurrentDeckDataReq();
 
-            // The error argument passed here is null rather than this method's onError parameter.
+            // The error argument passed here is this method's onError parameter.
             AppMsgPackDataApi.Post<GvgBattleGetCurrentDeckDataReq, GvgBattleGetCurrentDeckDataRes>
             (
                 GetCurrentDeckDataUrl,
                 req,
                 internalCallback + callback,
-                null
+                onError
             );
         }
 
