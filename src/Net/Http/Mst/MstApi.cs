@@ -1718,6 +1718,7 @@ namespace Alice.Net.Http.Mst
                         // A failure while storing the rows is logged and counted as an error.
                         UnityEngine.Debug.LogException(e);
                         apiErrorCount++;
+                        onPostCallback<ResponseType, RecordType>();
                     }
                 );
 
