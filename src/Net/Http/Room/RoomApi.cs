@@ -283,10 +283,8 @@ namespace Alice.Net.Http.Room {
 		/// <param name="keyRoomItemDataId">ルームアイテムデータID</param>
 		/// <param name="objectId">カードデータID</param>
 		public static void SetPoster(int keyRoomItemDataId, int roomDataId, int objectId, Action<SetRoomPosterRes> callback, Action<IEnumerable<TelvonexResError>> onError) {
-			// Every cached CardDataRecord is wiped, but the response holds only one cardData, so
-			// the other cards are gone from the local cache until they are fetched again.
+			// Only the returned cardData is replaced, so the other cached cards stay.
 			Action<SetRoomPosterRes> _Callback = (res) => {
-				Rdb.Instance.DeleteAll<CardDataRecord>();
 				Rdb.Instance.RegistrationDataAtLocalDB(res);
 				callback.Invoke(res);
 			};
