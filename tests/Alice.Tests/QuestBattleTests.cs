@@ -244,5 +244,22 @@ namespace Alice.Tests
             Assert.True(Run(() => result.text.Contains("enemyTargetMemberRank = 3")), result.text);
             Assert.Contains("\"key\":\"shared_from_user0\"", Game.Request("socket.io/set_shared_storage_in_room").Body);
         }
+
+        [Fact]
+        public void TestQuestSocketSceneShowsAMemberJoiningARankNoOneHeld()
+        {
+            Game.BootAfterLogin("quest-socket-member");
+            Aries.Http.TelvonexUserInfo.UUID = "uuid-1";
+            SceneManager.LoadScene("TestQuestSocket");
+            StandInPlayer.RunFrames(1);
+            var socket = Game.Find<TestQuestSocketController>();
+            socket.urlArr = new[] { Game.Server.BaseUrl };
+            socket.timeout = 30;
+            Game.Set(socket, "roomId", "quest-77");
+            var result = Game.Find<TestApiMainView>().transform.Find("resultText").GetComponent<UnityEngine.UI.Text>();
+
+            Assert.True(Run(() => result.text.Contains("Ally")), result.text);
+            Assert.Contains(QuestBattleDataManager.Instance.QuestBattleGuildMember, m => m.userId == 8 && m.memberRank == 5);
+        }
     }
 }

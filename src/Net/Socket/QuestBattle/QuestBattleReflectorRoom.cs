@@ -87,15 +87,18 @@ using RenvaNix.Util;
 				
 				var newMember = new Alice.Data.QuestBattle.QuestBattleMemberRecord(res.member);
 				// Members are matched by memberRank, so one rank slot holds at most one current
-				// member. If no record has this rank, oldMember is null and the next line throws.
+				// member. If no record has this rank, oldMember is null and the member is handled as new.
 				var oldMember = QuestBattleDataManager.Instance.QuestBattleGuildMember.FirstOrDefault((m) => m.memberRank == newMember.memberRank);
 				// A different user in the same rank means the slot changed hands. The previous
 				// occupant is marked retired and changed rather than removed, so its record stays
 				// in the list.
-				if (newMember.userId != oldMember.userId)
+				if (oldMember == null || newMember.userId != oldMember.userId)
 				{
-					oldMember.isRetire = true;
-					oldMember.isChangedMember = true;
+					if (oldMember != null)
+					{
+						oldMember.isRetire = true;
+						oldMember.isChangedMember = true;
+					}
 					
 					// A record with guildDataId 1 for the same user is refreshed in place, so that
 					// user does not get a second entry. Otherwise the new member is appended.
