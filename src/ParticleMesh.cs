@@ -87,9 +87,9 @@ public class ParticleMesh : MonoBehaviour
 		mesh = Instantiate(baseMesh);
 		if (isChangeUV)
 		{
-			// Row counted from the top, using yTile as the row length: with yTile 2, dispIndex 3
+			// Row counted from the top, using xTile as the row length: with xTile 2, dispIndex 3
 			// gives row 2.
-			int vertical = (int)Mathf.Floor((dispIndex - 1) / yTile) + 1;
+			int vertical = (int)Mathf.Floor((dispIndex - 1) / xTile) + 1;
 			// When dispIndex is a multiple of xTile this gives 0, so the cell is taken one step
 			// left of the first column.
 			int horizontal = dispIndex % xTile;
