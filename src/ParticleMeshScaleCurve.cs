@@ -39,6 +39,13 @@ public class ParticleMeshScaleCurve : MonoBehaviour
             originalVertices[i] = new Vector3(mesh.vertices[i].x, mesh.vertices[i].y, mesh.vertices[i].z);
         }
     }
+    void OnDestroy()
+    {
+        if (mesh != null)
+        {
+            Destroy(mesh);
+        }
+    }
     void OnEnable()
     {
         // The start delay is added here, so the curves are sampled at negative times until the
