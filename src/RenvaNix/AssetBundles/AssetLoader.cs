@@ -19,6 +19,7 @@ namespace RenvaNix.AssetBundles
         /// </summary>
         public IEnumerator LoadSpriteFromAssetBundle(string assetBundleName, string assetName, Action callback = null, bool deletion = false, bool isForceUpdate = false)
         {
+            if (callback == null) callback = delegate { };
             AssetBundleLoadAssetOperation request = AssetBundleManager.LoadAssetAsync(
                 assetBundleName, 
                 assetName, 
@@ -50,6 +51,7 @@ namespace RenvaNix.AssetBundles
         /// </summary>
         public IEnumerator InitializeAssetBundle(Action callback = null)
         {
+            if (callback == null) callback = delegate { };
             AssetBundleManager.SetDevelopmentAssetBundleServer ();
             AssetBundleLoadManifestOperation request = AssetBundleManager.Initialize();
             // Initialize may return no operation; the wait is then skipped and the callback still
@@ -73,6 +75,7 @@ namespace RenvaNix.AssetBundles
         /// </summary>
         public IEnumerator LoadPrefabFromAssetBundle(string assetBundleName, string assetName, Action<GameObject> callback = null, bool deletion = false, bool isForceUpdate = false)
         {
+            if (callback == null) callback = delegate { };
             AssetBundleLoadAssetOperation request = AssetBundleManager.LoadAssetAsync(
                 assetBundleName, 
                 assetName, 
@@ -101,6 +104,7 @@ namespace RenvaNix.AssetBundles
         /// </summary>
         public IEnumerator LoadSpriteFromAssetBundle(string assetBundleName, string assetName, Action<Sprite> callback = null, float pivotX = 0.5f, float pivotY = 0.5f, SpriteMeshType spriteMeshType = SpriteMeshType.Tight, bool deletion = false, bool isForceUpdate = false)
         {
+            if (callback == null) callback = delegate { };
             AssetBundleLoadAssetOperation request = AssetBundleManager.LoadAssetAsync(
                 assetBundleName, 
                 assetName, 
@@ -138,6 +142,7 @@ namespace RenvaNix.AssetBundles
         /// </summary>
         public IEnumerator LoadTexture2DFromAssetBundle(string assetBundleName, string assetName, Action<Texture2D> callback = null, bool deletion = false, bool isForceUpdate = false)
         {
+            if (callback == null) callback = delegate { };
             AssetBundleLoadAssetOperation request = AssetBundleManager.LoadAssetAsync(
                 assetBundleName, 
                 assetName, 
