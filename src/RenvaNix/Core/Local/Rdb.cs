@@ -417,7 +417,7 @@ namespace RenvaNix.Core.Local
 				}
 				else
 				{
-					var objArray = (object[])obj;
+					var objArray = ((Array)obj).Cast<object>().ToArray();
 					objArray.ForEach((element) =>
 					{
 						this.RegistrationDataAtLocalDB(element);
@@ -443,6 +443,7 @@ namespace RenvaNix.Core.Local
 					mstVersionSummaryObj = innerObj as Alice.Data.MstVersionSummary.MstVersionSummaryRecord;
 				}
 				else if(innerObj != null
+					&& !fi.IsStatic
 					&& !innerObj.GetType().IsPrimitive
 					&& innerObj.GetType() != typeof(string)
 					&& innerObj.GetType() != typeof(DateTime))
