@@ -186,6 +186,22 @@ namespace RenvaNix.View
             // duration and loop setting, so they finish together.
             bool isSetOnComplete = false;
 
+            if (item.position != null && item.position._tween != null)
+                item.position._tween.Kill(false);
+            if (item.anchoredPosition != null && item.anchoredPosition._tween != null)
+                item.anchoredPosition._tween.Kill(false);
+            if (item.rotation != null && item.rotation._tween != null)
+                item.rotation._tween.Kill(false);
+            if (item.scale != null && item.scale._tween != null)
+                item.scale._tween.Kill(false);
+            if (item.alpha != null && item.alpha._tween != null)
+                item.alpha._tween.Kill(false);
+            if (item._delayCoroutine != null)
+            {
+                StopCoroutine(item._delayCoroutine);
+                item._delayCoroutine = null;
+            }
+
             ApplyFromValue(item);
 
             if (item.position != null && item.position.enabled == true)
