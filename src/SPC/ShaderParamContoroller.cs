@@ -180,7 +180,7 @@ namespace SPC
                                 {
                                     nowIndex = (int)Mathf.Floor(atlusAnimation.Evaluate(totalTime + atlusRandomTime));
 
-                                    mat.SetTextureOffset("_MainTex", new Vector2((1 + nowIndex % yTile - 1) * xAdd, (yTile - 1 - Mathf.Floor((float)(nowIndex / yTile))) * yAdd));
+                                    mat.SetTextureOffset("_MainTex", new Vector2((1 + nowIndex % xTile - 1) * xAdd, (yTile - 1 - Mathf.Floor((float)(nowIndex / xTile))) * yAdd));
                                 }
 
                                 break;
@@ -346,7 +346,7 @@ namespace SPC
         void OnEnable()
         {
             // On the first enable this runs before Start, which then overwrites startTime.
-            startTime = 0;
+            startTime = Time.time;
             totalTime = 0;
             colorTime = 0;
             nowIndex = -1;
