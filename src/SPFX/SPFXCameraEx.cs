@@ -105,6 +105,14 @@ namespace SPFX
 			}
 		}
 
+		void OnDestroy()
+		{
+			if ( ColorBufferTex != null )	{ ColorBufferTex.Release(); Destroy( ColorBufferTex ); }
+			if ( DepthBufferTex != null )	{ DepthBufferTex.Release(); Destroy( DepthBufferTex ); }
+			if ( ColorCopyBufferTex != null )	{ ColorCopyBufferTex.Release(); Destroy( ColorCopyBufferTex ); }
+			if ( DepthCopyBufferTex != null )	{ DepthCopyBufferTex.Release(); Destroy( DepthCopyBufferTex ); }
+		}
+
 		// called before rendering geometry
 		void OnPreRender()
 		{
@@ -228,10 +236,10 @@ namespace SPFX
 
 			// Old textures are released before new ones are created, so a resize never holds two
 			// sets of GPU memory.
-			if ( ColorBufferTex != null )	ColorBufferTex.Release();
-			if ( DepthBufferTex != null )	DepthBufferTex.Release();
-			if ( ColorCopyBufferTex != null )	ColorCopyBufferTex.Release();
-			if ( DepthCopyBufferTex != null )	DepthCopyBufferTex.Release();
+			if ( ColorBufferTex != null )	{ ColorBufferTex.Release(); Destroy( ColorBufferTex ); }
+			if ( DepthBufferTex != null )	{ DepthBufferTex.Release(); Destroy( DepthBufferTex ); }
+			if ( ColorCopyBufferTex != null )	{ ColorCopyBufferTex.Release(); Destroy( ColorCopyBufferTex ); }
+			if ( DepthCopyBufferTex != null )	{ DepthCopyBufferTex.Release(); Destroy( DepthCopyBufferTex ); }
 
 			ColorBufferTex		= null;
 			DepthBufferTex		= null;
