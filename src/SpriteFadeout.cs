@@ -20,7 +20,7 @@ public class SpriteFadeout : MonoBehaviour
     {
         sprite = GetComponent<SpriteRenderer>();
         // Total lifetime. For example, a start of 1 s and a fade of 0.5 s give 1.5 s, with the
-        // fade beginning once 1 s is left.
+        // fade beginning once 0.5 s is left.
         viewTime = startFadeTime + fadeTime;
         // The original duration is kept because fadeTime itself counts down during the fade.
         fadeTimeMemory = fadeTime;
@@ -40,7 +40,7 @@ public class SpriteFadeout : MonoBehaviour
                 // The clamp stops the timer at zero, and Update does nothing after that.
                 viewTime = 0f;
             }
-            if (viewTime < startFadeTime)
+            if (viewTime < fadeTimeMemory)
             {
                 fadeTrigger = true;
             }
@@ -48,7 +48,7 @@ public class SpriteFadeout : MonoBehaviour
             {
                 fadeTime = fadeTime - Time.deltaTime;
                 // The alpha is the fraction of fade time left, running from about 1 down to 0.
-                spriteColor.a = fadeTime / fadeTimeMemory;
+                spriteColor.a = Mathf.Max(fadeTime, 0f) / fadeTimeMemory;
                 sprite.color = spriteColor;
             }
         }
