@@ -45,7 +45,7 @@ public class TestGvgBattleSocketController : MonoBehaviour
         this.socket.Connection.OnConnected += () =>
         {
             // The room is built inside the connected handler, so reflectorRoom stays null until
-            // then. The WaitUntil at the end of Start, and any button in OnClickEvent, will throw
+            // then. Any button in OnClickEvent will throw
             // a NullReferenceException before that.
             this.reflectorRoom = new GvgBattleReflectorRoom("gvg", this.roomId, this.socket.Connection);
 
@@ -60,7 +60,7 @@ public class TestGvgBattleSocketController : MonoBehaviour
             this.reflectorRoom.Join();
         };
         // This waits on reflectorRoom, which the connected handler assigns.
-        yield return new WaitUntil(() => this.reflectorRoom.HasJoinedRoom);
+        yield return new WaitUntil(() => this.reflectorRoom != null && this.reflectorRoom.HasJoinedRoom);
 	}
 
     /// <summary>
