@@ -100,6 +100,23 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void BbsConversationOfMoreThanTwoHundredRepliesListsThemAll()
+        {
+            Open("BbsReplyList", "bbs-conversation", ChatPlayer, () =>
+            {
+                Game.Find<Alice.Controller.Bbs.BbsReplyListController>().Initialize(new Alice.Controller.Bbs.BbsReplyListController.InitialData(default, default, 5, default));
+                // The scene's reply row prefab, with its two backgrounds.
+                var row = Resources.Load<GameObject>("BbsReplyListItemView").GetComponent<Alice.View.Bbs.Common.BbsReplyListItemView>();
+                Game.Set(row, "bgImageList", new Sprite[2]);
+                Game.Set(Game.Find<Alice.View.Bbs.ReplyList.BbsReplyPopupView>(), "replyListItemPrefab", row);
+            });
+            // Reply 202's conversation: the 201 replies of the other side.
+            Game.Find<Alice.Controller.Bbs.BbsReplyListController>().OnShowConversation(202, 202);
+            var popup = Game.Find<Alice.View.Bbs.ReplyList.BbsReplyPopupView>();
+            Assert.True(Game.RunUntil(() => popup.GetComponentsInChildren<Alice.View.Bbs.Common.BbsReplyListItemView>().Length == 201));
+        }
+
+        [Fact]
         public void TestPopupSceneButtonShowsItsQuestionPopup()
         {
             Open("TestPopup", "social");

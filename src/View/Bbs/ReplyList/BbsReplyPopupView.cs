@@ -27,7 +27,7 @@ namespace Alice.View.Bbs.ReplyList
         private List<int> numberList;
         private int reloadScrollerFrameCountLeft = -1;
         /// <summary>
-        /// Fixed at MAX_COUNT, so GetCellViewSize throws for a data index of 200 or more.
+        /// Starts at MAX_COUNT entries and grows in Reload to fit the cell count.
         /// </summary>
         private float[] heightList = new float[MAX_COUNT];
 
@@ -103,6 +103,10 @@ namespace Alice.View.Bbs.ReplyList
 
         public void Reload(int min, int max)
         {
+            if (max - min + 1 > heightList.Length)
+            {
+                heightList = new float[max - min + 1];
+            }
             ResetHeight();
             minNumber = min;
             maxNumber = max;
