@@ -89,8 +89,7 @@ namespace Alice.View.Card
                 );
 
             // The arena support part and the second divider show only when a name is given. With
-            // an empty or null name this method does not hide them, so state from an earlier call
-            // stays.
+            // an empty or null name this method hides them.
             if (!string.IsNullOrEmpty(gvgSupportSkillNameValueString))
             {
                 punctuationLine002.SetActive(true);
@@ -106,6 +105,11 @@ namespace Alice.View.Card
                     gvgSupportSkillIsMax,
                     gvgSupportSkillDetailValueString
                     );
+            }
+            else
+            {
+                punctuationLine002.SetActive(false);
+                cardDetailGvgSupportSkillDetailParts.gameObject.SetActive(false);
             }
         }
 
