@@ -16,8 +16,7 @@ namespace Alice.View.Card
 		[SerializeField]
 		CardView[] cardPartsPrefabList;
 		/// <summary>
-		/// Views are added on every SetCardList call and never removed, so repeated calls add the
-		/// same views again.
+		/// Views shown by the latest SetCardList call; the list is rebuilt on every call.
 		/// </summary>
 		List<CardView> cardViewList = new List<CardView>();
 
@@ -80,6 +79,7 @@ namespace Alice.View.Card
 		public void SetCardList(List<CardModel> cardModelList, List<int> cardDataIdList,
 		                        CardView.Type type = CardView.Type.CardList, CardNumberViewType cardNumberViewType = CardNumberViewType.Level)
 		{
+			cardViewList.Clear();
 			foreach (Transform cardParts in transform) {
 				if (cardParts.GetSiblingIndex() < cardModelList.Count) {
 					CardView cardView = cardParts.GetComponent<CardView>();
