@@ -1174,8 +1174,8 @@ namespace Alice.View.Card
 
         public override int GetHashCode()
         {
-            // カードデータのidを
-            return cardModel.CardDataId;
+            // オブジェクト自身のハッシュを返す
+            return base.GetHashCode();
         }
     }
 }
