@@ -14,6 +14,8 @@ namespace Alice.View.Card
     [SerializeField]
     private Text levelHeadingText = null;
 
+    private string baseHeadingText = null;
+
 
     /// <summary>
     /// Lv値の表示
@@ -30,11 +32,14 @@ namespace Alice.View.Card
 
       this.levelValueText.text = levelValueNum.ToString("#,0");
 
-      // The heading is optional. Each call with isMax inserts "最大" into whatever the heading
-      // currently holds.
-      if (isMax && levelHeadingText != null)
+      // The heading is optional. With isMax, "最大" is shown before the heading's original text.
+      if (levelHeadingText != null)
       {
-        levelHeadingText.text = levelHeadingText.text.Insert(0, "最大");
+        if (baseHeadingText == null)
+        {
+          baseHeadingText = levelHeadingText.text;
+        }
+        levelHeadingText.text = isMax ? baseHeadingText.Insert(0, "最大") : baseHeadingText;
       }
     }
 
