@@ -47,9 +47,15 @@ namespace Alice.View.Card
         /// <summary>スキルの経験値高さサイズ</summary>
         private float skillExpPercentGaugeBarHeightSize = 16f;
 
+        /// <summary>ゲージの値が設定済みかどうか</summary>
+        private bool isGaugeSet = false;
+
         private void Start()
         {
-            Initialize();
+            if (!isGaugeSet)
+            {
+                Initialize();
+            }
         }
 
         /// <summary>
@@ -77,6 +83,7 @@ namespace Alice.View.Card
             }
             // Worked example: 50 of 100 gives 0.5, which is half the bar width. The field is
             // shared, so it holds whichever gauge was set last.
+            isGaugeSet = true;
             skillExpPercentGaugePercentage = (float)((float)questSkillExpPercentValue / (float)questSkillExpPercentTotalValue);
 
             // The gauge counts as full only when the ratio is exactly 1, as with 100 of 100. At
@@ -108,6 +115,7 @@ namespace Alice.View.Card
             }
             // The arena gauge follows the same rules as the story gauge, with its own bar and text
             // objects.
+            isGaugeSet = true;
             skillExpPercentGaugePercentage = (float)((float)gvgSkillExpPercentValue / (float)gvgSkillExpPercentTotalValue);
 
             gvgSkillExpGaugeNormalBar.SetActive(!skillExpPercentGaugePercentage.Equals(1f));
@@ -131,6 +139,7 @@ namespace Alice.View.Card
                 return;
             }
             // The arena support gauge follows the same rules, with its own bar and text objects.
+            isGaugeSet = true;
             skillExpPercentGaugePercentage = (float)((float)gvgSupportSkillExpPercentValue / (float)gvgSupportSkillExpPercentTotalValue);
 
             gvgSupportSkillExpGaugeNormalBar.SetActive(!skillExpPercentGaugePercentage.Equals(1f));
