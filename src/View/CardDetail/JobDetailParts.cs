@@ -137,7 +137,20 @@ namespace Alice.View.CardDetail
         public void OnSetJobCharacterZoomChangeView()
         {
             // While zoomed in, the story text, overlay and both switch buttons are hidden.
-            jobStoryParts.gameObject.SetActive(!isZoomView);
+            if (isZoomView)
+            {
+                jobStoryParts.gameObject.SetActive(false);
+            }
+            else
+            {
+                //ストーリー開放チェック
+                ExecuteEvents.Execute<ICharacterDetailEventHandler>
+                    (
+                    target: Controller.Common.BaseController.Instance.gameObject,
+                    eventData: null,
+                    functor: (controller, edata) => controller.OnCheckStoryOpen(jobStoryParts.gameObject)
+                    );
+            }
             jobCharacterOver.SetActive(!isZoomView);
             storyChangeButton.SetActive(!isZoomView);
             statusChangeButton.SetActive(!isZoomView);
