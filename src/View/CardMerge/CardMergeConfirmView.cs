@@ -334,6 +334,9 @@ namespace Alice.View.CardMerge
             // 合成前：クエストスキルレベル（数値）
             questSkillLevelValueText.SetActive(!isSetCardMerge);
 
+            // 合成前クエスト補助スキルレベル（数値）
+            questSupportSkillLevelValueText.SetActive(!isSetCardMerge);
+
             // 合成前コロシアムスキルレベル（数値）
             gvgSkillLevelValueText.SetActive(!isSetCardMerge);
 
