@@ -351,6 +351,9 @@ namespace Alice.View.CardMerge
 				beforeGvgSupportSkillParts.SetActive (false);
 			} else
 			{
+				beforeQuestSkillParts.SetActive (true);
+				beforeGvgSkillParts.SetActive (true);
+				beforeGvgSupportSkillParts.SetActive (true);
 				SetBeforeQuestSkillNameValueText (baseCardModel.QuestSkillName);
 				SetBeforeQuestSkillLevelValueText (baseCardModel.QuestSkillLevel);
 				// The quest support labels reuse the quest skill name and level, because the model
