@@ -794,7 +794,7 @@ namespace Alice.View.Character
                 }
                 else
                 {
-                    pos = battleResourceManager.SpineCharacterPositionMap[standMapNumber].LastOrDefault().position;
+                    pos = battleResourceManager.SpineCharacterPositionMap[standMapNumber][standPositionNumber - 1].position;
                 }
                 
                 // isAnimate is only cleared by AttackEnd once this tween completes, so a tween
