@@ -424,17 +424,29 @@ namespace Alice.View.Character
 				Animator.Rebind();
 
 				isSetuped = false;
-				Initialize(characterModel, cardModel);
+				Initialize(characterModel, cardModel, (animator) =>
+				{
+					if(callback != null)
+					{
+						callback();
+					}
+				});
 				return;
 			}
 
-			// The card is not stored here, so OnEnable's reload uses the card that was saved by
-			// Initialize.
+			// The card is stored here too, so OnEnable's reload uses the latest card.
 			this.characterModel = characterModel;
+			this.cardModel = cardModel;
 
 			// The index is worked out the same way as in Initialize: the enum value minus one, or
 			// 7 when there is no card.
 			int weaponType = cardModel != null ? (int)cardModel.WeaponType - 1 : 7;
+
+			if(weaponType < 0)
+			{
+				Debug.Log("WeaponTypeに0とか入っとるで…".WithColor("red"));
+				return;
+			}
 
 			switch(characterType)
 			{
@@ -472,6 +484,16 @@ namespace Alice.View.Character
 				 (res) =>
 				 {
 					 var tex = res;
+
+					 if(tex == null)
+					 {
+						 if(callback != null)
+						 {
+							 callback();
+						 }
+
+						 return;
+					 }
 
 					 material.SetTexture("_MainTex", tex);
 					 material.SetTexture("_NoiseTex", auraNoise);
