@@ -289,6 +289,21 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void GroupChatInviteRowsFollowTheRoomMemberLimitNotTheJoinedRoomLimit()
+        {
+            var top = OpenChat("chat-group", maxJoinedRooms: 2);
+            Game.AddPagePopup<Alice.View.Chat.GroupChatSettingPopupView>(Alice.Controller.Common.BaseController.Instance, "GroupChatSettingPopup");
+            Assert.True(Game.RunUntil(() => Game.Request("api/chat/get_new_message") != null));
+
+            // Kai picked: two in the new group, far below the 32 members a room takes.
+            top.ShowChatPopup("GroupChatSettingPopup");
+            Alice.View.Chat.MemberAddListPartsView row = null;
+            Assert.True(Game.RunUntil(() => (row = Object.FindObjectsOfType<Alice.View.Chat.MemberAddListPartsView>().FirstOrDefault(r => r.Name == "Kai")) != null), StandInPlayer.DumpTree());
+            row.SelectMember();
+            Assert.True(((Button)typeof(Alice.View.Chat.MemberAddListPartsView).GetField("addButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(row)).interactable);
+        }
+
+        [Fact]
         public void GroupChatRefusesANewGroupAtTheJoinedRoomLimit()
         {
             var top = OpenChat("chat-group", maxJoinedRooms: 1);

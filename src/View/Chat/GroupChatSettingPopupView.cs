@@ -144,11 +144,11 @@ namespace Alice.View.Chat
 
 		/// <summary>
 		/// The +1 counts the current user. When chosen plus existing members plus self reaches
-		/// maxChatJoinRoomNum, every row stops accepting additions.
+		/// maxChatRoomJoinUserNum, every row stops accepting additions.
 		/// </summary>
 		private void ArriveMaxNum()
 		{
-			if (userIdList.Count + memberNum + 1 >= maxChatJoinRoomNum) {
+			if (userIdList.Count + memberNum + 1 >= maxChatRoomJoinUserNum) {
 				memberAddList.ForEach (x => {
 					x.DisableAddMember ();
 				});
@@ -201,8 +201,8 @@ namespace Alice.View.Chat
 		/// </summary>
 		public bool SetUserId(int userId)
 		{
-			// This check uses LoadedConfig.MaxChatRoomJoinUserNum, not the maxChatJoinRoomNum
-			// passed in for ArriveMaxNum, so the two limits can disagree.
+			// This check reads LoadedConfig.MaxChatRoomJoinUserNum, the same limit the caller
+			// passes in as maxChatRoomJoinUserNum for ArriveMaxNum.
 			if (memberNum + 1 + userIdList.Count() >= LoadedConfig.MaxChatRoomJoinUserNum) {
 				BaseController.Instance.OnShowPopup<Alice.View.Common.Popup.GeneralPopupView.InitData>("CommonOKPopup", 
 					new Alice.View.Common.Popup.GeneralPopupView.InitData(string.Format ("此群組無法再邀請更多成員。{0}一個群組的成員最多至32人。", Environment.NewLine),
