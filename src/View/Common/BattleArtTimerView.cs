@@ -316,6 +316,14 @@ namespace Alice.View.Common
                 yield return null;
             }
 
+            // If DisableTimer closed the timer during preparation, buff mode is skipped and only
+            // PlayAsync's end handling runs (it frees the art cards).
+            if (!viewCheck)
+            {
+                StartCoroutineFromController(PlayAsync());
+                yield break;
+            }
+
             // バフ中モードに変えるので、Timerのbg等でサブで変える用
             ChangeTimerMode();
 
