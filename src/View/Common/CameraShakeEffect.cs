@@ -17,9 +17,12 @@ namespace Alice.View.Common
 		/// <summary>ここでカメラを震わせる。</summary>
 		public void Shake(){
 			//初期時に全部のカメラを取る
-			if (object.ReferenceEquals (allCamerasOriginalPosition, null)) {
-				// The array is sized once, from the camera count at the first call. Later Shake
-				// and Stop calls index it in the same order.
+			if (IsInvoking (nameof (DoShake))) {
+				Stop ();
+			}
+			if (object.ReferenceEquals (allCamerasOriginalPosition, null) || allCamerasOriginalPosition.Length < Camera.allCamerasCount) {
+				// The array is sized from the current camera count whenever it is too small. Later
+				// Shake and Stop calls index it in the same order.
 				allCamerasOriginalPosition = new Vector3[ Camera.allCamerasCount ];
 			}
 			// カメラが登録順に並んでいるという前提なので注意
@@ -42,11 +45,11 @@ namespace Alice.View.Common
 			// 値が設定されていなかったら処理無し
 			if( shakeLenght <= 0 ) return;
 
-			// Random.value is in [0,1], so the offset is in [-shakeLenght, shakeLenght]. For
+			// Random.value is in [0,1], so the offset is in [-shakeStrenght, shakeStrenght]. For
 			// example, 0.5 gives a range from -0.5 to 0.5. Offsets add up from tick to tick, and
 			// only Stop restores the positions.
-			float x = UnityEngine.Random.value * shakeLenght * 2 - shakeLenght;
-			float y = UnityEngine.Random.value * shakeLenght * 2 - shakeLenght;
+			float x = UnityEngine.Random.value * shakeStrenght * 2 - shakeStrenght;
+			float y = UnityEngine.Random.value * shakeStrenght * 2 - shakeStrenght;
 			foreach(Camera camera in Camera.allCameras){
 				Vector3 cameraPosition = camera.transform.position;
 				cameraPosition.x += x;
