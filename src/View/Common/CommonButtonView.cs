@@ -46,6 +46,7 @@ namespace Alice.View.Common
 
         private void SetState(bool enable)
         {
+            Start();
             // Turning off both enabled and interactable makes the button ignore clicks and also
             // skip its own transition colors.
             this.button.enabled = this.button.interactable = enable;
