@@ -15,7 +15,7 @@ namespace Alice.View.Common
 
 		private void Awake()
 		{
-			if (ReferenceEquals(resultJobReleaseView, null))
+			if (resultJobReleaseView == null)
 			{
 				resultJobReleaseView = GetComponentInParent<ResultJobReleaseView>();
 			}

@@ -17,7 +17,7 @@ namespace Alice.View.Gacha
         {
             // A reference set in the inspector takes priority; otherwise the nearest parent banner
             // is found once on wake.
-            if (object.ReferenceEquals(gachaBannerView, null))
+            if (gachaBannerView == null)
             {
                 gachaBannerView = GetComponentInParent<GachaBannerView>();
             }

@@ -17,7 +17,7 @@ namespace Alice.View.Gacha
         {
             // Looked up at click time when it is not set in the inspector, then kept for later
             // clicks.
-            if (object.ReferenceEquals(null, view))
+            if (view == null)
             {
                 view = GetComponentInParent<GachaOneTimeButtonView>();
             }

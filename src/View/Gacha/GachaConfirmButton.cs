@@ -13,7 +13,7 @@ namespace Alice.View.Gacha
 
         public override void Execute(IGachaEventHandler controller)
         {
-            if (object.ReferenceEquals(null, gachaConfirmPopupView))
+            if (gachaConfirmPopupView == null)
             {
                 gachaConfirmPopupView = GetComponentInParent<GachaConfirmPopupView>();
             }

@@ -16,7 +16,7 @@ namespace Alice.View.Gacha
         {
             // Falls back to the parent result view only when no view was assigned in the
             // inspector.
-            if (object.ReferenceEquals(this.gachaCardResultView, null))
+            if (this.gachaCardResultView == null)
             {
                 this.gachaCardResultView = this.GetComponentInParent<GachaCardResultView>();
             }

@@ -12,7 +12,7 @@ namespace Alice.View.Gacha
         private void Awake()
         {
             // Only a missing inspector reference falls back to the nearest parent result view.
-            if (object.ReferenceEquals(this.gachaCardResultView, null))
+            if (this.gachaCardResultView == null)
             {
                 this.gachaCardResultView = this.GetComponentInParent<GachaCardResultView>();
             }

@@ -15,7 +15,7 @@ namespace Alice.View.Gacha
         private void Awake()
         {
             // Only a missing inspector reference falls back to the nearest parent rare-card view.
-            if (object.ReferenceEquals(this.gachaResultRareCardGetView, null))
+            if (this.gachaResultRareCardGetView == null)
             {
                 this.gachaResultRareCardGetView = this.GetComponentInParent<GachaResultRareCardGetView>();
             }

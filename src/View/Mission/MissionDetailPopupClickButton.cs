@@ -17,7 +17,7 @@ namespace Alice.View.Mission
 
         private void Awake()
         {
-            if (ReferenceEquals(missionItemView, null))
+            if (missionItemView == null)
             {
                 missionItemView = GetComponentInParent<MissionItemView>();
             }

@@ -17,7 +17,7 @@ namespace Alice.View.Mission
 
         private void Awake()
         {
-            if (ReferenceEquals(missionTabView, null))
+            if (missionTabView == null)
             {
                 missionTabView = GetComponentInParent<MissionTabView>();
             }

@@ -11,9 +11,9 @@ namespace Alice.View.Transfer
 
         private Alice.View.Common.PopupView GetPopupView()
         {
-            // ReferenceEquals skips Unity's destroyed-object check, so only a truly unassigned
-            // field falls back to the component on this object.
-            if (ReferenceEquals(null, this.popupView))
+            // An unassigned field (Unity's null placeholder included) falls back to the component
+            // on this object.
+            if (this.popupView == null)
             {
                 this.popupView = this.GetComponent<Alice.View.Common.PopupView>();
             }

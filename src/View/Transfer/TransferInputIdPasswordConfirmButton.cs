@@ -11,8 +11,8 @@ namespace Alice.View.Transfer
 
         private TransferInputPopupParts GetPopupView()
         {
-            // Same fallback: GetComponent only when nothing was ever assigned.
-            if (ReferenceEquals(null, this.popupView))
+            // Same fallback: GetComponent when no popup is assigned.
+            if (this.popupView == null)
             {
                 this.popupView = this.GetComponent<TransferInputPopupParts>();
             }
