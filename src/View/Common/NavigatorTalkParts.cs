@@ -736,7 +736,7 @@ namespace Alice.View.Common
       //ギシンアンキモーション用kuesheetへの対応のためまずは分岐
       if (isRetBgmPlaying == false && retBgmCueSheet.Length > 0 && retBgmCueName.Length > 0)
       {
-        if (retBgmCueSheet != bgmCueSheet && retBgmCueName != bgmCueName)
+        if (retBgmCueSheet != bgmCueSheet || retBgmCueName != bgmCueName)
         {
           //ここの音はLoopの影響を切らないといけない
           SoundManager.Instance.LoadCueSheet(retBgmCueSheet, true);
