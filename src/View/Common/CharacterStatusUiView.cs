@@ -239,8 +239,11 @@ namespace Alice.View.Common
 
         private IEnumerator WaitingChangeStatusCheck() {
             // ５秒だけ回してリセットする
+            var current = waitingChangeStatusCheck;
             yield return new WaitForSeconds( 5 );
-            changeStatusWait = false;
+            if (waitingChangeStatusCheck == current) {
+                changeStatusWait = false;
+            }
         }
 
 		/// <summary>

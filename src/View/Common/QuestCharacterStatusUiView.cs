@@ -364,7 +364,7 @@ namespace Alice.View.Common
 		{
 			changeStatusWait = true;
 
-			// A running fallback timer is stopped first, so an earlier timer cannot lift a later
+			// A running fallback timer is superseded first, so an earlier timer cannot lift a later
 			// lock early.
 			if (waitingChangeStatusCheck != null)
 			{
@@ -393,8 +393,12 @@ namespace Alice.View.Common
 		/// <returns>The changing status check.</returns>
 		private IEnumerator WaitingChangeStatusCheck()
 		{
+			var current = waitingChangeStatusCheck;
 			yield return new WaitForSeconds(5f);
-			changeStatusWait = false;
+			if (waitingChangeStatusCheck == current)
+			{
+				changeStatusWait = false;
+			}
 		}
 
 		/// <summary>
