@@ -105,7 +105,10 @@ namespace Alice.View.Common
 			// The camera root is looked up once. If the battle scene is not loaded yet, it stays
 			// null and camera moves are skipped.
 			this.stageCameraRoot = GetStageCameraRoot();
-			this.startPositionCamera = this.stageCameraRoot.transform.position;
+			if(this.stageCameraRoot != null)
+			{
+				this.startPositionCamera = this.stageCameraRoot.transform.position;
+			}
 			this.startPositionUiview = statusUiView.transform.localPosition;
 		}
 
@@ -233,9 +236,11 @@ namespace Alice.View.Common
 		public void PositionReset()
 		{
 			statusUiView.transform.localPosition = this.startPositionUiview;
-			// This has no null check, unlike the slide methods. Without a SceneCameraRoot it
-			// throws.
-			this.stageCameraRoot.transform.position = this.startPositionCamera;
+			// As in the slide methods, the camera is moved only when a SceneCameraRoot exists.
+			if(this.stageCameraRoot != null)
+			{
+				this.stageCameraRoot.transform.position = this.startPositionCamera;
+			}
 
 			// 初期化
 			direction = Direction.Center;
