@@ -162,10 +162,11 @@ namespace Alice.View.Deck
         public void SetArtDeckCardGvgSkillView(string skillNameValueString, int skillSpValueNum, int skillLeadTimeValueNum, int skillDurationTimeValueNum,
             string skillDetailValueString)
         {
-            // Summon layout: swaps the point display to the summon one. This method never touches
-            // gvgSkillParts, so that group keeps whatever state an earlier call left it in.
+            // Summon layout: swaps the point display to the summon one and shows the
+            // gvgSkillParts group.
             weaponGvgSkillSpValue.gameObject.SetActive(false);
             artGvgSkillSpValue.gameObject.SetActive(true);
+            gvgSkillParts.gameObject.SetActive(true);
 
             // コロシアムスキル名
             gvgSkillNameValueText.text = skillNameValueString;
