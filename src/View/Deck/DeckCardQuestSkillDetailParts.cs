@@ -115,8 +115,8 @@ namespace Alice.View.Deck
                                                  int skillDurationTimeValueNum,
                                                  string skillDetailValueString)
         {
-            // The art setter does not touch the root, so it stays in whatever state it was last
-            // set to.
+            // Shows the art-version Text group, which the weapon setter may have hidden.
+            questSkillParts.gameObject.SetActive(true);
             weaponQuestSkillSpValue.gameObject.SetActive(false);
             artQuestSkillSpValue.gameObject.SetActive(true);
             questSkillNameValueText.text = skillNameValueString;
