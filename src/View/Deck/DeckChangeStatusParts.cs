@@ -102,8 +102,8 @@ namespace Alice.View.Deck
 		}
 
 		/// <summary>
-		/// Zero hides the text and both arrows. A non-zero value sets the text and arrows but never
-		/// reactivates the text object, so a value shown after a zero stays hidden.
+		/// Zero hides the text and both arrows. A non-zero value sets the text and arrows and
+		/// shows the text object again.
 		/// </summary>
 		void SetTotalChangePowerValueText (int totalChangePowerValueNum, bool isUpChangeValue)
 		{
@@ -127,6 +127,7 @@ namespace Alice.View.Deck
 			// sign of the number, so callers must pass a flag that matches the sign.
 			totalPowerDownAllowImage.SetActive (!isUpChangeValue);
 			totalPowerUpAllowImage.SetActive (isUpChangeValue);
+			totalChangePowerValueText.gameObject.SetActive (true);
 		}
 
 
@@ -151,6 +152,7 @@ namespace Alice.View.Deck
 
 			attributeFireDownAllowImage.SetActive (!isUpChangeValue);
 			attributeFireUpAllowImage.SetActive (isUpChangeValue);
+			fireCardChangeValueText.gameObject.SetActive (true);
 		}
 
 		void SetWaterCardChangeValueNumText (int waterCardChangeValueNum, bool isUpChangeValue)
@@ -171,6 +173,7 @@ namespace Alice.View.Deck
 
 			attributeWaterDownAllowImage.SetActive (!isUpChangeValue);
 			attributeWaterUpAllowImage.SetActive (isUpChangeValue);
+			waterCardChangeValueText.gameObject.SetActive (true);
 		}
 
 		void SetWindCardChangeValueNumText (int windCardChangeValueNum, bool isUpChangeValue)
@@ -190,6 +193,7 @@ namespace Alice.View.Deck
 
 			attributeWindDownAllowImage.SetActive (!isUpChangeValue);
 			attributeWindUpAllowImage.SetActive (isUpChangeValue);
+			windCardChangeValueText.gameObject.SetActive (true);
 		}
 
 		void SetAttackTotalChangePowerValueText (int attackTotalChangePowerValueNum, bool isUpChangeValue)
@@ -209,6 +213,7 @@ namespace Alice.View.Deck
 
 			attackDownAllowImage.SetActive (!isUpChangeValue);
 			attackUpAllowImage.SetActive (isUpChangeValue);
+			attackTotalChangePowerValueText.gameObject.SetActive (true);
 		}
 
 		void SetDefenceTotalChangePowerValueText (int defenceTotalChangePowerValueNum, bool isUpChangeValue)
@@ -228,6 +233,7 @@ namespace Alice.View.Deck
 
 			defenceDownAllowImage.SetActive (!isUpChangeValue);
 			defenceUpAllowImage.SetActive (isUpChangeValue);
+			defenceTotalChangePowerValueText.gameObject.SetActive (true);
 		}
 
 		void SetMagicAttackTotalChangePowerValueText (int magicAttackTotalChangePowerValueNum, bool isUpChangeValue)
@@ -247,6 +253,7 @@ namespace Alice.View.Deck
 
 			magicAttackDownAllowImage.SetActive (!isUpChangeValue);
 			magicAttackUpAllowImage.SetActive (isUpChangeValue);
+			magicAttackTotalChangePowerValueText.gameObject.SetActive (true);
 		}
 
 		void SetMagicDefenceTotalChangePowerValueText (int magicDefenceTotalChangePowerValueNum, bool isUpChangeValue)
@@ -270,6 +277,7 @@ namespace Alice.View.Deck
 
 			magicDefenceDownAllowImage.SetActive (!isUpChangeValue);
 			magicDefenceUpAllowImage.SetActive (isUpChangeValue);
+			magicDefenceTotalChangePowerValueText.gameObject.SetActive (true);
 		}
 	}
 }
