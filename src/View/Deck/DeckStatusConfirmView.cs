@@ -128,6 +128,10 @@ namespace Alice.View.Deck
             beforeSkillParts.SetActive(false);
             beforeQuestSkillParts.SetActive(true);
             afterQuestSkillParts.SetActive(true);
+            beforeQuestSkillLevelParts.SetActive(true);
+            afterQuestSkillLevelParts.SetActive(true);
+            beforeGvgSkillLevelParts.SetActive(true);
+            afterGvgSkillLevelParts.SetActive(true);
             afterQuestSupportSkillParts.SetActive(false);
             beforeGvgSkillParts.SetActive(true);
             afterGvgSkillParts.SetActive(true);
@@ -189,6 +193,10 @@ namespace Alice.View.Deck
             beforeSkillParts.SetActive(true);
             beforeQuestSkillParts.SetActive(true);
             afterQuestSkillParts.SetActive(true);
+            beforeQuestSkillLevelParts.SetActive(true);
+            afterQuestSkillLevelParts.SetActive(true);
+            beforeGvgSkillLevelParts.SetActive(true);
+            afterGvgSkillLevelParts.SetActive(true);
             beforeQuestSupportSkillParts.SetActive(false);
             afterQuestSupportSkillParts.SetActive(false);
             beforeGvgSkillParts.SetActive(true);
