@@ -283,19 +283,15 @@ namespace Alice.View.Deck
 
         private void SetJobLevelValueNumText(int jobLevelValueNum, int jobMaxLevelValueNum)
         {
-            // A negative level only logs an error and leaves the old text. Nothing here sets the
-            // text active again, so once a level of 0 hides it, a later positive level does not
-            // show it.
+            // A negative level only logs an error and leaves the old text. A level of 0 hides the
+            // text, and a later positive level shows it again.
             if (jobLevelValueNum < 0)
             {
                 Debug.LogError("値が存在しない", this);
                 return;
             }
 
-            if (jobLevelValueNum == 0)
-            {
-                this.jobLevelValueText.SetActive(false);
-            }
+            this.jobLevelValueText.SetActive(jobLevelValueNum > 0);
 
             this.jobLevelValueText.GetComponent<Text>().text = "JLv." + jobLevelValueNum + "/" + jobMaxLevelValueNum;
         }
