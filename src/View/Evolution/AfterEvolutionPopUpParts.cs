@@ -128,13 +128,13 @@ namespace Alice.View.Evolution {
         private Text questSkillDescriptionText;
 
         /// <summary>
-        /// スタート
+        /// 初期化
         /// </summary>
-        void Start() {
+        void Awake() {
             // デバッグ用
             this.SetFrontSkillNameText("無意義字串");
-            // Start runs after the object is first enabled. Any values set before then are
-            // overwritten by these placeholders, so real values must be set after Start.
+            // Awake runs as soon as the object is first activated, before callers set values, so
+            // these placeholders are replaced by any real values set afterwards.
             this.SetFrontSkillLevelText("00");
             this.SetFrontSkillRangeValueText("無意義字串");
             this.SetFrontSkillUseSpValueText("00");
