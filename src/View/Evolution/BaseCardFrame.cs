@@ -128,10 +128,10 @@ namespace Alice.View.Evolution
             if (baseCardModel.GetEvolutionMaxCount() > infiniteEvolutionCount)
             {   // 無限進化フレーム
                 
-                if(evolutionCount != null)
+                if(evolutionCount != null && newCardModel != null)
                 {
-                    // This branch reads newCardModel.EvolutionLevel, so a null newCardModel here
-                    // relies on evolutionCount being unassigned.
+                    // This branch reads newCardModel.EvolutionLevel, so the count view is only set
+                    // when an evolved card exists.
                     evolutionCount.SetEvolutionCountView(newCardModel.EvolutionLevel, baseCardModel.GetEvolutionMaxCount());
                 }
                 if(weaponInfinityEvolutionParts != null)
