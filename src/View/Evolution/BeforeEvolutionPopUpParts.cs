@@ -51,13 +51,15 @@ namespace Alice.View.Evolution{
 	    [SerializeField]
 	    private Text questSkillDescriptionText;
 		#endregion
+        private bool skillTextsAssigned;
         /// <summary>
         /// Unity calls Start once per component lifetime, on the first frame the object is active.
-        /// Values set through the setters while the popup was still inactive are replaced here.
+        /// Placeholders are written only if no setter has been called before Start runs.
         /// Reopening after HideCommonCardSkillPopUp does not run Start again.
         /// </summary>
         private void Start ()
         {
+            if (skillTextsAssigned) return;
             // Every one of the twenty fields gets a fixed value so that none is left at its editor
             // text. Names, ranges and descriptions get the string, and levels and SP costs get
             // "00".
@@ -108,6 +110,7 @@ namespace Alice.View.Evolution{
 			}
 			///前衛スキル名を前衛スキル名テキストに代入する
 			this.frontSkillNameValueText.text = frontSkillNameValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 前衛スキルレベル値テキスト設定
@@ -125,6 +128,7 @@ namespace Alice.View.Evolution{
 			}
 			///前衛スキルレベル値を前衛スキルレベル値テキストに代入する
 			this.frontSkillLevelValueText.text = frontSkillLevelValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 前衛スキル効果範囲名テキスト設定
@@ -141,6 +145,7 @@ namespace Alice.View.Evolution{
 			}
 			///前衛スキル効果範囲名を前衛スキル効果範囲名テキストに代入する
 			this.frontSkillRangeValueText.text = frontSkillRangeValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 前衛スキル消費SP値テキスト設定
@@ -157,6 +162,7 @@ namespace Alice.View.Evolution{
 			}
 			///前衛スキル消費SP値を前衛スキル消費SP値テキストに代入する
 			this.frontSkillUseSpValueText.text = frontSkillUseSpValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 前衛スキル説明文テキスト設定
@@ -174,6 +180,7 @@ namespace Alice.View.Evolution{
 			}
 			///前衛スキル説明文を前衛スキル説明文テキストに代入する
 			this.frontSkillDescriptionText.text = frontSkillSkillDescriptionString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 後衛スキル名テキスト設定
@@ -191,6 +198,7 @@ namespace Alice.View.Evolution{
 			}
 			///後衛スキル名を後衛スキル名テキストに代入する
 			this.backSkillNameValueText.text = backSkillNameValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 後衛スキルレベル値テキスト設定
@@ -206,6 +214,7 @@ namespace Alice.View.Evolution{
 			}
 			///後衛スキルレベル値を後衛スキルレベル値テキストに代入する
 			this.backSkillLevelValueText.text = backSkillLevelValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 後衛スキル消費SP値テキスト設定
@@ -224,6 +233,7 @@ namespace Alice.View.Evolution{
 			}
 			///後衛スキル消費SP値を後衛スキル消費SP値テキストに代入する
 			this.backSkillUseSpValueText.text = backSkillUseSpValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 後衛スキル効果範囲名テキスト設定
@@ -239,6 +249,7 @@ namespace Alice.View.Evolution{
 			}
 			///後衛スキル効果範囲名を後衛スキル効果範囲名テキストに代入する
 			this.backSkillRangeValueText.text = backSkillRangeValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 後衛スキル説明文テキスト設定
@@ -254,6 +265,7 @@ namespace Alice.View.Evolution{
 			}
 			///後衛スキル説明文を後衛スキル説明文テキストに代入する
 			this.backSkillDescriptionText.text = backSkillSkillDescriptionString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 自動スキル名テキスト設定
@@ -271,6 +283,7 @@ namespace Alice.View.Evolution{
 			}
 			///自動スキル名を自動スキル名テキストに代入する
 			this.autoSkillNameValueText.text = autoSkillNameValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 自動スキルレベル値テキスト設定
@@ -286,6 +299,7 @@ namespace Alice.View.Evolution{
 			}
 			///自動スキルレベル値を自動スキルレベル値テキストに代入する
 			this.autoSkillLevelValueText.text = autoSkillLevelValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 自動スキル消費SP値テキスト設定
@@ -301,6 +315,7 @@ namespace Alice.View.Evolution{
 			}
 			///自動スキル消費SP値を自動スキル消費SP値テキストに代入する
 			this.autoSkillUseSpValueText.text = autoSkillUseSpValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 自動スキル効果範囲名テキスト設定
@@ -316,6 +331,7 @@ namespace Alice.View.Evolution{
 			}
 			///自動スキル効果範囲名を自動スキル効果範囲名テキストに代入する
 			this.autoSkillRangeValueText.text = autoSkillRangeValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region 自動スキル説明文テキスト設定
@@ -331,6 +347,7 @@ namespace Alice.View.Evolution{
 			}
 			///自動スキル説明文を自動スキル説明文テキストに代入する
 			this.autoSkillDescriptionText.text = autoSkillSkillDescriptionString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region クエストスキル名テキスト設定
@@ -347,6 +364,7 @@ namespace Alice.View.Evolution{
 			}
 			///クエストスキル名をクエストスキル名テキストに代入する
 			this.questSkillNameValueText.text = questSkillNameValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region クエストスキルレベル値テキスト設定
@@ -362,6 +380,7 @@ namespace Alice.View.Evolution{
 			}
 			///クエストスキルレベル値をクエストスキルレベル値テキストに代入する
 			this.questSkillLevelValueText.text = questSkillLevelValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region クエストスキル消費SP値テキスト設定
@@ -377,6 +396,7 @@ namespace Alice.View.Evolution{
 			}
 			///クエストスキル消費SP値をクエストスキル消費SP値テキストに代入する
 			this.questSkillUseSpValueText.text = questSkillUseSpValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region クエストスキル効果範囲名テキスト設定
@@ -392,6 +412,7 @@ namespace Alice.View.Evolution{
 			}
 			///クエストスキル効果範囲名をクエストスキル効果範囲名テキストに代入する
 			this.questSkillRangeValueText.text = questSkillRangeValueString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 		#region クエストスキル説明文テキスト設定
@@ -407,6 +428,7 @@ namespace Alice.View.Evolution{
 			}
 			///クエストスキル説明文をクエストスキル説明文テキストに代入する
 			this.questSkillDescriptionText.text = questSkillSkillDescriptionString;
+			skillTextsAssigned = true;
 		}
 		#endregion
 	}
