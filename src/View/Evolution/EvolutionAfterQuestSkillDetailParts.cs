@@ -101,8 +101,9 @@ namespace Alice.View.Evolution
     
             afterQuestSkillDetailValueText.text = afterQuestSkillDetailValueString;
 
-            // Only the art view is turned off; afterQuestSkillView keeps its current state.
+            // The art view is turned off and the weapon view is shown.
             artSkillView.SetActive(false);
+            afterQuestSkillView.SetActive(true);
         }
 
         public void SetArtEvolutionQuestSkillView(int questSkillMstId, int afterQuestSkillMstId, string afterQuestSkillNameValueString, int afterQuestSkillSpValueNum, int afterQuestSkillLeadTimeValueNum, int afterQuestSkillDurationTimeValueNum,
@@ -150,8 +151,9 @@ namespace Alice.View.Evolution
            
             afterQuestSkillDetailValueText.text = afterQuestSkillDetailValueString;
 
-            // Only the weapon view is turned off; artSkillView keeps its current state.
+            // The weapon view is turned off and the art view is shown.
             afterQuestSkillView.SetActive(false);
+            artSkillView.SetActive(true);
 
         }
         #endregion Public method.
