@@ -93,6 +93,26 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void SettingsSendANameAsLongAsTheConfiguredMaximumWhole()
+        {
+            OpenFromTop("guild-settings", top => top.OnClickGuildConfigurationButton());
+            Assert.True(Run(() => Game.Find<Alice.Controller.Common.GuildConfigurationController>() != null));
+            var settings = Game.Find<Alice.Controller.Common.GuildConfigurationController>();
+            Run(() => false);
+            Game.AddPagePopup<Alice.View.Guild.BasicConfigurationPopupParts>(settings, "BasicConfigurationPopup");
+            settings.OnClickShowConfigurationPopup("BasicConfigurationPopup");
+            Alice.View.Guild.BasicConfigurationPopupParts popup = null;
+            Assert.True(Run(() => (popup = UnityEngine.Object.FindObjectsOfType<Alice.View.Guild.BasicConfigurationPopupParts>().FirstOrDefault(p => p.guildName == "Wonderland")) != null));
+
+            // The config allows 10 characters; the player types 10 and ends the edit.
+            Field<InputField>(popup, "guildNameInputField").text = "MadHatters";
+            popup.GuildNameOnEndEdit();
+            settings.OnClickChangeBasicConfigurationButton(popup.guildName, "Tea at five", new[] { 1 }, popup);
+            Assert.True(Run(() => Game.Request("api/guild/set_basic_guild_data") != null));
+            Assert.Equal("MadHatters", Payload("api/guild/set_basic_guild_data").GetProperty("guildName").GetString());
+        }
+
+        [Fact]
         public void TacticsPostsTheWrittenTacticsAndShowsThem()
         {
             OpenFromTop("guild-settings", top => top.OnClickGuildTacticsDescriptionButton());

@@ -147,8 +147,8 @@ namespace Alice.View.Guild
         {
             // ギルド名の最大文字数修正
             guildNameMaxCountText.text = string.Format("最多{0}個字", guildConfigModel.MaxGuildNameLength);
-            // The input limit follows the config value. The end-of-edit trim below uses its own
-            // fixed limit.
+            // The input limit follows the config value. The end-of-edit trim below uses the same
+            // limit.
             guildNameInputField.characterLimit = guildConfigModel.MaxGuildNameLength;
 
             // ギルド応募コメントの最大文字数修正
@@ -200,10 +200,10 @@ namespace Alice.View.Guild
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("[ 　]", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             guildNameInputField.text = regex.Replace(guildNameInputField.text, string.Empty);
 
-            // The name is cut to 8 characters after the spaces are removed, whatever the
-            // configured maximum is.
-            int guildNameMaxCount = 8;
-            if (guildNameInputField.text.Length > guildNameMaxCount)
+            // The name is cut to the input field's character limit after the spaces are removed.
+            // A limit of 0 means no limit.
+            int guildNameMaxCount = guildNameInputField.characterLimit;
+            if (guildNameMaxCount > 0 && guildNameInputField.text.Length > guildNameMaxCount)
             {
                 guildNameInputField.text = guildNameInputField.text.Substring(0, guildNameMaxCount);
             }
