@@ -12,10 +12,14 @@ namespace  Alice.View.Guild
 //PopUp：ギルドメンバー一覧：ギルドメンバー一覧テキスト
 		[SerializeField] Text guildMemberListRemoveConfirmValueText;
 
+		bool isGuildMemberListRemoveConfirmValueSet;
+
 		void Start ()
 		{
-			// Fills the text at startup so the popup is not blank before the caller sets it.
-			SetGuildMemberListRemoveConfirmValueText ("將【無意義字串】除名。\n確定嗎？");
+			// Fills the text at startup so the popup is not blank, unless the caller has already set it.
+			if (!isGuildMemberListRemoveConfirmValueSet) {
+				SetGuildMemberListRemoveConfirmValueText ("將【無意義字串】除名。\n確定嗎？");
+			}
 		}
 
 		public void SetGuildMemberListRemoveConfirmValueText (string guildMemberListRemoveConfirmValueString)
@@ -26,6 +30,7 @@ namespace  Alice.View.Guild
 				return;
 			}
 			guildMemberListRemoveConfirmValueText.text = guildMemberListRemoveConfirmValueString;
+			isGuildMemberListRemoveConfirmValueSet = true;
 		}
 	}
 }
