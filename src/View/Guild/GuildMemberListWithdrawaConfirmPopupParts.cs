@@ -12,10 +12,14 @@ namespace  Alice.View.Guild
 //PopUp：ギルドメンバー一覧：ギルドメンバー一覧テキスト
 		[SerializeField] Text guildMemberListWithdrawaConfirmValueText;
 
+		private bool confirmValueTextSet;
+
 		void Start ()
 		{
-			// Fills the text at startup so the popup is not blank.
-			SetGuildMemberListWithdrawaConfirmValueText ("退出【無意義字串】。\n確定嗎？");
+			// Fills the text at startup so the popup is not blank, unless a message was already set.
+			if (!confirmValueTextSet) {
+				SetGuildMemberListWithdrawaConfirmValueText ("退出【無意義字串】。\n確定嗎？");
+			}
 		}
 
 		public void SetGuildMemberListWithdrawaConfirmValueText (string guildMemberListWithdrawaConfirmValueString)
@@ -26,6 +30,7 @@ namespace  Alice.View.Guild
 				return;
 			}
 			guildMemberListWithdrawaConfirmValueText.text = guildMemberListWithdrawaConfirmValueString;
+			confirmValueTextSet = true;
 		}
 	}
 }
