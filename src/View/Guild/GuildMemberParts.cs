@@ -72,11 +72,19 @@ namespace Alice.View.Guild
         [SerializeField]
         GameObject appointmentButton;
 
+        /// <summary>Start より前に表示内容がセットされたか</summary>
+        bool isValueSet;
+
         /// <summary>
         /// 初期化
         /// </summary>
         void Start()
         {
+            // 既にセット済みの場合は初期表示で上書きしない
+            if (this.isValueSet)
+            {
+                return;
+            }
             //初期化
             SetRoleSettingIcon(true);
             // The card path is "Image/Alice/Card/" plus the name; Resources.Load returns null when
@@ -100,6 +108,7 @@ namespace Alice.View.Guild
         /// <param name="isSetting"></param>
         public void SetRoleSettingIcon(bool isSetting)
         {
+            this.isValueSet = true;
             //trueの場合は表示、falseの場合は非表示
             this.settingIcon.SetActive(isSetting);
         }
@@ -110,6 +119,7 @@ namespace Alice.View.Guild
         /// <param name="favoritePridelorMemberCardImageName">お気に入りカード画像</param>
         public void SetFavoritePridelorMemberCardImage(string favoritePridelorMemberCardImageName)
         {
+            this.isValueSet = true;
             // 値が存在するか判定
             if (favoritePridelorMemberCardImageName == null)
             {
@@ -128,6 +138,7 @@ namespace Alice.View.Guild
         /// <param name="joinUserActionTypeIconImageName">ユーザーの行動種別画像</param>
         public void SetJoinUserActionTypeIconImage(string joinUserActionTypeIconImageName)
         {
+            this.isValueSet = true;
             // 値が存在するか判定
             if (joinUserActionTypeIconImageName == null)
             {
@@ -146,6 +157,7 @@ namespace Alice.View.Guild
         /// <param name="joinUserLevelValueString">ユーザレベルテキスト</param>
         public void SetJoinUserNameValueText(string joinUserNameValueString, string joinUserLevelValueString)
         {
+            this.isValueSet = true;
             // 値が存在するか判定
             if (joinUserNameValueString == null || joinUserLevelValueString == null)
             {
@@ -163,6 +175,7 @@ namespace Alice.View.Guild
         /// <param name="joinUserRoleTypeIconImageNameString"></param>
         public void SetJoinUserRoleTypeIconImage(string joinUserRoleTypeIconImageNameString)
         {
+            this.isValueSet = true;
             // 値が存在するか判定
             if (joinUserRoleTypeIconImageNameString == null)
             {
@@ -180,6 +193,7 @@ namespace Alice.View.Guild
         /// <param name="joinUserRoleValueString">ユーザーの役職</param>
         public void SetJoinUserRoleValueText(string joinUserRoleValueString)
         {
+            this.isValueSet = true;
             // 値が存在するか判定
             if (joinUserRoleValueString == null)
             {
@@ -196,6 +210,7 @@ namespace Alice.View.Guild
         /// <param name="joinUserPowerValueString">ユーザーのパワーテキスト</param>
         public void SetJoinUserPowerValueText(string joinUserPowerValueString)
         {
+            this.isValueSet = true;
             // 値が存在するか判定
             if (joinUserPowerValueString == null)
             {
@@ -212,6 +227,7 @@ namespace Alice.View.Guild
         /// <param name="joinUserLoginDaysValueString"></param>
         public void SetJoinUserLoginDaysValueText(string joinUserLoginDaysValueString)
         {
+            this.isValueSet = true;
             // 値が存在するか判定
             if (joinUserLoginDaysValueString == null)
             {
@@ -229,6 +245,7 @@ namespace Alice.View.Guild
         /// <param name="isSetting"></param>
         public void SetRoleTypeSetButton(bool isSetting)
         {
+            this.isValueSet = true;
             //trueの場合は表示、falseの場合は非表示
             this.releaseButton.SetActive(isSetting);
             // The two buttons are always opposite, so exactly one of them shows.
