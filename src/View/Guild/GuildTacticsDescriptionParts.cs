@@ -74,8 +74,8 @@ namespace Alice.View.Guild
             // The edit button and the confirm button are drawn from isEdit before it flips. With
             // isEdit false, the edit button is hidden and the confirm button shown. Each press
             // then toggles the flag.
-            this.guildTacticsDescriptionEditButton.SetActive(!isEdit);
-            this.guildTacticsDescriptionSettingButton.SetActive(isEdit);
+            this.guildTacticsDescriptionEditButton.SetActive(isEdit);
+            this.guildTacticsDescriptionSettingButton.SetActive(!isEdit);
 
             isEdit = !isEdit;
         }
