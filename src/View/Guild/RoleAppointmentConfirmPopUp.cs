@@ -11,12 +11,15 @@ namespace  Alice.View.Guild
 	{
 //PopUp：ロール任命確認のテキスト
 		[SerializeField] Text roleAppointmentConfirmValueText;
+		bool isConfirmValueTextSet;
 
 		void Start ()
 		{
 			// Fills the text at startup so the popup is never blank before the caller sets real
 			// names.
-			SetRoleAppointmentConfirmValueText ("無意義字串", "無意義字串");
+			if (!isConfirmValueTextSet) {
+				SetRoleAppointmentConfirmValueText ("無意義字串", "無意義字串");
+			}
 		}
 
 		public void SetRoleAppointmentConfirmValueText (string roleAppointmentUserNameValueString, string appointmentRoleNameValueString)
@@ -27,6 +30,7 @@ namespace  Alice.View.Guild
 				return;
 			}
 			roleAppointmentConfirmValueText.text = "賦予" + roleAppointmentUserNameValueString + "\n【" + appointmentRoleNameValueString + "】的權限。\n確定嗎？";
+			isConfirmValueTextSet = true;
 		}
 
 	}

@@ -11,12 +11,15 @@ namespace  Alice.View.Guild
 	{
 //PopUp：ロール解除確認のテキスト
 		[SerializeField] Text roleReleaseConfirmValueText;
+		bool isConfirmValueTextSet;
 
 		void Start ()
 		{
 			// Fills the text at startup so the popup never shows empty before the caller supplies
 			// names.
-			SetRoleAppointmentConfirmValueText ("無意義字串", "無意義字串");
+			if (!isConfirmValueTextSet) {
+				SetRoleAppointmentConfirmValueText ("無意義字串", "無意義字串");
+			}
 		}
 
 		public void SetRoleAppointmentConfirmValueText (string roleReleaseUserNameValueString, string releaseRoleNameValueString)
@@ -27,6 +30,7 @@ namespace  Alice.View.Guild
 				return;
 			}
 			roleReleaseConfirmValueText.text = "解除" + roleReleaseUserNameValueString + "的\n【" + releaseRoleNameValueString + "】之權限。\n確定嗎？";
+			isConfirmValueTextSet = true;
 		}
 
 	}
