@@ -56,6 +56,13 @@ namespace Alice.View.GuildBoxGacha
             
             //レアリティエフェクト
             SetRarityEffect();
+
+            // The fade-in starts only when the spine is set up, as Init reads its material.
+            if ( enemySpineShaderView.EnemySpineManager != null )
+            {
+                coroutine = Init();
+                StartCoroutine( coroutine );
+            }
         }
         
         /// <summary>
@@ -106,8 +113,10 @@ namespace Alice.View.GuildBoxGacha
         /// </summary>
         private void SetRarityEffect()
         {
-            // The serialized object itself is used as the effect; no copy is made here.
-            rarityEffect = rarityEffectPrefab;
+            // A copy of the serialized object is used as the effect, so the original is kept.
+            rarityEffect = Instantiate( rarityEffectPrefab, transform );
+            rarityEffect.transform.localPosition = rarityEffectPosition;
+            rarityEffect.transform.localScale = rarityEffectScale;
             rarityEffect.SetActive( true );
         }
 

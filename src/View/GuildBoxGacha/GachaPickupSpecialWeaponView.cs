@@ -67,6 +67,13 @@ namespace Alice.View.GuildBoxGacha
         {
             SetRarityEffect();
             SetCardLImage();
+
+            // The fade-in starts only when the spine is set up, as Init reads its materials.
+            if ( characterSpineShaderView.CharacterSpineManager != null )
+            {
+                spineInitCoroutine = Init();
+                StartCoroutine( spineInitCoroutine );
+            }
         }
         
         /// <summary>
