@@ -203,7 +203,9 @@ namespace Alice.View.GuildBoxGacha
         /// </summary>
         private void SetRarityEffect()
         {
-            rarityEffect = rarityEffectPrefab;
+            rarityEffect = Instantiate( rarityEffectPrefab, transform );
+            rarityEffect.transform.localPosition = rarityEffectPosition;
+            rarityEffect.transform.localScale = rarityEffectScale;
             rarityEffect.SetActive( true );
         }
     }
