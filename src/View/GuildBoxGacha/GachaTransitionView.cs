@@ -89,9 +89,6 @@ namespace Alice.View.GuildBoxGacha
 
         public void SetPickup()
         {
-            // The weapon trigger is set before the switch, whatever the type is.
-            animator.SetTrigger( pickupWeaponParameter );
-
             switch ( type )
             {
                 case GachaPickupView.GachaPickupType.Weapon:
