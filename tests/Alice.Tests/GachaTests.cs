@@ -209,5 +209,41 @@ namespace Alice.Tests
             var payload = System.Text.Json.JsonDocument.Parse(Game.Request("api/gacha/guild_gacha_exec").Body).RootElement.GetProperty("payload");
             Assert.Equal(3, payload.GetProperty("guildGachaMstId").GetInt32());
         }
+
+        [Fact]
+        public void GuildBoxGachaReturningARarePrizeOnAMilestoneDrawShowsTheCrystalsAndTheMilestoneReward()
+        {
+            Open("GuildBoxGachaTop", "guild-box-gacha-return", () =>
+            {
+                Game.Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 7, name = "Cheshire Tea" });
+                Game.Master(new Alice.Data.Mst.SkillMstRecord { skillMstId = 1, name = "Snicker-snack" });
+                Game.Master(new Alice.Data.Mst.CardStoryMstRecord { cardStoryMstId = 1, story = "One, two! And through and through." });
+                Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 501, name = "Vorpal Sword", cardType = 1, rarity = 2 });
+                Alice.Data.GuildBoxGacha.GuildGachaConfigValue2.SetGuildGachaConfigValue(new Alice.Data.GuildBoxGacha.GuildGachaConfigValue2 { isFirstTransition = false });
+            });
+            var controller = Game.Find<Alice.Controller.GuildBoxGacha.GuildBoxGachaController>();
+            Nested(controller, "gachaTransitionView");
+            Assert.True(Game.RunUntil(() => Game.Request("api/gacha/get_guild_gacha_reward_list") != null));
+            Game.RunUntil(() => false, 30);
+            Game.AddPagePopup<Alice.View.GuildBoxGacha.GuildBoxGachaConfirmPopupView>(controller, "GuildBoxGachaConfirmOKPopup");
+            Game.AddPagePopup<Alice.View.GuildBoxGacha.GuildBoxGachaSSConfirmPopUpView>(controller, "GuildBoxGachaSSConfirmPopUp");
+            Game.AddPagePopup<Alice.View.GuildBoxGacha.GuildBoxGachaSSCompletePopUpView>(controller, "GuildBoxGachaSSCompletePopUp");
+            controller.OnGachaButtonClick();
+            Game.RunUntil(() => false, 10);
+            controller.OnGachaPopupOkButtonClick();
+            Assert.True(Game.RunUntil(() => Game.Request("api/gacha/guild_gacha_exec") != null));
+            Game.RunUntil(() => false, 60);
+            controller.SkipMovie();
+            Game.RunUntil(() => false, 10);
+
+            // The player returns the drawn sword; the draw is the box's first milestone.
+            controller.OnGachaResultReturnButtonClick();
+            Game.RunUntil(() => false, 10);
+            controller.OnGuildBoxGachaConfirmPopupOkButtonClick();
+            Assert.True(Game.RunUntil(() => Game.Request("api/gacha/update_temp_present_data") != null));
+            Game.RunUntil(() => false, 30);
+            controller.OnGuildBoxGachaCompletePopupOkButtonClick();
+            Assert.True(Game.RunUntil(() => Texts().Any(t => t.StartsWith("將獲得的武器退貨\n獲得3個魔晶石。已獲得「Cheshire Tea」2個\n\n"))), string.Join(" | ", Texts()));
+        }
     }
 }

@@ -240,7 +240,7 @@ namespace Alice.View.GuildBoxGacha
                     break;
             }
 
-            this.guildBoxGachaResultText.text = "將獲得的武器退貨\n獲得" + crystalCountInt + "個魔晶石。已獲得\n\n<size=28><color=" + this.gachaRewardColor + ">" + rewardData.drawNum + "次達成報酬。</color></size>"; 
+            this.guildBoxGachaResultText.text = "將獲得的武器退貨\n獲得" + crystalCountInt + "個魔晶石。已獲得" + returnedGetTargetName + "\n\n<size=28><color=" + this.gachaRewardColor + ">" + rewardData.drawNum + "次達成報酬。</color></size>"; 
         }
 
         public void OnGachaResultReturnButtonClickView(int crystalCountInt)
