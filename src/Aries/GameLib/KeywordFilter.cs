@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Text.RegularExpressions;
 using Aries.Common;
 using Aries.GameLib;
 using QuaviNex.KeywordFilter;
@@ -123,6 +124,26 @@ namespace Aries.GameLib
 
             return true;
 
+        }
+
+
+        /// <summary>
+        /// Filters a text as the player typed it: whitespace and anything shaped like a tag are
+        /// removed first, so spacing or markup cannot split a banned word; when that passes, the
+        /// text with only whitespace and the brackets removed is checked too, so a word inside
+        /// &lt;...&gt; is not skipped. BLACK or ERROR from the first check is the answer.
+        /// </summary>
+        public static bool FilterText(string text, Action<Result> onComplete)
+        {
+            string replaced = Regex.Replace(text, @"\s|<.*?>", string.Empty);
+            string plain = Regex.Replace(text, @"\s|[<>]", string.Empty);
+            return Filter(replaced, result =>
+            {
+                if (plain == replaced || result == Result.BLACK || result == Result.ERROR)
+                    onComplete(result);
+                else
+                    Filter(plain, onComplete);
+            });
         }
 
 

@@ -263,9 +263,7 @@ namespace Alice.Controller.Bbs
       var getModel = AriesSingleton<BbsReplyRepository>.Instance.GetLast(this.bbsThreadDataId);
       // Whitespace and anything that looks like a tag are removed only for the keyword check. The
       // unchanged comment is what gets posted.
-      string replacedComment = Regex.Replace(comment, @"\s|<.*?>", string.Empty);
-      string plainComment = Regex.Replace(comment, @"\s|[<>]", string.Empty);
-      System.Action<QuaviNex.KeywordFilter.Result> onResult = (result) =>
+      KeywordFilter.FilterText(comment, (result) =>
       {
         // QuaviNex.KeywordFilter.Result
         switch (result)
@@ -287,15 +285,6 @@ namespace Alice.Controller.Bbs
               }, this.OnShowErrorPopup);
             break;
         }
-      };
-      // The comment with only the brackets removed is checked too, so a word inside <...> is not
-      // skipped.
-      KeywordFilter.Filter(replacedComment, (result) =>
-      {
-        if (plainComment == replacedComment || result == QuaviNex.KeywordFilter.Result.BLACK || result == QuaviNex.KeywordFilter.Result.ERROR)
-          onResult(result);
-        else
-          KeywordFilter.Filter(plainComment, onResult);
       });
     }
 

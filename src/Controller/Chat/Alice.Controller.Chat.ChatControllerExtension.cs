@@ -311,11 +311,7 @@ namespace Alice.Controller.Chat {
 		private void FilterString(string str, Action onSuccess) {
 			// Whitespace and anything in angle brackets are removed before filtering, so spacing
 			// or tags cannot split a blocked word. Example: "a b<i>c</i>" becomes "abc".
-			string str2 = Regex.Replace(str, "\\s|<.*?>", string.Empty);
-			// The text with only the brackets removed is checked too, so a word inside <...> is
-			// not skipped.
-			string plainStr = Regex.Replace(str, "\\s|[<>]", string.Empty);
-			KeywordFilter.Filter(str2, delegate(QuaviNex.KeywordFilter.Result result) {
+			KeywordFilter.FilterText(str, delegate(QuaviNex.KeywordFilter.Result result) {
 				switch (result) {
 				case QuaviNex.KeywordFilter.Result.BLACK:
 				// A filter error is treated the same as a blocked word, so the text is rejected
@@ -325,11 +321,7 @@ namespace Alice.Controller.Chat {
 					this.controller.OnShowPopup<GeneralPopupView.InitData>("CommonOKPopup", data, null);
 					break;
 				default:
-					if (plainStr != str2) {
-						this.FilterString(plainStr, onSuccess);
-					} else {
-						onSuccess();
-					}
+					onSuccess();
 					break;
 				}
 			});

@@ -109,11 +109,7 @@ namespace Alice.Controller.Common
 		{
 			// Whitespace and <...> tags are removed before filtering, so spacing or markup cannot
 			// split a banned word. The stripped copy is only checked; the original text is posted.
-			string tempStr = Regex.Replace(str, "\\s|<.*?>", string.Empty);
-			// The text with only the brackets removed is checked too, so a word inside <...> is
-			// not skipped.
-			string plainStr = Regex.Replace(str, "\\s|[<>]", string.Empty);
-			KeywordFilter.Filter(tempStr, delegate(Result result)
+			KeywordFilter.FilterText(str, delegate(Result result)
 			{
 				switch (result)
 				{
@@ -124,14 +120,7 @@ namespace Alice.Controller.Common
 					OnShowPopup(CommonOKPopupName, new Alice.View.Common.Popup.GeneralPopupView.InitData("由於含有不適當的文字，無法輸入。", null, null), null);
 					break;
 				default:
-					if (plainStr != tempStr)
-					{
-						FilterString(plainStr, onSuccess);
-					}
-					else
-					{
-						onSuccess();
-					}
+					onSuccess();
 					break;
 				}
 			});

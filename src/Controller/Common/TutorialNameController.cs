@@ -170,9 +170,7 @@ namespace Alice.Controller.Common
             // The filter sees the name with all whitespace and anything between angle brackets
             // stripped, so spaced-out or tag-wrapped words are still caught; the unstripped name
             // is what gets sent to the server.
-            string replacedName = System.Text.RegularExpressions.Regex.Replace(userName, @"\s|<.*?>", string.Empty);
-            string plainName = System.Text.RegularExpressions.Regex.Replace(userName, @"\s|[<>]", string.Empty);
-            Action<QuaviNex.KeywordFilter.Result> onResult = result =>
+            global::Aries.GameLib.KeywordFilter.FilterText(userName, result =>
             {
                 switch (result)
                 {
@@ -216,15 +214,6 @@ namespace Alice.Controller.Common
                             break;
                         }
                 }
-            };
-            // The name with only the brackets removed is checked too, so a word inside <...> is
-            // not skipped.
-            global::Aries.GameLib.KeywordFilter.Filter(replacedName, result =>
-            {
-                if (plainName == replacedName || result == QuaviNex.KeywordFilter.Result.BLACK || result == QuaviNex.KeywordFilter.Result.ERROR)
-                    onResult(result);
-                else
-                    global::Aries.GameLib.KeywordFilter.Filter(plainName, onResult);
             });
         }
 

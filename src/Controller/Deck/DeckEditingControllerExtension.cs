@@ -203,12 +203,8 @@ namespace Alice.Controller.Deck
         /// </summary>
         private void FilterString(string str, System.Action onSuccess)
         {
-            // The text with only the brackets removed is checked too, so a word inside <...> is
-            // not skipped.
-            string replacedStr = Regex.Replace(str, @"\s|<.*?>", string.Empty);
-            string plainStr = Regex.Replace(str, @"\s|[<>]", string.Empty);
-            Aries.GameLib.KeywordFilter.Filter(
-                replacedStr,
+            Aries.GameLib.KeywordFilter.FilterText(
+                str,
                 result =>
                 {                
                     // A filter error is treated the same as a banned word, so a name is saved only
@@ -231,10 +227,6 @@ namespace Alice.Controller.Deck
                                                                                                                    controller.OnResetDeckName();
                                                                                                                });
                                                             });
-                    }
-                    else if (plainStr != replacedStr)
-                    {
-                        FilterString(plainStr, onSuccess);
                     }
                     else
                     {

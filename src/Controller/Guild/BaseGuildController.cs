@@ -94,13 +94,10 @@ namespace Alice.Controller.Guild
             // Whitespace and anything between angle brackets are stripped before filtering. This
             // stops a banned word from slipping through when it is split by spaces or by rich-text
             // tags. For example, "b <b>a</b> d" is checked as "bad".
-            Regex reg = new Regex("\\s|<.*?>");
-            string replacedStr = reg.Replace(str, string.Empty);
-            string plainStr = Regex.Replace(str, "\\s|[<>]", string.Empty);
             // Only the stripped texts are sent to the filter, while onSuccess receives nothing.
             // Callers therefore keep and post the text as the user typed it.
-            Aries.GameLib.KeywordFilter.Filter(
-                replacedStr,
+            Aries.GameLib.KeywordFilter.FilterText(
+                str,
                 (QuaviNex.KeywordFilter.Result result) =>
                 {
                     switch (result)
@@ -120,14 +117,7 @@ namespace Alice.Controller.Guild
                         case QuaviNex.KeywordFilter.Result.OK:
                         default:
                             {
-                                if (plainStr != replacedStr)
-                                {
-                                    FilterString(plainStr, onSuccess);
-                                }
-                                else
-                                {
-                                    onSuccess.Invoke();
-                                }
+                                onSuccess.Invoke();
                                 break;
                             }
                     }

@@ -90,9 +90,7 @@ namespace Alice.Controller.Option
             // The filter checks a copy with all whitespace and anything shaped like a tag removed,
             // so spacing or markup can't split a blocked word. The text actually saved is the
             // trimmed field, not this stripped copy.
-            string replacedText = Regex.Replace(inputField.text, @"\s|<.*?>", string.Empty);
-            string plainText = Regex.Replace(inputField.text, @"\s|[<>]", string.Empty);
-            System.Action<QuaviNex.KeywordFilter.Result> onResult =
+            Aries.GameLib.KeywordFilter.FilterText(inputField.text,
             (result) =>
             {
                 switch (result)
@@ -134,15 +132,6 @@ namespace Alice.Controller.Option
                         );
                         break;
                 }
-            };
-            // The text with only the brackets removed is checked too, so a word inside <...> is
-            // not skipped.
-            Aries.GameLib.KeywordFilter.Filter(replacedText, (result) =>
-            {
-                if (plainText == replacedText || result == QuaviNex.KeywordFilter.Result.BLACK || result == QuaviNex.KeywordFilter.Result.ERROR)
-                    onResult(result);
-                else
-                    Aries.GameLib.KeywordFilter.Filter(plainText, onResult);
             });
         }
     }

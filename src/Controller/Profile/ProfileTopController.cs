@@ -248,12 +248,7 @@ namespace Alice.Controller.Profile
         private void FilterString(string str, System.Action onSuccess)
         {
             // 空白文字除去
-            // The text with only the brackets removed is checked too, so a word inside <...> is
-            // not skipped.
-            string plainStr = Regex.Replace(str, "\\s|[<>]", string.Empty);
-            str = Regex.Replace(str, "\\s|<.*?>", string.Empty);
-
-            Aries.GameLib.KeywordFilter.Filter(str, delegate(QuaviNex.KeywordFilter.Result result)
+            Aries.GameLib.KeywordFilter.FilterText(str, delegate(QuaviNex.KeywordFilter.Result result)
             {
                 switch (result)
                 {
@@ -265,14 +260,7 @@ namespace Alice.Controller.Profile
                         break;
                     default:
                         // NG含んでない場合動かす
-                        if (plainStr != str)
-                        {
-                            FilterString(plainStr, onSuccess);
-                        }
-                        else
-                        {
-                            onSuccess();
-                        }
+                        onSuccess();
                         break;
                 }
             });
