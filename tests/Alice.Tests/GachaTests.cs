@@ -80,6 +80,29 @@ namespace Alice.Tests
             else controller.OnEnterState(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
         }
 
+        /// <summary>
+        /// Opens the guild box gacha's top with its item, skill, story and sword masters, once its
+        /// reward list has arrived, with the draw's confirm popup in place.
+        /// </summary>
+        static Alice.Controller.GuildBoxGacha.GuildBoxGachaController OpenGuildBoxGacha(string data)
+        {
+            Open("GuildBoxGachaTop", data, () =>
+            {
+                Game.Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 7, name = "Cheshire Tea" });
+                Game.Master(new Alice.Data.Mst.SkillMstRecord { skillMstId = 1, name = "Snicker-snack" });
+                Game.Master(new Alice.Data.Mst.CardStoryMstRecord { cardStoryMstId = 1, story = "One, two! And through and through." });
+                Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 501, name = "Vorpal Sword", cardType = 1, rarity = 2 });
+                // The opening movie was seen on an earlier visit.
+                Alice.Data.GuildBoxGacha.GuildGachaConfigValue2.SetGuildGachaConfigValue(new Alice.Data.GuildBoxGacha.GuildGachaConfigValue2 { isFirstTransition = false });
+            });
+            var controller = Game.Find<Alice.Controller.GuildBoxGacha.GuildBoxGachaController>();
+            Nested(controller, "gachaTransitionView");
+            Assert.True(Game.RunUntil(() => Game.Request("api/gacha/get_guild_gacha_reward_list") != null));
+            Game.RunUntil(() => false, 30);
+            Game.AddPagePopup<Alice.View.GuildBoxGacha.GuildBoxGachaConfirmPopupView>(controller, "GuildBoxGachaConfirmOKPopup");
+            return controller;
+        }
+
         /// <summary>A scene view whose parts nest deeper than the placeholders go, built whole as the scene holds it (before the scene starts).</summary>
         static void Nested(Component owner, string field)
         {
@@ -182,20 +205,7 @@ namespace Alice.Tests
         [Fact]
         public void GuildBoxGachaDrawSendsTheBoxAndShowsTheGainedItemAfterTheMovie()
         {
-            Open("GuildBoxGachaTop", "guild-box-gacha-draw", () =>
-            {
-                Game.Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 7, name = "Cheshire Tea" });
-                Game.Master(new Alice.Data.Mst.SkillMstRecord { skillMstId = 1, name = "Snicker-snack" });
-                Game.Master(new Alice.Data.Mst.CardStoryMstRecord { cardStoryMstId = 1, story = "One, two! And through and through." });
-                Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 501, name = "Vorpal Sword", cardType = 1, rarity = 2 });
-                // The opening movie was seen on an earlier visit.
-                Alice.Data.GuildBoxGacha.GuildGachaConfigValue2.SetGuildGachaConfigValue(new Alice.Data.GuildBoxGacha.GuildGachaConfigValue2 { isFirstTransition = false });
-            });
-            var controller = Game.Find<Alice.Controller.GuildBoxGacha.GuildBoxGachaController>();
-            Nested(controller, "gachaTransitionView");
-            Assert.True(Game.RunUntil(() => Game.Request("api/gacha/get_guild_gacha_reward_list") != null));
-            Game.RunUntil(() => false, 30);
-            Game.AddPagePopup<Alice.View.GuildBoxGacha.GuildBoxGachaConfirmPopupView>(controller, "GuildBoxGachaConfirmOKPopup");
+            var controller = OpenGuildBoxGacha("guild-box-gacha-draw");
 
             controller.OnGachaButtonClick();
             Assert.True(Game.RunUntil(() => Texts().Contains("要消費1個眾角色之血\n進行轉蛋嗎？")), string.Join(" | ", Texts()));
@@ -213,19 +223,7 @@ namespace Alice.Tests
         [Fact]
         public void GuildBoxGachaReturningARarePrizeOnAMilestoneDrawShowsTheCrystalsAndTheMilestoneReward()
         {
-            Open("GuildBoxGachaTop", "guild-box-gacha-return", () =>
-            {
-                Game.Master(new Alice.Data.Mst.ItemMstRecord { itemMstId = 7, name = "Cheshire Tea" });
-                Game.Master(new Alice.Data.Mst.SkillMstRecord { skillMstId = 1, name = "Snicker-snack" });
-                Game.Master(new Alice.Data.Mst.CardStoryMstRecord { cardStoryMstId = 1, story = "One, two! And through and through." });
-                Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 501, name = "Vorpal Sword", cardType = 1, rarity = 2 });
-                Alice.Data.GuildBoxGacha.GuildGachaConfigValue2.SetGuildGachaConfigValue(new Alice.Data.GuildBoxGacha.GuildGachaConfigValue2 { isFirstTransition = false });
-            });
-            var controller = Game.Find<Alice.Controller.GuildBoxGacha.GuildBoxGachaController>();
-            Nested(controller, "gachaTransitionView");
-            Assert.True(Game.RunUntil(() => Game.Request("api/gacha/get_guild_gacha_reward_list") != null));
-            Game.RunUntil(() => false, 30);
-            Game.AddPagePopup<Alice.View.GuildBoxGacha.GuildBoxGachaConfirmPopupView>(controller, "GuildBoxGachaConfirmOKPopup");
+            var controller = OpenGuildBoxGacha("guild-box-gacha-return");
             Game.AddPagePopup<Alice.View.GuildBoxGacha.GuildBoxGachaSSConfirmPopUpView>(controller, "GuildBoxGachaSSConfirmPopUp");
             Game.AddPagePopup<Alice.View.GuildBoxGacha.GuildBoxGachaSSCompletePopUpView>(controller, "GuildBoxGachaSSCompletePopUp");
             controller.OnGachaButtonClick();

@@ -227,15 +227,7 @@ namespace Alice.Tests
         [Fact]
         public void TestQuestSocketSceneJoinsItsRoomAndShowsASharedTargetTheRoomCastsBack()
         {
-            Game.BootAfterLogin("quest-battle");
-            Aries.Http.TelvonexUserInfo.UUID = "uuid-1";
-            SceneManager.LoadScene("TestQuestSocket");
-            StandInPlayer.RunFrames(1);
-            // The scene's inspector values: the reflector's address, its timeout and the room.
-            var socket = Game.Find<TestQuestSocketController>();
-            socket.urlArr = new[] { Game.Server.BaseUrl };
-            socket.timeout = 30;
-            Game.Set(socket, "roomId", "quest-77");
+            var socket = OpenTestQuestSocket("quest-battle");
             Assert.True(Run(() => Game.Request("json/quest_battle/join_room") != null));
             var result = Game.Find<TestApiMainView>().transform.Find("resultText").GetComponent<UnityEngine.UI.Text>();
 
@@ -248,18 +240,26 @@ namespace Alice.Tests
         [Fact]
         public void TestQuestSocketSceneShowsAMemberJoiningARankNoOneHeld()
         {
-            Game.BootAfterLogin("quest-socket-member");
-            Aries.Http.TelvonexUserInfo.UUID = "uuid-1";
-            SceneManager.LoadScene("TestQuestSocket");
-            StandInPlayer.RunFrames(1);
-            var socket = Game.Find<TestQuestSocketController>();
-            socket.urlArr = new[] { Game.Server.BaseUrl };
-            socket.timeout = 30;
-            Game.Set(socket, "roomId", "quest-77");
+            OpenTestQuestSocket("quest-socket-member");
             var result = Game.Find<TestApiMainView>().transform.Find("resultText").GetComponent<UnityEngine.UI.Text>();
 
             Assert.True(Run(() => result.text.Contains("Ally")), result.text);
             Assert.Contains(QuestBattleDataManager.Instance.QuestBattleGuildMember, m => m.userId == 8 && m.memberRank == 5);
+        }
+
+        /// <summary>Opens the developer scene TestQuestSocket after the login, on the data folder given.</summary>
+        static TestQuestSocketController OpenTestQuestSocket(string data)
+        {
+            Game.BootAfterLogin(data);
+            Aries.Http.TelvonexUserInfo.UUID = "uuid-1";
+            SceneManager.LoadScene("TestQuestSocket");
+            StandInPlayer.RunFrames(1);
+            // The scene's inspector values: the reflector's address, its timeout and the room.
+            var socket = Game.Find<TestQuestSocketController>();
+            socket.urlArr = new[] { Game.Server.BaseUrl };
+            socket.timeout = 30;
+            Game.Set(socket, "roomId", "quest-77");
+            return socket;
         }
     }
 }
