@@ -55,20 +55,19 @@ namespace Alice.View.GuildRanking
             // the public Rank stays in the model's numbering.
             Rank = guildConfigModel.ReverseRankIndex(rank);
             OnSetGuildRankViewType(Rank);
-            // SetButtonText reverses GuildRankList in place. The config model's own list is
-            // flipped on every Initialize, and later readers of GuildRankList see the changed
-            // order.
+            // GuildRankList hands out a new copy on each read, so SetButtonText's reversal leaves
+            // the config model's own order unchanged.
             SetButtonText(guildConfigModel.GuildRankList);
             OnSetGuildRankSortTypeButton(guildConfigModel.GuildRankList);
         }
 
         public void OnSetGuildRankViewType(int guildRankType)
         {
-            // Buttons whose index is above the rank count are hidden. The rest show only the on
+            // Buttons whose index is at or above the rank count are hidden. The rest show only the on
             // state at guildRankType.
             for (var i = 0; i < guildRankOffButtonList.Length; i++)
             {
-                if (guildConfigModel.GuildRankList.Count < i)
+                if (guildConfigModel.GuildRankList.Count <= i)
                 {
                     guildRankOffButtonList[i].SetActive(false);
                     guildRankOnButtonList[i].SetActive(false);
