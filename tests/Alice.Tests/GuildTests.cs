@@ -148,6 +148,18 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void RankingShowsAGuildWithoutARankAsADash()
+        {
+            Open("GuildRanking", "guild-ranking-unranked");
+            Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+            Alice.View.GuildRanking.GuildRankingList row = null;
+            Assert.True(Run(() => (row = UnityEngine.Object.FindObjectsOfType<Alice.View.GuildRanking.GuildRankingList>().FirstOrDefault(r => Field<Text>(r, "guildNameValueText").text == "Wonderland")) != null), StandInPlayer.DumpTree());
+            Assert.Equal("-", Field<Text>(row, "guildRankingValueText").text);
+            Assert.False(Field<GameObject>(row, "rankingRibbon001Image").activeSelf);
+            Assert.True(Field<GameObject>(row, "rankingRibbon002Image").activeSelf);
+        }
+
+        [Fact]
         public void GvgTopShowsTheSeasonRecordFromTheServer()
         {
             // The event banner sits in a frame of its own under the view, as the scene holds it; the view hides the frame.

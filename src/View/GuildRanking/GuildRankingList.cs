@@ -61,9 +61,9 @@ namespace Alice.View.GuildRanking
             guildMasterNameValueText.text = guildMasterNameValueString;
             totalPointValueText.text = string.Format("{0:#,0}", totalPointValueNum);
 
-            rankingRibbon001Image.SetActive(guildrankingNum <= 9);
-            rankingRibbon002Image.SetActive(guildrankingNum >= 10);
-            if(guildrankingNum <= 9)
+            rankingRibbon001Image.SetActive(guildrankingNum >= 0 && guildrankingNum <= 9);
+            rankingRibbon002Image.SetActive(guildrankingNum >= 10 || guildrankingNum < 0);
+            if(guildrankingNum >= 0 && guildrankingNum <= 9)
             {
                 for (var i = 0; i < rankingTextImageList.Length; i++)
                 {
