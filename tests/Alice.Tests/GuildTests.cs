@@ -421,6 +421,33 @@ namespace Alice.Tests
             Assert.Equal(asked, Game.Requests().Count(r => r == "api/gvg_event/get_gvg_event_ranking"));
         }
 
+        [Fact]
+        public void GvgEventRankingsShowAnUnrankedGuildAsADash()
+        {
+            Open("GvgEventTop", "gvg-event-unranked");
+            Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+            Assert.True(Run(() => Game.Request("api/gvg_event/get_gvg_event_ranking") != null));
+            Run(() => false);
+            var popup = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("GvgEventRankingPopUpParts")).GetComponent<Alice.View.GvgEvent.GvgEventRankingPopUpParts>();
+            // The popup's pager count text and the list's scroll bar, as the scene holds them.
+            Game.Set(Field<Alice.View.Common.CommonPagerParts>(popup.gvgEventGuildRankingParts, "pagerParts"), "pagerCountValueText", new GameObject("Count", typeof(Text)).GetComponent<Text>());
+            var scroll = new GameObject("Scroll View", typeof(RectTransform), typeof(ScrollRect)).GetComponent<ScrollRect>();
+            scroll.verticalScrollbar = new GameObject("Scrollbar", typeof(RectTransform), typeof(Scrollbar)).GetComponent<Scrollbar>();
+            Game.Set(Field<Alice.View.GvgEvent.GvgEventGuildRankingListScrollView>(popup.gvgEventGuildRankingParts, "gvgEventGuildRankingListScrollView"), "scrollView", scroll);
+            Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnClickGvgEventGuildRankingSwitchViewButton(Alice.Model.Guild.GuildGvgEventRankingModel.ModeType.SelfRanking, popup);
+            Alice.View.GuildRanking.GvgEventGuildRankingListView listed = null;
+            Assert.True(Run(() => (listed = popup.GetComponentsInChildren<Alice.View.GuildRanking.GvgEventGuildRankingListView>(true).FirstOrDefault(r => Field<Text>(r, "guildNameValueText").text == "Wonderland")) != null), StandInPlayer.DumpTree());
+            Assert.Equal("-", Field<Text>(listed, "guildRankingValueText").text);
+            Assert.False(Field<GameObject>(listed, "rankingRibbon001Image").activeSelf);
+
+            Game.WhenLoaded("GvgEventRanking", () => RowsOf<Alice.View.GvgEvent.GvgEventSelfRankingScrollView, Alice.View.GvgEvent.GvgEventRankingList>(3));
+            Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnRankingButtonClicked();
+            Alice.View.GvgEvent.GvgEventRankingList row = null;
+            Assert.True(Run(() => (row = UnityEngine.Object.FindObjectsOfType<Alice.View.GvgEvent.GvgEventRankingList>().FirstOrDefault(r => Field<Text>(r, "guildName").text == "Wonderland")) != null), string.Join(" | ", AllTexts()));
+            Assert.Equal("-", Field<Text>(row, "rankingText").text);
+            Assert.False(Field<GameObject>(row, "rankingRibbon001Image").activeSelf);
+        }
+
         static T Field<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);

@@ -119,14 +119,14 @@ namespace Alice.View.GuildRanking
 
 
 			//1位から9位用のリボンと
-			rankingRibbon001Image.SetActive( guildrankingNum <= 9 );
+			rankingRibbon001Image.SetActive( guildrankingNum >= 1 && guildrankingNum <= 9 );
 
 			//10位以降用のリボンを
-			rankingRibbon002Image.SetActive( guildrankingNum >= 10 );
+			rankingRibbon002Image.SetActive( guildrankingNum >= 10 || guildrankingNum < 1 );
 
 
 
-			if ( guildrankingNum <= 9 ) {	//1位から9位のふるまい
+			if ( guildrankingNum >= 1 && guildrankingNum <= 9 ) {	//1位から9位のふるまい
 
 				//1位から9位のテキスト
 				for ( int i = 0; i < rankingTextImageList.Length; i++ ) {
@@ -136,8 +136,8 @@ namespace Alice.View.GuildRanking
 				}
 			} else {	//10位以降のふるまい
 
-				// A negative rank shows "-"; otherwise, for example, 1234 shows as "第1,234名".
-				guildRankingValueText.text = guildrankingNum < 0 ? "-" : string.Format( "第{0:#,0}名", guildrankingNum );
+				// A rank below 1 shows "-"; otherwise, for example, 1234 shows as "第1,234名".
+				guildRankingValueText.text = guildrankingNum < 1 ? "-" : string.Format( "第{0:#,0}名", guildrankingNum );
 
 			}
 		}

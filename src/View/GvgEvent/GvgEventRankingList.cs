@@ -124,11 +124,10 @@ namespace Alice.View.GvgEvent
             {
                 ranking = record.ranking;
             }
-            // Ranks 1 to 10 use one ribbon and 11 and up use the other, so a rank of 0 or less
-            // falls into the top-10 branch.
-            rankingRibbon001Image.SetActive(ranking <= 10);
-            rankingRibbon002Image.SetActive(ranking >= 11);
-            if (ranking <= 10)
+            // Ranks 1 to 10 use one ribbon; 11 and up, and a rank of 0 or less, use the other.
+            rankingRibbon001Image.SetActive(ranking >= 1 && ranking <= 10);
+            rankingRibbon002Image.SetActive(ranking >= 11 || ranking < 1);
+            if (ranking >= 1 && ranking <= 10)
             {
                 // Image i stands for rank i+1. For a rank not in 1 to the list length, no image is
                 // shown.
@@ -139,9 +138,8 @@ namespace Alice.View.GvgEvent
             }
             else
             {
-                // Only ranks of 11 and up reach here. The "-" branch for negative ranks cannot be
-                // taken, because negative ranks go to the branch above.
-                rankingText.text = ranking < 0 ? "-" : $"第{ranking:#,0}名";
+                // A rank of 0 or less (unranked) shows "-".
+                rankingText.text = ranking < 1 ? "-" : $"第{ranking:#,0}名";
             }
         }
     }
