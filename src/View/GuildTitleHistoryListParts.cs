@@ -52,9 +52,9 @@ namespace Alice.View
         /// <param name="guildTitleHistoryModel">ギルド称号</param>
         public void Initialize(GuildTitleHistoryModel guildTitleHistoryModel)
         {
-            // A new list is created on every call. The ClearList call right after therefore finds
-            // it empty, and title objects from an earlier call stay in the view.
-            guildTitleList = new List<GameObject>();
+            // The list is created on the first call only, so ClearList right after removes
+            // title objects from an earlier call.
+            guildTitleList = guildTitleList ?? new List<GameObject>();
             ClearList();
 
             // When the model reports no titles, only the "nothing" text is shown and no items are
