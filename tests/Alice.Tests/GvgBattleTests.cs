@@ -51,6 +51,33 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void SiegeAttackButtonPressedAgainAfterItsSpCameBackWaitsOutTheNewCoolDown()
+        {
+            Enter("gvg-battle");
+            Assert.True(Run(() => State() == "GvgBattleEveFsm"), Log());
+            var battle = Game.Find<GvgBattleController>();
+            battle.OnChangeTarget(1, false);
+            Assert.True(Run(() => State() == "GvgBattleFieldFsm"), Log());
+            battle.OnUseNormalAttack();
+            Assert.True(Run(() => State() == "GvgBattleSiegeFsm"), Log());
+            // From here the guild stays in siege: the siege attack's tick leaves the player no SP, the next target's tick gives it back.
+            Game.Server.DataFolder = Game.Data("gvg-battle-siege");
+            var button = Field<Alice.View.GvgBattle.GvgBattleNormalCardButton>(Game.Find<Alice.Manager.GvgBattle.GvgBattleUiManager>(), "siegeAttackButtonScript");
+            Func<int> sp = () => Aries.Common.AriesSingleton<Alice.Model.GvgBattle.GvgBattleGuildMemberModelRepository>.Instance.FindOwn().GvgSp;
+            button.OnPointerClick(null);
+            float first = Time.time;
+            Assert.True(Run(() => sp() == 0 && Time.time > first + 1), Log());
+            battle.OnChangeTarget(1, false);
+            Assert.True(Run(() => sp() == 50 && !button.useCheck), Log());
+            button.OnPointerClick(null);
+            float second = Time.time;
+            // The first press's cool-down is over, the second's is not.
+            Run(() => Time.time > first + 4.5f);
+            Assert.True(button.useCheck);
+            Assert.True(Run(() => !button.useCheck) && Time.time >= second + 4, Log());
+        }
+
+        [Fact]
         public void BattleInfoRefusedGoesToTheLoginWithoutLoadingTheBattlesScenes()
         {
             Enter("gvg-battle-refused");

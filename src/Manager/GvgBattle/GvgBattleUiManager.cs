@@ -368,6 +368,7 @@ namespace Alice.Manager.GvgBattle
         int spModeCheckValueMax;
 
         bool modeChangeMenuResetDelay;
+        int siegeActionCount;
 
         bool checkReloadDeck = false;
         bool isDeckReloading = false;
@@ -1806,6 +1807,8 @@ namespace Alice.Manager.GvgBattle
 
         public IEnumerator OnMyActionSiege()
         {
+            // Only the latest action reopens the button, so an earlier one cannot cut its wait short.
+            var action = ++siegeActionCount;
 
             NormalActionButtonActivate(true);
 
@@ -1819,6 +1822,7 @@ namespace Alice.Manager.GvgBattle
                     siegeAttackButtonScript.availableView.SetTrigger("White");
                 });
             yield return new WaitForSeconds(actionDelayTime);
+            if (action != siegeActionCount) yield break;
             NormalActionButtonActivate(false);
             isAvailableAction = true;
         }

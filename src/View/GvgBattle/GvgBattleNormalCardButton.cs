@@ -122,12 +122,14 @@ namespace Alice.View.GvgBattle
         }
 
         /// <summary>
-        /// Waits baseCoolTime seconds, then reopens the button. It also clears the handle so Update
-        /// and Activate may reset the mask again.
+        /// Waits baseCoolTime seconds, then reopens the button unless it was cancelled or replaced
+        /// meanwhile. It also clears the handle so Update and Activate may reset the mask again.
         /// </summary>
         private IEnumerator CoolTimeAsync()
         {
+            var self = this.coolTimeAsync;
             yield return new WaitForSeconds(this.baseCoolTime);
+            if (this.coolTimeAsync != self) yield break;
             this.useCheck = false;
             this.coolTimeAsync = null;
         }
