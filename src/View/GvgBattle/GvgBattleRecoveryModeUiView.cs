@@ -44,6 +44,8 @@ namespace Alice.View.GvgBattle
         /// Guild whose siege data is shown. Set by Active.
         /// </summary>
         private int guildDataId;
+        /// <summary> Raised by Pause so that a pending activation is dropped. </summary>
+        private int activeVersion;
         private DateTime nowtime;
         private DateTime endtime;
 
@@ -86,7 +88,7 @@ namespace Alice.View.GvgBattle
 
         /// <summary>
         /// Shows the view after delaytime seconds. The wait runs on the controller, so it proceeds
-        /// while this object is inactive.
+        /// while this object is inactive; a Pause during the wait drops it.
         /// </summary>
         public void Active(float delaytime, int id)
         {
@@ -96,7 +98,10 @@ namespace Alice.View.GvgBattle
 
         private IEnumerator ActiveAction(float delaytime)
         {
+            var version = activeVersion;
             yield return new WaitForSeconds(delaytime);
+            if (version != activeVersion)
+                yield break;
 
             this.gameObject.SetActive(true);
             updateCoroutine = UpdateSiegeData();
@@ -108,6 +113,7 @@ namespace Alice.View.GvgBattle
         /// </summary>
         public void Pause()
         {
+            activeVersion++;
             this.gameObject.SetActive(false);
 
             if (updateCoroutine != null)
@@ -157,7 +163,7 @@ namespace Alice.View.GvgBattle
             // The spawned object punches, rises 60 units over 0.5 s, and is destroyed when the
             // fade ends, about 1 s after the call.
             var damageObjectInstantce = Instantiate(damageObject, Vector3.zero, Quaternion.identity) as GameObject;
-            var text = this.GetComponent<Text>();
+            var text = damageObjectInstantce.GetComponentInChildren<Text>();
             text.text = damage.ToString();
             damageObjectInstantce.transform.SetParent(this.transform, false);
             damageObjectInstantce.transform.DOPunchScale(Vector3.one, doPunchScaleDuration, doPunchScaleVibrate, doPunchScaleElasticy).SetEase(Ease.OutBounce);
