@@ -126,11 +126,13 @@ namespace Alice.View.GvgBattle
         }
 
         /// <summary>
-        /// Waits baseCoolTime seconds, then reopens clicks and clears the handle.
+        /// Waits baseCoolTime seconds, then reopens clicks and clears the handle unless it was cancelled meanwhile.
         /// </summary>
         private IEnumerator CoolTimeAsync()
         {
+            var current = this.coolTimeAsync;
             yield return new WaitForSeconds(this.baseCoolTime);
+            if (this.coolTimeAsync != current) yield break;
             this.useCheck = false;
             this.coolTimeAsync = null;
         }
