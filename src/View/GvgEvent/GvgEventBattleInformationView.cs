@@ -53,9 +53,9 @@ namespace Alice.View.GvgEvent
 		/// </summary>
 		public void SetUIForUltimateBattle()
 		{
-			// Only the congratulations parts are shown; the information text keeps whatever was
-			// set before.
+			// Only the congratulations parts are shown; the information text is hidden.
 			gvgEventCongratulationsParts.SetActive( true );
+			informationText.gameObject.SetActive( false );
 		}
 
 		/// <summary>
