@@ -32,7 +32,7 @@ namespace Alice.View.GvgEvent
         public void SetType(GvgEventRankingTimeShiftType type, string buttonText)
         {
             this.type = type;
-            Text[] texts = GetComponentsInChildren<Text>();
+            Text[] texts = GetComponentsInChildren<Text>(true);
             foreach (Text text in texts)
             {
                 text.text = buttonText;
