@@ -422,6 +422,29 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void GvgEventRankingShowsThePagerOnTheOverallRankingOnly()
+        {
+            Open("GvgEventTop", "gvg-event-ranking");
+            Assert.True(Run(() => Game.Request("api/guild/guild_data") != null && Game.Request("api/gvg_event/get_gvg_event_data") != null));
+            Run(() => false);
+            Game.WhenLoaded("GvgEventRanking", () =>
+            {
+                Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
+                RowsOf<Alice.View.GvgEvent.GvgEventSelfRankingScrollView, Alice.View.GvgEvent.GvgEventRankingList>(3);
+                RowsOf<Alice.View.GvgEvent.GvgEventTopRankingScrollView, Alice.View.GvgEvent.GvgEventRankingList>(3);
+            });
+
+            Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnRankingButtonClicked();
+            Assert.True(Run(() => AllTexts().Contains("第12名")), string.Join(" | ", AllTexts()));
+            var view = Game.Find<Alice.View.GvgEvent.GvgEventRankingView>();
+            Assert.False(Field<GameObject>(view, "Pager").activeSelf);
+
+            Game.Find<Alice.Controller.GvgEvent.GvgEventRankingController>().OnTabButtonClicked((int)Alice.Controller.GvgEvent.GvgEventRankingTypeEnum.Top);
+            Assert.True(Run(() => Field<GameObject>(view, "Pager").activeSelf));
+            Assert.Equal(1, Payload("api/gvg_event/get_gvg_event_ranking").GetProperty("pageNo").GetInt32());
+        }
+
+        [Fact]
         public void GvgEventRankingsShowAnUnrankedGuildAsADash()
         {
             Open("GvgEventTop", "gvg-event-unranked");

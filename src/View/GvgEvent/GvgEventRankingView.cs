@@ -62,7 +62,8 @@ namespace Alice.View.GvgEvent
             // The not-entered notice appears only on the own-guild ranking for a guild that has
             // not entered.
             NotEntryParts.SetActive(gvgEventRankingType == Controller.GvgEvent.GvgEventRankingTypeEnum.Self && entryStatus == GvgEventEntryStatus.NotEntry);
-            // The pager stays hidden until SetGvgEventRankingView receives a non-empty response.
+            // The pager stays hidden until SetGvgEventRankingView receives a non-empty response
+            // for the overall ranking.
             Pager.SetActive(false);
             // Exactly one of the two scroll views is active for the Top and Self types.
             gvgEventTopRankingScrollView.gameObject.SetActive(gvgEventRankingType == Controller.GvgEvent.GvgEventRankingTypeEnum.Top);
@@ -96,6 +97,8 @@ namespace Alice.View.GvgEvent
                     break;
             }
 
+            // Only the overall ranking is paged; the own-guild ranking has no pages.
+            Pager.SetActive(GvgEventRankingType == Controller.GvgEvent.GvgEventRankingTypeEnum.Top);
             // Page numbers come from the server response, as in the match list view.
             var pagerParts = Pager.GetComponent<CommonPagerParts>();
             pagerParts.InitPager(res.pageNo, res.maxPageNo);
