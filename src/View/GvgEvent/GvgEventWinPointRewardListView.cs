@@ -66,9 +66,9 @@ namespace Alice.View.GvgEvent
             // An empty group makes FirstOrDefault return null, which throws here.
             var gvgUltimatePointMstModel = gvgUltimateWinPointRewardMstModelList.FirstOrDefault().WinPoint;
             winPointValueText.text = gvgUltimatePointMstModel.ToString();
-            // The comparison is strict: with 100 required, 100 points does not mark the reward
-            // complete but 101 does. The image is never hidden here.
-            if (winPoint > gvgUltimatePointMstModel)
+            // The comparison is inclusive: with 100 required, 100 points marks the reward
+            // complete. The image is never hidden here.
+            if (winPoint >= gvgUltimatePointMstModel)
             {
                 gvgEventCompleteImage.enabled = true;
             }
