@@ -262,6 +262,18 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void GvgTopWithNoBattleScheduledStillComesIn()
+        {
+            // The scene's rows for the first and second battle; the server schedules none.
+            Open("GvgTop", "gvg-top", () => Game.Set(Game.Find<Alice.View.GvgOutBattle.GvgTopView>(), "gvgScheduleList",
+                new[] { 1, 2 }.Select(n => new GameObject("GvgScheduleList" + n).AddComponent<Alice.View.GvgOutBattle.GvgScheduleList>()).ToArray()));
+            // The page comes in once the top's data is shown.
+            Assert.True(Run(() => Game.Find<Alice.Controller.GvgOutBattle.GvgTopController>() != null
+                && Field<GameObject>(Game.Find<Alice.Controller.GvgOutBattle.GvgTopController>(), "pageParts").GetComponent<Animator>().GetBool("TransitionIn")), string.Join(" | ", AllTexts()));
+            Assert.Contains("Win 5 to move up", AllTexts());
+        }
+
+        [Fact]
         public void GvgHistoryListsTheBattleLogAndItsNextButtonStopsAtTheLastPage()
         {
             Open("GvgTop", "gvg-history");

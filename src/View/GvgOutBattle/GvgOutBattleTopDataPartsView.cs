@@ -27,13 +27,18 @@ namespace Alice.View.GvgOutBattle
             // Builds "HH:mm" from the next battle time by hand. For example 9:05 shows as "09:05".
             SetNextBattleTime(gvgBattleTopModel.NextGvgTime.Hour.ToString("00") + ":" + gvgBattleTopModel.NextGvgTime.Minute.ToString("00"));
 
-            // ToList forces the lazy Select so Init actually runs on every row. The result list
+            // ToList forces the lazy Select so every row is actually visited. The result list
             // itself is discarded.
             detailPartsViews.Select((elem, index) =>
             {
                 // Row index 0 becomes battle 1. If the schedule has fewer entries than rows, the
-                // extra rows get a null record.
-                elem.Init(gvgBattleTopModel.GvgSchedule.ElementAtOrDefault(index), index + 1);
+                // extra rows are not initialised.
+                var schedule = gvgBattleTopModel.GvgSchedule.ElementAtOrDefault(index);
+                if (schedule == null)
+                {
+                    return elem;
+                }
+                elem.Init(schedule, index + 1);
                 return elem;
             }).ToList();
         }

@@ -150,12 +150,12 @@ namespace Alice.View.GvgOutBattle
             nextGvgTimeValueText.text = gvgOutBattleTopModel.NextGvgTime.ToString("HH:mm");
 
             // ギルド戦予定表の1戦目、2戦目のUI設定
-            for (var i = 0; i < gvgScheduleList.Length; i++)
+            // Rows beyond the schedule's entries are not set.
+            for (var i = 0; i < gvgScheduleList.Length && i < gvgOutBattleTopModel.GvgSchedule.Length; i++)
             {
                 // GVG必殺技情報共通ロジックからGVG必殺技情報取得
                 GvgUltimateArtInfo gvgUltimateArtInfo = null;
-                // GvgSchedule must hold at least as many entries as gvgScheduleList, or the index
-                // throws. If no info matches the id, null is passed on.
+                // If no info matches the id, null is passed on.
                 foreach (GvgUltimateArtInfo tmpGvgUltimateArtInfo in gvgOutBattleTopModel.GvgUltimateArtInfoList)
                 {
                     if (gvgOutBattleTopModel.GvgSchedule[i].gvgDataId == tmpGvgUltimateArtInfo.gvgDataId)
