@@ -151,9 +151,9 @@ namespace Alice.View.GvgResult
             // Combo rewards have no visibility toggle. Only a missing prefab skips them.
             if (comboBonusParts != null)
             {
-                // Old children of comboBonusPartsParent are removed, but new blocks are added
+                // Old children of comboBonusPartsParentContent are removed, and new blocks are added
                 // under comboBonusPartsParentContent.
-                foreach (Transform child in comboBonusPartsParent)
+                foreach (Transform child in comboBonusPartsParentContent)
                 {
                     Destroy(child.gameObject);
                 }
