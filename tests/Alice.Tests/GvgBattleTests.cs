@@ -78,6 +78,25 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void HeaderGvgButtonHiddenWhenTheBattleOpensShowsItOnceShownAgain()
+        {
+            Game.BootAfterLogin("gvg-battle");
+            Game.Master(new Alice.Data.Guild.GuildDataRecord { guildDataId = 7, guildName = "Wonderland" });
+            Game.Master(new Alice.Data.Guild.GuildOwnDataRecord { isOwnGuild = true });
+            bool configured = false, tutored = false, answered = false;
+            Alice.Net.Http.Config.ConfigApi.GetConfig(res => configured = true);
+            Alice.Net.Http.Tutorial.MiniTutorialApi.GetUserMiniTutorialData(res => tutored = true);
+            Assert.True(Run(() => configured && tutored));
+            // The header is hidden (as the gacha animation hides it) when the GvG state arrives: the battle is open.
+            var header = Game.Find<Alice.View.Common.Header.HeaderCanvas>();
+            header.SetActive(false);
+            Alice.Net.Http.GvgOutBattle.GvgOutBattleApi.GetGvgViewParams(res => { header.SetupHeaderButton(res); answered = true; }, error => { });
+            Assert.True(Run(() => answered));
+            header.SetActive(true);
+            Assert.True(Run(() => header.GetCurrentGvgButtonStatus() == Alice.View.Header.CurrentGvgButtonStatus.inBattle), header.GetCurrentGvgButtonStatus().ToString());
+        }
+
+        [Fact]
         public void BattleInfoRefusedGoesToTheLoginWithoutLoadingTheBattlesScenes()
         {
             Enter("gvg-battle-refused");

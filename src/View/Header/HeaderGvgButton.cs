@@ -75,12 +75,19 @@ namespace Alice.View.Header
         public int IsGrandColosseum { get; private set; }
 
         /// <summary>
-        /// Reapplies the stored state each time the object becomes active. Unity stops an object's
-        /// coroutines when it is deactivated, so the countdown has to be started again here.
+        /// Reapplies the stored data each time the object becomes active. Unity stops an object's
+        /// coroutines when it is deactivated, so the view and countdown have to be started again here.
         /// </summary>
         private void OnEnable()
         {
-            this.SetRemainTimeByCurrentGvgButtonStatus(this.currentGvgButtonStatus);
+            if (this.guildModel != null)
+            {
+                this.SetUI();
+            }
+            else
+            {
+                this.SetRemainTimeByCurrentGvgButtonStatus(this.currentGvgButtonStatus);
+            }
         }
 
         /// <summary>
