@@ -442,6 +442,21 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void MedalTradePlusWithTooFewMedalsForOneExchangeLeavesTheCountAtZeroAndOkOff()
+        {
+            // 5 medals owned, one exchange costs 10.
+            var main = OpenMedalTradeMain("medal-trade-few");
+            main.OnMedalTradeExchangeDetailPopupButtonClick(1, null);
+            Alice.View.MedalTrade.MedalTradeDetailPopupView popup = null;
+            Assert.True(Game.RunUntil(() => (popup = Object.FindObjectsOfType<Alice.View.MedalTrade.MedalTradeDetailPopupView>().FirstOrDefault(p => p.MedalTradeMstModel != null)) != null), StandInPlayer.DumpTree());
+
+            popup.PlusExchange();
+
+            Assert.Equal(0, popup.MedalExchangeCurrentValue);
+            Assert.False(((Button)typeof(Alice.View.Common.CommonButtonView).GetField("button", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(popup.okButton)).interactable);
+        }
+
+        [Fact]
         public void MedalTradeExchangeAfterTheSeriesEndedSaysSoAndSendsNothing()
         {
             var main = OpenMedalTradeMain("medal-trade-exchange", seriesSecondsLeft: 3);

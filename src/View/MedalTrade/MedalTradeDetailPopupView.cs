@@ -222,7 +222,7 @@ namespace Alice.View.MedalTrade
 		public void PlusExchange()
         {
 			// 交換対象取得数の清算
-			medalExchangeCurrentValue = Mathf.Clamp(medalExchangeCurrentValue += 1, 0, initData.medalEchangeLimit);
+			medalExchangeCurrentValue = Mathf.Clamp(medalExchangeCurrentValue += 1, 0, Mathf.Min(initData.medalEchangeLimit, maxExchangePossible));
 
 			// 交換対象数の表示をする
 			medalExchangeValueText.text = medalExchangeCurrentValue.ToString("#,0");
@@ -249,10 +249,13 @@ namespace Alice.View.MedalTrade
 				}
 			}
 
-			// [－]を有効状態にする
-			minusButton.SetEnable();
-			// [決定]を有効にする
-			okButton.SetEnable();
+			if (medalExchangeCurrentValue > 0)
+			{
+				// [－]を有効状態にする
+				minusButton.SetEnable();
+				// [決定]を有効にする
+				okButton.SetEnable();
+			}
 
 			// 計算結果表示
 			ComputeCurrentResult();
