@@ -279,6 +279,18 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void EventMissionsListAMissionWhoseTitleIsMissing()
+        {
+            Open("MissionTop", "missions", () =>
+            {
+                MissionMasters();
+                // An event mission whose title row (2) the master data does not hold.
+                global::RenvaNix.Core.Local.Rdb.Instance.LocalInsertData<Alice.Data.Mst.MissionMstRecord>(new Alice.Data.Mst.MissionMstRecord { missionMstId = 301, missionUniqueId = 30, missionType = 3, missionTitleMstId = 2, title = "Beat the boss", conditionsCount = 1, objectType = 1, objectId = 1, num = 1, activeView = 1, startTime = new DateTime(2000, 1, 1), endTime = new DateTime(2100, 1, 1) });
+            }, MissionSceneAsset);
+            Assert.True(Game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Alice.View.Mission.MissionItemView>(true).Any(v => TextOf(v, "missionTitleValueText") == "Beat the boss" && v.gameObject.activeSelf)));
+        }
+
+        [Fact]
         public void MyPageShowsTheLoginBonusThenTheAnnouncement()
         {
             Alice.View.MyPage.NormalLoginBonusPopup prefab = null;

@@ -70,12 +70,14 @@ namespace Alice.View.Mission
             //MissionTitleMstId分割する。
             var missionTitleGroupIDs = missionItemViewList.ToLookup(item => item.MissionTitleMstId);
             //thisモデルが、所属するHeaderModelをDictioaryにする
-            missionItemHeaderDictionnary =
-                missionTitleGroupIDs.ToDictionary(
-                    missionGroup =>
+            var missionGroups =
+                missionTitleGroupIDs.Select(
+                    missionGroup => new KeyValuePair<MissionTitleMstModel, List<MissionItemView>>(
                         missionTitleMstModelList.Where(item =>
                             item.missionTitleMstRecord.missionTitleMstId == missionGroup.Key).FirstOrDefault(),
-                    missionGroup => missionGroup.ToList());
+                    missionGroup.ToList())).ToList();
+            missionItemHeaderDictionnary =
+                missionGroups.Where(pair => !ReferenceEquals(pair.Key, null)).ToDictionary(pair => pair.Key, pair => pair.Value);
 
             //ビューを移動
             foreach (var missionView in missionItemViewList)
@@ -86,7 +88,8 @@ namespace Alice.View.Mission
                 missionView.gameObject.transform.SetParent(beforeSortParent.parent,false);
             }
             //再配置と表示
-            foreach (var keyValue in missionItemHeaderDictionnary.OrderByDescending(item=>item.Key.missionTitleMstRecord.endTime))
+            foreach (var keyValue in missionItemHeaderDictionnary.OrderByDescending(item=>item.Key.missionTitleMstRecord.endTime)
+                         .Concat(missionGroups.Where(item => ReferenceEquals(item.Key, null))))
             {
                 //ダイスプレイするものを表示
                 //Header表示
