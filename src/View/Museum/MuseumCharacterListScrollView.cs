@@ -12,9 +12,9 @@ namespace Alice.View.Museum
 
 		private void Start()
 		{
-			// The scroll step is taken once from the first button's sizeDelta.y, so the array must
+			// The scroll step is taken once from the first button's sizeDelta.x, so the array must
 			// hold at least one button by Start.
-			museumCharaterButtonWidth = museumCharaterButton[0].GetComponent<RectTransform>().sizeDelta.y;
+			museumCharaterButtonWidth = museumCharaterButton[0].GetComponent<RectTransform>().sizeDelta.x;
 		}
 
 		public void Initialize(int selectedCharacterUniqueId)
