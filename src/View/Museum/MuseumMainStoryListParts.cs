@@ -70,10 +70,12 @@ namespace Alice.View.Museum
 
 		public void SetDeleteAllMainStoryScenarioButton()
 		{
-			foreach (Transform child in museumMainStoryScenarioButtonRoot)
+			for (int i = museumMainStoryScenarioButtonRoot.childCount - 1; i >= 0; i--)
 			{
-				// Destroy takes effect at the end of the frame, so childCount still includes these
-				// children until then.
+				var child = museumMainStoryScenarioButtonRoot.GetChild(i);
+				// Destroy takes effect at the end of the frame, so the children are detached first
+				// to keep them out of childCount until then.
+				child.SetParent(null, false);
 				Destroy(child.gameObject);
 			}
 		}
