@@ -44,6 +44,10 @@ namespace Alice.View.MyPage
 		/// </summary>
 		private int ticketCount;
 		/// <summary>
+		/// Identifies the latest countdown; an older countdown stops once this no longer matches.
+		/// </summary>
+		private int countdownId;
+		/// <summary>
 		/// 残り秒数を初期化するメソッド.
 		/// 定期的にカウントダウンさせる.
 		/// </summary>
@@ -53,6 +57,7 @@ namespace Alice.View.MyPage
 			// Stored before any switch, because SwitchCleaningTimeObj reads it to decide whether
 			// the ticket badge is shown.
 			this.ticketCount = ticketCount;
+			countdownId++;
 
 			// Zero or negative remaining time is treated as already full, and no countdown is
 			// started.
@@ -65,8 +70,8 @@ namespace Alice.View.MyPage
 			{
 				//浄化時間を0:00:00の形式で表示
 				SwitchCleaningTimeObj(false);
-				// Each call starts a new countdown, and nothing here stops an earlier one.
-				AriesCoroutine.Process(UpdateRecastTime(remainingSecond));
+				// Each call starts a new countdown, and an earlier one stops on its next check.
+				AriesCoroutine.Process(UpdateRecastTime(remainingSecond, countdownId));
 			}
 		}
 		
@@ -74,13 +79,14 @@ namespace Alice.View.MyPage
 		/// 残り秒数をカウントダウンで更新する.
 		/// </summary>
 		/// <param name="remainingSecond">Remaining second.</param>
-		private IEnumerator UpdateRecastTime(int remainingSecond)
+		/// <param name="id">The countdownId of the call that started this countdown.</param>
+		private IEnumerator UpdateRecastTime(int remainingSecond, int id)
 		{
 			while (remainingSecond > 0)
 			{
 				// Stops the loop if the text object was destroyed, for example when the page
 				// closes, so the text is not written after it is gone.
-				if(cleaningTimeText == null)
+				if(cleaningTimeText == null || id != countdownId)
 				{
 					yield break;
 				}
@@ -92,9 +98,9 @@ namespace Alice.View.MyPage
 				remainingSecond--;
 			}
 
-			// Always true once the loop ends; reached only when the countdown was not cut short by
-			// the yield break.
-			if (remainingSecond <= 0)
+			// Reached only when the countdown was not cut short by the yield break; a newer
+			// countdown or call takes over the display instead.
+			if (remainingSecond <= 0 && id == countdownId)
 			{
 				//浄化ボタンがFullの表示状態にする
 				SwitchCleaningTimeObj(true);

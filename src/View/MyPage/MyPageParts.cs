@@ -140,8 +140,7 @@ namespace Alice.View.MyPage
 
 			// 浄化時間をセット.
 			int ticketCount = myPageDataModel.CleanInfo.cleanTicketNum;
-			// SetCleaningTime starts a new countdown each time, so repeated SetUI calls run extra
-			// countdowns.
+			// SetCleaningTime starts a new countdown each time and an earlier one stops.
 			cleaningButtonView.SetCleaningTime(myPageDataModel.CleanInfo.remainingSecond, ticketCount);
 
 			// バナー画像をセット.
