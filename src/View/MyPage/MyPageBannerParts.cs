@@ -14,12 +14,16 @@ namespace Alice.View.MyPage
 	    [SerializeField]
 	    private GameObject bannerContent;
 	    /// <summary>
-	    /// No code shown here removes entries, so a second SetView waits on this condition until
-	    /// something empties the list.
+	    /// SetView destroys and removes existing entries before it builds new banners.
 	    /// </summary>
 	    private List<GameObject> bannerList = new List<GameObject>();
 	    public IEnumerator SetView(List<BannerDataModel> bannerDataModelList)
 	    {
+		    foreach (var banner in bannerList)
+		    {
+			    Destroy(banner);
+		    }
+		    bannerList.Clear();
 		    // Waits until previous banners are cleared before building new ones.
 		    yield return new WaitUntil(() => bannerList.Count == 0);
 		    foreach (var bannerDataModel in bannerDataModelList)
