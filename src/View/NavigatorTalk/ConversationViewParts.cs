@@ -41,6 +41,20 @@ namespace Alice.View.NavigatorTalk
         [SerializeField] GachaBalloonView answer2BalloonView;
         /// <summary> 現在再生中のボイス情報 </summary>
         private SoundPlayData currentVoice;
+        /// <summary> 回答ボタンの元の配置を保持済みか </summary>
+        private bool answerLayoutSaved;
+        /// <summary> 回答ボタンAの元の位置 </summary>
+        private Vector3 answer1BasePos;
+        /// <summary> 回答ボタンAの元のサイズ </summary>
+        private Vector2 answer1BaseSize;
+        /// <summary> 回答ボタンBの元の位置 </summary>
+        private Vector3 answer2BasePos;
+        /// <summary> 回答ボタンBの元のサイズ </summary>
+        private Vector2 answer2BaseSize;
+        /// <summary> 回答ボタンAのテキストの元のサイズ </summary>
+        private Vector2 answer1TextBaseSize;
+        /// <summary> 回答ボタンBのテキストの元のサイズ </summary>
+        private Vector2 answer2TextBaseSize;
 
         /// <summary>
         /// UIのセット
@@ -54,6 +68,23 @@ namespace Alice.View.NavigatorTalk
             annkiBalloonView.gameObject.SetActive(false);
             answer1BalloonView.gameObject.SetActive(false);
             answer2BalloonView.gameObject.SetActive(false);
+            //回答ボタンの位置とサイズを元に戻す
+            if (!answerLayoutSaved)
+            {
+                answer1BasePos = answer1BalloonView.gameObject.transform.localPosition;
+                answer1BaseSize = answer1BalloonView.gameObject.GetComponent<RectTransform>().sizeDelta;
+                answer2BasePos = answer2BalloonView.gameObject.transform.localPosition;
+                answer2BaseSize = answer2BalloonView.gameObject.GetComponent<RectTransform>().sizeDelta;
+                answer1TextBaseSize = answer1BalloonView.GetComponentInChildren<HyphenationTextComponent>(true).GetComponent<RectTransform>().sizeDelta;
+                answer2TextBaseSize = answer2BalloonView.GetComponentInChildren<HyphenationTextComponent>(true).GetComponent<RectTransform>().sizeDelta;
+                answerLayoutSaved = true;
+            }
+            answer1BalloonView.gameObject.transform.localPosition = answer1BasePos;
+            answer1BalloonView.gameObject.GetComponent<RectTransform>().sizeDelta = answer1BaseSize;
+            answer1BalloonView.ChangeSize(answer1TextBaseSize);
+            answer2BalloonView.gameObject.transform.localPosition = answer2BasePos;
+            answer2BalloonView.gameObject.GetComponent<RectTransform>().sizeDelta = answer2BaseSize;
+            answer2BalloonView.ChangeSize(answer2TextBaseSize);
 
             //ユーザーの名前を取得しとく
             var userModel = AriesSingleton<UserModelRepository>.Instance.GetOwn();
