@@ -501,6 +501,41 @@ namespace Alice.Tests
             Assert.True(Alice.Data.OptionSetting.QuestCameraZoomConfigValue.GetValue<Alice.Data.OptionSetting.QuestCameraZoomConfigValue>().isZoom);
         }
 
+        [Fact]
+        public void OptionEnergyModeTappedOnSwitchesTheSavedModeOff()
+        {
+            Alice.View.Option.EnergySettingToggle[] toggles = null;
+            Open("Option", "option", () =>
+            {
+                Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101" });
+                Alice.Util.NotificationHelper.initPushNotificationConfigRes();
+            }, () =>
+            {
+                Parts<Alice.View.Option.NotificationSettingView, Alice.View.Option.NotificationSettingToggle>("settingToggleList", 8);
+                // The scene's energy mode toggles (low, medium, high) under the view: each knows the view and its mode, and its switch calls it.
+                var view = Game.Find<Alice.View.Option.EnergySettingView>();
+                toggles = Enumerable.Range(0, 3).Select(i => Object.Instantiate(Resources.Load<GameObject>("EnergySettingToggle" + i), view.transform).GetComponent<Alice.View.Option.EnergySettingToggle>()).ToArray();
+                Game.Set(view, "settingToggleList", toggles);
+                for (int i = 0; i < 3; i++)
+                {
+                    var toggle = toggles[i];
+                    Game.Set(toggle, "energySetting", view);
+                    Game.Set(toggle, "energyMode", (Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode)i);
+                    toggle.EnergyToggle.onValueChanged.AddListener(on => toggle.SetNotificationSettingValue());
+                }
+            });
+            Assert.True(Game.RunUntil(() => Game.Request("api/user/get_user_data") != null));
+            StandInPlayer.RunFrames(5);
+            // The default (medium) mode is on.
+            Assert.True(toggles[1].EnergyToggle.isOn);
+
+            toggles[0].EnergyToggle.OnPointerClick(null);
+
+            Assert.Equal(new[] { true, false, false }, toggles.Select(t => t.EnergyToggle.isOn));
+            Assert.Equal(new[] { false, true, true }, toggles.Select(t => t.EnergyToggle.interactable));
+            Assert.Equal(Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode.Low, Game.Find<Alice.View.Option.EnergySettingView>().CurrentModeOn);
+        }
+
         /// <summary>The profile's character and weapon card, as the master data download leaves them.</summary>
         static void ProfileMasters()
         {

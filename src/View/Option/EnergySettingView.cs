@@ -46,6 +46,12 @@ namespace Alice.View.Option
             // オフにするスイッチ切り替え処理
             foreach (EnergyModeConfigValue.EnergyMode mode in System.Enum.GetValues(typeof(EnergyModeConfigValue.EnergyMode)))
             {
+                // Switched off without notifying, so the toggle's value-changed handler does not
+                // run and make this mode the current one.
+                if (mode != currentModeOn)
+                {
+                    settingToggleList[(int)mode].EnergyToggle.SetIsOnWithoutNotify(false);
+                }
                 // Every toggle refreshes its labels and interactable flag from its own isOn.
                 settingToggleList[(int)mode].Notify();
             }
