@@ -41,7 +41,7 @@ namespace Alice.View.Option
 			// dropdown below is filled either way.
 			BgmParts.SetActive(MiniTutorialControllerExtension.hasFinishMiniTutorial(MiniTutorialType.BgmChangeTutorial));
 
-			var drop = BgmParts.GetComponentInChildren<Dropdown>();
+			var drop = BgmParts.GetComponentInChildren<Dropdown>(true);
 			drop.ClearOptions();
 			
 			List<string> listItems = new List<string>();
