@@ -33,13 +33,21 @@ namespace Alice.View.Profile
 		#endregion
 
 		/// <summary>
+		/// SetGuildTitleViewで値がセット済みか
+		/// </summary>
+		private bool isViewSet;
+
+		/// <summary>
 		/// 初めて呼ぶ時
 		/// </summary>
 		void Start()
 		{
-			// Fills the view with fixed sample values on Start; a later SetGuildTitleView call
-			// replaces them.
-			Initialize();
+			// Fills the view with fixed sample values on Start unless SetGuildTitleView has already
+			// run; a later SetGuildTitleView call replaces them.
+			if (!isViewSet)
+			{
+				Initialize();
+			}
 		}
 
 		#region function
@@ -88,6 +96,7 @@ namespace Alice.View.Profile
 			guildTitleNameValueText.text = guildTitleNameValueString;
 			//ギルド称号Text
 			guildTitleDetailValueText.text = guildTitleDetailValueString;
+			isViewSet = true;
 		}
 
 		#endregion
