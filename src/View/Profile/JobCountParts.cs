@@ -21,12 +21,20 @@ namespace Alice.View.Profile
 		#endregion
 
 		/// <summary>
+		/// 値がセット済みか
+		/// </summary>
+		private bool isValueSet;
+
+		/// <summary>
 		/// 初めて呼ぶ時
 		/// </summary>
 		void Start()
 		{
 			// Shows a sample value until real data is set.
-			Initialize();
+			if (!isValueSet)
+			{
+				Initialize();
+			}
 		}
 
 		#region function
@@ -53,6 +61,7 @@ namespace Alice.View.Profile
 			}
 			//ジョブ数
 			jobCountValueText.text = jobCountValueNum.ToString("#,0");
+			isValueSet = true;
 		}
 
 		#endregion
