@@ -89,6 +89,7 @@ namespace Alice.View.QuestBattle
         /// </summary>
         public void PlayWaveStartTutorial(int currentWaveNum, int totalWaveNum)
         {
+            this.endAction = null;
             WaveStartObject.transform.parent.GetComponent<QuestBattleWaveStart>().ChangeWaveInfo(currentWaveNum, totalWaveNum);
             this.WaveStartObject.SetActive(true);
         }
