@@ -54,6 +54,8 @@ namespace Alice.View.QuestOutBattle
 
 		public void SetIsQuestBoostView(BoostItemModel boostItemModel)
 		{
+			TimerCoroutine = null;
+
 			// とりあえず初期値
 			if (boostItemModel == null || boostItemModel.ItemMstModel == null)
 			{
