@@ -252,6 +252,29 @@ namespace Alice.Tests
         }
     
         [Fact]
+        public void ResultWithFewerMissionsThanRowsHidesTheRowsLeftOver()
+        {
+            BootQuestScene("QuestResult", "quest-result-missions", () =>
+            {
+                Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
+                Game.Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
+                Game.Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
+                Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 301, name = "Sword" });
+                Game.Master(new Alice.Data.Mst.QuestMissionMstRecord { questMissionMstId = 5, questStageMstId = 211, name = "Win" });
+                Game.Master(new Alice.Data.Mst.UserLevelupMstRecord { level = 12, levelupExp = 1000 });
+                Game.Master(new Alice.Data.Tutorial.UserMiniTutorialDataRecord());
+            });
+            // The scene holds three mission rows.
+            var rows = Enumerable.Range(0, 3).Select(_ => Object.Instantiate(Resources.Load<GameObject>("QuestResultMission"))).ToArray();
+            Game.Set(Game.Find<QuestResultMissionList>(), "questResultMissionList", rows);
+            Game.Find<QuestResultController>().Initialize(new QuestResultController.InitialData(77));
+
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Forest edge Wolves"), 1200), StandInPlayer.DumpTree());
+            StandInPlayer.RunFrames(10);
+            Assert.Equal(new[] { true, false, false }, rows.Select(r => r.activeSelf));
+        }
+
+        [Fact]
         public void UnitTopAsksForEachJoinTabAndJoinsTheChosenQuestOnItsStandBy()
         {
             BootQuestScene("QuestUnitTop", "quest-unit-top", () =>

@@ -63,13 +63,12 @@ namespace Alice.View.QuestOutBattle
             soundConfig = DefaultContainer.Resolve<IQuestOutBattleSoundConfig>();
 
             // The loop runs over the serialized rows, not the model list, so every unused row gets
-            // hidden. ElementAt throws if the model list is shorter than the row array but not
-            // empty.
+            // hidden. Rows past the end of a shorter model list are hidden as well.
             for (var index = 0; index < questResultMissionList.Length; index++)
             {
                 // A null or empty reward list hides every row, because the check repeats on each
                 // pass.
-                if (CollectionUtil.IsNullOrEmpty(questResultModel.MissionRewardModelList))
+                if (CollectionUtil.IsNullOrEmpty(questResultModel.MissionRewardModelList) || index >= questResultModel.MissionRewardModelList.Count)
                 {
                     // ミッション報酬リスト非表示
                     questResultMissionList[index].SetActive(false);
