@@ -23,13 +23,18 @@ namespace Alice.View.QuestOutBattle
 
         [SerializeField] private Sprite rewardItemImageSprite;
 
+        private bool isViewSet;
+
         /// <summary>
-        /// Fills the view with sample values as soon as the object starts, before any real data
-        /// arrives.
+        /// Fills the view with sample values when the object starts, unless real data has already
+        /// been set.
         /// </summary>
         private void Start()
         {
-            Initialize();
+            if (!isViewSet)
+            {
+                Initialize();
+            }
         }
 
         public void Initialize()
@@ -65,6 +70,7 @@ namespace Alice.View.QuestOutBattle
             string rewardItemNameValueString,
             string rewardItemDescriptionValueString)
         {
+            isViewSet = true;
             questStageRoundRewardCardParts.gameObject.SetActive(rewardType == (int)QuestStageRoundRewardPartsType.Card);
             questStageRoundRewardItemParts.gameObject.SetActive(rewardType == (int)QuestStageRoundRewardPartsType.Item);
 

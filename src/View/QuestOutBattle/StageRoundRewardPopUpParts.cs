@@ -21,12 +21,18 @@ namespace Alice.View.QuestOutBattle
         
         [SerializeField] private Sprite rewardItemImageSprite;
         
+        private bool isViewSet;
+        
         /// <summary>
-        /// Start fills the popup with the placeholder sprites and text from the inspector.
+        /// Start fills the popup with the placeholder sprites and text from the inspector, unless
+        /// real data has already been set.
         /// </summary>
         private void Start()
         {
-            Initialize();
+            if (!isViewSet)
+            {
+                Initialize();
+            }
         }
         
         public void Initialize()
@@ -46,6 +52,7 @@ namespace Alice.View.QuestOutBattle
             Sprite rewardItemImageSprite, string rewardItemNameValueString,
             string rewardItemDescriptionValueString)
         {
+            isViewSet = true;
             // A rewardType of 0 shows the card part and 1 shows the item part. Any other value
             // hides both.
             questStageRoundRewardCardParts.gameObject.SetActive(rewardType == 0);
