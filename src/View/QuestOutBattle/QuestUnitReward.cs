@@ -40,12 +40,18 @@ namespace Alice.View.QuestOutBattle
 
         [SerializeField] private GameObject questStandbyListFrame002Image;
 
+        private bool isInitialized;
+
         /// <summary>
-        /// Start can run after Initialize and would then hide the nothing views and complete images
-        /// that Initialize turned on.
+        /// Start can run after Initialize; it then skips this reset so the nothing views and complete
+        /// images that Initialize turned on stay shown.
         /// </summary>
         private void Start()
         {
+            if (isInitialized)
+            {
+                return;
+            }
             stageRoundNothingItem.SetActive(false);
             stageClearNothingItem.SetActive(false);
             questStandbyCompleteImage.SetActive(false);
@@ -58,6 +64,7 @@ namespace Alice.View.QuestOutBattle
         /// </summary>
         public void Initialize(QuestUnitStandByModel questUnitStandByModel)
         {
+            isInitialized = true;
             //ドロップ報酬の画像を設定
             this.CreateDropReward(questUnitStandByModel.QuestDropRewardModelList);
 
@@ -82,6 +89,7 @@ namespace Alice.View.QuestOutBattle
             stageRoundNothingItem.SetActive(false);
             stageRoundRoundFrame002Image.SetActive(false);
             stageRoundRewardDetailButton.SetActive(false);
+            stageRoundRoundCompleteImage.SetActive(false);
 
             // Complete is tested before Exists, so a completed reward shows the complete frame
             // even if Exists is false.
@@ -123,14 +131,16 @@ namespace Alice.View.QuestOutBattle
         private void CreateDropReward(List<QuestDropRewardModel> questDropRewardModelList) 
         {
             var i = 0;
-            // Extra rewards beyond the slot count are dropped, and unused slots keep their
-            // previous content. Example: 5 rewards and 3 slots show the first 3.
+            // Extra rewards beyond the slot count are dropped, and unused slots are hidden.
+            // Example: 5 rewards and 3 slots show the first 3.
             foreach (var questDropRewardModel in questDropRewardModelList) 
             {
                 if (i >= dropRewardItem.Length) 
                 {
                     break;
                 }
+
+                dropRewardItem[i].SetActive(true);
 
                 // The drop count is always shown as 1, whatever the reward.
                 dropRewardItem[i].GetComponent<ObjectPartView>().SetData(
@@ -143,6 +153,11 @@ namespace Alice.View.QuestOutBattle
                 );
 
                 i++;
+            }
+
+            for (; i < dropRewardItem.Length; i++)
+            {
+                dropRewardItem[i].SetActive(false);
             }
         }
 
@@ -159,6 +174,7 @@ namespace Alice.View.QuestOutBattle
                 stageClearRewardItem.SetActive(false);
                 stageClearNothingItem.SetActive(true);
                 questStandbyListFrame002Image.SetActive(false);
+                questStandbyCompleteImage.SetActive(false);
                 return;
             }
 
@@ -193,6 +209,7 @@ namespace Alice.View.QuestOutBattle
             else
             {
                 stageClearRewardItem.SetActive(false);
+                questStandbyCompleteImage.SetActive(false);
                 stageClearNothingItem.SetActive(true);
                 questStandbyListFrame002Image.SetActive(false);
             }
