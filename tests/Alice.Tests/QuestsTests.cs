@@ -144,6 +144,30 @@ namespace Alice.Tests
         }
     
         [Fact]
+        public void StandByWeaponBonusListShowsABonusWhoseCardIsNotInTheMasters()
+        {
+            BootQuestScene("QuestUnitStandBy", "quest-weapon-bonus", () =>
+            {
+                Game.Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
+                Game.Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
+                Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 11, name = "Knight", resourceName = "chara_11", isAvailable = true });
+                Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 301, name = "Sword" });
+                var stored = Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance;
+                stored.SetQuestAreaMstId(21);
+                stored.SetQuestStageMstId(211);
+            });
+            var standBy = Game.Find<QuestUnitStandByController>();
+            Game.AddPagePopup<WeaponSpecialEffectPopupView>(standBy, "WeaponSpecialEffectListPopup");
+            Assert.True(Game.RunUntil(() => Game.Request("api/quest/get_stage_all_data") != null));
+            StandInPlayer.RunFrames(60);
+
+            // The bonus button of the deck shown.
+            var model = (QuestUnitStandByModel)typeof(QuestUnitStandByController).GetField("questUnitStandByModel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(standBy);
+            standBy.OnClickWeaponSpecialEffectButton(model.DeckModelList.First());
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Fire blade")), StandInPlayer.DumpTree());
+        }
+
+        [Fact]
         public void AreaMenuAsksForTheStoredMapsAreasAndOnlyAnOpenAreaOpensItsStages()
         {
             BootQuestScene("QuestAreaMenu", "quest-areas", () =>

@@ -34,14 +34,20 @@ namespace Alice.View.QuestOutBattle
 
         /// <summary>
         /// cardMstModel may be null when no master entry matched the bonus card, and the
-        /// description and object views read from it without a check.
+        /// description and card image are then skipped.
         /// </summary>
         public void SetUI(QuestUnitCardBonusRewardModel model, CardMstModel cardMstModel, WeaponSpecialEffectPopupView.WeaponSpecialEffectState state)
         {
             effectTitleText.text = model.BonusTitle;
-            weaponSpecialEffectItemDescriptionView.SetUI(cardMstModel);
+            if (cardMstModel != null)
+            {
+                weaponSpecialEffectItemDescriptionView.SetUI(cardMstModel);
+            }
             weaponSpecialEffectItemContentView.SetUI(model);
-            SetObjectView(cardMstModel);
+            if (cardMstModel != null)
+            {
+                SetObjectView(cardMstModel);
+            }
             SetState(state);
         }
 
