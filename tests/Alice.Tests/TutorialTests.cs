@@ -80,6 +80,34 @@ namespace Alice.Tests
             Assert.Contains("api/user/get_user_data", Game.Requests());
         }
 
+        [Fact]
+        public void HomeCleaningTalkEndsOnTheTapOfItsLastLine()
+        {
+            // The home page as the tutorial reaches it, with the cleaning step next.
+            Game.BootAfterLogin("tutorial-clean");
+            bool loaded = false;
+            Alice.Net.Http.Config.ConfigApi.GetConfig(res => Alice.Net.Http.Tutorial.MiniTutorialApi.GetUserMiniTutorialData(r => loaded = true));
+            Assert.True(Game.RunUntil(() => loaded));
+            Game.Master(new Alice.Data.Mst.UserLevelupMstRecord { level = 1, levelupExp = 100 });
+            SceneManager.LoadScene("Mypage");
+            Assert.True(Game.RunUntil(() => Game.Find<Alice.View.Tutorial.TutorialConversationParts>() != null));
+            var talk = Game.Find<Alice.View.Tutorial.TutorialConversationParts>();
+            var text = talk.GetComponentInChildren<Text>(true);
+            Assert.True(Game.RunUntil(() => text.text == "這個世界有著規則！", 30));
+
+            // Each line read and tapped away, the last one too.
+            for (int line = 1; line < 9; line++)
+            {
+                string shown = text.text;
+                talk.OnTapScreen();
+                Assert.True(Game.RunUntil(() => text.text != shown, 5));
+            }
+            Assert.Equal("讓那些愚蠢的嘍囉們受死！", text.text);
+            talk.OnTapScreen();
+
+            Assert.True(Game.RunUntil(() => talk == null, 5));
+        }
+
         /// <summary>The scene booted as the tutorial reaches it: after the login set up the API.</summary>
         static T BootAfterLogin<T>(string scene, string data) where T : UnityEngine.Object
         {

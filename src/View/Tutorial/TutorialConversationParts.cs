@@ -11,8 +11,9 @@ using RenvaNix.Core.YieldInstruction;
 namespace Alice.View.Tutorial
 {
     /// <summary>
-    /// Shows queued lines one at a time and advances on a tap or after 5 seconds. A line with
-    /// IsStop set pauses the run and hands back the lines still queued.
+    /// Shows queued lines one at a time and advances on a tap or after 5 seconds; the last line
+    /// stays until a tap ends the conversation. A line with IsStop set pauses the run and hands
+    /// back the lines still queued.
     /// </summary>
     public class TutorialConversationParts : MonoBehaviour
     {
@@ -52,6 +53,7 @@ namespace Alice.View.Tutorial
             {
                 yield break;
             }
+            isNextTalk = false;
 
             while (true)
             {
@@ -96,8 +98,12 @@ namespace Alice.View.Tutorial
                         //次の会話に進む時の判定処理を行う 無限ループ 回避のため、5秒経過したら会話スキップ
                         yield return new WaitUntilOrForSeconds(() => { return isNextTalk; }, 5.0f);
                         // Cleared whether the wait ended by a tap or by the timeout, so a tap made
-                        // during one line does not skip the next.
-                        isNextTalk = false;
+                        // during one line does not skip the next; a tap on the last line is kept
+                        // and ends the conversation.
+                        if (conversationQueue.Count > 0)
+                        {
+                            isNextTalk = false;
+                        }
                     }
                 }
                 else
