@@ -35,7 +35,10 @@ namespace Alice.View.Tutorial
                 foreach(Transform targetObj in targetObjs)
                 {
                     //OriginalParentに親情報を記憶する
-                    originalParents.Add(targetObj, targetObj.parent);
+                    if (!originalParents.ContainsKey(targetObj))
+                    {
+                        originalParents.Add(targetObj, targetObj.parent);
+                    }
                     // Keeping world position stops the target from jumping on screen when it is
                     // reparented.
                     targetObj.SetParent(targetObjsParts, true);
