@@ -255,5 +255,21 @@ namespace Alice.Tests
             Assert.Equal(1190.0, Alice.Config.CommonBgmConfig.finalSection[0]);
             Assert.Equal(120.0, Alice.Config.CommonBgmConfig.thirdSection);
         }
+
+        [Fact]
+        public void DebugToolOpenedFromTheDebugOptionsClosesOnItsCloseButton()
+        {
+            Open("TestHideHeaderFooter", "debug-options");
+            // The debug tool's holder, as the scene has it.
+            var parts = new GameObject("DebugParts").AddComponent<Alice.View.WebView.DebugParts>();
+            Game.Set(parts, "debugToolPrefab", Resources.Load<GameObject>("DebugTool"));
+            SROptions.Current.ViewDebugTool();
+            Assert.Equal(1, parts.transform.childCount);
+
+            parts.OnClickClose();
+            StandInPlayer.RunFrames(1);
+
+            Assert.Equal(0, parts.transform.childCount);
+        }
     }
 }

@@ -20,7 +20,10 @@ namespace Alice.View.WebView
 
 		public void OnClickClose()
 		{
-            uniWebView.GetComponent<UniWebViewEx>().Stop();
+            if (uniWebView != null)
+            {
+                uniWebView.GetComponent<UniWebViewEx>().Stop();
+            }
             Destroy(debugTool);
 		}
 	}
