@@ -111,6 +111,8 @@ namespace Alice.View.WebView
             else
             {
                 Debug.Log("Something wrong in webview loading: " + errorMessage);
+                // マスク非表示
+                EventMaskCanvas.Instance.Hide(MaskType.WebView);
             }
 
             return;
