@@ -382,8 +382,11 @@ namespace Alice.Tests
             Assert.True(Field<GameObject>(row, "afterOwnGuildFrameA").activeSelf);
         }
 
-        [Fact]
-        public void GvgEventRankingOpensOnTheOwnGuildsPlaceAmongItsNeighbours()
+        /// <summary>
+        /// Opens the GvG event ranking from the event top's ranking button, as it opens on the own
+        /// guild's place; the scene holds three rows in the own-guild list, and whatever scene adds.
+        /// </summary>
+        static void OpenGvgEventRankingOnTheOwnGuild(Action scene = null)
         {
             Open("GvgEventTop", "gvg-event-ranking");
             Assert.True(Run(() => Game.Request("api/guild/guild_data") != null && Game.Request("api/gvg_event/get_gvg_event_data") != null));
@@ -392,10 +395,17 @@ namespace Alice.Tests
             {
                 Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
                 RowsOf<Alice.View.GvgEvent.GvgEventSelfRankingScrollView, Alice.View.GvgEvent.GvgEventRankingList>(3);
+                scene?.Invoke();
             });
 
             Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnRankingButtonClicked();
             Assert.True(Run(() => AllTexts().Contains("第12名")), string.Join(" | ", AllTexts()));
+        }
+
+        [Fact]
+        public void GvgEventRankingOpensOnTheOwnGuildsPlaceAmongItsNeighbours()
+        {
+            OpenGvgEventRankingOnTheOwnGuild();
             Assert.Contains("Red Queens", AllTexts());
             Assert.Contains("4,000", AllTexts());
             Assert.Equal(7, Payload("api/gvg_event/get_gvg_event_ranking").GetProperty("guildDataId").GetInt32());
@@ -436,18 +446,7 @@ namespace Alice.Tests
         [Fact]
         public void GvgEventRankingShowsThePagerOnTheOverallRankingOnly()
         {
-            Open("GvgEventTop", "gvg-event-ranking");
-            Assert.True(Run(() => Game.Request("api/guild/guild_data") != null && Game.Request("api/gvg_event/get_gvg_event_data") != null));
-            Run(() => false);
-            Game.WhenLoaded("GvgEventRanking", () =>
-            {
-                Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, resourceName = "chara_101" });
-                RowsOf<Alice.View.GvgEvent.GvgEventSelfRankingScrollView, Alice.View.GvgEvent.GvgEventRankingList>(3);
-                RowsOf<Alice.View.GvgEvent.GvgEventTopRankingScrollView, Alice.View.GvgEvent.GvgEventRankingList>(3);
-            });
-
-            Game.Find<Alice.Controller.GvgEvent.GvgEventTopController>().OnRankingButtonClicked();
-            Assert.True(Run(() => AllTexts().Contains("第12名")), string.Join(" | ", AllTexts()));
+            OpenGvgEventRankingOnTheOwnGuild(() => RowsOf<Alice.View.GvgEvent.GvgEventTopRankingScrollView, Alice.View.GvgEvent.GvgEventRankingList>(3));
             var view = Game.Find<Alice.View.GvgEvent.GvgEventRankingView>();
             Assert.False(Field<GameObject>(view, "Pager").activeSelf);
 

@@ -254,19 +254,22 @@ namespace Alice.Tests
             Assert.Equal(78, Aries.Common.AriesSingleton<QuestUserStoredDataModelRepository>.Instance.Get().LastResultQuestDataId);
         }
     
+        /// <summary>The quest result's character, stage, card and rank rows, as the login leaves them.</summary>
+        static void ResultMasters()
+        {
+            Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
+            Game.Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
+            Game.Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
+            Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 301, name = "Sword" });
+            Game.Master(new Alice.Data.Mst.UserLevelupMstRecord { level = 12, levelupExp = 1000 });
+            // The login leaves the user's mini tutorials behind.
+            Game.Master(new Alice.Data.Tutorial.UserMiniTutorialDataRecord());
+        }
+
         [Fact]
         public void ResultShowsTheQuestsStageAndTheExperienceLeftToTheNextRank()
         {
-            BootQuestScene("QuestResult", "quest-result", () =>
-            {
-                Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
-                Game.Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
-                Game.Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
-                Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 301, name = "Sword" });
-                Game.Master(new Alice.Data.Mst.UserLevelupMstRecord { level = 12, levelupExp = 1000 });
-                // The login leaves the user's mini tutorials behind.
-                Game.Master(new Alice.Data.Tutorial.UserMiniTutorialDataRecord());
-            });
+            BootQuestScene("QuestResult", "quest-result", ResultMasters);
             Game.Find<QuestResultController>().Initialize(new QuestResultController.InitialData(77));
 
             Assert.True(Game.RunUntil(() => Game.Texts().Contains("Forest edge Wolves"), 1200), StandInPlayer.DumpTree());
@@ -280,13 +283,8 @@ namespace Alice.Tests
         {
             BootQuestScene("QuestResult", "quest-result-missions", () =>
             {
-                Game.Master(new Alice.Data.Mst.CharacterMstRecord { characterMstId = 101, name = "Knight", resourceName = "chara_101", isAvailable = true });
-                Game.Master(new Alice.Data.Mst.AliceQuestAreaMstRecord { questAreaMstId = 21, questMapMstId = 2, name = "Forest edge" });
-                Game.Master(new Alice.Data.Mst.QuestStageMstRecord { questStageMstId = 211, questAreaMstId = 21, name = "Wolves" });
-                Game.Master(new Alice.Data.Mst.CardMstRecord { cardMstId = 301, name = "Sword" });
+                ResultMasters();
                 Game.Master(new Alice.Data.Mst.QuestMissionMstRecord { questMissionMstId = 5, questStageMstId = 211, name = "Win" });
-                Game.Master(new Alice.Data.Mst.UserLevelupMstRecord { level = 12, levelupExp = 1000 });
-                Game.Master(new Alice.Data.Tutorial.UserMiniTutorialDataRecord());
             });
             // The scene holds three mission rows.
             var rows = Enumerable.Range(0, 3).Select(_ => Object.Instantiate(Resources.Load<GameObject>("QuestResultMission"))).ToArray();

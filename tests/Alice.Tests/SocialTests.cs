@@ -424,13 +424,20 @@ namespace Alice.Tests
             return main;
         }
 
+        /// <summary>Opens the detail popup of the first series' medal trade, as its exchange button does.</summary>
+        static Alice.View.MedalTrade.MedalTradeDetailPopupView OpenMedalTradeDetail(Alice.Controller.MedalTrade.MedalTradeMainController main)
+        {
+            main.OnMedalTradeExchangeDetailPopupButtonClick(1, null);
+            Alice.View.MedalTrade.MedalTradeDetailPopupView popup = null;
+            Assert.True(Game.RunUntil(() => (popup = Object.FindObjectsOfType<Alice.View.MedalTrade.MedalTradeDetailPopupView>().FirstOrDefault(p => p.MedalTradeMstModel != null)) != null), StandInPlayer.DumpTree());
+            return popup;
+        }
+
         [Fact]
         public void MedalTradeExchangeOfAllTakesOnlyWhatTheMedalsPayForAndShowsItSent()
         {
             var main = OpenMedalTradeMain("medal-trade-exchange");
-            main.OnMedalTradeExchangeDetailPopupButtonClick(1, null);
-            Alice.View.MedalTrade.MedalTradeDetailPopupView popup = null;
-            Assert.True(Game.RunUntil(() => (popup = Object.FindObjectsOfType<Alice.View.MedalTrade.MedalTradeDetailPopupView>().FirstOrDefault(p => p.MedalTradeMstModel != null)) != null), StandInPlayer.DumpTree());
+            var popup = OpenMedalTradeDetail(main);
 
             popup.AllExchange();
             Assert.Equal(4, popup.MedalExchangeCurrentValue);
@@ -446,9 +453,7 @@ namespace Alice.Tests
         {
             // 5 medals owned, one exchange costs 10.
             var main = OpenMedalTradeMain("medal-trade-few");
-            main.OnMedalTradeExchangeDetailPopupButtonClick(1, null);
-            Alice.View.MedalTrade.MedalTradeDetailPopupView popup = null;
-            Assert.True(Game.RunUntil(() => (popup = Object.FindObjectsOfType<Alice.View.MedalTrade.MedalTradeDetailPopupView>().FirstOrDefault(p => p.MedalTradeMstModel != null)) != null), StandInPlayer.DumpTree());
+            var popup = OpenMedalTradeDetail(main);
 
             popup.PlusExchange();
 
