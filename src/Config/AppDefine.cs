@@ -211,7 +211,7 @@ namespace Alice.Config
             ,Poem
             /// <summary>受取BOX</summary>
             ,PresentBox
-            /// <summary>受取履歴のイベント後限定終了後でも、空で生きていいのかに対応するために追加[issue #2704]</summary>
+            /// <summary>受取履歴のイベント後限定終了後でも、空で生きていいのかに対応するために追加</summary>
             ,PresentHistory
             /// <summary>プロフィールTOP</summary>
             ,ProfileTop
@@ -287,7 +287,7 @@ namespace Alice.Config
             ,MuseumMainStory
             /// ギルドのタイトル履歴
             ,GuildTitleHistory
-            /// ギルドのタイトル <-- #25059
+            /// ギルドのタイトル
             ,GuildTitleSelect
             // ** pt_Season ** 2023 春 --- カテゴリ移動：ギルドタイトル -> 個人のタイトル
             ,UserTitleSelect
@@ -365,7 +365,7 @@ namespace Alice.Config
         /// <summary>
         /// ユーザーエージェント
         /// パッケージ名 + バンドルバージョン + 機種名 + OS情報
-        /// [#19505]先頭に"Mozilla/0.0 UnityRequest"を追加
+        /// 先頭に"Mozilla/0.0 UnityRequest"を追加
         /// </summary>
         public static string GetUserAgent()
         {

@@ -23,7 +23,7 @@ namespace Alice.View.Job
         }
 
         /*
-		* #3406 ユニットの記憶強化 
+		* ユニットの記憶強化 
 		*/
         public void SetAfterLevelValueMergeEffectView(int afterLevelValueNum)
         {

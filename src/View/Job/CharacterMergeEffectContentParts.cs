@@ -14,7 +14,7 @@ using Alice.View.Card;
 namespace Alice.View.Job
 {
 	/*
-	* #3406 ユニットの記憶強化   
+	* ユニットの記憶強化   
 	*/
 	public class CharacterMergeEffectContentParts: MonoBehaviour
     {
