@@ -157,7 +157,7 @@ namespace GameServer
                 using (var made = request.CreateSelfSigned(now.AddDays(-1), now.AddYears(1)))
                 {
                     // Exported and loaded again so the private key is usable by the TLS stack.
-                    return X509CertificateLoader.LoadPkcs12(made.Export(X509ContentType.Pkcs12), (string)null);
+                    return X509CertificateLoader.LoadPkcs12(made.Export(X509ContentType.Pkcs12), null);
                 }
             }
         }

@@ -134,7 +134,7 @@ namespace MsgPack
 			}
 			else
 			{
-				Prefixed(TypePrefixes.Raw32, (ulong)(uint)N, 4);
+				Prefixed(TypePrefixes.Raw32, (uint)N, 4);
 			}
 		}
 
@@ -151,7 +151,7 @@ namespace MsgPack
 			}
 			else
 			{
-				Prefixed(TypePrefixes.Bin32, (ulong)(uint)N, 4);
+				Prefixed(TypePrefixes.Bin32, (uint)N, 4);
 			}
 		}
 
@@ -167,7 +167,7 @@ namespace MsgPack
 			}
 			else
 			{
-				Prefixed(TypePrefixes.Array32, (ulong)(uint)N, 4);
+				Prefixed(TypePrefixes.Array32, (uint)N, 4);
 			}
 		}
 
@@ -183,7 +183,7 @@ namespace MsgPack
 			}
 			else
 			{
-				Prefixed(TypePrefixes.Map32, (ulong)(uint)N, 4);
+				Prefixed(TypePrefixes.Map32, (uint)N, 4);
 			}
 		}
 
@@ -208,7 +208,7 @@ namespace MsgPack
 				}
 				else
 				{
-					Prefixed(TypePrefixes.Ext32, (ulong)(uint)N, 4);
+					Prefixed(TypePrefixes.Ext32, (uint)N, 4);
 				}
 				break;
 			}

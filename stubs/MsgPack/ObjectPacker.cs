@@ -85,7 +85,7 @@ namespace MsgPack
 			case TypeCode.UInt32: writer.Write((uint)o); return;
 			case TypeCode.Int64: writer.Write((long)o); return;
 			case TypeCode.UInt64: writer.Write((ulong)o); return;
-			case TypeCode.Char: writer.Write((ushort)(char)o); return;
+			case TypeCode.Char: writer.Write((char)o); return;
 			case TypeCode.Single: writer.Write((float)o); return;
 			case TypeCode.Double: writer.Write((double)o); return;
 			case TypeCode.Decimal: writer.Write((double)(decimal)o); return;

@@ -127,7 +127,7 @@ namespace Alice.Tests
         static bool? Shown<T>() where T : MonoBehaviour
         {
             var canvas = RenvaNix.Core.Common.SingletonMonoBehaviour<T>.Instance;
-            return canvas == null ? (bool?)null : canvas.gameObject.activeSelf;
+            return canvas == null ? null : canvas.gameObject.activeSelf;
         }
 
         [Fact]
