@@ -228,9 +228,9 @@ namespace Alice.Tests
             Assert.True(Settle(() => Game.Find<Alice.Controller.Card.CardDetailController>() != null));
             var detail = Game.Find<Alice.Controller.Card.CardDetailController>();
             // The scene's two art skill buttons (quest, battle).
-            var parts2 = Game.Find<Alice.View.CardDetail.CardDetailParts>();
+            var detailParts = Game.Find<Alice.View.CardDetail.CardDetailParts>();
             typeof(Alice.View.CardDetail.CardDetailParts).GetField("artSkillButtonList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .SetValue(parts2, new[] { new GameObject("quest").AddComponent<Alice.View.CardDetail.ArtSkillButton>(), new GameObject("battle").AddComponent<Alice.View.CardDetail.ArtSkillButton>() });
+                .SetValue(detailParts, new[] { new GameObject("quest").AddComponent<Alice.View.CardDetail.ArtSkillButton>(), new GameObject("battle").AddComponent<Alice.View.CardDetail.ArtSkillButton>() });
             Assert.True(Settle(() => TextOf(detail, "titleText") == "武器資料"));
         }
     

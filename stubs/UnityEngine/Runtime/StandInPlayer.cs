@@ -269,12 +269,12 @@ namespace UnityEngine
             if (SceneObjects.TryGetValue(name, out List<string> held))
                 foreach (string n in held)
                 {
-                    Type t2 = MonoBehaviourNamed(n);
-                    if (t2 == null) { Debug.Log("[StandInPlayer] no MonoBehaviour named " + n + " for scene " + name); continue; }
+                    Type behaviour = MonoBehaviourNamed(n);
+                    if (behaviour == null) { Debug.Log("[StandInPlayer] no MonoBehaviour named " + n + " for scene " + name); continue; }
                     GameObject g = new GameObject(n, false);
                     g.m_placeholder = true;
                     g.MoveToScene(s);
-                    Lifecycle.AddComponent(g, t2, true, 0);
+                    Lifecycle.AddComponent(g, behaviour, true, 0);
                 }
             op?.Complete();
             SceneManager.RaiseLoaded(new Scene(s.handle), mode);
