@@ -1,4 +1,4 @@
-// Stand-in for Unity's small UnityEngine enums (Space, SendMessageOptions, HideFlags, CameraClearFlags, WrapMode, FontStyle, TextAnchor, ...).
+// Stand-in for Unity's small UnityEngine enums (Space, SendMessageOptions, HideFlags).
 using System;
 
 namespace UnityEngine
