@@ -164,7 +164,7 @@ namespace Alice.View.Background
             {
                 // The whiteout is placed at the origin, unlike the mode change effect, which keeps
                 // its prefab position.
-                GameObject white = UnityEngine.GameObject.Instantiate(battleResourceManager.WhiteoutChange, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject white = UnityEngine.GameObject.Instantiate(battleResourceManager.WhiteoutChange, Vector3.zero, Quaternion.identity);
                 ExecuteEvents.Execute<IGvgBattlePlayEventHandler>(BaseController.Instance.gameObject, null, (controller, edata) => controller.OnSetEffect(white));//SPモードチェンジの演出
             }
             yield return new WaitForSeconds(viewWaitTime);

@@ -140,7 +140,7 @@ namespace Alice.View.Background
                 // The white effect is spawned at the world origin before the view wait, and the
                 // black effect after it. Both are skipped in sp mode.
                 if (!spModeCheck) {
-                    GameObject white = Instantiate(battleResourceManager.WhiteoutChange,Vector3.zero,Quaternion.identity) as GameObject;
+                    GameObject white = Instantiate(battleResourceManager.WhiteoutChange,Vector3.zero,Quaternion.identity);
                     ExecuteEvents.Execute<IGvgBattlePlayEventHandler> (BaseController.Instance.gameObject, null, 
                     	(controller,data) => controller.OnSetEffect(white));
                 }

@@ -109,7 +109,7 @@ namespace Alice.View.CardSale
                 CardDataModel carddatamodel = CardDataModelRepository.Instance.GetByCardDataId(carddataId);
                 CardModel cardmodel = CardModelRepository.Instance.GetCardModel(carddatamodel);
 
-                GameObject obj = Instantiate(cardPartsPrefab) as GameObject;
+                GameObject obj = Instantiate(cardPartsPrefab);
                 obj.GetComponent<Card.CardView>().InitializeCardSaleConfirmation(cardmodel);
                 obj.transform.SetParent(gridLayoutGroup.transform);
             }

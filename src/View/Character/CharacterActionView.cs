@@ -195,7 +195,7 @@ namespace Alice.View.Character
         {
             if (!playManager.SpModeCheck)
             {
-                var effect = Instantiate(battleResourceManager.EnemyDeath[0], Vector3.zero, Quaternion.identity) as GameObject;
+                var effect = Instantiate(battleResourceManager.EnemyDeath[0], Vector3.zero, Quaternion.identity);
                 ExecuteEvents.Execute<IGvgBattlePlayEventHandler>(BaseController.Instance.gameObject, null,
                     (controller, edata) => { controller.OnSetEffect(effect); });
                 effect.transform.localScale = Vector3.one;
@@ -451,7 +451,7 @@ namespace Alice.View.Character
                 .Where(x => x != null).ForEach(x =>
                 {
                     var enemy = x.characterAction;
-                    var body = Instantiate(battleResourceManager.LineToTarget, Vector3.zero, Quaternion.identity) as GameObject;
+                    var body = Instantiate(battleResourceManager.LineToTarget, Vector3.zero, Quaternion.identity);
                     body.transform.SetParent(transform);
                     body.transform.localScale = Vector3.one;
                     body.transform.position = Vector3.zero;

@@ -565,7 +565,7 @@ namespace Alice.View.Character
             // Every effect is reported to the controller through OnSetEffect right after it is
             // instantiated, before any transform or layer change, in each effect method of this
             // class.
-            var eff = Instantiate(effect, Vector3.zero, Quaternion.identity) as GameObject;
+            var eff = Instantiate(effect, Vector3.zero, Quaternion.identity);
             ExecuteEvents.Execute<IGvgBattlePlayEventHandler>(BaseController.Instance.gameObject, null,
                 (controller, edata) => controller.OnSetEffect(eff)
             );
@@ -731,7 +731,7 @@ namespace Alice.View.Character
                 angle = 180;
             }
 
-            var eff = Instantiate(battleResourceManager.SpecialAttckEffect[effectNum], Vector3.zero, Quaternion.identity) as GameObject;
+            var eff = Instantiate(battleResourceManager.SpecialAttckEffect[effectNum], Vector3.zero, Quaternion.identity);
             ExecuteEvents.Execute<IGvgBattlePlayEventHandler>(BaseController.Instance.gameObject, null,
                 (controller, edata) => controller.OnSetEffect(eff)
             );
@@ -751,7 +751,7 @@ namespace Alice.View.Character
 
         protected void EffectView(GameObject effectPrefab, Vector3 position, float size)
         {
-            var effect = Instantiate(effectPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            var effect = Instantiate(effectPrefab, Vector3.zero, Quaternion.identity);
             ExecuteEvents.Execute<IGvgBattlePlayEventHandler>(BaseController.Instance.gameObject, null,
                 (controller, edata) => controller.OnSetEffect(effect)
             );
@@ -764,7 +764,7 @@ namespace Alice.View.Character
         //マジックアタック
         protected void MagicAttackEffectView(GameObject effectPrefab, Vector3 position, int triggerNum, float size = 1f)
         {
-            var eff = Instantiate(effectPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            var eff = Instantiate(effectPrefab, Vector3.zero, Quaternion.identity);
             ExecuteEvents.Execute<IGvgBattlePlayEventHandler>(BaseController.Instance.gameObject, null,
                 (controller, edata) => controller.OnSetEffect(eff)
             );
@@ -844,7 +844,7 @@ namespace Alice.View.Character
                     DeadCheck(true);
 
                     int num = 0;
-                    var effect = Instantiate(battleResourceManager.EnemyDeath[num], Vector3.zero, Quaternion.identity) as GameObject;
+                    var effect = Instantiate(battleResourceManager.EnemyDeath[num], Vector3.zero, Quaternion.identity);
                     ExecuteEvents.Execute<IGvgBattlePlayEventHandler>(BaseController.Instance.gameObject, null,
                         (controller, edata) => controller.OnSetEffect(effect)
                     );

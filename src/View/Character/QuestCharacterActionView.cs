@@ -720,7 +720,7 @@ namespace Alice.View.Character
                         System.Reflection.MethodBase.GetCurrentMethod().Name, "targetAction"));
                 }
 
-                var line = Instantiate(this.battleResourceManager.LineToTarget, Vector3.zero, Quaternion.identity) as GameObject;
+                var line = Instantiate(this.battleResourceManager.LineToTarget, Vector3.zero, Quaternion.identity);
 
                 if( line == null)
                 {
@@ -1305,7 +1305,7 @@ namespace Alice.View.Character
                                    System.Reflection.MethodBase.GetCurrentMethod().Name, "res"));
                     }
 
-                    var obj = Instantiate(res, Vector3.zero, Quaternion.identity) as GameObject;
+                    var obj = Instantiate(res, Vector3.zero, Quaternion.identity);
 
                     var effectModel = Aries.Common.AriesSingleton<BattleEffectMstModelRepository>.Instance.GetByMstId(enemySkill.activeEffectId);
 
@@ -1382,7 +1382,7 @@ namespace Alice.View.Character
                                        System.Reflection.MethodBase.GetCurrentMethod().Name, "res"));
                         }
 
-                        var obj = Instantiate(res, Vector3.zero, Quaternion.identity) as GameObject;
+                        var obj = Instantiate(res, Vector3.zero, Quaternion.identity);
 
                         var effectModel = Aries.Common.AriesSingleton<Alice.Model.Mst.BattleEffectMstModelRepository>.Instance.GetByMstId(enemySkillModel.hitEffectId);
                         
@@ -1632,7 +1632,7 @@ namespace Alice.View.Character
                     case ActionFlag.Recovery:
                         this.Execute<IQuestBattlePlayEventHandler>((controller, edata) =>
                         {
-                            controller.OnStartViewCharacterActionValue(damageTextDelay, findTarget.characterAction, (int)this.attackDamage, elem.ActionFlag, propertyCheck, 1f, this.isMyCharacter, true);
+                            controller.OnStartViewCharacterActionValue(damageTextDelay, findTarget.characterAction, this.attackDamage, elem.ActionFlag, propertyCheck, 1f, this.isMyCharacter, true);
                         });
                         break;
 
@@ -1645,7 +1645,7 @@ namespace Alice.View.Character
                         {
                             this.Execute<IQuestBattlePlayEventHandler>((controller, edata) =>
                             {
-                                controller.OnStartViewCharacterActionValue(damageTextDelay, findTarget.characterAction, (int)this.attackDamage, elem.ActionFlag, propertyCheck, 1f, this.isMyCharacter, true);
+                                controller.OnStartViewCharacterActionValue(damageTextDelay, findTarget.characterAction, this.attackDamage, elem.ActionFlag, propertyCheck, 1f, this.isMyCharacter, true);
                             });
                         }
                         break;
@@ -1739,7 +1739,7 @@ namespace Alice.View.Character
                                        System.Reflection.MethodBase.GetCurrentMethod().Name, "res"));
                         }
 
-                        var obj = Instantiate(res, Vector3.zero, Quaternion.identity) as GameObject;
+                        var obj = Instantiate(res, Vector3.zero, Quaternion.identity);
 
                         var effectModel = Aries.Common.AriesSingleton<Alice.Model.Mst.BattleEffectMstModelRepository>.Instance.GetByMstId(enemySkillModel.hitEffectId);
                         if (effectModel == null)
@@ -1786,7 +1786,7 @@ namespace Alice.View.Character
         /// </summary>
         private void SpineEventKeyCharge()
         {
-            var eff = Instantiate(battleResourceManager.AttackChargeEffect[0], Vector3.zero, Quaternion.identity) as GameObject;
+            var eff = Instantiate(battleResourceManager.AttackChargeEffect[0], Vector3.zero, Quaternion.identity);
             if (eff == null)
             {
                 throw new System.NullReferenceException(string.Format("{0}.{1}(): {2} is null.", this.GetType().FullName,
@@ -1835,7 +1835,7 @@ namespace Alice.View.Character
                                System.Reflection.MethodBase.GetCurrentMethod().Name, "battleResourceManager"));
                 }
 
-                GameObject effBlack = Instantiate(this.battleResourceManager.AttackChargeEffect[0], Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject effBlack = Instantiate(this.battleResourceManager.AttackChargeEffect[0], Vector3.zero, Quaternion.identity);
                 if (effBlack == null)
                 {
                     throw new System.NullReferenceException(string.Format("{0}.{1}(): {2} is null.", this.GetType().FullName,
@@ -1944,7 +1944,7 @@ namespace Alice.View.Character
                 }
 
                 //tutorialではSEとBGMを別途鳴らす
-                GameObject eff = Instantiate(this.battleResourceManager.QuestBossDieEffect, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject eff = Instantiate(this.battleResourceManager.QuestBossDieEffect, Vector3.zero, Quaternion.identity);
                 // In the tutorial, the effect keeps its local transform when parented and is
                 // placed at the enemy marker. Otherwise it is placed at centerPos.
                 eff.transform.SetParent(sceneEffectRoot, false);
@@ -1964,7 +1964,7 @@ namespace Alice.View.Character
                     Destroy(child.gameObject);
                 }
                 Manager.Se.SeManager.QuestBossDieSE("se_quest");
-                GameObject eff = Instantiate(this.battleResourceManager.QuestBossDieEffect, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject eff = Instantiate(this.battleResourceManager.QuestBossDieEffect, Vector3.zero, Quaternion.identity);
                 eff.transform.SetParent(sceneEffectRoot);
                 eff.transform.localScale = Vector3.one * unitScale;
                 eff.transform.position = centerPos.position;

@@ -193,7 +193,7 @@ namespace Alice.View.CharacterSpine
                     characterSpineManager = this.gameObject.AddComponent<CharacterSpineManager>();
 
                     // キャラクター - Prefab生成
-                    characterSpineObject = GameObject.Instantiate(res) as GameObject;
+                    characterSpineObject = GameObject.Instantiate(res);
                     characterSpineManager.SpineObject = characterSpineObject;
                     characterSpineObject.transform.parent = this.transform;
                     characterSpineObject.transform.localPosition = Vector3.zero;

@@ -111,7 +111,7 @@ namespace Alice.View.Bbs.NewThread
 
             for (var i = MinIconId; i <= MaxIconId; i++)
             {
-                var obj = Instantiate(iconPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+                var obj = Instantiate(iconPrefab, Vector3.zero, Quaternion.identity);
                 // worldPositionStays false keeps the prefab's local layout under the content
                 // parent.
                 obj.transform.SetParent(content, false);
