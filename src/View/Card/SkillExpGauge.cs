@@ -84,7 +84,7 @@ namespace Alice.View.Card
             // Worked example: 50 of 100 gives 0.5, which is half the bar width. The field is
             // shared, so it holds whichever gauge was set last.
             isGaugeSet = true;
-            skillExpPercentGaugePercentage = (float)((float)questSkillExpPercentValue / (float)questSkillExpPercentTotalValue);
+            skillExpPercentGaugePercentage = (float)questSkillExpPercentValue / (float)questSkillExpPercentTotalValue;
 
             // The gauge counts as full only when the ratio is exactly 1, as with 100 of 100. At
             // that point the normal bar and the percentage text hide and their max versions show,
@@ -116,7 +116,7 @@ namespace Alice.View.Card
             // The arena gauge follows the same rules as the story gauge, with its own bar and text
             // objects.
             isGaugeSet = true;
-            skillExpPercentGaugePercentage = (float)((float)gvgSkillExpPercentValue / (float)gvgSkillExpPercentTotalValue);
+            skillExpPercentGaugePercentage = (float)gvgSkillExpPercentValue / (float)gvgSkillExpPercentTotalValue;
 
             gvgSkillExpGaugeNormalBar.SetActive(!skillExpPercentGaugePercentage.Equals(1f));
             gvgSkillNextLevelExpPersentageValueText.SetActive(!skillExpPercentGaugePercentage.Equals(1f));
@@ -140,7 +140,7 @@ namespace Alice.View.Card
             }
             // The arena support gauge follows the same rules, with its own bar and text objects.
             isGaugeSet = true;
-            skillExpPercentGaugePercentage = (float)((float)gvgSupportSkillExpPercentValue / (float)gvgSupportSkillExpPercentTotalValue);
+            skillExpPercentGaugePercentage = (float)gvgSupportSkillExpPercentValue / (float)gvgSupportSkillExpPercentTotalValue;
 
             gvgSupportSkillExpGaugeNormalBar.SetActive(!skillExpPercentGaugePercentage.Equals(1f));
             gvgSupportSkillNextLevelExpPersentageValueText.SetActive(!skillExpPercentGaugePercentage.Equals(1f));

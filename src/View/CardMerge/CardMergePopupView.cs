@@ -76,7 +76,7 @@ namespace Alice.View.CardMerge
 			cardMergeStatusParts.SetCardMergeStatusView(baseCardModel.Level, baseCardModel.MaxLevel, baseCardModel.Attack, baseCardModel.Defence, baseCardModel.MagicAttack, baseCardModel.MagicDefence);
 
 			//スキル
-			switch( (CardType)baseCardModel.CardType )
+			switch( baseCardModel.CardType )
 			{
 			case CardType.Weapon:
 				cardSkillDetailParts.SetWeaponSkillDetailView
@@ -142,7 +142,7 @@ namespace Alice.View.CardMerge
 			);
 
 			//スキル
-			switch( (CardType)baseCardModel.CardType )
+			switch( baseCardModel.CardType )
 			{
 			case CardType.Weapon:
 				cardSkillDetailParts.SetAfterWeaponSkillDetailView

@@ -103,7 +103,7 @@ namespace Alice.View.CardMerge
 				hideButtonList = weaponHideButtonList;
 			
 			//非表示対象を全て非表示
-			foreach( GameObject hideButton in hideButtonList as GameObject[] )
+			foreach( GameObject hideButton in hideButtonList )
 			{
 				// A null slot in the serialized array throws here.
 				hideButton.SetActive( false );
@@ -162,7 +162,7 @@ namespace Alice.View.CardMerge
 			cardListExtensionModel.sortingOrderType = ( int )cardOrderType;
 			
 			//指定されたソート順のボタンだけOnにして、それ以外はOffにする
-			foreach( GameObject sortOrderButton in sortOrderButtonList as GameObject[] )
+			foreach( GameObject sortOrderButton in sortOrderButtonList )
 			{
 				// Every order button must carry a CardSaleCardOrderType component.
 				if( sortOrderButton.GetComponent<CardSaleCardOrderType>().GetCardOrderType() == cardOrderType )
@@ -182,7 +182,7 @@ namespace Alice.View.CardMerge
 			cardListExtensionModel.sortingOrderType = 0;
 			
 			//指定されたソート順のボタンだけOffにして、それ以外はOnにする
-			foreach( GameObject sortOrderButton in sortOrderButtonList as GameObject[] )
+			foreach( GameObject sortOrderButton in sortOrderButtonList )
 			{
 				// Unlike the sort option version, this turns every other order button on, not just
 				// the named one off.

@@ -288,7 +288,7 @@ namespace Alice.View.Common
         public void ChangeTimerMode()
         {
             // バフ中に変える処理
-            if ((buffEffect as GameObject).activeInHierarchy) return;
+            if (buffEffect.activeInHierarchy) return;
             buffEffect.SetActive(true);
             waitingMask.SetActive(false);
         }
