@@ -180,11 +180,11 @@ namespace Alice.View.Character
             transform.DOMove(toPos, CharacterMoveDuration, false).OnComplete(callback);
         }
 
-        public void MoveCharacter(Vector3 toPos, Action<int> callback, int num)
+        public void MoveCharacter(Vector3 toPos, Action<int> callback, int index)
         {
             if (callback == null)
                 callback = x => { };
-            transform.DOMove(toPos, CharacterMoveDuration, false).OnComplete(() => callback(num));
+            transform.DOMove(toPos, CharacterMoveDuration, false).OnComplete(() => callback(index));
         }
 
         /// <summary>
@@ -558,8 +558,8 @@ namespace Alice.View.Character
                                         playManager.ScreenCameraShakeWithTime(0.5f);
                                 }
 
-                                var inf = GetHitEffectNum(elem.ActionFlag, elem.ActionType, elem.actionValue, weaponType);
-                                var num = 0;
+                                var effectNum = GetHitEffectNum(elem.ActionFlag, elem.ActionType, elem.actionValue, weaponType);
+                                var triggerNum = 0;
                                 var level = 0;
                                 // Lower rarity maps to a higher level value: rarity 1 to 3 gives
                                 // 3, 4 to 5 gives 2, 6 to 7 gives 1.
@@ -581,7 +581,7 @@ namespace Alice.View.Character
                                 }
                                 attackDamage = elem.actionValue;
 
-                                if (inf >= 0)
+                                if (effectNum >= 0)
                                 {
                                     if (elem.ActionFlag == ActionFlag.Damage)
                                     {
@@ -589,32 +589,32 @@ namespace Alice.View.Character
                                         // three tiers per attribute, so attribute 2 with level 1
                                         // gives 2 * 3 + 1 = 7. Rarity outside 1 to 7 leaves level
                                         // at 0.
-                                        num = (int)attributeTypeCheck * 3 + level;
+                                        triggerNum = (int)attributeTypeCheck * 3 + level;
                                         // Effect 2 is placed at the target's feet and always
                                         // turned by 180 degrees in SkillEffectView; other effects
                                         // sit at the buff anchor.
-                                        if (inf == 2)
-                                            SkillEffectView(inf, enemy.characterAction.transform.position, num,
+                                        if (effectNum == 2)
+                                            SkillEffectView(effectNum, enemy.characterAction.transform.position, triggerNum,
                                                 actionEffectBaseSize);
                                         else
-                                            SkillEffectView(inf, enemy.characterAction.buffPos2.transform.position, num,
+                                            SkillEffectView(effectNum, enemy.characterAction.buffPos2.transform.position, triggerNum,
                                                 actionEffectBaseSize);
                                         DamagedMotion(enemy.characterAction, elem.receivedUserId, elem.actionValue);
                                     }
                                     else
                                     {
-                                        num = level;
-                                        SkillEffectView(inf, enemy.characterAction.transform.position, num,
+                                        triggerNum = level;
+                                        SkillEffectView(effectNum, enemy.characterAction.transform.position, triggerNum,
                                             actionEffectBaseSize);
                                     }
                                 }
 
                                 if (!playManager.SpModeCheck)
                                 {
-                                    var side2 = cameraDirection == Direction.Center
+                                    var targetSide = cameraDirection == Direction.Center
                                         ? enemy.characterAction.isOwn ? Side.Left : Side.Right
                                         : Side.Center;
-                                    PlayHitSe(elem.ActionFlag, elem.ActionType, elem.actionValue, side2);
+                                    PlayHitSe(elem.ActionFlag, elem.ActionType, elem.actionValue, targetSide);
                                 }
 
                                 switch (elem.ActionFlag)
@@ -978,10 +978,10 @@ namespace Alice.View.Character
             }
         }
 
-        private IEnumerator ObjectActiveChange(float second, bool flag)
+        private IEnumerator ObjectActiveChange(float second, bool isActive)
         {
             yield return new WaitForSeconds(second);
-            // Always hides the object; the flag argument is not used.
+            // Always hides the object; the isActive argument is not used.
             gameObject.SetActive(false);
         }
     }

@@ -843,8 +843,8 @@ namespace Alice.View.Character
                     animator.SetTrigger(CharacterState.Damage.ToString());
                     DeadCheck(true);
 
-                    int num = 0;
-                    var effect = Instantiate(battleResourceManager.EnemyDeath[num], Vector3.zero, Quaternion.identity);
+                    int deathEffectIndex = 0;
+                    var effect = Instantiate(battleResourceManager.EnemyDeath[deathEffectIndex], Vector3.zero, Quaternion.identity);
                     ExecuteEvents.Execute<IGvgBattlePlayEventHandler>(BaseController.Instance.gameObject, null,
                         (controller, edata) => controller.OnSetEffect(effect)
                     );
@@ -876,7 +876,7 @@ namespace Alice.View.Character
         }
 
         //쓰러질때 잠시 연출을 남겨두고 비활성화 할 수 있게함.
-        IEnumerator ObjectActiveChange(float second, bool flag)
+        IEnumerator ObjectActiveChange(float second, bool isActive)
         {
             yield return new WaitForSeconds(second);
            

@@ -631,10 +631,10 @@ namespace Alice.View.Character
             this.InfluenceData = informations.ToArray();
             this.animator.SetBool("Action", true);
             this.isAnimate = true;
-            var vec3 = this.attackerPos.transform.position;
+            var attackerPosition = this.attackerPos.transform.position;
             // defencerPos is the point the unit moves to. It is taken from attackerPos before the
             // move.
-            this.defencerPos = vec3;
+            this.defencerPos = attackerPosition;
             this.animator.SetBool(CharacterState.Attack.ToString(), true);
             this.stageCharacterDataList = stageCharacter;
         }
@@ -827,11 +827,11 @@ namespace Alice.View.Character
             this.StartCoroutine(BackToMotoPosition(2.5f));
             this.animator.SetBool("Action", true);
             this.isAnimate = true;
-            var vec3 = this.attackerPos.transform.position;
+            var attackerPosition = this.attackerPos.transform.position;
             // The old attacker position becomes the move destination. attackerPos then points at
             // this object for later calls.
             this.attackerPos = this.transform.gameObject;
-            this.defencerPos = vec3;
+            this.defencerPos = attackerPosition;
             this.animator.SetBool(CharacterState.Attack.ToString(), true);
             this.animator.SetInteger("RoleType", 4);
             this.OwnSpineUnitContainer.DOMove(this.defencerPos, 0.5f).OnComplete(() =>
@@ -871,9 +871,9 @@ namespace Alice.View.Character
             this.StartCoroutine(BackToMotoPosition(1.167f));
             this.animator.SetBool("Action", true);
             this.isAnimate = true;
-            var vec3 = this.attackerPos.transform.position;
+            var attackerPosition = this.attackerPos.transform.position;
             this.attackerPos = this.transform.gameObject;
-            this.defencerPos = vec3;
+            this.defencerPos = attackerPosition;
             this.animator.SetBool(CharacterState.Attack.ToString(), true);
             this.animator.SetInteger("RoleType", 1);
             this.OwnSpineUnitContainer.DOMove(this.defencerPos, 0.5f).OnComplete(() =>
@@ -905,9 +905,9 @@ namespace Alice.View.Character
             this.StartCoroutine(BackToMotoPosition(2.5f));
             this.animator.SetBool("Action", true);
             this.isAnimate = true;
-            var vec3 = this.attackerPos.transform.position;
+            var attackerPosition = this.attackerPos.transform.position;
             this.attackerPos = this.transform.gameObject;
-            this.defencerPos = vec3;
+            this.defencerPos = attackerPosition;
             this.animator.SetBool(CharacterState.Attack.ToString(), true);
             this.animator.SetInteger("RoleType", 4);
             this.OwnSpineUnitContainer.DOMove(this.defencerPos, 0.5f).OnComplete(() =>
