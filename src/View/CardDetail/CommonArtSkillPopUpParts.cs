@@ -64,27 +64,27 @@ namespace Alice.View.CardDetail
 
 				// Minutes and Seconds are TimeSpan components, not totals: 125 seconds gives 2 and
 				// 5, and 3725 seconds gives 2 and 5 with the hour dropped.
-				TimeSpan ts1 = TimeSpan.FromSeconds (cardModel.QuestArtLeadTime);
+				TimeSpan leadTime = TimeSpan.FromSeconds (cardModel.QuestArtLeadTime);
 				// The minutes text is written only when shown, so a hidden label keeps whatever it
 				// held before.
-				if(0 < ts1.Minutes)
+				if(0 < leadTime.Minutes)
 				{
-					questSkillLeadTimeMinutesValueText.text = ts1.Minutes.ToString();
+					questSkillLeadTimeMinutesValueText.text = leadTime.Minutes.ToString();
 				}
 				// Both the minutes heading and value are hidden for anything under a minute, so 45
 				// seconds reads as seconds only.
-				questSkillLeadTimeMinutesHeadingText.gameObject.SetActive(0 < ts1.Minutes);
-				questSkillLeadTimeMinutesValueText.gameObject.SetActive(0 < ts1.Minutes);
-				questSkillLeadTimeSecondsValueText.text = ts1.Seconds.ToString ();
+				questSkillLeadTimeMinutesHeadingText.gameObject.SetActive(0 < leadTime.Minutes);
+				questSkillLeadTimeMinutesValueText.gameObject.SetActive(0 < leadTime.Minutes);
+				questSkillLeadTimeSecondsValueText.text = leadTime.Seconds.ToString ();
 
-				TimeSpan ts2 = TimeSpan.FromSeconds (cardModel.QuestArtDuration);
-				if(0 < ts2.Minutes)
+				TimeSpan duration = TimeSpan.FromSeconds (cardModel.QuestArtDuration);
+				if(0 < duration.Minutes)
 				{
-					questSkillDurationTimeMinutesValueText.text = ts2.Minutes.ToString();
+					questSkillDurationTimeMinutesValueText.text = duration.Minutes.ToString();
 				}
-				questSkillDurationTimeMinutesHeadingText.gameObject.SetActive(0 < ts2.Minutes);
-				questSkillDurationTimeMinutesValueText.gameObject.SetActive(0 < ts2.Minutes);
-				questSkillDurationTimeSecondsValueText.text = ts2.Seconds.ToString();
+				questSkillDurationTimeMinutesHeadingText.gameObject.SetActive(0 < duration.Minutes);
+				questSkillDurationTimeMinutesValueText.gameObject.SetActive(0 < duration.Minutes);
+				questSkillDurationTimeSecondsValueText.text = duration.Seconds.ToString();
 
 				questSkillDetailValueText.text = cardModel.QuestArtDescription;
 
@@ -106,23 +106,23 @@ namespace Alice.View.CardDetail
 
 				// The arena times follow the same minutes and seconds split as the story skill
 				// above.
-				TimeSpan ts1 = TimeSpan.FromSeconds (cardModel.GvGArtLeadTime);
-				if(0 < ts1.Minutes)
+				TimeSpan leadTime = TimeSpan.FromSeconds (cardModel.GvGArtLeadTime);
+				if(0 < leadTime.Minutes)
 				{
-					gvgSkillLeadTimeMinutesValueText.text = ts1.Minutes.ToString();
+					gvgSkillLeadTimeMinutesValueText.text = leadTime.Minutes.ToString();
 				}
-				gvgSkillLeadTimeMinutesHeadingText.gameObject.SetActive(0 < ts1.Minutes);
-				gvgSkillLeadTimeMinutesValueText.gameObject.SetActive(0 < ts1.Minutes);
-				gvgSkillLeadTimeSecondsValueText.text = ts1.Seconds.ToString ();
+				gvgSkillLeadTimeMinutesHeadingText.gameObject.SetActive(0 < leadTime.Minutes);
+				gvgSkillLeadTimeMinutesValueText.gameObject.SetActive(0 < leadTime.Minutes);
+				gvgSkillLeadTimeSecondsValueText.text = leadTime.Seconds.ToString ();
 
-				TimeSpan ts2 = TimeSpan.FromSeconds (cardModel.GvGArtDuration);
-				if(0 < ts2.Minutes)
+				TimeSpan duration = TimeSpan.FromSeconds (cardModel.GvGArtDuration);
+				if(0 < duration.Minutes)
 				{
-					gvgSkillDurationTimeMinutesValueText.text = ts2.Minutes.ToString();
+					gvgSkillDurationTimeMinutesValueText.text = duration.Minutes.ToString();
 				}
-				gvgSkillDurationTimeMinutesHeadingText.gameObject.SetActive(0 < ts2.Minutes);
-				gvgSkillDurationTimeMinutesValueText.gameObject.SetActive(0 < ts2.Minutes);
-				gvgSkillDurationTimeSecondsValueText.text = ts2.Seconds.ToString();
+				gvgSkillDurationTimeMinutesHeadingText.gameObject.SetActive(0 < duration.Minutes);
+				gvgSkillDurationTimeMinutesValueText.gameObject.SetActive(0 < duration.Minutes);
+				gvgSkillDurationTimeSecondsValueText.text = duration.Seconds.ToString();
 
 				gvgSkillDetailValueText.text = cardModel.GvGArtDescription;
 

@@ -63,8 +63,8 @@ namespace Alice.View.Common
             // characters give 1 line and 44 give 3.
             var height = textCount / oneLineTextLength + 1;
             // サイズの取得と変更
-            var rectTransForm1 = frameLeft.GetComponent(typeof(RectTransform)) as RectTransform;
-            var rectTransForm2 = frameRight.GetComponent(typeof(RectTransform)) as RectTransform;
+            var leftFrameRect = frameLeft.GetComponent(typeof(RectTransform)) as RectTransform;
+            var rightFrameRect = frameRight.GetComponent(typeof(RectTransform)) as RectTransform;
             // Six or more lines all use the five line height, so the frame stops growing after
             // 400.
             switch (height)
@@ -98,8 +98,8 @@ namespace Alice.View.Common
                 // becomes 260 + 90 + 120 = 470.
                 heightChange += 50;
                 heightChange += 40 + buttonHeight;
-                rectTransForm1.sizeDelta = new Vector2(widthBase, heightChange);
-                rectTransForm2.sizeDelta = new Vector2(widthBase, heightChange);
+                leftFrameRect.sizeDelta = new Vector2(widthBase, heightChange);
+                rightFrameRect.sizeDelta = new Vector2(widthBase, heightChange);
                 var buttonTransform = ButtonList.GetComponent(typeof(RectTransform)) as RectTransform;
                 // Above five lines no case matches and buttonPosChange keeps its previous value.
                 switch (height)
@@ -125,8 +125,8 @@ namespace Alice.View.Common
                 buttonTransform.anchoredPosition = new Vector3(0, buttonPosChange, 0);
                               
             } else {
-            rectTransForm1.sizeDelta = new Vector2(widthBase, heightChange);
-            rectTransForm2.sizeDelta = new Vector2(widthBase, heightChange);
+            leftFrameRect.sizeDelta = new Vector2(widthBase, heightChange);
+            rightFrameRect.sizeDelta = new Vector2(widthBase, heightChange);
             }
         }
     }   

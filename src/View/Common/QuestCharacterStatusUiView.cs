@@ -609,9 +609,9 @@ namespace Alice.View.Common
 		/// </summary>
 		public void CheckStatusAnimationSynchronization()
 		{
-			foreach (var x in iconList)
+			foreach (var icon in iconList)
 			{
-				x.UpdateSynchronizedAnimation();
+				icon.UpdateSynchronizedAnimation();
 			}
 		}
 
