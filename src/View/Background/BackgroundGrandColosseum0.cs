@@ -302,10 +302,10 @@ namespace Alice.View.Background
 
         #region other
         /// <summary>
-        /// Folds the stands down to 33 degrees over val seconds, from the front row back: other
+        /// Folds the stands down to 33 degrees over duration seconds, from the front row back: other
         /// rows at once, Middle after 0.1 s, Center after 0.2 s; the flag drops after 0.3 s.
         /// </summary>
-        private void HideBuildings(float val)
+        private void HideBuildings(float duration)
         {
             foreach (Transform build in BackgroundBattleBuilding.transform)
             {
@@ -314,7 +314,7 @@ namespace Alice.View.Background
                     // The flag animation is stopped before the flag sinks, and StandUpBuildings
                     // turns it back on only after the flag is up.
                     BackgroundFlagAnimator.SetBool("View", false);
-                    build.transform.DOLocalRotateQuaternion(Quaternion.Euler(33, 0, 0), val).SetDelay(0.3f).SetEase(Ease.InQuad);
+                    build.transform.DOLocalRotateQuaternion(Quaternion.Euler(33, 0, 0), duration).SetDelay(0.3f).SetEase(Ease.InQuad);
                     build.transform.DOLocalMoveY(-6.5f, 0.3f).SetEase(Ease.InQuad);
                 }
                 else
@@ -323,15 +323,15 @@ namespace Alice.View.Background
                     {
                         if (row.name == "Center")
                         {
-                            row.DOLocalRotateQuaternion(Quaternion.Euler(33, 0, 0), val).SetDelay(0.2f).SetEase(Ease.InQuad);
+                            row.DOLocalRotateQuaternion(Quaternion.Euler(33, 0, 0), duration).SetDelay(0.2f).SetEase(Ease.InQuad);
                         }
                         else if (row.name == "Middle")
                         {
-                            row.DOLocalRotateQuaternion(Quaternion.Euler(33, 0, 0), val).SetDelay(0.1f).SetEase(Ease.InQuad);
+                            row.DOLocalRotateQuaternion(Quaternion.Euler(33, 0, 0), duration).SetDelay(0.1f).SetEase(Ease.InQuad);
                         }
                         else
                         {
-                            row.DOLocalRotateQuaternion(Quaternion.Euler(33, 0, 0), val).SetEase(Ease.InQuad);
+                            row.DOLocalRotateQuaternion(Quaternion.Euler(33, 0, 0), duration).SetEase(Ease.InQuad);
                         }
                     }
                 }

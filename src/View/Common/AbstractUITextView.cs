@@ -27,8 +27,8 @@ namespace Alice.View.Common
 
             for (int i = dataToNotify.Length-1; i >= 0; i--)
             {
-                int num = (clampedvalue % 10);
-                dataToNotify[i].sprite = sampleImage[Mathf.Clamp(num, 0, 9)].sprite;
+                int digit = (clampedvalue % 10);
+                dataToNotify[i].sprite = sampleImage[Mathf.Clamp(digit, 0, 9)].sprite;
                 clampedvalue = clampedvalue / 10;
             }
         }

@@ -154,11 +154,11 @@ namespace Alice.View.Common
 		/// <summary>
 		/// 矢印を表示するか
 		/// </summary>
-		/// <param name="val">表示 = true/非表示 = false</param>
-		public void ArrowButtonVisibleChange(bool val)
+		/// <param name="visible">表示 = true/非表示 = false</param>
+		public void ArrowButtonVisibleChange(bool visible)
 		{
 			// 矢印
-			ArrowButtonVisible = val;
+			ArrowButtonVisible = visible;
 			Debug.Log("ArrowButtonVisibleChange : hide");
 			rightButton.SetActive(ArrowButtonVisible);
 			leftButton.SetActive(ArrowButtonVisible);

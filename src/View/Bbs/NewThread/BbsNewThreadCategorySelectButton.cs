@@ -32,10 +32,10 @@ namespace Alice.View.Bbs.NewThread
             });
         }
 
-        public void SetToggleTextActive(bool flag)
+        public void SetToggleTextActive(bool isOn)
         {
             // Exactly one of the on and off texts is shown at a time.
-            if(flag)
+            if(isOn)
             {
                 onText.SetActive(true);
                 offText.SetActive(false);
