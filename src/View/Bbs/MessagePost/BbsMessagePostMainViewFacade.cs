@@ -58,9 +58,9 @@ namespace Alice.View.Bbs.MessagePost
             var caret = threadDescriptionInputField.transform.Cast<Transform>().FirstOrDefault(child => child.name.EndsWith("Caret"));
             if (caret != null)
             {
-                var p = caret.GetComponent<RectTransform>();
+                var caretRect = caret.GetComponent<RectTransform>();
                 // Only the vertical position is forced to 12; x is kept.
-                p.anchoredPosition = new Vector2(p.anchoredPosition.x, 12);
+                caretRect.anchoredPosition = new Vector2(caretRect.anchoredPosition.x, 12);
             }
         }
 

@@ -166,8 +166,8 @@ namespace Alice.View.Bbs.NewThread
             var caret = threadTitleInputField.transform.Cast<Transform>().FirstOrDefault(child => child.name.EndsWith("Caret"));
             if (caret != null)
             {
-                var p = caret.GetComponent<RectTransform>();
-                p.anchoredPosition = new Vector2(p.anchoredPosition.x, 12);
+                var caretRect = caret.GetComponent<RectTransform>();
+                caretRect.anchoredPosition = new Vector2(caretRect.anchoredPosition.x, 12);
             }
 
         }
@@ -218,8 +218,8 @@ namespace Alice.View.Bbs.NewThread
                     .FirstOrDefault(child => child.name.EndsWith("Caret"));
             if (caret != null)
             {
-                var p = caret.GetComponent<RectTransform>();
-                p.anchoredPosition = new Vector2(p.anchoredPosition.x, 12);
+                var caretRect = caret.GetComponent<RectTransform>();
+                caretRect.anchoredPosition = new Vector2(caretRect.anchoredPosition.x, 12);
             }
         }
 
