@@ -267,14 +267,14 @@ namespace Alice.View.Background
 
         public override void PlayOpening(Action callback = null)
         {
-            var check = false;
+            var isCallbackAttached = false;
             foreach (Transform floor in this.BackgroundBattleFloor.transform)
             {
                 // Only the first floor child carries the callback, and it fires when that floor
                 // lands; all floors share the same delay and duration, so they land together.
-                if (!check)
+                if (!isCallbackAttached)
                 {
-                    check = true;
+                    isCallbackAttached = true;
                     floor.transform.DOLocalRotateQuaternion(Quaternion.Euler(0, 0, 0), 1.0f).SetDelay(0.2f).SetEase(Ease.InQuad).OnComplete(() =>
                     {
                         if (callback != null) callback();

@@ -354,15 +354,15 @@ namespace Alice.View.Character
                 // True when every front-line member of the enemy guild is at 0 HP or below, and
                 // true when there are none; it is passed to the voice choice and also lets
                 // non-player fighters speak.
-                var check = guildMembers.Where(x => x.IsFront()).All(x => x.Hp <= 0);
+                var isEnemyFrontDown = guildMembers.Where(x => x.IsFront()).All(x => x.Hp <= 0);
 
-                if (check || isMyCharacter)
+                if (isEnemyFrontDown || isMyCharacter)
                 {
                     if (!playManager.SpModeCheck)
                     {
                         PlaySkillVoice(cardModel.CardDetailType, data.influence[dataNum].ActionFlag,
                             skillMasterModel.RangeType,
-                            data.influence[dataNum].actionValue, check, side);
+                            data.influence[dataNum].actionValue, isEnemyFrontDown, side);
                     }
                 }
 

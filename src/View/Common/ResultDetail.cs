@@ -48,8 +48,8 @@ namespace Alice.View.Common
         /// </summary>
         public void SetHeight(bool rankupCheck)
         {
-            RectTransform leftR = frameLeft.GetComponent(typeof(RectTransform)) as RectTransform;
-            RectTransform rightR = frameRight.GetComponent(typeof(RectTransform)) as RectTransform;
+            RectTransform leftFrameRect = frameLeft.GetComponent(typeof(RectTransform)) as RectTransform;
+            RectTransform rightFrameRect = frameRight.GetComponent(typeof(RectTransform)) as RectTransform;
 
             if(rankupCheck)
             {
@@ -62,8 +62,8 @@ namespace Alice.View.Common
                 heightChange = (float)FrameHeight.Normal;
             }
 
-            leftR.sizeDelta = new Vector2(widthBase, heightChange);
-            rightR.sizeDelta = new Vector2(widthBase, heightChange);
+            leftFrameRect.sizeDelta = new Vector2(widthBase, heightChange);
+            rightFrameRect.sizeDelta = new Vector2(widthBase, heightChange);
         }
     }
 }

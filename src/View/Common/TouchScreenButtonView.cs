@@ -200,12 +200,12 @@ namespace Alice.View.Common
 		{
 			// The change is measured against the direction before the update. Pressing the same
 			// direction as the current one notifies listeners but starts no tween.
-			var _changeFlag = direction != dir;
+			var isDirectionChanged = direction != dir;
 			// 方向を更新
 			direction = (Direction)((Mathf.Abs((int)direction + (int)dir) >= 2)? ((int)direction + (int)dir) / 2 : ((int)direction + (int)dir));
 			this.SetScreenDirection();
 
-			if(_changeFlag)
+			if(isDirectionChanged)
 			{
 				this.isMoving = true;
 
