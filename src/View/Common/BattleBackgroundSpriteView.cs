@@ -67,10 +67,10 @@ namespace Alice.View.Common
         /// <summary>
         /// Alpha is 0 when hidden and 1 when shown, applied to all six layers at once.
         /// </summary>
-        public void BackgroundVisibleSetup(bool set)
+        public void BackgroundVisibleSetup(bool visible)
         {
             Color visibleSetting = Color.white;
-            if (!set) visibleSetting.a = 0;
+            if (!visible) visibleSetting.a = 0;
             this.slidingMaterailFarBack.GetComponent<SpriteRenderer>().material.color = visibleSetting;
             this.slidingMaterailFarCenter.GetComponent<SpriteRenderer>().material.color = visibleSetting;
             this.slidingMaterailFarFront.GetComponent<SpriteRenderer>().material.color = visibleSetting;

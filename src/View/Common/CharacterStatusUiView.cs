@@ -77,9 +77,9 @@ namespace Alice.View.Common
 		/// <summary>
 		///　AIP生け死管理
 		/// </summary>
-		public void AiPlayerCheck( bool check )
+		public void AiPlayerCheck( bool isAi )
 		{
-			cpuIconImage.SetActive( check );
+			cpuIconImage.SetActive( isAi );
 		}
 
 		/// <summary>

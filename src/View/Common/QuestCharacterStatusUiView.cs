@@ -110,9 +110,9 @@ namespace Alice.View.Common
 			AllIconHide();
 		}
 
-		public void AiPlayerCheck(bool check)
+		public void AiPlayerCheck(bool isAi)
 		{
-			cpuIconImage.SetActive(check);
+			cpuIconImage.SetActive(isAi);
 		}
 
 		/// <summary>
