@@ -239,7 +239,7 @@ namespace Alice.View.Collection
                     characterModels = characterListControllerExtension.RefineCharacterList(characterModelList, characterListExtensionModel);
                     // ObjectType 4 marks character entries in collection data, next to card types
                     // 1 to 3; with null collection data the owned count is 0.
-                    currentNum = collectionDataModelList?.Count(collectionDataModel => collectionDataModel.ObjectType == 4 && characterModels.Any(characterModel => {
+                    currentNum = collectionDataModelList?.Count(collectionDataModel => collectionDataModel.ObjectType == (int)CollectionObjectType.Character && characterModels.Any(characterModel => {
                         bool isUsedForSale = true;
                         return characterModel.CharacterMstId == collectionDataModel.ObjectId && characterModel.IsAvailable == isUsedForSale;
                     }
