@@ -26,19 +26,19 @@ namespace Alice.View.CardMerge
         /// <summary>
         /// 表示設定.
         /// </summary>
-        /// <param name="isViewType">表示状態.</param>
-        public void SetMaterialSelectionView(int isViewType)
+        /// <param name="viewType">表示状態.</param>
+        public void SetMaterialSelectionView(int viewType)
         {
             // Values other than 0, 1 and 2 leave the title unchanged.
-            if (isViewType == 0)
+            if (viewType == 0)
             {
                 titleText.text = "選擇強化素材";
             }
-            else if (isViewType == 1)
+            else if (viewType == 1)
             {
                 titleText.text = "選擇進化素材";
             }
-            else if (isViewType == 2)
+            else if (viewType == 2)
             {
                 titleText.text = "選擇突破界限素材";
             }
