@@ -722,7 +722,7 @@ namespace Alice.View.Card
         }
 
         // 装備ステータスの数値テキストをセットするメソッド
-        private void SetCardStatusValueText(bool isCardStatus, int isCardStatusType, int attackPowerValueNum, int defencePowerValueNum, int magicAttackPowerValueNum, int magicDefencePowerValueNum, int costValueNum, int levelValueNum, int maxLevelValueNum, bool isMaterial,
+        private void SetCardStatusValueText(bool isCardStatus, int cardStatusType, int attackPowerValueNum, int defencePowerValueNum, int magicAttackPowerValueNum, int magicDefencePowerValueNum, int costValueNum, int levelValueNum, int maxLevelValueNum, bool isMaterial,
                                             int questSkillLevel, int questSupportSkillLevel, int frontSkillLevel, int autoSkillLevel)
         {
             // A negative stat or cost, or a level of zero or below, logs an error and returns
@@ -734,63 +734,63 @@ namespace Alice.View.Card
                 return;
             }
 
-            // isCardStatusType picks which one stat is visible: 0 attack, 1 defence, 2 magic
+            // cardStatusType picks which one stat is visible: 0 attack, 1 defence, 2 magic
             // attack, 3 magic defence, 4 cost, 5 level, 6-9 skill levels. Every text is filled in,
             // so SwitchCardStatus can later show another stat without setting text.
             cardStatusBackground.SetActive(isCardStatus);
 
             // 攻撃力の数値とアイコン
-            attackPowerIcon.SetActive(isCardStatusType == 0);
-            attackPowerValueText.SetActive(isCardStatusType == 0);
+            attackPowerIcon.SetActive(cardStatusType == 0);
+            attackPowerValueText.SetActive(cardStatusType == 0);
             attackPowerValueText.GetComponent<Text>().text = attackPowerValueNum.ToString();
 
             // 防御力の数値とアイコン
-            defencePowerIcon.SetActive(isCardStatusType == 1);
-            defencePowerValueText.SetActive(isCardStatusType == 1);
+            defencePowerIcon.SetActive(cardStatusType == 1);
+            defencePowerValueText.SetActive(cardStatusType == 1);
             defencePowerValueText.GetComponent<Text>().text = defencePowerValueNum.ToString();
 
             // 魔法攻撃力の数値とアイコン
-            magicAttackPowerIcon.SetActive(isCardStatusType == 2);
-            magicAttackPowerValueText.SetActive(isCardStatusType == 2);
+            magicAttackPowerIcon.SetActive(cardStatusType == 2);
+            magicAttackPowerValueText.SetActive(cardStatusType == 2);
             magicAttackPowerValueText.GetComponent<Text>().text = magicAttackPowerValueNum.ToString();
 
             // 魔法防御力の数値とアイコン
-            magicDefencePowerIcon.SetActive(isCardStatusType == 3);
-            magicDefencePowerValueText.SetActive(isCardStatusType == 3);
+            magicDefencePowerIcon.SetActive(cardStatusType == 3);
+            magicDefencePowerValueText.SetActive(cardStatusType == 3);
             magicDefencePowerValueText.GetComponent<Text>().text = magicDefencePowerValueNum.ToString();
 
             // コストの数値とアイコン
-            costIcon.SetActive(isCardStatusType == 4);
-            costValueText.SetActive(isCardStatusType == 4);
+            costIcon.SetActive(cardStatusType == 4);
+            costValueText.SetActive(cardStatusType == 4);
             costValueText.GetComponent<Text>().text = costValueNum.ToString();
 
             // レベルの数値
             if (levelValueText != null)
             {
-                levelValueText.SetActive(isCardStatusType == 5);
+                levelValueText.SetActive(cardStatusType == 5);
                 // Material cards always show the fixed "Lv.1/1"; other cards show their level
                 // against the maximum, e.g. 35 and 80 give "Lv.35/80".
                 levelValueText.GetComponent<Text>().text = isMaterial ? materialLevelDisplayStr : string.Format(levelDisplayStr, levelValueNum, maxLevelValueNum);
             }
 
             // Questのスキルレベルの数値
-            questSkillLevelIcon.SetActive(isCardStatusType == 6);
-            questSkillLevelText.SetActive(isCardStatusType == 6);
+            questSkillLevelIcon.SetActive(cardStatusType == 6);
+            questSkillLevelText.SetActive(cardStatusType == 6);
             questSkillLevelText.GetComponent<Text>().text = "Lv." + questSkillLevel;
 
             // Questのサポートスキルレベルの数値
-            questSupportSkillLevelIcon.SetActive(isCardStatusType == 7);
-            questSupportSkillLevelText.SetActive(isCardStatusType == 7);
+            questSupportSkillLevelIcon.SetActive(cardStatusType == 7);
+            questSupportSkillLevelText.SetActive(cardStatusType == 7);
             questSupportSkillLevelText.GetComponent<Text>().text = "Lv." + questSupportSkillLevel;
 
             // GVGのスキルレベルの数値
-            gvgSkillLevelIcon.SetActive(isCardStatusType == 8);
-            gvgSkillLevelText.SetActive(isCardStatusType == 8);
+            gvgSkillLevelIcon.SetActive(cardStatusType == 8);
+            gvgSkillLevelText.SetActive(cardStatusType == 8);
             gvgSkillLevelText.GetComponent<Text>().text = "Lv." + frontSkillLevel;
 
             // GVGのサポートスキルレベルの数値
-            gvgSupportSkillLevelIcon.SetActive(isCardStatusType == 9);
-            gvgSupportSkillLevelText.SetActive(isCardStatusType == 9);
+            gvgSupportSkillLevelIcon.SetActive(cardStatusType == 9);
+            gvgSupportSkillLevelText.SetActive(cardStatusType == 9);
             gvgSupportSkillLevelText.GetComponent<Text>().text = "Lv." + autoSkillLevel;
         }
 

@@ -394,14 +394,14 @@ namespace Alice.View.CardMerge
             // Flipped before the tween starts, so a call during the fade sees the new state and
             // may reverse it.
             isMedalView = !isMedalView;
-            float isViewValue = isMedalView == false ? 0f : 1f;
+            float targetAlpha = isMedalView == false ? 0f : 1f;
 
             // Starts from the live alpha, so a fade cut short by Kill carries on from where it
             // stopped.
             medalAnimationTweener = DOTween.To(
                 () => medalValueParts.alpha,
                 value => medalValueParts.alpha = value,
-                isViewValue, 0.2f
+                targetAlpha, 0.2f
             ).OnComplete
             ( () =>
                 {
