@@ -616,19 +616,19 @@ namespace Alice.View.Common
 		}
 
 		// 아이콘 한번에 제어하기 위한 함수
-		public void AllIconMax(int val1, int val2, int val3,  int val4)
+		public void AllIconMax(int statusValue1, int statusValue2, int statusValue3,  int statusValue4)
 		{
 			iconList[0].gameObject.SetActive(true);
-			iconList[0].SetStatusIcon(val1);
+			iconList[0].SetStatusIcon(statusValue1);
 
 			iconList[1].gameObject.SetActive(true);
-			iconList[1].SetStatusIcon(val2);
+			iconList[1].SetStatusIcon(statusValue2);
 
 			iconList[2].gameObject.SetActive(true);
-			iconList[2].SetStatusIcon(val3);
+			iconList[2].SetStatusIcon(statusValue3);
 
 			iconList[3].gameObject.SetActive(true);
-			iconList[3].SetStatusIcon(val4);
+			iconList[3].SetStatusIcon(statusValue4);
 		}
 
 		private void AllIconHide()

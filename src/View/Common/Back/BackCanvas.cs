@@ -78,8 +78,8 @@ namespace Alice.View.Common.Back
 				// A background that already exists is kept rather than loaded again, because
 				// CleanBackground skips the current type.
 				if( guildBackground == null ){
-					GameObject obj = Resources.Load<GameObject>("Prefab/Alice/Guild/GuildBackground");
-					guildBackground = GameObject.Instantiate(obj);
+					GameObject prefab = Resources.Load<GameObject>("Prefab/Alice/Guild/GuildBackground");
+					guildBackground = GameObject.Instantiate(prefab);
 					RectTransform rectTransform = guildBackground.GetComponent<RectTransform>();
 					// Passing false keeps the prefab's local layout instead of keeping its world
 					// position under the canvas.
@@ -89,8 +89,8 @@ namespace Alice.View.Common.Back
 
 			case BaseController.BackType.QuestCollapse:
 				if( questCollapseBackground == null ){
-					GameObject obj = Resources.Load<GameObject>("Prefab/Alice/QuestOutBattle/QuestCollapseBackGround");
-					questCollapseBackground = GameObject.Instantiate(obj);
+					GameObject prefab = Resources.Load<GameObject>("Prefab/Alice/QuestOutBattle/QuestCollapseBackGround");
+					questCollapseBackground = GameObject.Instantiate(prefab);
 					RectTransform rectTransform = questCollapseBackground.GetComponent<RectTransform>();
 					rectTransform.SetParent( this.transform, false );
 				}
@@ -98,8 +98,8 @@ namespace Alice.View.Common.Back
 
 			case BaseController.BackType.QuestHatred:
 				if( questHatredBackGround == null ){
-					GameObject obj = Resources.Load<GameObject>("Prefab/Alice/QuestOutBattle/QuestHatredBackground");
-					questHatredBackGround = GameObject.Instantiate(obj);
+					GameObject prefab = Resources.Load<GameObject>("Prefab/Alice/QuestOutBattle/QuestHatredBackground");
+					questHatredBackGround = GameObject.Instantiate(prefab);
 					RectTransform rectTransform = questHatredBackGround.GetComponent<RectTransform>();
 					rectTransform.SetParent( this.transform, false );
 				}
@@ -107,8 +107,8 @@ namespace Alice.View.Common.Back
 
 			case BaseController.BackType.QuestReal:
 				if( questRealBackGround == null ){
-					GameObject obj = Resources.Load<GameObject>("Prefab/Alice/QuestOutBattle/QuestRealBackground");
-					questRealBackGround = GameObject.Instantiate(obj);
+					GameObject prefab = Resources.Load<GameObject>("Prefab/Alice/QuestOutBattle/QuestRealBackground");
+					questRealBackGround = GameObject.Instantiate(prefab);
 					RectTransform rectTransform = questRealBackGround.GetComponent<RectTransform>();
 					rectTransform.SetParent( this.transform, false );
 				}
@@ -116,8 +116,8 @@ namespace Alice.View.Common.Back
 
 			case BaseController.BackType.GuildBoxGacha:
 				if( guildBoxGachaBackGround == null ){
-					GameObject obj = Resources.Load<GameObject>("Prefab/Alice/GuildBoxGacha/GuildBoxGachaBackGround");
-					guildBoxGachaBackGround = GameObject.Instantiate(obj);
+					GameObject prefab = Resources.Load<GameObject>("Prefab/Alice/GuildBoxGacha/GuildBoxGachaBackGround");
+					guildBoxGachaBackGround = GameObject.Instantiate(prefab);
 					RectTransform rectTransform = guildBoxGachaBackGround.GetComponent<RectTransform>();
 					rectTransform.SetParent( this.transform, false );
 				}
