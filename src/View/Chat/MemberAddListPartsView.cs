@@ -133,10 +133,10 @@ namespace Alice.View.Chat
                 }
                 else
                 {
-                    int min = (sheduledDeliverTimeValue - lastLoginValue).Minutes;
-                    if (min > 0)
+                    int minutes = (sheduledDeliverTimeValue - lastLoginValue).Minutes;
+                    if (minutes > 0)
                     {
-                        lastLoginValueText.text = min + "分鐘前";
+                        lastLoginValueText.text = minutes + "分鐘前";
                     }
                     else
                     {
