@@ -26,7 +26,7 @@ namespace Alice.View.MedalTrade
         {
             // No event data is needed, so null is sent; the handler receives the pop-up name and
             // the item parts set on this button.
-            ExecuteEvents.Execute<IMedalTradeEventHandler>(BaseController.Instance.gameObject, (BaseEventData) null,
+            ExecuteEvents.Execute<IMedalTradeEventHandler>(BaseController.Instance.gameObject, null,
                 (controller, data) => controller.OnShowPopup(pagePopUpName, itemParts));
         }
     }

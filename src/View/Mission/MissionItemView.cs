@@ -86,7 +86,7 @@ namespace Alice.View.Mission
             //ミッションの状態　現時点の状態
             int nowCount        = (missionDataModel != null) ? Mathf.Clamp(missionDataModel.missionDataRecord.count, 0, missionMstModel.missionMstRecord.conditionsCount) : 0;
             //達成率を求める
-            float rate          = (missionMstModel.missionMstRecord.conditionsCount) != 0? (float)nowCount / (float)missionMstModel.missionMstRecord.conditionsCount : 0f;
+            float rate          = (missionMstModel.missionMstRecord.conditionsCount) != 0? (float)nowCount / missionMstModel.missionMstRecord.conditionsCount : 0f;
             // Exact comparison is safe only because nowCount is clamped, so full progress gives
             // exactly target/target = 1.
             isCompleted         = rate == 1f;

@@ -37,7 +37,7 @@ namespace Alice.View.PresentBox
         {
             // The page count rounds up, so 21 items at 10 per page gives 3; maxPerPage must not be
             // zero.
-            return Mathf.CeilToInt((float)listSize / (float)maxPerPage);
+            return Mathf.CeilToInt((float)listSize / maxPerPage);
         }
 
         /// <summary>

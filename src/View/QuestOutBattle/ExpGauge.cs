@@ -46,7 +46,7 @@ namespace Alice.View.QuestOutBattle
             else
             {
                 // Example: 300 of 1200 gives 0.25, so the bar takes a quarter of the gauge width.
-                expGaugePercentage = (float)expValue / (float)expTotalValue;
+                expGaugePercentage = (float)expValue / expTotalValue;
                 // Values above the total are clamped so the bar never overflows the gauge.
                 if (expGaugePercentage > 1.0f)
                 {

@@ -43,7 +43,7 @@ namespace Alice.View.QuestOutBattle
 
             foreach (var model in questResultModel.StageRoundRewardModelList)
             {
-                var go = Instantiate(stageRoundRewardPartsPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+                var go = Instantiate(stageRoundRewardPartsPrefab, Vector3.zero, Quaternion.identity);
                 go.transform.SetParent(transform, false);
                 var stampPartsView = go.GetComponent<StampPartsView>();
                 stampPartsViewList.Add(stampPartsView);
@@ -79,9 +79,9 @@ namespace Alice.View.QuestOutBattle
 
                     // リストの数が20個より多い場合に、スクロールバーを設定する
                     if (questResultModel.StageRoundRewardModelList.Count > ListCount
-                        && (float)questResultModel.QuestResultDataModel.RewardCountAfter / (float)questResultModel.StageRoundRewardModelList.Count > 0.4f)
+                        && (float)questResultModel.QuestResultDataModel.RewardCountAfter / questResultModel.StageRoundRewardModelList.Count > 0.4f)
                     {
-                        stageRewardScrollBar.value = 0.9f - ((float)questResultModel.QuestResultDataModel.RewardCountAfter / (float)questResultModel.StageRoundRewardModelList.Count);
+                        stageRewardScrollBar.value = 0.9f - ((float)questResultModel.QuestResultDataModel.RewardCountAfter / questResultModel.StageRoundRewardModelList.Count);
                     }
                 }
                 //既に獲得済みの報酬ならアニメーションを表示しない
