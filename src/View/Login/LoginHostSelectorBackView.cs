@@ -13,7 +13,7 @@ namespace Alice.View.Login
             // The prefab must exist at this Resources path; otherwise the load returns null and
             // Instantiate fails.
             GameObject loginHostSelectorBackViewResource = Resources.Load("Prefab/Alice/Login/LoginHostSelectorBackView") as GameObject;
-            GameObject loginHostSelectorBackView = Instantiate(loginHostSelectorBackViewResource, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject loginHostSelectorBackView = Instantiate(loginHostSelectorBackViewResource, Vector3.zero, Quaternion.identity);
             return loginHostSelectorBackView.GetComponent<LoginHostSelectorBackView>();
         }
     }

@@ -36,7 +36,7 @@ namespace Alice.View.Login
         public static LoginHostSelectorMainView Create()
         {
             GameObject loginHostSelectorMainViewResource = Resources.Load("Prefab/Alice/Login/LoginHostSelectorMainView") as GameObject;
-            GameObject loginHostSelectorMainView = Instantiate(loginHostSelectorMainViewResource, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject loginHostSelectorMainView = Instantiate(loginHostSelectorMainViewResource, Vector3.zero, Quaternion.identity);
             return loginHostSelectorMainView.GetComponent<LoginHostSelectorMainView>();
         }
 
@@ -114,7 +114,7 @@ namespace Alice.View.Login
         {
             var parentTransform = parent.transform;
             // parent is dereferenced before its null check, so a null parent throws here.
-            var go = Instantiate(prefab, parentTransform.position, parentTransform.rotation) as GameObject;
+            var go = Instantiate(prefab, parentTransform.position, parentTransform.rotation);
             if (go == null || parent == null)
             {
                 return go;

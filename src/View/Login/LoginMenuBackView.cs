@@ -12,7 +12,7 @@ namespace Alice.View.Login
         {
             // The prefab path must exist under Resources or Instantiate fails.
             GameObject loginMenuBackViewResource = Resources.Load("Prefab/Alice/Login/LoginMenuBackView") as GameObject;
-            GameObject loginMenuBackView = Instantiate(loginMenuBackViewResource, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject loginMenuBackView = Instantiate(loginMenuBackViewResource, Vector3.zero, Quaternion.identity);
             return loginMenuBackView.GetComponent<LoginMenuBackView>();
         }
     }

@@ -26,7 +26,7 @@ namespace Alice.View.Museum
 			GameObject museumMainStoryScenarioButton = null;
 			if (isSelectedButton)
 			{
-				museumMainStoryScenarioButton = Instantiate(museumMainStoryScenarioOnButtonPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+				museumMainStoryScenarioButton = Instantiate(museumMainStoryScenarioOnButtonPrefab, Vector3.zero, Quaternion.identity);
 
 				// Multiplied by the child count before the new button is parented, so this is the
 				// offset of the new button. For example, 3 existing buttons at 80 each give 240.
@@ -36,7 +36,7 @@ namespace Alice.View.Museum
 			}
 			else
 			{
-				museumMainStoryScenarioButton = Instantiate(museumMainStoryScenarioButtonPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+				museumMainStoryScenarioButton = Instantiate(museumMainStoryScenarioButtonPrefab, Vector3.zero, Quaternion.identity);
 			}
 			// Passing false keeps the prefab's local layout instead of the zero world position.
 			museumMainStoryScenarioButton.transform.SetParent(museumMainStoryScenarioButtonRoot, false);
@@ -46,7 +46,7 @@ namespace Alice.View.Museum
 
 		public void SetGreyOutStageList(string stageName)
 		{
-			var museumMainStoryScenarioButton = Instantiate(museumMainStoryScenarioButtonPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+			var museumMainStoryScenarioButton = Instantiate(museumMainStoryScenarioButtonPrefab, Vector3.zero, Quaternion.identity);
 			museumMainStoryScenarioButton.transform.SetParent(museumMainStoryScenarioButtonRoot, false);
 			museumMainStoryScenarioButton.GetComponent<MuseumMainStoryScenarioButton>().SetUI(stageName);
 			// Greyed-out buttons never get SetData, so their fields keep default values.

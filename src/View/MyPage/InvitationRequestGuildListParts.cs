@@ -60,7 +60,7 @@ namespace Alice.View.MyPage
         /// </summary>
         private void AddListItem(GuildInvitedToGuildModel guildInvitedToGuildModel, GuildConfigModel guildConfigModel)
         {
-            GameObject invitationRequestGuild = Instantiate(invitationRequestGuildPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject invitationRequestGuild = Instantiate(invitationRequestGuildPrefab, Vector3.zero, Quaternion.identity);
             // worldPositionStays false keeps the prefab's local layout under the list parent.
             invitationRequestGuild.transform.SetParent(invitationRequestGuildViewList.transform, false);
             // Tracked so the next ClearList can destroy it.

@@ -145,7 +145,7 @@ namespace Alice.View.MyPage
                     // One stamp part is created per reward entry. Later code indexes this list by
                     // DayCount - 1, so the reward entries are expected to cover days 1..N with no
                     // gaps or duplicates.
-                    var rewardPartsGo = UnityEngine.Object.Instantiate(rewardPartsPrefab) as GameObject;
+                    var rewardPartsGo = UnityEngine.Object.Instantiate(rewardPartsPrefab);
                     rewardPartsGo.transform.SetParent(specialRewardListRectTrans, false);
                     rewardPartsList.Add(rewardPartsGo.GetComponent<StampPartsView>());
                 });

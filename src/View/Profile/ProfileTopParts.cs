@@ -112,7 +112,7 @@ namespace Alice.View.Profile
 		{
 			this.titleText.text = "資訊頁面";
 			CharacterModel characterModel = AriesSingleton<CharacterModelRepository>.Instance.GetByCharacterMstId(this.profileModel.CurrentCharacterMstId);
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.uiAvatarSpine, Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.uiAvatarSpine, Vector3.zero, Quaternion.identity);
 			gameObject.name = "CharacterAvatar";
 			gameObject.transform.SetParent(this.characterInitPos);
 			gameObject.transform.localScale = Vector3.one;

@@ -106,7 +106,7 @@ namespace Alice.View.QuestBattle
                 artModel.ForEach(x =>
                 {
                     //技カードボタン生成
-                    GameObject artButtonObj = Instantiate(artButtonPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+                    GameObject artButtonObj = Instantiate(artButtonPrefab, Vector3.zero, Quaternion.identity);
                     artButtonObj.transform.SetParent(artButtonGroup, false);
 
                     //カード設定

@@ -102,7 +102,7 @@ namespace Alice.View.QuestOutBattle
                 // Set before the instantiation so a second call never creates a second avatar
                 // under characterInitPos.
                 isCharacterInitialized = true;
-                var temp = Instantiate(uiAvatarSpine, Vector3.zero, Quaternion.identity) as GameObject;
+                var temp = Instantiate(uiAvatarSpine, Vector3.zero, Quaternion.identity);
                 temp.name = "CharacterAvatar";
                 // Scale and position are reset after SetParent because SetParent keeps the world
                 // transform by default, which would leave the avatar offset and scaled.

@@ -47,7 +47,7 @@ namespace Alice.View.Shop
         public ItemShopPartView AddItemShopPartView(ItemShopMstModel itemShopMstModel, IEnumerable<ItemShopDetailMstModel> bonusList, ItemShopCountDataModel itemShopCountDataModel, IEnumerable<CardMstModel> cardMstModelList, IEnumerable<ItemMstModel> itemMstModelList, int crystalCount)
         {
             // Kept inactive until SortByPriority parents it, so an unsorted part never shows.
-            ItemShopPartView itemShopPartView = (ItemShopPartView)GameObject.Instantiate(itemShopPartViewPrefab);
+            ItemShopPartView itemShopPartView = GameObject.Instantiate(itemShopPartViewPrefab);
             itemShopPartView.gameObject.SetActive(false);
             itemShopPartView.SetUI(itemShopMstModel, bonusList, itemShopCountDataModel, cardMstModelList, itemMstModelList, crystalCount);
             itemShopPartViewList.Add(itemShopPartView);
@@ -72,7 +72,7 @@ namespace Alice.View.Shop
         /// </summary>
         void AddLast()
         {
-            var last = (ItemShopPartView)GameObject.Instantiate(itemShopPartLastViewPrefab);
+            var last = GameObject.Instantiate(itemShopPartLastViewPrefab);
             last.transform.SetParent(itemShopScrollViewContentParent, false);
             itemShopPartViewList.Add(last);
         }

@@ -295,7 +295,7 @@ namespace Alice.View.Shop
                     {
                         continue;
                     }
-                    var itemShopPartBonusTextView = Instantiate(this.itemShopPartBonusTextView) as ItemShopPartBonusTextView;
+                    var itemShopPartBonusTextView = Instantiate(this.itemShopPartBonusTextView);
                     itemShopPartBonusTextView.transform.SetParent(bonusPartsObj.transform, false);
                     var objName = Model.Common.ObjectModel.GetObjectName((int)itemShopDetailMstModel.ObjectType, itemShopDetailMstModel.ObjectId, cardMstModelList, itemMstModelList);
                     itemShopPartBonusTextView.SetText(string.Format(itemShopBonusLimitStr, objName, itemShopDetailMstModel.itemShopDetailMstRecord.quantity));

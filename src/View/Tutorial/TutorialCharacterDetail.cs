@@ -62,7 +62,7 @@ namespace Alice.View.Tutorial
             {
                 // The avatar is created once and reused; later calls reinitialise it instead of
                 // creating a new one.
-                GameObject spineAvatarGameObject = Instantiate(uiAvatarSpine, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject spineAvatarGameObject = Instantiate(uiAvatarSpine, Vector3.zero, Quaternion.identity);
                 spineAvatarGameObject.name = "CharacterAvatar";
 
                 // Parented first, then scale and position are reset, so the avatar sits exactly at
