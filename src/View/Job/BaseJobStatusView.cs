@@ -1,4 +1,5 @@
 using Alice.AssetBundle.Character;
+using Alice.Model.Card;
 using Alice.Model.Character;
 using Alice.Util;
 using Alice.View.Card;
@@ -93,17 +94,17 @@ namespace Alice.View.Job
         {
             if (isWeaponTypeFront)
             {
-                this.authorizeWeaponIcon001.SetWeaponCardDetailIconView(5);
-                this.authorizeWeaponIcon002.SetWeaponCardDetailIconView(6);
-                this.authorizeWeaponIcon003.SetWeaponCardDetailIconView(7);
-                this.authorizeWeaponIcon004.SetWeaponCardDetailIconView(8);
+                this.authorizeWeaponIcon001.SetWeaponCardDetailIconView((int)CardDetailType.Sword);
+                this.authorizeWeaponIcon002.SetWeaponCardDetailIconView((int)CardDetailType.Hammer);
+                this.authorizeWeaponIcon003.SetWeaponCardDetailIconView((int)CardDetailType.Gun);
+                this.authorizeWeaponIcon004.SetWeaponCardDetailIconView((int)CardDetailType.Spear);
             }
             else
             {
-                this.authorizeWeaponIcon001.SetWeaponCardDetailIconView(1);
-                this.authorizeWeaponIcon002.SetWeaponCardDetailIconView(2);
-                this.authorizeWeaponIcon003.SetWeaponCardDetailIconView(3);
-                this.authorizeWeaponIcon004.SetWeaponCardDetailIconView(4);
+                this.authorizeWeaponIcon001.SetWeaponCardDetailIconView((int)CardDetailType.Instrument);
+                this.authorizeWeaponIcon002.SetWeaponCardDetailIconView((int)CardDetailType.Grimoire);
+                this.authorizeWeaponIcon003.SetWeaponCardDetailIconView((int)CardDetailType.Talisman);
+                this.authorizeWeaponIcon004.SetWeaponCardDetailIconView((int)CardDetailType.Stick);
             }
         }
     }

@@ -39,7 +39,7 @@ namespace Alice.View.Job
                     this.characterPartsPrefabList[i].gameObject.SetActive(true);
                     // A character counts as collected only if an entry of ObjectType 4 matches its
                     // CharacterMstId. A null collection list means nothing counts as collected.
-                    isCollection = collectionDataModelList != null ? collectionDataModelList.Any(collectionDataModel => collectionDataModel.ObjectType == 4 && collectionDataModel.ObjectId == characterModelList[i].CharacterMstId) : false;
+                    isCollection = collectionDataModelList != null ? collectionDataModelList.Any(collectionDataModel => collectionDataModel.ObjectType == (int)CollectionObjectType.Character && collectionDataModel.ObjectId == characterModelList[i].CharacterMstId) : false;
                     if (isCollection == true)
                     {
                         this.characterPartsPrefabList[i].Initialize(characterModelList[i]);

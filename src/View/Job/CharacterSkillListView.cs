@@ -121,7 +121,7 @@ namespace Alice.View.Job
             abilityMstItr.For((elem, index) =>
             {
                 // skillType 1 is passed through as a flag to the row; other values count as false.
-                jobSkillPartsList[index].SetJobSkillListView(level >= elem.ReleaseLevel, elem.characterAbilityMstRecord.skillType == 1, showCheckIcon);
+                jobSkillPartsList[index].SetJobSkillListView(level >= elem.ReleaseLevel, elem.characterAbilityMstRecord.skillType == (int)CharacterAbilityMstModel.AbilitySkillType.Common, showCheckIcon);
                 if (dark)
                 {
                     jobSkillPartsList[index].SetAcquiredCheckJobSkillViewDarkBack(level >= elem.ReleaseLevel);

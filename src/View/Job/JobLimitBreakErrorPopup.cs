@@ -1,6 +1,7 @@
 using System;
 using Alice.AssetBundle.Character;
 using Alice.AssetBundle.Item;
+using Alice.Model.Card;
 using Alice.Model.Character;
 using UnityEngine;
 using UnityEngine.UI;
@@ -257,17 +258,17 @@ namespace Alice.View.Job
             // icons in slot order.
             if (isWeaponTypeFront)
             {
-                authorizeWeaponIcon001.SetWeaponCardDetailIconView(5);
-                authorizeWeaponIcon002.SetWeaponCardDetailIconView(6);
-                authorizeWeaponIcon003.SetWeaponCardDetailIconView(7);
-                authorizeWeaponIcon004.SetWeaponCardDetailIconView(8);
+                authorizeWeaponIcon001.SetWeaponCardDetailIconView((int)CardDetailType.Sword);
+                authorizeWeaponIcon002.SetWeaponCardDetailIconView((int)CardDetailType.Hammer);
+                authorizeWeaponIcon003.SetWeaponCardDetailIconView((int)CardDetailType.Gun);
+                authorizeWeaponIcon004.SetWeaponCardDetailIconView((int)CardDetailType.Spear);
             }
             else
             {
-                authorizeWeaponIcon001.SetWeaponCardDetailIconView(1);
-                authorizeWeaponIcon002.SetWeaponCardDetailIconView(2);
-                authorizeWeaponIcon003.SetWeaponCardDetailIconView(3);
-                authorizeWeaponIcon004.SetWeaponCardDetailIconView(4);
+                authorizeWeaponIcon001.SetWeaponCardDetailIconView((int)CardDetailType.Instrument);
+                authorizeWeaponIcon002.SetWeaponCardDetailIconView((int)CardDetailType.Grimoire);
+                authorizeWeaponIcon003.SetWeaponCardDetailIconView((int)CardDetailType.Talisman);
+                authorizeWeaponIcon004.SetWeaponCardDetailIconView((int)CardDetailType.Stick);
             }
         }
     }
