@@ -155,7 +155,7 @@ namespace Alice.View.MyPage
             specialTodayBonusText.text = string.Empty;
             // Each reward entry holds up to three reward slots (indices 0-2). A slot whose type is
             // 0 is empty and is skipped.
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < RewardNum; i++)
             {
                 var todayRewardType = TodayRewardType(todayBonusMst, i);
                 if (todayRewardType == 0)
@@ -202,8 +202,8 @@ namespace Alice.View.MyPage
                 // The Money case leaves specialPickUpCardParts in whatever state it already has.
                 // Other object types hit no case, so the name stays empty.
                 case Config.ObjectType.Money:
-                    var access = lastRewardMst.Num1;
-                    bonusName = access + Currency;
+                    var moneyAmount = lastRewardMst.Num1;
+                    bonusName = moneyAmount + Currency;
                     break;
                 case Config.ObjectType.CurrentCoin:
                 case Config.ObjectType.FreeCoin:
