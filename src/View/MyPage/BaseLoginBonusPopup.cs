@@ -99,13 +99,13 @@ namespace Alice.View.MyPage
         /// Any slot index other than 0 or 1 falls through to slot 3, so an out-of-range index reads
         /// the third slot rather than failing.
         /// </summary>
-        protected int TodayRewardType(LoginBonusRewardMstModel todayRewardMst, int num)
+        protected int TodayRewardType(LoginBonusRewardMstModel todayRewardMst, int rewardIndex)
         {
-            if (num == 0)
+            if (rewardIndex == 0)
             {
                 return todayRewardMst.ObjectType1;
             }
-            if (num == 1)
+            if (rewardIndex == 1)
             {
                 return todayRewardMst.ObjectType2;
             }
@@ -113,13 +113,13 @@ namespace Alice.View.MyPage
             return todayRewardMst.ObjectType3;
         }
 
-        protected int TodayRewardValue(LoginBonusRewardMstModel todayRewardMst, int num)
+        protected int TodayRewardValue(LoginBonusRewardMstModel todayRewardMst, int rewardIndex)
         {
-            if (num == 0)
+            if (rewardIndex == 0)
             {
                 return todayRewardMst.ObjectId1;
             }
-            if (num == 1)
+            if (rewardIndex == 1)
             {
                 return todayRewardMst.ObjectId2;
             }
@@ -127,13 +127,13 @@ namespace Alice.View.MyPage
             return todayRewardMst.ObjectId3;
         }
 
-        protected int TodayRewardNum(LoginBonusRewardMstModel todayRewardMst, int num)
+        protected int TodayRewardNum(LoginBonusRewardMstModel todayRewardMst, int rewardIndex)
         {
-            if (num == 0)
+            if (rewardIndex == 0)
             {
                 return todayRewardMst.Num1;
             }
-            if (num == 1)
+            if (rewardIndex == 1)
             {
                 return todayRewardMst.Num2;
             }
@@ -145,7 +145,7 @@ namespace Alice.View.MyPage
         /// Returns null for a type outside the listed cases; callers skip type 0 but append any
         /// other result as is.
         /// </summary>
-        protected string TodayRewardText(LoginBonusRewardMstModel todayRewardMst, int type, int num)
+        protected string TodayRewardText(LoginBonusRewardMstModel todayRewardMst, int type, int rewardIndex)
         {
             switch ((ObjectType)type)
             {
@@ -153,19 +153,19 @@ namespace Alice.View.MyPage
                 case ObjectType.RareItem:
                     // FirstOrDefault gives null when the item id is missing from itemMstList, and
                     // the next line then dereferences it.
-                    var itemMstModel = itemMstList.Where(x => x.itemMstRecord.itemMstId == TodayRewardValue(todayRewardMst, num)).FirstOrDefault();
+                    var itemMstModel = itemMstList.Where(x => x.itemMstRecord.itemMstId == TodayRewardValue(todayRewardMst, rewardIndex)).FirstOrDefault();
                     // N0 adds group separators, so a count of 1200 shows as "1,200" under an
                     // invariant-style culture.
-                    return itemMstModel.itemMstRecord.name + "×" + TodayRewardNum(todayRewardMst, num).ToString("N0");
+                    return itemMstModel.itemMstRecord.name + "×" + TodayRewardNum(todayRewardMst, rewardIndex).ToString("N0");
                 case ObjectType.Card:
                 case ObjectType.RareCard:
-                    var cardModel = CardModelRepository.Instance.GetCardModel(TodayRewardValue(todayRewardMst, num));
-                        return cardModel.Name + "×" + TodayRewardNum(todayRewardMst, num).ToString("N0");
+                    var cardModel = CardModelRepository.Instance.GetCardModel(TodayRewardValue(todayRewardMst, rewardIndex));
+                        return cardModel.Name + "×" + TodayRewardNum(todayRewardMst, rewardIndex).ToString("N0");
                 case ObjectType.Money:
-                    return TodayRewardNum(todayRewardMst, num).ToString("N0") + Currency;
+                    return TodayRewardNum(todayRewardMst, rewardIndex).ToString("N0") + Currency;
                 case ObjectType.CurrentCoin:
                 case ObjectType.FreeCoin:
-                    return "魔晶石×" + TodayRewardNum(todayRewardMst, num).ToString("N0");
+                    return "魔晶石×" + TodayRewardNum(todayRewardMst, rewardIndex).ToString("N0");
                 default:
                     return null;
             }
@@ -175,31 +175,31 @@ namespace Alice.View.MyPage
         /// Stamp cell label: slot 0 shows only "×count" because the stamp cell shows the reward
         /// itself; other slots put the name before the count with no separator.
         /// </summary>
-        protected string StampRewardText(LoginBonusRewardMstModel todayRewardMst, int type, int num)
+        protected string StampRewardText(LoginBonusRewardMstModel todayRewardMst, int type, int rewardIndex)
         {
             switch ((ObjectType)type)
             {
                 case ObjectType.Item:
                 case ObjectType.RareItem:
-                    var itemMstModel = itemMstList.Where(x => x.itemMstRecord.itemMstId == TodayRewardValue(todayRewardMst, num)).FirstOrDefault();
-                    if (num == 0)
+                    var itemMstModel = itemMstList.Where(x => x.itemMstRecord.itemMstId == TodayRewardValue(todayRewardMst, rewardIndex)).FirstOrDefault();
+                    if (rewardIndex == 0)
                     {
-                        return "×" + TodayRewardNum(todayRewardMst, num).ToString("N0");
+                        return "×" + TodayRewardNum(todayRewardMst, rewardIndex).ToString("N0");
                     }
-                    return itemMstModel.itemMstRecord.name + TodayRewardNum(todayRewardMst, num).ToString("N0");
+                    return itemMstModel.itemMstRecord.name + TodayRewardNum(todayRewardMst, rewardIndex).ToString("N0");
                 case ObjectType.Card:
                 case ObjectType.RareCard:
-                    var cardModel = CardModelRepository.Instance.GetCardModel(TodayRewardValue(todayRewardMst, num));
-                    if (num == 0)
+                    var cardModel = CardModelRepository.Instance.GetCardModel(TodayRewardValue(todayRewardMst, rewardIndex));
+                    if (rewardIndex == 0)
                     {
-                        return "×" + TodayRewardNum(todayRewardMst, num).ToString("N0");
+                        return "×" + TodayRewardNum(todayRewardMst, rewardIndex).ToString("N0");
                     }
-                    return cardModel.Name + TodayRewardNum(todayRewardMst, num).ToString("N0");
+                    return cardModel.Name + TodayRewardNum(todayRewardMst, rewardIndex).ToString("N0");
                 case ObjectType.Money:
-                    return TodayRewardNum(todayRewardMst, num).ToString("N0") + Currency;
+                    return TodayRewardNum(todayRewardMst, rewardIndex).ToString("N0") + Currency;
                 case ObjectType.CurrentCoin:
                 case ObjectType.FreeCoin:
-                    return "魔晶石×" + TodayRewardNum(todayRewardMst, num).ToString("N0");
+                    return "魔晶石×" + TodayRewardNum(todayRewardMst, rewardIndex).ToString("N0");
                 default:
                     return null;
             }

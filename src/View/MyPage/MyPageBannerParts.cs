@@ -28,10 +28,10 @@ namespace Alice.View.MyPage
 		    yield return new WaitUntil(() => bannerList.Count == 0);
 		    foreach (var bannerDataModel in bannerDataModelList)
 		    {
-			    var o = Instantiate(bannerPrefab, Vector3.zero, Quaternion.identity);
-			    o.transform.SetParent(bannerContent.transform, false);
-			    bannerList.Add(o);
-			    var myPageBannerDetailParts = o.GetComponent<MyPageBannerDetailParts>();
+			    var bannerObject = Instantiate(bannerPrefab, Vector3.zero, Quaternion.identity);
+			    bannerObject.transform.SetParent(bannerContent.transform, false);
+			    bannerList.Add(bannerObject);
+			    var myPageBannerDetailParts = bannerObject.GetComponent<MyPageBannerDetailParts>();
 				myPageBannerDetailParts.Setup(bannerDataModel);
 				// Each sprite load finishes before the next banner is created, so banners appear
 				// one at a time in list order.

@@ -148,13 +148,13 @@ namespace Alice.View.MyPage
 
 			// Hidden at zero; the count text is still written.
 			missionBadge.SetActive(myPageDataModel.MissionClearCount > 0);
-			var cntNum = myPageDataModel.MissionClearCount;
-			string cnt = cntNum.ToString();
-			if (cntNum > 99)
+			var missionClearCount = myPageDataModel.MissionClearCount;
+			string missionClearCountText = missionClearCount.ToString();
+			if (missionClearCount > 99)
 			{
-				cnt = "99+";
+				missionClearCountText = "99+";
 			}
-			missionCountValueText.text = cnt;
+			missionCountValueText.text = missionClearCountText;
 
 			// The footer canvas must exist when SetUI runs.
 			SingletonMonoBehaviour<FooterCanvas>.Instance.SetChatBadgeActive(myPageDataModel.ReceivedNewMessage);

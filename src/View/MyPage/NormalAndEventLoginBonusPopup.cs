@@ -137,9 +137,9 @@ namespace Alice.View.MyPage
             lastLoginBonusRewardMstItr.For((elem, index) =>
             {
                 //報酬部分
-                var instance2 = Instantiate(rewardPartsPrefab);
-                instance2.transform.SetParent(normalAndEventRewardListRectTrans, false);
-                rewardPartsList.Add(instance2.GetComponent<StampPartsView>());
+                var rewardParts = Instantiate(rewardPartsPrefab);
+                rewardParts.transform.SetParent(normalAndEventRewardListRectTrans, false);
+                rewardPartsList.Add(rewardParts.GetComponent<StampPartsView>());
             });
             #endregion
 

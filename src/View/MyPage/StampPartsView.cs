@@ -48,13 +48,13 @@ namespace Alice.View.MyPage
 
         private int objectId;
 
-        private int num;
+        private int count;
 
         /// <summary>
         /// Init resets every image to hidden and stores the reward. Nothing is shown until
         /// Instantiate is called. frameImage and rarityImage are optional in the prefab.
         /// </summary>
-        public void Init(Config.ObjectType objectType, int objectId, int num)
+        public void Init(Config.ObjectType objectType, int objectId, int count)
         {
             if (frameImage != null)
             {
@@ -68,7 +68,7 @@ namespace Alice.View.MyPage
             }
             this.objectType = objectType;
             this.objectId = objectId;
-            this.num = num;
+            this.count = count;
         }
 
         public void Instantiate()
@@ -97,7 +97,7 @@ namespace Alice.View.MyPage
                     break;
             }
             // "#,0" adds thousands separators, so 12000 is shown as "12,000".
-            numberText.text = num.ToString("#,0");
+            numberText.text = count.ToString("#,0");
         }
 
         public void SetFadeImage(bool isGetReward)
