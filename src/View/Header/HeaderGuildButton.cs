@@ -65,11 +65,11 @@ namespace Alice.View.Header
             controller.OnHeaderGuildButtonClicked();
         }
 
-        public void SetTapAnimation(bool flg)
+        public void SetTapAnimation(bool isActive)
         {
             // This only toggles the tutorial tap hint and does not touch the button text or click
             // handling.
-            tapAnimation.SetActive(flg);
+            tapAnimation.SetActive(isActive);
         }
         #endregion
     }

@@ -134,10 +134,10 @@ namespace Alice.View.Item
             this.itemDescriptionText.text = description;
             return this;
         }
-        public ItemButtonView SetItemCount(int num)
+        public ItemButtonView SetItemCount(int count)
         {
             // Shows the count with thousands separators. For example, 12345 becomes 12,345.
-            this.itemCountText.text = num.ToString("#,0");
+            this.itemCountText.text = count.ToString("#,0");
             return this;
         }
         public void SelectButton(string transitionSceneName)

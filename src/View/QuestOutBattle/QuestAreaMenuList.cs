@@ -407,14 +407,14 @@ namespace Alice.View.QuestOutBattle
 		}
 
 		/// <summary>テュートリアルマスク切り替え</summary>
-		public void SwitchTutorialMask(bool flg)
+		public void SwitchTutorialMask(bool isActive)
 		{
-			tutorialMask1.SetActive(flg);
-			tutorialMask2.SetActive(flg);
+			tutorialMask1.SetActive(isActive);
+			tutorialMask2.SetActive(isActive);
 		}
 
 		/// <summary>チュートリアル用の画像切り替え</summary>
-		public void SwitchQuestCharacter(bool flg)
+		public void SwitchQuestCharacter(bool isActive)
 		{
 			// The tracked objects are destroyed but the list is not cleared, so it still holds the
 			// destroyed references afterwards.
@@ -425,8 +425,8 @@ namespace Alice.View.QuestOutBattle
 
 			foreach (var questCharacter in questCharacters)
 			{
-				questCharacter.SetActive(flg);
-				if (flg)
+				questCharacter.SetActive(isActive);
+				if (isActive)
 				{
 					// Show is needed because QuestCharacter.Awake hides the image.
 					questCharacter.GetComponent<QuestCharacter>().Show();

@@ -334,9 +334,9 @@ namespace Alice.View.Shop
         /// <summary>
         /// Wraps a count of any unit in the same color tag used for prices.
         /// </summary>
-        private string GetDaysLeft(int num)
+        private string GetDaysLeft(int count)
         {
-            return "<color=#" + "B42F00" + ">" + num + "</color>";
+            return "<color=#" + "B42F00" + ">" + count + "</color>";
         }
 
         #endregion
