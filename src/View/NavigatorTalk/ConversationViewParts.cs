@@ -118,13 +118,13 @@ namespace Alice.View.NavigatorTalk
                 if (talkData.QuestionTextA.Length > 0)
                 {
                     //ユーザー名の入れ替え
-                    string strAns1 = talkData.QuestionTextA;
+                    string answer1Text = talkData.QuestionTextA;
                     // An empty name leaves the placeholder unchanged.
                     if (userModel != null && userModel.Name.Length > 0)
                     {
-                        strAns1 = strAns1.Replace("＜玩家名稱＞", userModel.Name);
+                        answer1Text = answer1Text.Replace("＜玩家名稱＞", userModel.Name);
                     }
-                    answer1BalloonView.SetUI(strAns1);
+                    answer1BalloonView.SetUI(answer1Text);
                     // With only one answer, it is moved 55 down and widened to 280 so it sits in
                     // the middle.
                     if (talkData.QuestionTextB.Length == 0)
@@ -144,12 +144,12 @@ namespace Alice.View.NavigatorTalk
                 if (talkData.QuestionTextB.Length > 0)
                 {
                     //ユーザー名の入れ替え
-                    string strAns2 = talkData.QuestionTextB;
+                    string answer2Text = talkData.QuestionTextB;
                     if (userModel != null && userModel.Name.Length > 0)
                     {
-                        strAns2 = strAns2.Replace("＜玩家名稱＞", userModel.Name);
+                        answer2Text = answer2Text.Replace("＜玩家名稱＞", userModel.Name);
                     }
-                    answer2BalloonView.SetUI(strAns2);
+                    answer2BalloonView.SetUI(answer2Text);
                     // The mirror case moves answer B 55 up and widens it to the same 280.
                     if (talkData.QuestionTextA.Length == 0)
                     {

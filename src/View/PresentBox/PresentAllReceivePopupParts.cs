@@ -257,10 +257,10 @@ namespace Alice.View.PresentBox
             this.noPresentPeriodFailWarningText.gameObject.SetActive(noPresent && initData.periodFailure);
 
             // OK/キャンセルボタンを出し分ける
-            bool flg = noPresent && initData.limitFailure;
-            okButton.SetActive(!flg);
-            transitionOkButton.SetActive(flg);
-            transitionCancelButton.SetActive(flg);
+            bool showTransitionButtons = noPresent && initData.limitFailure;
+            okButton.SetActive(!showTransitionButtons);
+            transitionOkButton.SetActive(showTransitionButtons);
+            transitionCancelButton.SetActive(showTransitionButtons);
         }
 
         /// <summary>
@@ -305,21 +305,21 @@ namespace Alice.View.PresentBox
                 // The exchange block appears only when either conversion amount is non-zero. The
                 // combined wording is used when both are non-zero.
                 this.SetSeparator(lastSeparatorHeight);
-                string str = string.Empty;
+                string exchangeMessage = string.Empty;
                 if (initData.receivePresentRes.exchangeCharacterFreeCoin != 0 &&
                     initData.receivePresentRes.exchangeLimitBreakItemFreeCoin != 0)
                 {
-                    str = ExchangeCharacterExchangeLimitBreakMessageStr;
+                    exchangeMessage = ExchangeCharacterExchangeLimitBreakMessageStr;
                 }
                 else if (initData.receivePresentRes.exchangeCharacterFreeCoin != 0)
                 {
-                    str = ExchangeCharacterExchangeMessageStr;
+                    exchangeMessage = ExchangeCharacterExchangeMessageStr;
                 }
                 else
                 {
-                    str = ExchangeLimitBreakMessageStr;
+                    exchangeMessage = ExchangeLimitBreakMessageStr;
                 }
-                this.CreateWarningMessage(str);
+                this.CreateWarningMessage(exchangeMessage);
                 this.SetSeparator(lastSeparatorHeight);
             }
 
@@ -342,10 +342,10 @@ namespace Alice.View.PresentBox
                     this.CreateWarningMessage((!initData.allReceive) ? oneLimitfailureMessageStr : limitfailureMessageStr);
 
                     // OK/キャンセルボタンを出し分ける
-                    bool flg = true;
-                    okButton.SetActive(!flg);
-                    transitionOkButton.SetActive(flg);
-                    transitionCancelButton.SetActive(flg);
+                    bool showTransitionButtons = true;
+                    okButton.SetActive(!showTransitionButtons);
+                    transitionOkButton.SetActive(showTransitionButtons);
+                    transitionCancelButton.SetActive(showTransitionButtons);
                 }
 
                 if (initData.periodFailure)

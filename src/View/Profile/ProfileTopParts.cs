@@ -160,14 +160,14 @@ namespace Alice.View.Profile
 			UserTitleMstModel byUserTitleMstId = AriesSingleton<UserTitleMstModelRepository>.Instance.GetByUserTitleMstId(this.profileModel.CurrentUserTitleMstId);
 			// An id of zero or less means no title is set; that flag hides the title image and
 			// shows the placeholder text.
-			bool flag = byUserTitleMstId.UserTitleMstId > 0;
+			bool hasUserTitle = byUserTitleMstId.UserTitleMstId > 0;
 			if (this.isSelfProfile)
 			{
-				this.selfUserTitleSelect.SetUI(byUserTitleMstId, this.isSelfProfile, flag);
+				this.selfUserTitleSelect.SetUI(byUserTitleMstId, this.isSelfProfile, hasUserTitle);
 			}
 			else
 			{
-				this.otherUserTitleSelect.SetUI(byUserTitleMstId, this.isSelfProfile, flag);
+				this.otherUserTitleSelect.SetUI(byUserTitleMstId, this.isSelfProfile, hasUserTitle);
 			}
 			if (this.isSelfProfile)
 			{

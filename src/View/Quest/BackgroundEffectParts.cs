@@ -48,16 +48,16 @@ namespace Alice.View.Quest
                     {
                         controller.OnSetEffect(effect);
                     });
-                    var shade = this.GetBackgroundShader(effect.GetComponent<Renderer>().material.shader.name);
-                    effect.GetComponent<Renderer>().material.shader = shade;
+                    var shader = this.GetBackgroundShader(effect.GetComponent<Renderer>().material.shader.name);
+                    effect.GetComponent<Renderer>().material.shader = shader;
                     var childs = effect.transform.GetChildren();
                     if (childs != null)
                     {
-                        foreach (Transform ch in childs)
+                        foreach (Transform child in childs)
                         {
-                            var sds =
-                                this.GetBackgroundShader(ch.GetComponent<Renderer>().material.shader.name);
-                            ch.GetComponent<Renderer>().material.shader = sds;
+                            var childShader =
+                                this.GetBackgroundShader(child.GetComponent<Renderer>().material.shader.name);
+                            child.GetComponent<Renderer>().material.shader = childShader;
                         }
                     }
                 }

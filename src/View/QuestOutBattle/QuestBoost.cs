@@ -127,11 +127,11 @@ namespace Alice.View.QuestOutBattle
 		private void SetBoostTimeView(double totalSeconds)
 		{
 			// 数値入れてあげて変形させる
-			var convert = TimeSpan.FromSeconds(totalSeconds);
+			var boostTime = TimeSpan.FromSeconds(totalSeconds);
 
 			// 分/秒
-			string minutes = string.Format("{0:D2}", convert.Minutes);
-			string seconds = string.Format("{0:D2}", convert.Seconds);
+			string minutes = string.Format("{0:D2}", boostTime.Minutes);
+			string seconds = string.Format("{0:D2}", boostTime.Seconds);
 
 			questBoostTimeText.text = minutes + ":" + seconds;
 		}

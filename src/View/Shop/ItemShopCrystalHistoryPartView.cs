@@ -36,10 +36,10 @@ namespace Alice.View.Shop
 
             coinHistoryItemDateText.text = dateStr + Environment.NewLine + timeStr;
 
-            var str = transaction.getReason().Replace(Environment.NewLine, string.Empty);
+            var reason = transaction.getReason().Replace(Environment.NewLine, string.Empty);
             // Line breaks are removed first. Then text in ASCII or full-width parentheses is cut
             // lazily, so each bracketed part goes separately, e.g. "A(x)B（y）" becomes "AB".
-            coinHistoryItemTitleText.text = Regex.Replace(str, @"[\(\（].+?[\)\）]", string.Empty, RegexOptions.Singleline);
+            coinHistoryItemTitleText.text = Regex.Replace(reason, @"[\(\（].+?[\)\）]", string.Empty, RegexOptions.Singleline);
             coinHistoryItemCoinText.text = AddPlusOrMinus(transaction.getType(), transaction.getCharge().ToString("#,0"));
             coinHistoryItemFreeCoinText.text = AddPlusOrMinus(transaction.getType(), transaction.getFree().ToString("#,0"));
         }
@@ -55,16 +55,16 @@ namespace Alice.View.Shop
         /// <summary>
         /// Zero is returned without a sign. Type 1 gets no prefix and every other type gets a plus.
         /// </summary>
-        private string AddPlusOrMinus(int type, string str)
+        private string AddPlusOrMinus(int type, string amountText)
         {
-            if (str.Equals("0")) return str;
+            if (amountText.Equals("0")) return amountText;
 
             string returnValue = "+";
             if (type == 1) returnValue = string.Empty;
             else if (type == 2) returnValue = "+";
             else if (type == 3) returnValue = "+";
 
-            return returnValue + str;
+            return returnValue + amountText;
         }
     }
 }

@@ -115,9 +115,9 @@ namespace Alice.View.Shop
         /// </summary>
         public void SetButtonParts()
         {
-            var obj = UnityEngine.Object.Instantiate(buttonPartsPrefab);
-            obj.SetActive(true);
-            obj.transform.SetParent(productListParent, false);
+            var buttonParts = UnityEngine.Object.Instantiate(buttonPartsPrefab);
+            buttonParts.SetActive(true);
+            buttonParts.transform.SetParent(productListParent, false);
         }
 
         /// <summary>

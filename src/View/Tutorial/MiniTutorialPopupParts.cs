@@ -161,11 +161,11 @@ namespace Alice.View.Tutorial
                 loadingCircle.SetActive(true);
                 // The type's numeric value picks the asset. Type 7 loads bundle "minitutorial/7"
                 // and sprite "MiniTutorial007".
-                int num = (int)type;
+                int typeNumber = (int)type;
                 AriesCoroutine.Process(
                     AliceAssetLoader.Instance.LoadSpriteFromAssetBundle(
-                        "minitutorial/" + num,
-                        "MiniTutorial" + num.ToString("D3"),
+                        "minitutorial/" + typeNumber,
+                        "MiniTutorial" + typeNumber.ToString("D3"),
                         (sprite) =>
                         {
                             // The load can finish after this popup is destroyed; a destroyed Image

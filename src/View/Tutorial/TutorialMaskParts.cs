@@ -48,15 +48,15 @@ namespace Alice.View.Tutorial
             }
 
             //targetObjsから除かれたオブジェクトを、元の親に移す
-            foreach (Transform obj in targetObjsParts.Cast<Transform>().ToList())
+            foreach (Transform child in targetObjsParts.Cast<Transform>().ToList())
             {
                 // A null list sends every child back. A child not added through this method has no
                 // dictionary entry, and the lookup throws.
-                if (targetObjs == null || !targetObjs.Contains(obj))
+                if (targetObjs == null || !targetObjs.Contains(child))
                 {
-                    obj.SetParent(originalParents[obj], true);
+                    child.SetParent(originalParents[child], true);
                     //辞書から削除
-                    originalParents.Remove(obj);
+                    originalParents.Remove(child);
                 }
             }
         }
