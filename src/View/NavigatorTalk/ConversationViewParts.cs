@@ -97,13 +97,13 @@ namespace Alice.View.NavigatorTalk
             }
 
             //ナビの台詞表示
-            if (talkData.NavigatorType == 1)
+            if (talkData.NavigatorType == (int)NavigatorTalkStorNavigatorType.Gisinn)
             {
                 //疑問ナビ
                 gisinnBalloonView.SetUI(naviText);
                 gisinnBalloonView.gameObject.SetActive(true);
             }
-            else if(talkData.NavigatorType == 2)
+            else if(talkData.NavigatorType == (int)NavigatorTalkStorNavigatorType.Annki)
             {
                 //アンキナビ
                 annkiBalloonView.SetUI(naviText);
