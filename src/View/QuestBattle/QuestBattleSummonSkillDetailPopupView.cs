@@ -66,8 +66,7 @@ namespace Alice.View.QuestBattle {
     /// </summary>
     /// <returns></returns>
     private IEnumerable<CardMstModel> GetCardMst() {
-      var cardDataModel = CardMstModelRepository.Instance.GetAll();
-      return cardDataModel;
+      return CardMstModelRepository.Instance.GetAll();
     }
 
     /// <summary>
@@ -76,9 +75,9 @@ namespace Alice.View.QuestBattle {
     /// <param name="artMstId">悪夢スキルマスターID</param>
     /// <returns></returns>
     private string GetNightmareCardNameByArtMstId(int artMstId) {
-      var data = GetCardMst();
-      if (!CollectionUtil.IsNullOrEmpty(data)) {
-        var cardMstModel = data.FirstOrDefault(x => x.QuestArtMstId == artMstId);
+      var cardMstModels = GetCardMst();
+      if (!CollectionUtil.IsNullOrEmpty(cardMstModels)) {
+        var cardMstModel = cardMstModels.FirstOrDefault(x => x.QuestArtMstId == artMstId);
         if (cardMstModel != null) {
           return cardMstModel.Name;
         }
