@@ -112,15 +112,15 @@ namespace Alice.View.Profile
 		{
 			this.titleText.text = "資訊頁面";
 			CharacterModel characterModel = AriesSingleton<CharacterModelRepository>.Instance.GetByCharacterMstId(this.profileModel.CurrentCharacterMstId);
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.uiAvatarSpine, Vector3.zero, Quaternion.identity);
-			gameObject.name = "CharacterAvatar";
-			gameObject.transform.SetParent(this.characterInitPos);
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.transform.localPosition = Vector3.zero;
+			GameObject avatarObject = UnityEngine.Object.Instantiate(this.uiAvatarSpine, Vector3.zero, Quaternion.identity);
+			avatarObject.name = "CharacterAvatar";
+			avatarObject.transform.SetParent(this.characterInitPos);
+			avatarObject.transform.localScale = Vector3.one;
+			avatarObject.transform.localPosition = Vector3.zero;
 			// RoleType 1 drives the avatar animator; keep it in step with the animator's states.
-			gameObject.transform.GetComponent<Animator>().SetInteger("RoleType", 1);
-			gameObject.GetComponent<MeshRenderer>().sortingLayerName = "FrontSprite";
-			this.characterAvatar = gameObject.GetComponent<SpineAvatar>();
+			avatarObject.transform.GetComponent<Animator>().SetInteger("RoleType", 1);
+			avatarObject.GetComponent<MeshRenderer>().sortingLayerName = "FrontSprite";
+			this.characterAvatar = avatarObject.GetComponent<SpineAvatar>();
 			// The avatar's renderer is hidden for two frames once the animator is ready, so it
 			// does not draw before it settles.
 			this.characterAvatar.Initialize(characterModel, this.weaponCardModel, delegate (Animator animator)

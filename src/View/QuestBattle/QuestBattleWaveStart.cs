@@ -25,10 +25,10 @@ namespace Alice.View.QuestBattle
         /// <summary>
         /// Both arguments are indexes into numSprite and must be within its length.
         /// </summary>
-        public void ChangeWaveInfo(int num1, int num2)
+        public void ChangeWaveInfo(int currentWaveNum, int totalWaveNum)
         {
-            this.numFront.sprite = this.numSprite[num1];
-            this.numBack.sprite = this.numSprite[num2];
+            this.numFront.sprite = this.numSprite[currentWaveNum];
+            this.numBack.sprite = this.numSprite[totalWaveNum];
         }
     }
 }

@@ -102,18 +102,18 @@ namespace Alice.View.QuestOutBattle
                 // Set before the instantiation so a second call never creates a second avatar
                 // under characterInitPos.
                 isCharacterInitialized = true;
-                var temp = Instantiate(uiAvatarSpine, Vector3.zero, Quaternion.identity);
-                temp.name = "CharacterAvatar";
+                var avatarObject = Instantiate(uiAvatarSpine, Vector3.zero, Quaternion.identity);
+                avatarObject.name = "CharacterAvatar";
                 // Scale and position are reset after SetParent because SetParent keeps the world
                 // transform by default, which would leave the avatar offset and scaled.
-                temp.transform.SetParent(characterInitPos);
-                temp.transform.localScale = Vector3.one;
-                temp.transform.localPosition = Vector3.zero;
+                avatarObject.transform.SetParent(characterInitPos);
+                avatarObject.transform.localScale = Vector3.one;
+                avatarObject.transform.localPosition = Vector3.zero;
 
 
-                temp.transform.GetComponent<Animator>().SetInteger("RoleType", 1);
-                temp.GetComponent<MeshRenderer>().sortingLayerName = "FrontSprite";
-                characterAvatar = temp.GetComponent<Character.SpineAvatar>();
+                avatarObject.transform.GetComponent<Animator>().SetInteger("RoleType", 1);
+                avatarObject.GetComponent<MeshRenderer>().sortingLayerName = "FrontSprite";
+                characterAvatar = avatarObject.GetComponent<Character.SpineAvatar>();
             }
 
             // The avatar's mesh is hidden, then shown again two frames later, once its animator is

@@ -71,14 +71,14 @@ namespace Alice.View.QuestOutBattle
             }
         }
 
-        private void SetWeaponSpecialEffectItem(Text prefab, string s)
+        private void SetWeaponSpecialEffectItem(Text prefab, string effectText)
         {
             // The clone is kept inactive while its text is set and then activated, so it is laid
             // out once with its final text.
             var weaponSpecialEffectContent = GameObject.Instantiate(prefab);
             weaponSpecialEffectContent.transform.SetParent(transform, false);
             weaponSpecialEffectContent.gameObject.SetActive(false);
-            weaponSpecialEffectContent.text = s;
+            weaponSpecialEffectContent.text = effectText;
             weaponSpecialEffectContent.gameObject.SetActive(true);
         }
     }
