@@ -242,11 +242,11 @@ namespace Alice.View.Shop
         {
             // Total cost for the chosen count, e.g. 3 units at 120 shows 360.
             var price = currentInputNumber * initData.price;
-            var str = buyConfirmationStrBegin;
+            var message = buyConfirmationStrBegin;
             var itemPriceStr = string.Format("<color=#{0}>", "B42F00") + price.ToString("#,0") + "</color>";
-            str = str + itemPriceStr;
-            str = str + buyConfirmationStrEnd;
-            return str;
+            message = message + itemPriceStr;
+            message = message + buyConfirmationStrEnd;
+            return message;
         }
 
         void CheckBuyButton(bool enable)
@@ -314,11 +314,11 @@ namespace Alice.View.Shop
             // Remaining time is shown in whole days only here, unlike the list part which switches
             // to hours and minutes.
             var remainingDaysLeft = DateUtil.GetRemainingDaysLeft(itemShopMstModel.itemShopMstRecord.endTime);
-            var str = itemShopDayLimitBeginStr;
+            var dayLimitText = itemShopDayLimitBeginStr;
             var remainingDayStr = string.Format("<color=#{0}>", "B42F00") + remainingDaysLeft.ToString("#,0") + "</color>";
-            str = str + remainingDayStr;
-            str += itemShopDayLimitEndStr;
-            itemShopDayLimitText.text = str;
+            dayLimitText = dayLimitText + remainingDayStr;
+            dayLimitText += itemShopDayLimitEndStr;
+            itemShopDayLimitText.text = dayLimitText;
             itemShopDayLimitText.gameObject.SetActive(true);
         }
 

@@ -231,7 +231,7 @@ namespace Alice.View.Shop
             // 1 day.
             var remainingDaysLeft = remainingHoursLeft / 24;
 
-            var str = itemShopDayLimitBeginStr;
+            var limitText = itemShopDayLimitBeginStr;
 
             // Under one hour shows minutes, under one day shows hours, otherwise days.
             if (remainingMinutesLeft < 60)
@@ -239,23 +239,23 @@ namespace Alice.View.Shop
                 // Clamping to 0 keeps a time already past from showing a negative count.
                 remainingMinutesLeft = UnityEngine.Mathf.Clamp(remainingMinutesLeft, 0, 59);
                 var remainingMinuteStr = string.Format("<color=#{0}>", "B42F00") + remainingMinutesLeft.ToString() + "</color>";
-                str = str + remainingMinuteStr;
-                str += itemShopMinuteLimitEndStr;
+                limitText = limitText + remainingMinuteStr;
+                limitText += itemShopMinuteLimitEndStr;
             }
             else if (remainingHoursLeft < 24)
             {
                 var remainingHourStr = string.Format("<color=#{0}>", "B42F00") + remainingHoursLeft.ToString() + "</color>";
-                str = str + remainingHourStr;
-                str += itemShopHourLimitEndStr;
+                limitText = limitText + remainingHourStr;
+                limitText += itemShopHourLimitEndStr;
             }
             else
             {
                 var remainingDayStr = string.Format("<color=#{0}>", "B42F00") + remainingDaysLeft.ToString() + "</color>";
-                str = str + remainingDayStr;
-                str += itemShopDayLimitEndStr;
+                limitText = limitText + remainingDayStr;
+                limitText += itemShopDayLimitEndStr;
             }
 
-            itemShopDayLimitText.text = str;
+            itemShopDayLimitText.text = limitText;
             itemShopDayLimitText.gameObject.SetActive(true);
         }
 
