@@ -798,7 +798,7 @@ namespace Alice.Model.Card
 
 		public int GvGArtRangeType
 		{
-			get { return gvgArtMstModel != null ? (int) gvgArtMstModel.RangeType : 0; }
+			get { return gvgArtMstModel != null ? gvgArtMstModel.RangeType : 0; }
 		}
 
 		public string GvGArtResourceName
@@ -849,7 +849,7 @@ namespace Alice.Model.Card
 
 		public int QuestArtRangeType
 		{
-			get { return questArtMstModel != null ? (int) questArtMstModel.RangeType : 0; }
+			get { return questArtMstModel != null ? questArtMstModel.RangeType : 0; }
 		}
 
 		public string QuestArtResourceName

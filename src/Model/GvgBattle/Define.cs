@@ -12,16 +12,16 @@ namespace Alice.Model.GvgBattle
 		{
 			public enum RoomSiege
 			{
-				Easy = (int)GvgBattleSiegeMode.Siege,
-				Hard = (int)GvgBattleSiegeMode.Siege,
+				Easy = GvgBattleSiegeMode.Siege,
+				Hard = GvgBattleSiegeMode.Siege,
 			}
 
 			public enum UltimateArtStatus
 			{
-				WaitUltBattle = (int)GvgBattleUltimateArtStatusType.PrePare,
-				PlayingMovie = (int)GvgBattleUltimateArtStatusType.WaitExec,
-				PlayingBattle = (int)GvgBattleUltimateArtStatusType.AttackEff,
-				RoomSpecialAction = (int)GvgBattleUltimateArtStatusType.InTime,
+				WaitUltBattle = GvgBattleUltimateArtStatusType.PrePare,
+				PlayingMovie = GvgBattleUltimateArtStatusType.WaitExec,
+				PlayingBattle = GvgBattleUltimateArtStatusType.AttackEff,
+				RoomSpecialAction = GvgBattleUltimateArtStatusType.InTime,
 			}
 		}
 	}

@@ -23,7 +23,7 @@ namespace Alice.Model.QuestOutBattle
         /// <summary>
         /// Same raw value as MapGroup, exposed as an int for numeric comparisons.
         /// </summary>
-        public int MapGroupNum { get { return (int)aliceQuestMapMstRecord.mapGroup; } }
+        public int MapGroupNum { get { return aliceQuestMapMstRecord.mapGroup; } }
         public QuestLevelType MapGroupLv { get { return (QuestLevelType)aliceQuestMapMstRecord.mapGroupLv; } }
         /// <summary>
         /// Upper-cases the enum name; an undefined level value prints its number instead.

@@ -462,7 +462,7 @@ namespace Alice.Model.QuestOutBattle
                 return 1.0f;
             }
 
-            return (float)orderNo / (float)numberOfCharacter;
+            return (float)orderNo / numberOfCharacter;
         }
     }
 }

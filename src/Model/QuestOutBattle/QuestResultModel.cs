@@ -356,7 +356,7 @@ namespace Alice.Model.QuestOutBattle
         {
             get
             {
-                return (float)DefaultRewardModel.ExpBefore / (float)UserLevelupMstModel.LevelupExp;
+                return (float)DefaultRewardModel.ExpBefore / UserLevelupMstModel.LevelupExp;
             }
         }
 
@@ -364,7 +364,7 @@ namespace Alice.Model.QuestOutBattle
         {
             get
             {
-                return (float)DefaultRewardModel.ExpAfter / (float)UserLevelupMstModel.LevelupExp;
+                return (float)DefaultRewardModel.ExpAfter / UserLevelupMstModel.LevelupExp;
             }
         }
 
