@@ -46,8 +46,7 @@ namespace Alice.Data.OptionSetting
         /// </summary>
         public static int GetFPS(EnergyModeConfigValue.EnergyMode mode)
         {
-            EnergyModeConfigValue.EnergyMode energyMode = mode;
-            switch (energyMode)
+            switch (mode)
             {
                 case EnergyModeConfigValue.EnergyMode.Low:
                     return EnergyModeConfigValue.lowEnergyModeFPS;
