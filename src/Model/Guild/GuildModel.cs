@@ -326,15 +326,15 @@ namespace Alice.Model.Guild
 
             // Only the time of day is compared. For example, a slot at 20:00 with now at 19:30
             // gives 1800 seconds.
-            TimeSpan span2 = GetDifferenceTimeSpan(GetGvgFirstTimetable().battleStartTime, now);
-            if (0 < span2.TotalSeconds)
+            TimeSpan spanToStart = GetDifferenceTimeSpan(GetGvgFirstTimetable().battleStartTime, now);
+            if (0 < spanToStart.TotalSeconds)
             {
-                return (int)span2.TotalSeconds;
+                return (int)spanToStart.TotalSeconds;
             }
-            span2 = GetDifferenceTimeSpan(GetGvgSecondTimetable().battleStartTime, now);
-            if (0 < span2.TotalSeconds)
+            spanToStart = GetDifferenceTimeSpan(GetGvgSecondTimetable().battleStartTime, now);
+            if (0 < spanToStart.TotalSeconds)
             {
-                return (int)span2.TotalSeconds;
+                return (int)spanToStart.TotalSeconds;
             }
             // Both of today's slots have passed, so count to the first slot's time on the next
             // day.
@@ -500,7 +500,7 @@ namespace Alice.Model.Guild
             var beforeGvgTimetable = GetGvgFirstTimetable();
             // Looks in the unsorted stored list; throws when the user is not a member, because the
             // model is null.
-            GuildUserModel model = guildUserModelList.Where(model2 => model2.GuildUserDataModel.UserId == userId).FirstOrDefault();
+            GuildUserModel model = guildUserModelList.Where(guildUserModel => guildUserModel.GuildUserDataModel.UserId == userId).FirstOrDefault();
             return model.ISRearguardGvgTimeByGvgTimetable(beforeGvgTimetable);
         }
 
@@ -510,7 +510,7 @@ namespace Alice.Model.Guild
         public bool IsRearguardSecondGvgTimeByUserId(int userId)
         {
             var beforeGvgTimetable = GetGvgSecondTimetable();
-            GuildUserModel model = guildUserModelList.Where(model2 => model2.GuildUserDataModel.UserId == userId).FirstOrDefault();
+            GuildUserModel model = guildUserModelList.Where(guildUserModel => guildUserModel.GuildUserDataModel.UserId == userId).FirstOrDefault();
             return model.ISRearguardGvgTimeByGvgTimetable(beforeGvgTimetable);
         }
 

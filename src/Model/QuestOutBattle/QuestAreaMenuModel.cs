@@ -54,9 +54,9 @@ namespace Alice.Model.QuestOutBattle
         public bool DoAreaReleseEffect { get; private set; }
         public bool DoNoticeMovie { get; private set; }
 
-        public int GetCharacterUniqueIdByCharacterOrderNo(int num)
+        public int GetCharacterUniqueIdByCharacterOrderNo(int characterOrderNo)
         {
-            var model = QuestAreaModelList.Where(model => { return model.AliceQuestAreaGroupMstModel.CharacterOrderNo == num; } ).FirstOrDefault();
+            var model = QuestAreaModelList.Where(model => { return model.AliceQuestAreaGroupMstModel.CharacterOrderNo == characterOrderNo; } ).FirstOrDefault();
 
             if (model == null)
             {
@@ -237,8 +237,8 @@ namespace Alice.Model.QuestOutBattle
                     continue;
                 }
                 
-                Func<QuestAreaModel, bool> func = (model) => { return model.QuestAreaDataModel.QuestAreaMstId == questAreaModel.NextAreaMstId; };
-                var questAreaModelList = QuestAreaModelList.Where(func).ToList();
+                Func<QuestAreaModel, bool> isNextArea = (model) => { return model.QuestAreaDataModel.QuestAreaMstId == questAreaModel.NextAreaMstId; };
+                var questAreaModelList = QuestAreaModelList.Where(isNextArea).ToList();
                 var mstIdList = new List<int>();
 
                 foreach (var model in questAreaModelList
@@ -288,8 +288,8 @@ namespace Alice.Model.QuestOutBattle
                 return false;
             }
 
-            Func<QuestAreaModel, bool> func2 = (model) => { return model.QuestAreaDataModel.QuestAreaMstId == newReachedAreaModel.QuestAreaDataModel.QuestAreaMstId; };
-            foreach (var questAreaModel in QuestAreaModelList.Where(func2))
+            Func<QuestAreaModel, bool> isNewReachedArea = (model) => { return model.QuestAreaDataModel.QuestAreaMstId == newReachedAreaModel.QuestAreaDataModel.QuestAreaMstId; };
+            foreach (var questAreaModel in QuestAreaModelList.Where(isNewReachedArea))
             {
                 var nowAreaNoByCharacterUniqueId = GetNowAreaNoByCharacterUniqueId(questAreaModel.AliceQuestAreaGroupMstModel.CharacterUniqueId);
                 if (nowAreaNoByCharacterUniqueId < questAreaModel.AliceQuestAreaGroupMstModel.QuestAreaNo)
