@@ -206,7 +206,7 @@ namespace Alice.Model.Guild
         public bool CanAppointRoleCaseReachdNum(int roleMstId)
         {
             // Role 1 bypasses the quota check, so it can always be appointed.
-            if (roleMstId == 1) // リーダー
+            if (roleMstId == (int)GuildRoleType.Master) // リーダー
             {
                 return true;
             }

@@ -98,8 +98,8 @@ namespace Alice.Model.QuestOutBattle
                 // Only stage statuses 2 and 3 count as cleared; any other status, or an unknown
                 // stage ID, returns false.
                 if (stage != null &&
-                    (stage.stageStatus == 2 ||
-                    stage.stageStatus == 3))
+                    (stage.stageStatus == (int)QuestStageStatueType.Clear ||
+                    stage.stageStatus == (int)QuestStageStatueType.Complete))
                 {
                     isClear = true;
                 }

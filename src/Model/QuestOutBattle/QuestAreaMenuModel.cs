@@ -100,7 +100,7 @@ namespace Alice.Model.QuestOutBattle
             {
                 // Area 5 and above never move the result, so this method never returns more than
                 // 5.
-                if (model.AliceQuestAreaGroupMstModel.QuestAreaNo >= 5)
+                if (model.AliceQuestAreaGroupMstModel.QuestAreaNo >= global::Alice.Config.QuestOutBattleDefine.lastAreaNo)
                 {
                     break;
                 }
@@ -134,7 +134,7 @@ namespace Alice.Model.QuestOutBattle
             {
                 // Only areas 1 to 4 decide whether a character's map counts as released, which
                 // matches the cap in GetNowAreaNoByCharacterUniqueId.
-                var nowList = QuestAreaModelList.Where(model => { return model.AliceQuestAreaGroupMstModel.CharacterOrderNo == areaGroupMstModel.CharacterOrderNo; }).Where(model => { return model.AliceQuestAreaGroupMstModel.QuestAreaNo < 5; }).ToList();
+                var nowList = QuestAreaModelList.Where(model => { return model.AliceQuestAreaGroupMstModel.CharacterOrderNo == areaGroupMstModel.CharacterOrderNo; }).Where(model => { return model.AliceQuestAreaGroupMstModel.QuestAreaNo < global::Alice.Config.QuestOutBattleDefine.lastAreaNo; }).ToList();
                 if (nowList.Any(model => { return model.QuestAreaDataModel.AreaStatus != QuestAreaStatus.Clear && model.QuestAreaDataModel.AreaStatus != QuestAreaStatus.Complete; }))
                 {
                     continue;
@@ -342,7 +342,7 @@ namespace Alice.Model.QuestOutBattle
             get
             {
                 // With no area-5 entries at all, the last area is treated as coming soon.
-                var lastQuestAreaModelList = QuestAreaModelList.Where(model => { return model.QuestAreaDataModel.QuestAreaNo == 5; }).ToList();
+                var lastQuestAreaModelList = QuestAreaModelList.Where(model => { return model.QuestAreaDataModel.QuestAreaNo == global::Alice.Config.QuestOutBattleDefine.lastAreaNo; }).ToList();
                 if (lastQuestAreaModelList.Count == 0)
                 {
                     return true;

@@ -293,7 +293,7 @@ namespace Alice.Model.QuestOutBattle
                 }
                 var medalModel = stageJoinRewardModelList.FirstOrDefault((QuestStageJoinRewardModel model) =>
                 {
-                    return model.Type == global::Alice.Config.ObjectType.Item && model.ObjectId == 6;
+                    return model.Type == global::Alice.Config.ObjectType.Item && model.ObjectId == global::Alice.Config.QuestOutBattleDefine.frinedMedalItemMstId;
                 });
                 if (medalModel == null)
                 {
