@@ -102,7 +102,7 @@ namespace Alice.Model.MedalTrade
         /// </summary>
         static MedalExchangeCardSortingType GeItemMatchType (int itemType) {
             switch (itemType) {
-                case 4:
+                case (int)ItemType.Evolve:
                     return MedalExchangeCardSortingType.EvolutionMaterial;
             }
 
@@ -115,14 +115,14 @@ namespace Alice.Model.MedalTrade
         /// </summary>
         static MedalExchangeCardSortingType GetCardMatchType(int cardType) {
             switch (cardType) {
-                case 1:
+                case (int)CardType.Weapon:
                     return MedalExchangeCardSortingType.Weapon;
-                case 2:
+                case (int)CardType.Protector:
                     return MedalExchangeCardSortingType.Protector;
-                case 3:
+                case (int)CardType.Art:
                     return MedalExchangeCardSortingType.Art;
-                case 5:
-                case 7:
+                case (int)CardType.MergeMaterial:
+                case (int)CardType.SkillMaterial:
                     return MedalExchangeCardSortingType.MergeMaterial;
             }
 
