@@ -148,7 +148,7 @@ namespace Alice.Model.Guild
             {
                 case ModeType.AllRanking:
 
-                    maxPageNo = resMaxPageNo >= 5 ? 5 : resMaxPageNo;
+                    maxPageNo = resMaxPageNo >= global::Alice.Config.GuildDefine.limitRankingPageNum ? global::Alice.Config.GuildDefine.limitRankingPageNum : resMaxPageNo;
 
                     break;
                 case ModeType.SelfRanking:
@@ -163,7 +163,7 @@ namespace Alice.Model.Guild
 
             // Puts 20 nulls before each earlier page, so the fetched rows sit at their real
             // positions. For page 3, rows start at index 40.
-            for (int i = 0; i < (nowPage - 1) * 20; i++)
+            for (int i = 0; i < (nowPage - 1) * global::Alice.Config.GuildDefine.maxRankingListItemPerPage; i++)
             {
                 list.Add(null);
             }
@@ -175,7 +175,7 @@ namespace Alice.Model.Guild
 
             // Pads with nulls up to maxPageNo * 20 entries, so 5 pages give 100 slots; a list that
             // is already longer is left as it is.
-            for (int i = 0; i < maxPageNo * 20; i++)
+            for (int i = 0; i < maxPageNo * global::Alice.Config.GuildDefine.maxRankingListItemPerPage; i++)
             {
                 // The check is against the current count, so only the missing tail gets padding.
                 if (list.Count <= i)
