@@ -95,10 +95,10 @@ namespace Alice.Model.PresentBox
     public bool IsHistoryValid()
     {
       // 履歴は受け取ってから14日以内
-      int limit = Convert.ToInt32(DateUtil.ConvertElapsedTimeInDays(DateUtil.GetElapsedTimeSince(presentBoxDataRecord.receivedTime)));
+      int elapsedDays = Convert.ToInt32(DateUtil.ConvertElapsedTimeInDays(DateUtil.GetElapsedTimeSince(presentBoxDataRecord.receivedTime)));
       // With the elapsed days converted to int, a present received 13 days ago passes and one
       // received 14 days ago does not.
-      return limit < maxHistoryDateTimeDays;
+      return elapsedDays < maxHistoryDateTimeDays;
     }
 
   }

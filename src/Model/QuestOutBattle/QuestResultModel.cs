@@ -375,10 +375,10 @@ namespace Alice.Model.QuestOutBattle
         {
             get
             {
-                var drs = new List<IQuestDropRewardModel>();
-                drs = drs.Concat(EnemyRewardModelList.Select(model => (IQuestDropRewardModel)model)).ToList();
-                drs = drs.Concat(QuestCardBonusRewardModeList.Select(model => (IQuestDropRewardModel)model)).ToList();
-                return drs;
+                var dropRewardModelList = new List<IQuestDropRewardModel>();
+                dropRewardModelList = dropRewardModelList.Concat(EnemyRewardModelList.Select(model => (IQuestDropRewardModel)model)).ToList();
+                dropRewardModelList = dropRewardModelList.Concat(QuestCardBonusRewardModeList.Select(model => (IQuestDropRewardModel)model)).ToList();
+                return dropRewardModelList;
             }
         }
     }
