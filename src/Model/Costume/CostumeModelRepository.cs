@@ -27,20 +27,20 @@ namespace Alice.Model.Costume
         /// <summary>
         /// Searches a master list already loaded, so a batch needs only one database read.
         /// </summary>
-        private CostumeModel GetCostumeModelById(int jobMstId, List<CostumeMstModel> jobMstModelList,
-                                             CostumeDataModel jobDataModel)
+        private CostumeModel GetCostumeModelById(int costumeMstId, List<CostumeMstModel> costumeMstModelList,
+                                             CostumeDataModel costumeDataModel)
         {
-            var costumeMstModel = GetCostumeMstModel(jobMstId, jobMstModelList);
-            return CostumeModelFactory.Instance.Create(costumeMstModel, jobDataModel);
+            var costumeMstModel = GetCostumeMstModel(costumeMstId, costumeMstModelList);
+            return CostumeModelFactory.Instance.Create(costumeMstModel, costumeDataModel);
         }
 
         /// <summary>
         /// Reads the master from the database on every call; use the list overload for many items.
         /// </summary>
-        public CostumeModel GetCostumeModelById(int jobMstId, CostumeDataModel jobDataModel)
+        public CostumeModel GetCostumeModelById(int costumeMstId, CostumeDataModel costumeDataModel)
         {
-            var jobMstModel = CostumeMstModelRepository.Instance.GetByCostumeId(jobMstId);
-            return CostumeModelFactory.Instance.Create(jobMstModel, jobDataModel);
+            var costumeMstModel = CostumeMstModelRepository.Instance.GetByCostumeId(costumeMstId);
+            return CostumeModelFactory.Instance.Create(costumeMstModel, costumeDataModel);
         }
 
         public List<CostumeModel> GetCostumeModelList(List<CostumeDataModel> costumeDataModelList) 
