@@ -137,7 +137,7 @@ namespace Alice.Model.Guild
                 case ModeType.AllRanking:
                     // The overall tab shows at most 5 pages; for example a server maximum of 8
                     // gives 5, and 3 gives 3.
-                    endPage = resMaxPageNo >= 5 ? 5 : resMaxPageNo;
+                    endPage = resMaxPageNo >= global::Alice.Config.GuildDefine.limitRankingPageNum ? global::Alice.Config.GuildDefine.limitRankingPageNum : resMaxPageNo;
                     break;
                 case ModeType.SelfRanking:
                     // The own-guild tab shows at most 1 page; a maximum of 0 or less gives no
@@ -147,7 +147,7 @@ namespace Alice.Model.Guild
             }
             var list = new List<GuildGvgEventRankingGuildModel>();
             //追加
-            for (var i = 0; i < (nowPage - 1) * 20; i++)
+            for (var i = 0; i < (nowPage - 1) * global::Alice.Config.GuildDefine.maxRankingListItemPerPage; i++)
             {
                 list.Add(null);
             }
@@ -157,7 +157,7 @@ namespace Alice.Model.Guild
             }
             // Pads the tail up to endPage * 20 slots. With endPage 5, page 2 and 20 rows, the list
             // is 20 nulls, 20 rows and 60 nulls, 100 in all. A longer list is never cut.
-            for (var i = 0; i < endPage * 20; i++)
+            for (var i = 0; i < endPage * global::Alice.Config.GuildDefine.maxRankingListItemPerPage; i++)
             {
                 if (list.Count > i)
                 {
