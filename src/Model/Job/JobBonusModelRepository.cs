@@ -42,11 +42,11 @@ namespace Alice.Model.Job
         /// </summary>
         public IEnumerator GetJobBonusModel(System.Action<JobBonusModel> callback, System.Action<IEnumerable<TelvonexResError>> onError = null)
         {
-            var jobDataModel = Get();
+            var jobBonusModel = Get();
             var fetching = false;
             // Get never returns null, so in practice only the record inside it decides whether a
             // fetch happens.
-            if (jobDataModel == null || jobDataModel.jobBonusRecord == null)
+            if (jobBonusModel == null || jobBonusModel.jobBonusRecord == null)
             {
                 fetching = true;
                 JobApi.GetJobBonus(
@@ -54,8 +54,8 @@ namespace Alice.Model.Job
                     {
                         // The record is read again from local storage after the API call, so the
                         // API call must have stored it there.
-                        jobDataModel = Get();
-                        if (jobDataModel == null)
+                        jobBonusModel = Get();
+                        if (jobBonusModel == null)
                         {
                             Debug.Log("ジョブデータが存在しません。");
                         }
@@ -69,7 +69,7 @@ namespace Alice.Model.Job
 
             // Waits until the fetch has finished, whether it succeeded or failed.
             yield return new WaitWhile(() => fetching);
-            callback(jobDataModel);
+            callback(jobBonusModel);
         }
         #endregion
 

@@ -63,19 +63,19 @@ namespace Alice.Model.QuestOutBattle
             // Terms are checked in order 3, 1, 2, so only one reason is shown, and a failed clear
             // takes priority over rank and total power. If no term is positive, this returns
             // empty.
-            string str = string.Empty;
+            string notJoinText = string.Empty;
 
             if (QuestJoinStageDataModel.TermsType3 > 0) {
-                str = string.Format(QuestOutBattleDefine.joinNotTextAsNotReachedClear, AliceQuestAreaMstModel.Name, QuestStageMstModel.Name);
+                notJoinText = string.Format(QuestOutBattleDefine.joinNotTextAsNotReachedClear, AliceQuestAreaMstModel.Name, QuestStageMstModel.Name);
             } else if (QuestJoinStageDataModel.TermsType1 > 0) {
                 // TermsType1 is shown as the required rank and TermsType2 as the required total
                 // power.
-                str = string.Format(QuestOutBattleDefine.joinNotTextNotReachedRank, QuestJoinStageDataModel.TermsType1);
+                notJoinText = string.Format(QuestOutBattleDefine.joinNotTextNotReachedRank, QuestJoinStageDataModel.TermsType1);
             } else if (QuestJoinStageDataModel.TermsType2 > 0) {
-                str = string.Format(QuestOutBattleDefine.joinNotTextNotReachedTotalPower, QuestJoinStageDataModel.TermsType2);
+                notJoinText = string.Format(QuestOutBattleDefine.joinNotTextNotReachedTotalPower, QuestJoinStageDataModel.TermsType2);
             }
             
-            return str;
+            return notJoinText;
         }
     }
 }
