@@ -80,7 +80,7 @@ namespace Alice.Model.QuestOutBattle
                 record.questMapGroupType = questMapGroupType;
                 // Level 1 is the starting level for a group seen for the first time, the same as
                 // initialQuestMapLevelType.
-                record.questLevelType = 1;//最初の段階でノーマルクエストレベル設定する
+                record.questLevelType = (int)QuestLevelType.Normal;//最初の段階でノーマルクエストレベル設定する
                 Rdb.Instance.RegistrationDataAtLocalDB(record);
             }
             return record;
