@@ -38,8 +38,7 @@ namespace Alice.Model.Config
 			var questEnemyKinds = new List<QuestEnemyKind>();
 			questEnemyKinds.AddRange(questEnemyConfigValue.kind);
 			// The first kind with a matching id is used; any later duplicates are ignored.
-			QuestEnemyKind value = questEnemyKinds.Where(value1 => value1.kindId == kindId).FirstOrDefault();
-			return value;
+			return questEnemyKinds.Where(questEnemyKind => questEnemyKind.kindId == kindId).FirstOrDefault();
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace Alice.Model.Gacha
 		{
 			var records = Rdb.Instance.GetDataSync<GachaBonusMstRecord>(null);
 			// Find returns null when no record has the id, and the factory then wraps that null.
-			var record = records.Find(record1 => record1.gachaBonusMstId == gachaBonusMstId);
+			var record = records.Find(gachaBonusMstRecord => gachaBonusMstRecord.gachaBonusMstId == gachaBonusMstId);
 			return GachaBonusMstModelFactory.Instance.Create(record);
 		}
 
