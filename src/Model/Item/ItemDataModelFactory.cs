@@ -10,14 +10,14 @@ namespace Alice.Model.Item
 		/// Null in gives null out, so lookups that find nothing return null instead of an empty
 		/// model.
 		/// </summary>
-		public ItemDataModel Create( ItemDataRecord itemMstRecord )
+		public ItemDataModel Create( ItemDataRecord itemDataRecord )
         {
-			if ( itemMstRecord == null )
+			if ( itemDataRecord == null )
             {
 				return null;
 			}
 
-			return new ItemDataModel( itemMstRecord );
+			return new ItemDataModel( itemDataRecord );
 		}
 	}
 }

@@ -32,11 +32,11 @@ namespace Alice.Model.QuestBattle
         public QuestEnemyEffectMstModel GetByQuestEnemyEffectMstId(int questEnemyEffectMstId)
         {
             // If no record matches, the returned model wraps null rather than being null itself.
-            var questBossStoryMstModel = AriesSingleton<QuestEnemyEffectMstModelFactory>.Instance.Create(
+            var questEnemyEffectMstModel = AriesSingleton<QuestEnemyEffectMstModelFactory>.Instance.Create(
                 AriesSingleton<Rdb>.Instance.GetDataSync<QuestEnemyEffectMstRecord>()
                     .Find(record => record.questEnemyEffectMstId == questEnemyEffectMstId));
 
-            return questBossStoryMstModel;
+            return questEnemyEffectMstModel;
         }
 
         /// <summary>
@@ -50,11 +50,11 @@ namespace Alice.Model.QuestBattle
         {
             // Returns the first record matching both kind and skillMstId; if several match, list
             // order decides. If none match, the model wraps null.
-            var questBossStoryMstModel = AriesSingleton<QuestEnemyEffectMstModelFactory>.Instance.Create(
+            var questEnemyEffectMstModel = AriesSingleton<QuestEnemyEffectMstModelFactory>.Instance.Create(
                 AriesSingleton<Rdb>.Instance.GetDataSync<QuestEnemyEffectMstRecord>()
                     .Find(record => record.skillMstId == skillMstId && record.kind == kind));
 
-            return questBossStoryMstModel;
+            return questEnemyEffectMstModel;
         }
     }
 }
