@@ -276,7 +276,7 @@ namespace Alice.Model.Card
 				// The catalogue maxLevel already includes levels gained from limit breaks. This
 				// takes them back off: 40 for rarity 6 and above, 20 below. Example: catalogue 100
 				// at rarity 6 gives 60; at rarity 5 it gives 80.
-				if (Rarity >= 6)
+				if (Rarity >= (int)CardRarity.L)
 				{
 					return cardMstModel.cardMstRecord.maxLevel - 40;
 				}

@@ -27,7 +27,7 @@ namespace Alice.Model.Card
         public bool IsMaterial()
         {
             // Card type values of 4 and above count as material cards.
-            return 4 <= this.cardMstRecord.cardType;
+            return (int)global::Alice.Model.Card.CardType.LimitBreakMaterial <= this.cardMstRecord.cardType;
         }
         
         /// <summary>
@@ -37,7 +37,7 @@ namespace Alice.Model.Card
         {
             // Rarity 4 and above is rare. 4 is S (IsSRarity) and 5 and above is IsOverSSRarity, so
             // rarity 4 is rare but not over SS.
-            return this.cardMstRecord.rarity >= 4;
+            return this.cardMstRecord.rarity >= (int)CardRarity.S;
         }
 
         /// <summary>
@@ -45,12 +45,12 @@ namespace Alice.Model.Card
         /// </summary>
         public bool IsSRarity()
         {
-            return this.cardMstRecord.rarity == 4;    
+            return this.cardMstRecord.rarity == (int)CardRarity.S;    
         }
 
         public bool IsOverSSRarity()
         {
-            return (this.cardMstRecord.rarity >= 5);
+            return (this.cardMstRecord.rarity >= (int)CardRarity.SS);
         }
 
         /// <summary>
@@ -63,10 +63,10 @@ namespace Alice.Model.Card
             switch (roleType)
             {
             // Role types 3 and 4 both map to the support label.
-            case 1: return attackLabel;
-            case 2: return recoveryLabel;
-            case 3: return supportLabel;
-            case 4: return supportLabel;
+            case (int)CardRoleType.Attack: return attackLabel;
+            case (int)CardRoleType.Recovery: return recoveryLabel;
+            case (int)CardRoleType.SupportBuff: return supportLabel;
+            case (int)CardRoleType.SupportDebuff: return supportLabel;
             default:
                 {
                     // For an unknown role type this logs a warning and returns an empty string
