@@ -22,7 +22,7 @@ namespace Alice.Model.GuildBoxGacha
         {
             // When the id is not found, Find gives null and the returned model wraps a null
             // record.
-            var record =  AriesSingleton<Rdb>.Instance.GetDataSync<GuildGachaMstRecord>().Find(record2 => record2.guildGachaMstId == guildGachaMstId);
+            var record =  AriesSingleton<Rdb>.Instance.GetDataSync<GuildGachaMstRecord>().Find(guildGachaMstRecord => guildGachaMstRecord.guildGachaMstId == guildGachaMstId);
             return AriesSingleton<GuildGachaMstModelFactory>.Instance.Create(record);
         }
 
