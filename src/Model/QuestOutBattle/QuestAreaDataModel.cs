@@ -17,7 +17,7 @@ namespace Alice.Model.QuestOutBattle
             questAreaPercentRecord = new QuestAreaPercentRecord();
             // Status 9 is cast to QuestAreaStatus by AreaStatus; the record fields otherwise keep
             // defaults.
-            questAreaPercentRecord.areaStatus = 9;
+            questAreaPercentRecord.areaStatus = (int)QuestAreaStatus.Disable;
         }
 
         /// <summary>
