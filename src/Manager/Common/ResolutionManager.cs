@@ -33,19 +33,19 @@ namespace Alice.Manager.Common
 
 		public static void SetResolution(Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode? energyMode = null)
 		{
-			int num = Screen.width;
-			int num2 = Screen.height;
+			int width = Screen.width;
+			int height = Screen.height;
 			// The current long side is compared with the target, so a screen already at the target
 			// size keeps its dimensions unchanged.
-			int num3 = Math.Max(num, num2);
-            Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode energyMode2;
+			int currentMaxSize = Math.Max(width, height);
+            Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode selectedEnergyMode;
 			if (!energyMode.HasValue)
 			{
-				energyMode2 = Alice.Data.OptionSetting.EnergyModeConfigValue.GetEnergyModeConfigValue().currentEnergyMode;
+				selectedEnergyMode = Alice.Data.OptionSetting.EnergyModeConfigValue.GetEnergyModeConfigValue().currentEnergyMode;
 			}
 			else
 			{
-				energyMode2 = energyMode.Value;
+				selectedEnergyMode = energyMode.Value;
 			}
 			switch (Application.platform)
 			{
@@ -56,92 +56,92 @@ namespace Alice.Manager.Common
 			case RuntimePlatform.IPhonePlayer:
 				// Overwrites the static field. It keeps the last chosen target size, not a fixed
 				// platform maximum.
-				ResolutionManager.iOSMaxSize = ResolutionManager.getiOSMaxSize(energyMode2);
+				ResolutionManager.iOSMaxSize = ResolutionManager.getiOSMaxSize(selectedEnergyMode);
 				if (ResolutionManager.iOSMaxSize == 0)
 				{
 					break;
 				}
-				if (ResolutionManager.iOSMaxSize != num3)
+				if (ResolutionManager.iOSMaxSize != currentMaxSize)
 				{
 					// Multiplying before dividing keeps precision with integer math. Example:
 					// 1080x1920 at target 1334 gives 1080*1334/1920 = 750 and 1334.
-					num = ResolutionManager.originalWidth * ResolutionManager.iOSMaxSize / ResolutionManager.originalMaxSize;
-					num2 = ResolutionManager.originalHeight * ResolutionManager.iOSMaxSize / ResolutionManager.originalMaxSize;
+					width = ResolutionManager.originalWidth * ResolutionManager.iOSMaxSize / ResolutionManager.originalMaxSize;
+					height = ResolutionManager.originalHeight * ResolutionManager.iOSMaxSize / ResolutionManager.originalMaxSize;
 					// After truncation the long side equals the target, so resolutionScale is
 					// usually 1. It can drift above 1 only when the original long side is tiny.
-					ResolutionManager.resolutionScale = (float)ResolutionManager.iOSMaxSize / (float)Math.Max(num, num2);
+					ResolutionManager.resolutionScale = (float)ResolutionManager.iOSMaxSize / (float)Math.Max(width, height);
 				}
-				Screen.SetResolution(num, num2, true);
+				Screen.SetResolution(width, height, true);
 				break;
 			default:
-				ResolutionManager.AndroidMaxSize = ResolutionManager.getAndroidMaxSize(energyMode2);
+				ResolutionManager.AndroidMaxSize = ResolutionManager.getAndroidMaxSize(selectedEnergyMode);
 				if (ResolutionManager.AndroidMaxSize == 0)
 				{
 					break;
 				}
-				if (ResolutionManager.AndroidMaxSize != num3)
+				if (ResolutionManager.AndroidMaxSize != currentMaxSize)
 				{
 					// Example: 1080x1920 in Medium mode, target 1280, gives 720x1280.
-					num = ResolutionManager.originalWidth * ResolutionManager.AndroidMaxSize / ResolutionManager.originalMaxSize;
-					num2 = ResolutionManager.originalHeight * ResolutionManager.AndroidMaxSize / ResolutionManager.originalMaxSize;
-					ResolutionManager.resolutionScale = (float)ResolutionManager.AndroidMaxSize / (float)Math.Max(num, num2);
+					width = ResolutionManager.originalWidth * ResolutionManager.AndroidMaxSize / ResolutionManager.originalMaxSize;
+					height = ResolutionManager.originalHeight * ResolutionManager.AndroidMaxSize / ResolutionManager.originalMaxSize;
+					ResolutionManager.resolutionScale = (float)ResolutionManager.AndroidMaxSize / (float)Math.Max(width, height);
 				}
-				Screen.SetResolution(num, num2, true);
+				Screen.SetResolution(width, height, true);
 				break;
 			}
 			Debug.LogWarning(string.Concat(new object[]
 			{
 				"W : ",
-				num,
+				width,
 				"   H : ",
-				num2
+				height
 			}));
 		}
 
 		private static int getiOSMaxSize(Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode mode)
 		{
-			int num = 0;
+			int maxSize = 0;
 			switch (mode)
 			{
 			case Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode.Low:
-				num = 860;
+				maxSize = 860;
 				break;
 			case Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode.Medium:
-				num = 1334;
+				maxSize = 1334;
 				break;
 			case Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode.High:
 				// High mode keeps the native long side, so the screen is restored to its original
 				// size.
-				num = ResolutionManager.originalMaxSize;
+				maxSize = ResolutionManager.originalMaxSize;
 				break;
 			default:
-				num = 1334;
+				maxSize = 1334;
 				break;
 			}
-			Debug.LogWarning("resolutionSize : " + num);
-			return num;
+			Debug.LogWarning("resolutionSize : " + maxSize);
+			return maxSize;
 		}
 
 		private static int getAndroidMaxSize(Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode mode)
 		{
-			int num = 0;
+			int maxSize = 0;
 			switch (mode)
 			{
 			case Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode.Low:
-				num = 860;
+				maxSize = 860;
 				break;
 			case Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode.Medium:
-				num = 1280;
+				maxSize = 1280;
 				break;
 			case Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode.High:
-				num = ResolutionManager.originalMaxSize;
+				maxSize = ResolutionManager.originalMaxSize;
 				break;
 			default:
-				num = 1280;
+				maxSize = 1280;
 				break;
 			}
-			Debug.LogWarning("resolutionSize : " + num);
-			return num;
+			Debug.LogWarning("resolutionSize : " + maxSize);
+			return maxSize;
 		}
 
 		/// <summary>
@@ -150,7 +150,7 @@ namespace Alice.Manager.Common
 		/// </summary>
 		private static float GetMagnification(Alice.Data.OptionSetting.EnergyModeConfigValue.EnergyMode currentEnergyMode)
 		{
-			float num = 0f;
+			float maxSize = 0f;
 			switch (Application.platform)
 			{
 			case RuntimePlatform.OSXPlayer:
@@ -158,17 +158,17 @@ namespace Alice.Manager.Common
 			case RuntimePlatform.LinuxPlayer:
 				return 0f;
 			case RuntimePlatform.IPhonePlayer:
-				num = (float)ResolutionManager.getiOSMaxSize(currentEnergyMode);
+				maxSize = (float)ResolutionManager.getiOSMaxSize(currentEnergyMode);
 				break;
 			default:
-				num = (float)ResolutionManager.getAndroidMaxSize(currentEnergyMode);
+				maxSize = (float)ResolutionManager.getAndroidMaxSize(currentEnergyMode);
 				break;
 			}
-			if (num == 0f)
+			if (maxSize == 0f)
 			{
-				return num;
+				return maxSize;
 			}
-			return num / (float)ResolutionManager.originalMaxSize;
+			return maxSize / (float)ResolutionManager.originalMaxSize;
 		}
 
 		/// <summary>
