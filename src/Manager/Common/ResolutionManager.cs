@@ -69,7 +69,7 @@ namespace Alice.Manager.Common
 					height = ResolutionManager.originalHeight * ResolutionManager.iOSMaxSize / ResolutionManager.originalMaxSize;
 					// After truncation the long side equals the target, so resolutionScale is
 					// usually 1. It can drift above 1 only when the original long side is tiny.
-					ResolutionManager.resolutionScale = (float)ResolutionManager.iOSMaxSize / (float)Math.Max(width, height);
+					ResolutionManager.resolutionScale = (float)ResolutionManager.iOSMaxSize / Math.Max(width, height);
 				}
 				Screen.SetResolution(width, height, true);
 				break;
@@ -84,7 +84,7 @@ namespace Alice.Manager.Common
 					// Example: 1080x1920 in Medium mode, target 1280, gives 720x1280.
 					width = ResolutionManager.originalWidth * ResolutionManager.AndroidMaxSize / ResolutionManager.originalMaxSize;
 					height = ResolutionManager.originalHeight * ResolutionManager.AndroidMaxSize / ResolutionManager.originalMaxSize;
-					ResolutionManager.resolutionScale = (float)ResolutionManager.AndroidMaxSize / (float)Math.Max(width, height);
+					ResolutionManager.resolutionScale = (float)ResolutionManager.AndroidMaxSize / Math.Max(width, height);
 				}
 				Screen.SetResolution(width, height, true);
 				break;
@@ -158,17 +158,17 @@ namespace Alice.Manager.Common
 			case RuntimePlatform.LinuxPlayer:
 				return 0f;
 			case RuntimePlatform.IPhonePlayer:
-				maxSize = (float)ResolutionManager.getiOSMaxSize(currentEnergyMode);
+				maxSize = ResolutionManager.getiOSMaxSize(currentEnergyMode);
 				break;
 			default:
-				maxSize = (float)ResolutionManager.getAndroidMaxSize(currentEnergyMode);
+				maxSize = ResolutionManager.getAndroidMaxSize(currentEnergyMode);
 				break;
 			}
 			if (maxSize == 0f)
 			{
 				return maxSize;
 			}
-			return maxSize / (float)ResolutionManager.originalMaxSize;
+			return maxSize / ResolutionManager.originalMaxSize;
 		}
 
 		/// <summary>
@@ -182,7 +182,7 @@ namespace Alice.Manager.Common
 			{
 				return 0f;
 			}
-			return (float)ResolutionManager.originalMaxSize / magnification / 32f;
+			return ResolutionManager.originalMaxSize / magnification / 32f;
 		}
 	}
 }
