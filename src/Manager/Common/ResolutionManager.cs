@@ -182,7 +182,7 @@ namespace Alice.Manager.Common
 			{
 				return 0f;
 			}
-			return ResolutionManager.originalMaxSize / magnification / 32f;
+			return ResolutionManager.originalMaxSize / magnification / ResolutionManager.magicNum;
 		}
 	}
 }
