@@ -46,13 +46,13 @@ namespace Alice.Controller.MedalTrade
 
     /// <summary>
     /// Static, so the chosen group id stays set after the scene changes. It remains -1 until
-    /// Initialize receives an InitialData1.
+    /// Initialize receives an InitialData.
     /// </summary>
     public static int medalTradeGroupMstId = -1;
     public override void Initialize(BaseInitialData data)
     {
         // Any other data type leaves the previous static id in place and only logs an error.
-        InitialData1 dataP = data as InitialData1;
+        InitialData dataP = data as InitialData;
         if (dataP != null)
         {
             medalTradeGroupMstId = dataP.id;
@@ -117,10 +117,10 @@ namespace Alice.Controller.MedalTrade
     /// <summary>
     /// Carries the group id chosen on the previous screen into Initialize.
     /// </summary>
-    public class InitialData1 : BaseInitialData
+    public class InitialData : BaseInitialData
     {
         public int id;
-        public InitialData1(int id)
+        public InitialData(int id)
         {
             this.id = id;
         }
