@@ -189,7 +189,7 @@ namespace Alice.Controller.Clean
 		    cleanGeneralValue.specialAttackAdditionValue = 5;
 
 		    // This works out to 1.0, a 100 percent rate written as a percentage times 0.01.
-		    cleanGeneralValue.specialAttackBonusRate = (float)100 * 0.01f;
+		    cleanGeneralValue.specialAttackBonusRate = 100 * 0.01f;
 
 		    cleanGeneralValue.normalEnemyApRecoveryValue = 3;
 

@@ -166,7 +166,7 @@ namespace Alice.Manager.Clean
         {
             currentWave = 0;
             // Registers this instance with the controller so the controller can call back into it.
-            ExecuteEvents.Execute<ICleanPlayEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+            ExecuteEvents.Execute<ICleanPlayEventHandler>(BaseController.Instance.gameObject, null,
                 delegate (ICleanPlayEventHandler controller, BaseEventData edata)
                 {
                     controller.OnSendInstance(this);
@@ -207,7 +207,7 @@ namespace Alice.Manager.Clean
 
             Init();
 
-            ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+            ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                 delegate (ICleanUiEventHandler controller, BaseEventData edata)
                 {
                     controller.OnStartInit(AriesSingleton<UserModelRepository>.Instance.GetOwn(), playTimeLimit, playTimeElapsed, cleanStartDelay);
@@ -217,7 +217,7 @@ namespace Alice.Manager.Clean
             // overlap tutorial prompts. The same check appears at each comment trigger.
             if (!tutorial1Play && !tutorial2Play && !tutorial3Play)
             {
-                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                     delegate (ICleanUiEventHandler controller, BaseEventData edata)
                     {
                         controller.OnCharacterCommentInit(CleaningStoryType.Start);
@@ -268,7 +268,7 @@ namespace Alice.Manager.Clean
             var userModel = AriesSingleton<UserModelRepository>.Instance.GetOwn();
             characterSlot.transform.GetComponent<CleanCharacterActionView>().UserId = userModel.UserId;
             // オウンキャラを生成
-            GameObject characterSpine = Instantiate(this.characterSpine, characterSlot.position, Quaternion.identity) as GameObject;
+            GameObject characterSpine = Instantiate(this.characterSpine, characterSlot.position, Quaternion.identity);
             characterSpine.name = "SpineCharacter";
             characterSpine.transform.SetParent(characterSlot.GetComponent<CleanCharacterActionView>().OwnSpineUnitContainer);
             characterSpine.transform.localScale = Vector3.one * characterSpineSize;
@@ -300,7 +300,7 @@ namespace Alice.Manager.Clean
 
         private void PlayCleanStartEffect()
         {
-            GameObject effect = Instantiate(characterAppearEffect, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject effect = Instantiate(characterAppearEffect, Vector3.zero, Quaternion.identity);
             effect.transform.SetParent(sceneEffectRoot);
             effect.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
             effect.transform.position = characterSlot.transform.position;
@@ -478,7 +478,7 @@ namespace Alice.Manager.Clean
                         enemySlot[i].transform.GetComponent<SphereCollider>().enabled = false;
                     }
 
-                    ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+                    ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                         delegate (ICleanUiEventHandler controller, BaseEventData edata)
                         {
                             controller.OnPauseSetting(true);
@@ -487,7 +487,7 @@ namespace Alice.Manager.Clean
                     if (tutorial3Control)
                     {
                         tutorial3Control = false;
-                        ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+                        ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                             delegate (ICleanUiEventHandler controller, BaseEventData edata)
                             {
                                 controller.OnTutorial03End();
@@ -620,7 +620,7 @@ namespace Alice.Manager.Clean
                 {
                     if (!tutorial1Play && !tutorial2Play && !tutorial3Play)
                     {
-                        ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+                        ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                             delegate (ICleanUiEventHandler controller, BaseEventData edata)
                             {
                                 controller.OnCharacterCommentInit(CleaningStoryType.WaveEnd);
@@ -780,7 +780,7 @@ namespace Alice.Manager.Clean
                     playData.totalEnemyKillCount++;
                     nextWave.gainEnemyDown++;
 
-                    ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+                    ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                         delegate (ICleanUiEventHandler controller, BaseEventData edata)
                         {
                             // ExecuteEvents runs the callback at once, so count still points at
@@ -803,7 +803,7 @@ namespace Alice.Manager.Clean
             enemySlotContainer.transform.DOMove(Vector3.zero, 0.1f).SetEase(Ease.OutSine);
             ZoomEnd(0.5f, 0.3f);
 
-            ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+            ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                         delegate (ICleanUiEventHandler controller, BaseEventData edata)
                         {
                             controller.OnPauseSetting(false);
@@ -811,7 +811,7 @@ namespace Alice.Manager.Clean
 
             if (!tutorial1Play && !tutorial2Play && !tutorial3Play)
             {
-                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                         delegate (ICleanUiEventHandler controller, BaseEventData edata)
                         {
                             controller.OnCharacterCommentInit(CleaningStoryType.SkillEnd);
@@ -829,7 +829,7 @@ namespace Alice.Manager.Clean
         /// <param name="size">大きさ</param>
         private void SpecialSkillEffectView(int effectNum, Vector3 pos, LayerType viewLayer, int triggerNum, float size)
         {
-            GameObject specialEffect = Instantiate(battleResourceManager.SpecialAttckEffect[effectNum], Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject specialEffect = Instantiate(battleResourceManager.SpecialAttckEffect[effectNum], Vector3.zero, Quaternion.identity);
             if (viewLayer == LayerType.BackSprite)
             {
                 specialEffect.transform.SetParent(backSpriteEffectRoot);
@@ -885,7 +885,7 @@ namespace Alice.Manager.Clean
                     data.currentAp = data.maxAp * 2;
                 }
 
-                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                     delegate (ICleanUiEventHandler controller, BaseEventData edata)
                     {
                         controller.OnRankUp(data.levelUpExp, userModel.Level + 1);
@@ -920,7 +920,7 @@ namespace Alice.Manager.Clean
 
             currentWave = waveData.waveNum;
 
-            ExecuteEvents.Execute<ICleanEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+            ExecuteEvents.Execute<ICleanEventHandler>(BaseController.Instance.gameObject, null,
                 delegate(ICleanEventHandler controller, BaseEventData data)
                 {
                     controller.OnCleanWaveEnd(waveData.waveNum, getWaveData.gainAp, getWaveData.gainExp, getWaveData.gainEnemyDown, currentSpecialPoint);
@@ -929,7 +929,7 @@ namespace Alice.Manager.Clean
 
         private IEnumerator WaveMoveStart(float waitTime)
         {
-            ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+            ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                 delegate (ICleanUiEventHandler controller, BaseEventData edata)
                 {
                     controller.OnPauseSetting(true);
@@ -939,7 +939,7 @@ namespace Alice.Manager.Clean
             {
                 tutorial2Play = false;
 
-                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                     delegate (ICleanUiEventHandler controller, BaseEventData edata)
                     {
                         controller.OnTutorialPlay(2, null);
@@ -988,7 +988,7 @@ namespace Alice.Manager.Clean
             // StaminaBattleWaveEnd. Only then is the next wave spawned.
             yield return new WaitUntil(() => currentWave < AriesSingleton<CleanDataManager>.Instance.CleanWaveData.waveNum);
 
-            ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+            ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                     delegate (ICleanUiEventHandler controller, BaseEventData edata)
                     {
                         controller.OnPauseSetting(false);
@@ -1016,13 +1016,13 @@ namespace Alice.Manager.Clean
                 RectTransformUtility.ScreenPointToLocalPointInRectangle(mainCanvasRectTransform, targetPosition, mainCanvasCamera, out localPosition);
                 tutorialTargetPos.Add(localPosition);
 
-                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                 delegate (ICleanUiEventHandler controller, BaseEventData edata)
                 {
                     controller.OnTutorialPlay(3, tutorialTargetPos);
                 });
 
-                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                 delegate (ICleanUiEventHandler controller, BaseEventData edata)
                 {
                     controller.OnPauseSetting(true);
@@ -1108,7 +1108,7 @@ namespace Alice.Manager.Clean
             playData.totalEnemyKillCount++;
             nextWave.gainEnemyDown++;
 
-            ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+            ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                 delegate (ICleanUiEventHandler controller, BaseEventData edata)
                 {
                     // This runs before RemoveAt, so targetEnemy[0] is still the enemy just
@@ -1206,7 +1206,7 @@ namespace Alice.Manager.Clean
 
             for (int i = 0; i < gaugeBall.Count(); i++)
             {
-                var ball = Instantiate(gaugeBallPrefab, gaugeBall[i].position, Quaternion.identity) as GameObject;
+                var ball = Instantiate(gaugeBallPrefab, gaugeBall[i].position, Quaternion.identity);
                 ball.name = "GaugeBall";
                 ball.transform.SetParent(gaugeBall[i].transform);
                 ball.transform.localScale = (Vector3.one * 0.1f);
@@ -1299,7 +1299,7 @@ namespace Alice.Manager.Clean
 
         private void EffectView(GameObject effectType, Vector3 pos, float size, bool withChild)
         {
-            var effect = Instantiate(effectType, pos, Quaternion.identity) as GameObject;
+            var effect = Instantiate(effectType, pos, Quaternion.identity);
             effect.transform.SetParent(this.transform);
             effect.transform.localScale = (Vector3.one * size);
 
@@ -1393,7 +1393,7 @@ namespace Alice.Manager.Clean
             //射線ヒット許容
             enemySlot[viewPos].transform.GetComponent<SphereCollider>().enabled = true;
 
-            GameObject enemy = Instantiate(enemySpine, enemySlot[viewPos].position, Quaternion.identity) as GameObject;
+            GameObject enemy = Instantiate(enemySpine, enemySlot[viewPos].position, Quaternion.identity);
             enemy.name = "Enemy" + viewPos;
             enemy.transform.SetParent(enemySlot[viewPos].transform);
             if (isRare)
@@ -1426,7 +1426,7 @@ namespace Alice.Manager.Clean
 
         public void EnemyAppearEffect(Vector3 createPos)
         {
-            GameObject effect = Instantiate(enemyAppearEffect, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject effect = Instantiate(enemyAppearEffect, Vector3.zero, Quaternion.identity);
             effect.transform.SetParent(sceneEffectRoot);
             effect.transform.localScale = (Vector3.one * 0.5f);
             effect.transform.position = createPos;
@@ -1467,7 +1467,7 @@ namespace Alice.Manager.Clean
                     }
                 }
 
-                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+                ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                     delegate (ICleanUiEventHandler controller, BaseEventData edata)
                     {
                         controller.OnTutorial01Prepare(tutorialTargetPos);
@@ -1488,7 +1488,7 @@ namespace Alice.Manager.Clean
             texture.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
             texture.Apply();
             //画面表示用オブジェクト生成
-            var screen = Instantiate(screenShot, Vector3.zero, Quaternion.identity) as GameObject;
+            var screen = Instantiate(screenShot, Vector3.zero, Quaternion.identity);
             screen.transform.SetParent(sceneEffectRoot);
             screen.transform.localPosition = Vector3.zero;
             screen.GetComponent<CleanBookPageView>().RealPageContent.sharedMaterial.mainTexture = texture;
@@ -1582,7 +1582,7 @@ namespace Alice.Manager.Clean
         {
             var isComment = false;
 
-            ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null as BaseEventData,
+            ExecuteEvents.Execute<ICleanUiEventHandler>(BaseController.Instance.gameObject, null,
                 delegate(ICleanUiEventHandler controller, BaseEventData edata)
                 {
                     // isComment is passed by reference. While a character comment is showing, the

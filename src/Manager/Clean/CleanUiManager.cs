@@ -393,7 +393,7 @@ namespace Alice.Manager.Clean
                 expGauge.DOFillAmount((float)cleanDataValue.currentExp / cleanDataValue.levelUpExp, 0.5f).SetEase(Ease.OutCubic);
             }
             staminaText.text = string.Format("{0:#,0}/{1:#,0}", cleanDataValue.currentAp, cleanDataValue.maxAp);
-            staminaGauge.DOFillAmount((float)cleanDataValue.currentAp / (float)cleanDataValue.maxAp, 0.5f).SetEase(Ease.OutCubic);
+            staminaGauge.DOFillAmount((float)cleanDataValue.currentAp / cleanDataValue.maxAp, 0.5f).SetEase(Ease.OutCubic);
 
             Vector2 viewPos = Vector2.zero;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(mainCanvasRectTransform, targetPos, mainCanvasCamera, out viewPos);
