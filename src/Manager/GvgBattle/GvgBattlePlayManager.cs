@@ -491,7 +491,7 @@ namespace Alice.Manager.GvgBattle {
 					}
 
 					// SPFXエフェクトの生成
-					var effectPrefab = Instantiate(this.battleResourceManager.SpecialAttckEffect[this.effectNum], Vector3.zero, Quaternion.identity) as GameObject;
+					var effectPrefab = Instantiate(this.battleResourceManager.SpecialAttckEffect[this.effectNum], Vector3.zero, Quaternion.identity);
 					effectPrefab.transform.SetParent(this.sceneEffectRoot);
 					effectPrefab.transform.localScale = Vector3.one;
 					effectPrefab.transform.position = characterAction.buffPos2.transform.position;
@@ -921,7 +921,7 @@ namespace Alice.Manager.GvgBattle {
 			comradeStageCharacterItr.Where(x => x.characterAction.standPositionNumber > 5).ForEach(x => x.characterAction.VisualizeCharacter(true, false));
 			recoveryStageCharacterItr.ForEach(x => {
 				if (!spModeCheck) {
-					var effect = Instantiate(this.battleResourceManager.TransportUnitRevive, Vector3.zero, Quaternion.identity) as GameObject;
+					var effect = Instantiate(this.battleResourceManager.TransportUnitRevive, Vector3.zero, Quaternion.identity);
 					effect.transform.SetParent(x.characterAction.transform, false);
 					effect.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
 					effect.layer = LayerMask.NameToLayer (LayerType.FrontSprite.ToString ());
@@ -1534,11 +1534,11 @@ namespace Alice.Manager.GvgBattle {
 
 			GameObject slot;
 			if (isComrade) {//自分側
-				slot = Instantiate(this.characterPositionSlot, pos, Quaternion.identity) as GameObject;
+				slot = Instantiate(this.characterPositionSlot, pos, Quaternion.identity);
 				slot.name = "Own" + memberModel.MemberRank.ToString();
 				slot.transform.SetParent (this.OwnSpineContainer, false);
 			} else {//敵側
-				slot = Instantiate(this.characterPositionSlotEnemy, pos, Quaternion.identity) as GameObject;
+				slot = Instantiate(this.characterPositionSlotEnemy, pos, Quaternion.identity);
 				slot.name = "Enemy" + memberModel.MemberRank.ToString();
 				slot.transform.SetParent (this.EnemySpineContainer, false);
 						
@@ -1557,7 +1557,7 @@ namespace Alice.Manager.GvgBattle {
 			}else if( memberModel.IsBack() ) {
 				characterAction.standMapNumber = CharacterPositionMap.NormalBack;
 			}
-			var character = Instantiate(this.characterSpine, pos, Quaternion.identity) as GameObject;
+			var character = Instantiate(this.characterSpine, pos, Quaternion.identity);
 			character.name = "SpineCharacter";
 			character.transform.SetParent (characterAction.characterPos.transform);
 			if (isComrade) {

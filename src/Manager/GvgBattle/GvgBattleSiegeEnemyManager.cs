@@ -205,7 +205,7 @@ namespace Alice.Manager.GvgBattle
                 {
                     guildshipNow = StatueStatus.DamagedEnd;
                 }
-                else if (hp <= ((float)maxHp * 50f * 0.01f))
+                else if (hp <= (maxHp * 50f * 0.01f))
                 {
                     guildshipNow = StatueStatus.DamagedHalf;
                 }
@@ -424,7 +424,7 @@ namespace Alice.Manager.GvgBattle
                     }
                 }
             }
-            else if (hp <= ((float)maxHp * 50f * 0.01f))
+            else if (hp <= (maxHp * 50f * 0.01f))
             {
                 // Comparing to the current state keeps the half-damage change from starting again
                 // on every frame.

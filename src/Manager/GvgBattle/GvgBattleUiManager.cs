@@ -475,7 +475,7 @@ namespace Alice.Manager.GvgBattle
 
         public void doButtonEffect(GvgBattleSkillCardButtonView targetCard)
         {
-            var effect = Instantiate(uiResourceManager.useCardEffect, Vector3.zero, Quaternion.identity) as GameObject;
+            var effect = Instantiate(uiResourceManager.useCardEffect, Vector3.zero, Quaternion.identity);
             effect.transform.SetParent(targetCard.Group.transform, false);
             effect.transform.localScale = Vector3.one * 80f;
             effect.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
@@ -702,7 +702,7 @@ namespace Alice.Manager.GvgBattle
         //ステータスUIインスタンスの初期化時に呼ばれ、実際にViewの生成を行うところ
         public void InstantiateStatusUi(GvgBattleGuildMemberModel memberModel, CharacterActionView characterAction, Action<CharacterStatusUiView> callback)
         {
-            GameObject chractorStatus = Instantiate(characterStatusParts) as GameObject;
+            GameObject chractorStatus = Instantiate(characterStatusParts);
             chractorStatus.name = "Status";
             chractorStatus.transform.SetParent(statusUiRoot, false);
             CharacterStatusUiView chractorStatusUiView = chractorStatus.GetComponent<CharacterStatusUiView>();
@@ -900,7 +900,7 @@ namespace Alice.Manager.GvgBattle
             {
                 StartCoroutine(AriesSingleton<CharacterAssetLoader>.Instance.LoadCharacterIconSprite(characterModel, (res) =>
                 {
-                    GameObject artName = Instantiate(uiResourceManager.nightmareUserName) as GameObject;
+                    GameObject artName = Instantiate(uiResourceManager.nightmareUserName);
                     artName.transform.SetParent(ownArtTimer.transform.parent);
                     RectTransform artNameRect = artName.transform.GetComponent<RectTransform>();
                     artNameRect.localScale = Vector3.one;
@@ -977,7 +977,7 @@ namespace Alice.Manager.GvgBattle
                             controller.OnScreenCameraShakeWithTime(1.0f);
                         });
 
-            GameObject cutin = Instantiate(cutinSummon)as GameObject;
+            GameObject cutin = Instantiate(cutinSummon);
             cutin.transform.SetParent(cutinSummonContainer, false);
             CutinNightmareView cutinView = cutin.GetComponent<CutinNightmareView>();
 
@@ -1023,7 +1023,7 @@ namespace Alice.Manager.GvgBattle
 
         void SummonVisibleTimeEnd(bool isOwn)
         {
-            GameObject cutin = Instantiate(cutinSummonClear) as GameObject;
+            GameObject cutin = Instantiate(cutinSummonClear);
             cutin.transform.SetParent(cutinSummonContainer, false);
             RectTransform cutinRect = cutin.GetComponent<RectTransform>();
             cutinRect.localScale = Vector3.one;
@@ -1042,7 +1042,7 @@ namespace Alice.Manager.GvgBattle
         }
         void SummonVisibleTimeEnd()
         {
-            GameObject cutin = Instantiate(cutinSummonClear) as GameObject;
+            GameObject cutin = Instantiate(cutinSummonClear);
             cutin.transform.SetParent(cutinSummonContainer, false);
             cutin.transform.localPosition = new Vector3(-15f, 0f, 0f);
             cutin.transform.localScale = Vector3.one * 5f;
@@ -1843,7 +1843,7 @@ namespace Alice.Manager.GvgBattle
                 out anchoredPosition
             );
 
-            GameObject useCardEffect = Instantiate(uiResourceManager.touchShipEffect, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject useCardEffect = Instantiate(uiResourceManager.touchShipEffect, Vector3.zero, Quaternion.identity);
             useCardEffect.transform.SetParent(mainView.transform, false);
             useCardEffect.transform.localPosition = anchoredPosition;
         }
@@ -1916,7 +1916,7 @@ namespace Alice.Manager.GvgBattle
             isAvailableAction = false;
             int usedSkillIndex = 0;
 
-            GameObject useCardEffect = Instantiate(uiResourceManager.useCardEffect, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject useCardEffect = Instantiate(uiResourceManager.useCardEffect, Vector3.zero, Quaternion.identity);
             useCardEffect.transform.SetParent(targetCard.Group.transform, false);
             useCardEffect.transform.localScale = Vector3.one * 80f;
             useCardEffect.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
@@ -3008,14 +3008,14 @@ namespace Alice.Manager.GvgBattle
                 case ActionFlag.Damage:
                     // Only the local user's own character gets the highlighted variants. Other
                     // flags create nothing and return early.
-                    uiTemporalObj = Instantiate(!isMyPlayer ? uiResourceManager.ActionValueViewNormal : uiResourceManager.ActionValueViewMyCharacterNormal) as GameObject; break;
+                    uiTemporalObj = Instantiate(!isMyPlayer ? uiResourceManager.ActionValueViewNormal : uiResourceManager.ActionValueViewMyCharacterNormal); break;
                 case ActionFlag.Recovery:
-                    uiTemporalObj = Instantiate(!isMyPlayer ? uiResourceManager.ActionValueViewHeal : uiResourceManager.ActionValueViewMyCharacterHeal) as GameObject; break;
+                    uiTemporalObj = Instantiate(!isMyPlayer ? uiResourceManager.ActionValueViewHeal : uiResourceManager.ActionValueViewMyCharacterHeal); break;
                 case ActionFlag.AttackBuff:
                 case ActionFlag.DefenceBuff:
                 case ActionFlag.MagicAttackBuff:
                 case ActionFlag.MagicDefenceBuff:
-                    uiTemporalObj = Instantiate(!isMyPlayer ? uiResourceManager.buffAndDebuff : uiResourceManager.buffAndDebuffMyCharacter) as GameObject; break;
+                    uiTemporalObj = Instantiate(!isMyPlayer ? uiResourceManager.buffAndDebuff : uiResourceManager.buffAndDebuffMyCharacter); break;
             }
 
             if (uiTemporalObj == null) return;
