@@ -149,7 +149,7 @@ namespace Alice.Manager.QuestBattle
 		{
 			foreach (var t in this.battleResourceManager.SpecialAttckEffect)
 			{
-				GameObject go	= Instantiate(t, Vector3.zero, Quaternion.identity) as GameObject;
+				GameObject go	= Instantiate(t, Vector3.zero, Quaternion.identity);
 				SPFXInstance spfx = go.GetComponent<SPFXInstance>();
 				spfx.Load();
 				go.SetActive(false);
@@ -594,7 +594,7 @@ namespace Alice.Manager.QuestBattle
 
 			{
 				// メインキャラクタアピールエフェクト
-				var effectDark=Instantiate(battleResourceManager.AttackChargeEffect[0], Vector3.zero, Quaternion.identity) as GameObject;
+				var effectDark=Instantiate(battleResourceManager.AttackChargeEffect[0], Vector3.zero, Quaternion.identity);
 				ScreenAroundDarkEffect(effectDark, stageCharacterData.characterAction.transform.position);
 
 				// 味方入場エフェクト
@@ -633,7 +633,7 @@ namespace Alice.Manager.QuestBattle
 				{
 					// MemberRank is 1-based and selects the slot: rank 1 uses index 0.
 					var temppos = this.battleResourceManager.SpineCharacterPositionMap[CharacterPositionMap.NormalFront][x.MemberRank - 1].position;
-					var tempCharacterModel = Instantiate(this.characterPositionSlot, temppos, Quaternion.identity) as GameObject;
+					var tempCharacterModel = Instantiate(this.characterPositionSlot, temppos, Quaternion.identity);
 					tempCharacterModel.name=("Own" + x.MemberRank.ToString());
 					var characterData	=tempCharacterModel.GetComponent<QuestCharacterActionView>();
 					tempCharacterModel.transform.SetParent(this.ownSpineContainer);
@@ -641,7 +641,7 @@ namespace Alice.Manager.QuestBattle
 					characterData.SetOwnerInfomation(x);
 					characterData.unitScale=1f;
 					characterData.characterMstId=x.CharacterMstId;
-					var character	=Instantiate(characterSpine, temppos, Quaternion.identity) as GameObject;
+					var character	=Instantiate(characterSpine, temppos, Quaternion.identity);
 					character.name	="SpineCharacter";
 					character.transform.SetParent(characterData.OwnSpineUnitContainer);
 					// 初期スケール指定
@@ -716,7 +716,7 @@ namespace Alice.Manager.QuestBattle
 						{
 							var character = res.gameObject;
 							res.InitForQuestBattleEnemy(this.battleResourceManager.EnemyTargetMarker);
-							GameObject tempCharacterModel = Instantiate(this.enemyPositionSlot, temppos, Quaternion.identity) as GameObject;
+							GameObject tempCharacterModel = Instantiate(this.enemyPositionSlot, temppos, Quaternion.identity);
 							tempCharacterModel.name=("Enemy" + x.MemberRank.ToString());
 							var characterData=tempCharacterModel.transform.GetComponent<QuestCharacterActionView>();
 							tempCharacterModel.transform.SetParent(this.enemySpineContainer);
@@ -873,7 +873,7 @@ namespace Alice.Manager.QuestBattle
 
 		public void ScreenAroundDarkEffect(GameObject effectBlack, Vector3 pos)
 		{
-			var trans=Instantiate(battleResourceManager.AttackChargeEffect[0], Vector3.zero, Quaternion.identity) as GameObject;
+			var trans=Instantiate(battleResourceManager.AttackChargeEffect[0], Vector3.zero, Quaternion.identity);
 			trans.transform.localScale		=Vector3.one;
 			trans.transform.localRotation	=Quaternion.Euler(0f, 180f, 0f);
 			trans.transform.position		=pos;
@@ -929,7 +929,7 @@ namespace Alice.Manager.QuestBattle
 			// howlingAction stays set for 2.5 s and is cleared by HowlingEnd.
 			stageCharacterData.characterAction.howlingAction = true;
 			stageCharacterData.characterAction.animator.SetTrigger("Howling");
-			var effFore = Instantiate(battleResourceManager.QuestBossModeChangeEffectOmen, Vector3.zero, Quaternion.identity) as GameObject;
+			var effFore = Instantiate(battleResourceManager.QuestBossModeChangeEffectOmen, Vector3.zero, Quaternion.identity);
 			effFore.transform.SetParent(stageCharacterData.characterAction.transform, false);
 			effFore.transform.localPosition=stageCharacterData.characterAction.centerPos.localPosition;
 			// Trigger index is modeType + 1.
@@ -963,7 +963,7 @@ namespace Alice.Manager.QuestBattle
 				Destroy(child.gameObject);
 			}
 
-						var effFore = Instantiate(battleResourceManager.QuestBossModeChangeEffect, Vector3.zero, Quaternion.identity) as GameObject;
+						var effFore = Instantiate(battleResourceManager.QuestBossModeChangeEffect, Vector3.zero, Quaternion.identity);
 						effFore.transform.SetParent(stageCharacterData.characterAction.auraContainer.transform, false);
 						effFore.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
 						effFore.transform.GetComponent<SPFXInstance>().KickTrigger(modeType);
@@ -972,7 +972,7 @@ namespace Alice.Manager.QuestBattle
 
 		private void BossUnitAppear(QuestStageCharacterData target, float delay)
 		{
-			var effFore = Instantiate(battleResourceManager.QuestBossInit, new Vector3(), Quaternion.identity) as GameObject;
+			var effFore = Instantiate(battleResourceManager.QuestBossInit, new Vector3(), Quaternion.identity);
 			effFore.transform.SetParent(this.sceneEffectRoot);
 			effFore.transform.localScale = Vector3.one;
 			effFore.transform.position = target.characterAction.transform.position;
@@ -1128,7 +1128,7 @@ namespace Alice.Manager.QuestBattle
 				if (!characterActionView.isBoss && !characterActionView.isOwn)
 				{
 					//敵湧き演出
-					var effFore = Instantiate(this.battleResourceManager.QuestNormalEnemyInit, new Vector3(), Quaternion.identity) as GameObject;
+					var effFore = Instantiate(this.battleResourceManager.QuestNormalEnemyInit, new Vector3(), Quaternion.identity);
 					effFore.transform.SetParent(this.sceneEffectRoot);
 					effFore.transform.localScale = Vector3.one;
 					effFore.transform.position = t.characterAction.transform.position;
@@ -1236,7 +1236,7 @@ namespace Alice.Manager.QuestBattle
 									break;
 							}
 							// バフ
-							GameObject effectUi = Instantiate(this.battleResourceManager.SpecialAttckEffect[spriteType], Vector3.zero, Quaternion.identity) as GameObject;
+							GameObject effectUi = Instantiate(this.battleResourceManager.SpecialAttckEffect[spriteType], Vector3.zero, Quaternion.identity);
 							effectUi.transform.SetParent(this.sceneEffectRoot);
 							effectUi.transform.localScale = Vector3.one;
 							effectUi.transform.position = characterActionView.effectPos.transform.position;

@@ -670,7 +670,7 @@ namespace Alice.Manager.QuestBattle
         public void UpdateOwnSp(int currentSp, int maxSp)
         {
             // maxSp must be above zero for the gauge fill to be a valid fraction.
-            mySpGauge.fillAmount = (float)currentSp / (float)maxSp;
+            mySpGauge.fillAmount = (float)currentSp / maxSp;
             mySpAmountText.text = currentSp.ToString() + "/" + maxSp.ToString();
         }
 
@@ -1726,7 +1726,7 @@ namespace Alice.Manager.QuestBattle
         public void CardUseEffect(int cardDataId)
         {
             var selectCard = skillCardList.Find(x => x.CardDataId == cardDataId);
-            GameObject battle = Instantiate(uiResourceManager.useCardEffect, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject battle = Instantiate(uiResourceManager.useCardEffect, Vector3.zero, Quaternion.identity);
             battle.transform.SetParent(selectCard.PartsGroup.transform, false);
 
             battle.transform.localScale = Vector3.one * 80;

@@ -1018,7 +1018,7 @@ namespace Alice.Manager.QuestBattle
             
             // playerNum indexes stageCharacterDataList. The world point goes to the screen and
             // then into the main canvas, so the bubble sits over that character.
-            Vector3 pos = frontSpriteCamera.WorldToScreenPoint(stageCharacterDataList[(int)playerNum].characterAction.chatPos.transform.position);
+            Vector3 pos = frontSpriteCamera.WorldToScreenPoint(stageCharacterDataList[playerNum].characterAction.chatPos.transform.position);
             Vector2 anchoredPosition = Vector2.zero;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(mainCanvasRectTransform, pos, mainCanvasCamera, out anchoredPosition);
             GameObject chatComment = Instantiate(chatTextView);
@@ -1049,15 +1049,15 @@ namespace Alice.Manager.QuestBattle
                 // expects all five allies from steps 6 and 11 to be in the list.
                 if (i == 1) { continue; }
 
-                GameObject effect = Instantiate(battleResourceManager.DamageEffect[0], Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject effect = Instantiate(battleResourceManager.DamageEffect[0], Vector3.zero, Quaternion.identity);
                 effect.transform.SetParent(sceneEffectRoot, false);
-                effect.transform.position = stageCharacterDataList[(int)i].characterAction.effectPos.transform.position;
+                effect.transform.position = stageCharacterDataList[i].characterAction.effectPos.transform.position;
 
                 // Random.Range with int arguments excludes the upper bound, so the shown number is
                 // 900 to 1099. It is display only; no HP changes here.
-                ViewCharacterActionValue(stageCharacterDataList[(int)i].characterAction, UnityEngine.Random.Range(900, 1100), 0, 1f, false);
+                ViewCharacterActionValue(stageCharacterDataList[i].characterAction, UnityEngine.Random.Range(900, 1100), 0, 1f, false);
 
-                stageCharacterDataList[(int)i].characterAction.animator.SetTrigger("Damage");
+                stageCharacterDataList[i].characterAction.animator.SetTrigger("Damage");
             }
 
             RenvaNix.Core.Common.SingletonMonoBehaviour<SoundManager>.Instance.Play("se_attack", "se_attack@11_01");
@@ -1132,7 +1132,7 @@ namespace Alice.Manager.QuestBattle
             yield return new WaitForSeconds(1f);
             // The target's world buff point is projected through the front camera to the screen
             // and then into the main canvas, the same two-step mapping every popup here uses.
-            var buffPosition = frontSpriteCamera.WorldToScreenPoint(stageCharacterDataList[(int)targetCreatedNum].characterAction.buffPos.transform.position);
+            var buffPosition = frontSpriteCamera.WorldToScreenPoint(stageCharacterDataList[targetCreatedNum].characterAction.buffPos.transform.position);
             var buffLocalPosition = Vector2.zero;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(mainCanvasRectTransform, buffPosition, mainCanvasCamera, out buffLocalPosition);
             GameObject buffset = Instantiate(uiResourceManager.buffAndDebuff);
@@ -1141,8 +1141,8 @@ namespace Alice.Manager.QuestBattle
             buffset.transform.localScale = Vector3.one;
 
             var followTargetBuff = buffset.GetComponent<ActionValueFallowTarget>();
-            followTargetBuff.Init(true, mainCanvasRectTransform, stageCharacterDataList[(int)targetCreatedNum].characterAction.buffPos, mainCanvasCamera, GetTargetPositionAtFrontCamera, string.Empty);
-            BuffSpriteMove(buffset.transform, stageCharacterDataList[(int)targetCreatedNum].characterAction.buffPos.transform, 0, 1);
+            followTargetBuff.Init(true, mainCanvasRectTransform, stageCharacterDataList[targetCreatedNum].characterAction.buffPos, mainCanvasCamera, GetTargetPositionAtFrontCamera, string.Empty);
+            BuffSpriteMove(buffset.transform, stageCharacterDataList[targetCreatedNum].characterAction.buffPos.transform, 0, 1);
             stageCharacterDataList[targetCreatedNum].characterAction.OnlyEffectInTutorial(3);
             
             //status buff add
@@ -1167,7 +1167,7 @@ namespace Alice.Manager.QuestBattle
             stageCharacterDataList[createdNum].characterAction.OnlyActionInTutorial(1);
             yield return new WaitForSeconds(1f);
             // targetEnemyCreatedNum indexes stageEnemyDataList, not the ally list.
-            var buffPosition = frontSpriteCamera.WorldToScreenPoint(stageEnemyDataList[(int)targetEnemyCreatedNum].characterAction.buffPos.transform.position);
+            var buffPosition = frontSpriteCamera.WorldToScreenPoint(stageEnemyDataList[targetEnemyCreatedNum].characterAction.buffPos.transform.position);
             var buffLocalPosition = Vector2.zero;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(mainCanvasRectTransform, buffPosition, mainCanvasCamera, out buffLocalPosition);
             GameObject buffset = Instantiate(uiResourceManager.buffAndDebuff);
@@ -1176,8 +1176,8 @@ namespace Alice.Manager.QuestBattle
             buffset.transform.localScale = Vector3.one;
 
             var followTargetBuff = buffset.GetComponent<ActionValueFallowTarget>();
-            followTargetBuff.Init(true, mainCanvasRectTransform, stageEnemyDataList[(int)targetEnemyCreatedNum].characterAction.buffPos, mainCanvasCamera, GetTargetPositionAtFrontCamera, string.Empty);
-            BuffSpriteMove(buffset.transform, stageEnemyDataList[(int)targetEnemyCreatedNum].characterAction.buffPos.transform, 1, -1);
+            followTargetBuff.Init(true, mainCanvasRectTransform, stageEnemyDataList[targetEnemyCreatedNum].characterAction.buffPos, mainCanvasCamera, GetTargetPositionAtFrontCamera, string.Empty);
+            BuffSpriteMove(buffset.transform, stageEnemyDataList[targetEnemyCreatedNum].characterAction.buffPos.transform, 1, -1);
             stageEnemyDataList[targetEnemyCreatedNum].characterAction.OnlyEffectInTutorial(4);
             
             //status Debuff add
@@ -1612,7 +1612,7 @@ namespace Alice.Manager.QuestBattle
             // charPos is 1-based into playerPositionMap.
             var position = playerPositionMap[charPos - 1].position;
             //プレイヤーのスロットを生成
-            GameObject characterSlot = Instantiate(playerSlot, position, Quaternion.identity) as GameObject;
+            GameObject characterSlot = Instantiate(playerSlot, position, Quaternion.identity);
             var createdPlayerActionView = characterSlot.transform.GetComponent<QuestCharacterActionView>();
             characterSlot.name = "Own" + charPos.ToString();
             characterSlot.transform.SetParent(playerSlotContainer);
@@ -1633,7 +1633,7 @@ namespace Alice.Manager.QuestBattle
             }
 
             //プレイヤーのスパインを生成
-            GameObject character = Instantiate(characterSpine, position, Quaternion.identity) as GameObject;
+            GameObject character = Instantiate(characterSpine, position, Quaternion.identity);
             character.name = "SpineCharacter";
             character.transform.SetParent(characterSlot.transform.GetComponent<QuestCharacterActionView>().OwnSpineUnitContainer);
             character.transform.localScale = Vector3.one * characterSpineSize;
@@ -1656,7 +1656,7 @@ namespace Alice.Manager.QuestBattle
             var cardModel = AriesSingleton<CardModelRepository>.Instance.GetCardModel(cardMstId);
             character.transform.GetComponent<SpineAvatar>().Initialize(characterModel, cardModel,null,false);
             character.transform.GetComponent<SpineMecanimEvents>().characterUseType = SpineMecanimEvents.GameType.TutorialQuest;
-            GameObject statusUiParts = Instantiate(characterStatusSprites, position, Quaternion.identity) as GameObject;
+            GameObject statusUiParts = Instantiate(characterStatusSprites, position, Quaternion.identity);
             statusUiParts.name = "StatusParts";
             statusUiParts.transform.SetParent(statusUiRoot, false);
             //レンダーカメラ情報を取得する必要がないので、
@@ -1822,7 +1822,7 @@ namespace Alice.Manager.QuestBattle
                     continue;
                 }
 
-                GameObject effect = Instantiate(QuestNormalEnemyInitEffect) as GameObject;
+                GameObject effect = Instantiate(QuestNormalEnemyInitEffect);
                 effect.transform.SetParent(EffectViewSlot, false);
                 effect.transform.position = data.characterAction.transform.position;
                 // Enemies and their status UI are created at scale zero, so these tweens are what
@@ -2202,7 +2202,7 @@ namespace Alice.Manager.QuestBattle
             for (int i = 0; i < 5; i++)
             {
                 if (i == 1) { continue; }
-                var buffPosition = frontSpriteCamera.WorldToScreenPoint(stageCharacterDataList[(int)i].characterAction.buffPos.transform.position);
+                var buffPosition = frontSpriteCamera.WorldToScreenPoint(stageCharacterDataList[i].characterAction.buffPos.transform.position);
                 var buffLocalPosition = Vector2.zero;
                 RectTransformUtility.ScreenPointToLocalPointInRectangle(mainCanvasRectTransform, buffPosition, mainCanvasCamera, out buffLocalPosition);
                 GameObject buffset = Instantiate(uiResourceManager.buffAndDebuff);
@@ -2211,9 +2211,9 @@ namespace Alice.Manager.QuestBattle
                 buffset.transform.localScale = Vector3.one;
 
                 var followTargetBuff = buffset.GetComponent<ActionValueFallowTarget>();
-                followTargetBuff.Init(true, mainCanvasRectTransform, stageCharacterDataList[(int)i].characterAction.buffPos, mainCanvasCamera, GetTargetPositionAtFrontCamera, string.Empty);
-                BuffSpriteMove(buffset.transform, stageCharacterDataList[(int)i].characterAction.buffPos.transform, 0, 1);
-                stageCharacterDataList[(int)i].characterAction.OnlyEffectInTutorial(3);
+                followTargetBuff.Init(true, mainCanvasRectTransform, stageCharacterDataList[i].characterAction.buffPos, mainCanvasCamera, GetTargetPositionAtFrontCamera, string.Empty);
+                BuffSpriteMove(buffset.transform, stageCharacterDataList[i].characterAction.buffPos.transform, 0, 1);
+                stageCharacterDataList[i].characterAction.OnlyEffectInTutorial(3);
                 // The player's character at index 0 gets 10 per icon and the other allies get 5.
                 // Index 1 is skipped, as in EnemyLastAllAttack.
                 if (i == 0)
@@ -2546,7 +2546,7 @@ namespace Alice.Manager.QuestBattle
 
         private void BossUnitAppear(QuestStageCharacterData target,float delay)
         {
-            GameObject effect = Instantiate(battleResourceManager.QuestBossInit, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject effect = Instantiate(battleResourceManager.QuestBossInit, Vector3.zero, Quaternion.identity);
             effect.transform.SetParent(sceneEffectRoot, false);
             effect.transform.position = target.characterAction.transform.position;
 
@@ -2623,7 +2623,7 @@ namespace Alice.Manager.QuestBattle
                 var enemySpineManager = enemySpine.GetComponent<EnemySpineManager>();
                 enemySpineManager.InitForQuestBattleEnemy(battleResourceManager.EnemyTargetMarker);
 
-                GameObject slot = Instantiate(enemySlot, position, Quaternion.identity) as GameObject;
+                GameObject slot = Instantiate(enemySlot, position, Quaternion.identity);
                 slot.name = "Enemy" + posNum.ToString();
                 var aiCharacterActionView = slot.GetComponent<QuestCharacterActionView>();                  
                 slot.transform.SetParent(enemySlotContainer, false);
@@ -2668,7 +2668,7 @@ namespace Alice.Manager.QuestBattle
                 //隊長のステータスを表示する
                 if (isBoss)
                 {
-                    statusUiParts = Instantiate(enemyStatusSpritesBoss, position, Quaternion.identity) as GameObject;
+                    statusUiParts = Instantiate(enemyStatusSpritesBoss, position, Quaternion.identity);
                     statusUiParts.transform.SetParent(statusUiRoot, false);
                     statusUiParts.transform.localPosition = new Vector3(1.5f, 0f, -0.3f);
                     // Status UI also starts at scale zero and appears with its enemy. The boss
@@ -2677,7 +2677,7 @@ namespace Alice.Manager.QuestBattle
                 }
                 else
                 {
-                    statusUiParts = Instantiate(enemyStatusSpritesNormal, position, Quaternion.identity) as GameObject;
+                    statusUiParts = Instantiate(enemyStatusSpritesNormal, position, Quaternion.identity);
                     statusUiParts.transform.SetParent(statusUiRoot, false);
                     statusUiParts.transform.localPosition = new Vector3(0f, 0f, -0.3f);
                     statusUiParts.transform.localScale = Vector3.zero;

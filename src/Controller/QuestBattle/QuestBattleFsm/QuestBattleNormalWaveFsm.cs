@@ -931,7 +931,7 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
                 //already used
                 if (error.code == 100001)
                 {
-                    this.Controller.Behaviour.onUsedCardFail((string)error.reason);
+                    this.Controller.Behaviour.onUsedCardFail(error.reason);
                     return;
                 }
                 if (error.code == 12038 || AppConfig.careAllUseCardError)
