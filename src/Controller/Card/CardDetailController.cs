@@ -265,7 +265,7 @@ namespace Alice.Controller.Card
             {
                 // Rarity 4 picks prefab index 0, rarity 5 index 1; the prefab array needs one
                 // entry per rarity from 4 up, or this indexes past its end.
-                rarityEffectObject = Instantiate(weaponRarityEffectPrefabs[(int)cardModel.cardMstModel.Rarity - 4]) as GameObject;
+                rarityEffectObject = Instantiate(weaponRarityEffectPrefabs[(int)cardModel.cardMstModel.Rarity - 4]);
                 rarityEffectObject.transform.SetParent(pageFrontFadeParts.transform, false);
             }
 

@@ -108,7 +108,7 @@ namespace Alice.Controller.Character
                 yield break;
             }
 
-            GameObject avatar = Instantiate(uiAvatarSpine, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject avatar = Instantiate(uiAvatarSpine, Vector3.zero, Quaternion.identity);
             avatar.name = "CharacterAvatar";
             avatar.transform.SetParent(characterInitPos);
             avatar.transform.localScale = Vector3.one;

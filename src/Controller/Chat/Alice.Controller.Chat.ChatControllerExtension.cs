@@ -773,7 +773,7 @@ namespace Alice.Controller.Chat {
 				}
 			});
 			Debug.Log("newMessagePollingCor");
-			yield return new WaitForSeconds((float)LoadedConfig.GetNewMessageApiIntervalSec);
+			yield return new WaitForSeconds(LoadedConfig.GetNewMessageApiIntervalSec);
 			// The field must be reassigned before the new coroutine starts; otherwise
 			// StopCoroutine would target the finished enumerator and polling would go on.
 			this.newMessagePollingCor = this.NewMessagePolling();

@@ -213,7 +213,7 @@ namespace Alice.Controller.Common
 			// Several controllers can live on one object. Only the chosen one stays enabled and
 			// becomes the static instance.
 			GetComponents<BaseController>().ForEach(c => c.enabled = false);
-			BaseController controller = this.GetComponent<T>() as BaseController;
+			BaseController controller = this.GetComponent<T>();
 			controller.enabled = true;
 			BaseController.instance = controller;
 		}
@@ -1979,7 +1979,7 @@ namespace Alice.Controller.Common
 				case AppDefine.SceneType.DeckDetail:
 					// This relies on the deck scenes having a DeckEditingControllerExtension on
 					// the same object.
-					DeckEditingControllerExtension deckEdit = this.GetComponent<DeckEditingControllerExtension>() as DeckEditingControllerExtension;
+					DeckEditingControllerExtension deckEdit = this.GetComponent<DeckEditingControllerExtension>();
 					deckEdit.PreTransitionSequence(AppDefine.SceneType.DeckTop.ToString(),
 												   TransitionSequence(AppDefine.SceneType.DeckTop.ToString()));
 					break;

@@ -520,7 +520,7 @@ namespace Alice.Controller.Common
 			{
 				mainWeaponCardModel = cardModelList.FirstOrDefault((CardModel model) => model.CardDataId == cardDataId);
 			}
-			GameObject characterAvatarObj = UnityEngine.Object.Instantiate(uiAvatarSpine, Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject characterAvatarObj = UnityEngine.Object.Instantiate(uiAvatarSpine, Vector3.zero, Quaternion.identity);
 			characterAvatarObj.name = "CharacterAvatar";
 			characterAvatarObj.transform.SetParent(characterInitPos);
 			characterAvatarObj.transform.localScale = Vector3.one;

@@ -35,7 +35,7 @@ public class TouchParticleControllerExtension   : SingletonMonoBehaviour<TouchPa
                 DestroyObject( touchParticle.gameObject );    
             }
 
-            GameObject go = Instantiate( touchParticlePrefab , screenPoint , Quaternion.identity ) as GameObject;
+            GameObject go = Instantiate( touchParticlePrefab , screenPoint , Quaternion.identity );
             
             touchParticle = go.GetComponent<ParticleSystem>();
         }

@@ -101,7 +101,7 @@ namespace Alice.Controller.Deck {
                         break;
                 }
 
-                var skillPart = Instantiate(skillPartsPrefab) as GameObject;
+                var skillPart = Instantiate(skillPartsPrefab);
                 // Passing false keeps the prefab's local layout instead of its world position
                 // under the scroll content.
                 skillPart.transform.SetParent(skillListContent.transform, false);

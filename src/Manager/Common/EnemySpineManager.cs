@@ -104,14 +104,14 @@ namespace Alice.Manager.Common
         {
             this.enemySpineObject.AddComponent<AnimatorEventRelay>();
 
-            this.enemyTargetMarker = Instantiate(enemyTargetMarkerPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            this.enemyTargetMarker = Instantiate(enemyTargetMarkerPrefab, Vector3.zero, Quaternion.identity);
             this.enemyTargetMarker.transform.SetParent(this.transform);
             this.enemyTargetMarker.name = "enemyTarget";
             // Only the localPosition of targetPosition is copied. It lines up only when
             // targetPosition is a direct child of this transform.
             this.enemyTargetMarker.transform.localPosition = this.targetPosition.transform.localPosition;
 
-            this.ownTargetMarker = Instantiate(enemyTargetMarkerPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            this.ownTargetMarker = Instantiate(enemyTargetMarkerPrefab, Vector3.zero, Quaternion.identity);
             this.ownTargetMarker.transform.SetParent(this.transform);
             this.ownTargetMarker.name = "ownTarget";
             this.ownTargetMarker.transform.localPosition = this.targetPosition.transform.localPosition;

@@ -151,7 +151,7 @@ namespace Alice.Manager.Common
 
             // Instantiation expects the prefab to carry an EnemySpineManager; without one the
             // later member accesses throw.
-            var enemyObj = Instantiate(enemyPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            var enemyObj = Instantiate(enemyPrefab, Vector3.zero, Quaternion.identity);
             var enemySpineManager = enemyObj.GetComponent<EnemySpineManager>();
 
             enemyObj.layer = LayerMask.NameToLayer(layerName);
