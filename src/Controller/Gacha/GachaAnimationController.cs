@@ -500,7 +500,7 @@ namespace Alice.Controller.Gacha
                 var mst = AriesSingleton<CardMstModelRepository>.Instance.GetByCardMstId(gachaExecRes.gachaDetailLog[i].objectId);
 
                 // 武器
-                if (mst.CardType == 1)
+                if (mst.CardType == (int)CardType.Weapon)
                 {
                     // 武器用スプライト事前ロード
                     IEnumerator weaponEnumerator = LoadWeaponSprite(mst);

@@ -180,28 +180,28 @@ namespace Alice.ControllerExtension.Card
             if (!isInstrument && !isGrimoire && !isTalisman && !isStick && !isSword && !isHammer && !isGun && !isSpear) {
                 return true;
             }
-            if (isInstrument && cardMstModel.cardMstRecord.cardDetailType == 1) {
+            if (isInstrument && cardMstModel.cardMstRecord.cardDetailType == (int)CardDetailType.Instrument) {
                 return true;
             }
-            if (isGrimoire && cardMstModel.cardMstRecord.cardDetailType == 2) {
+            if (isGrimoire && cardMstModel.cardMstRecord.cardDetailType == (int)CardDetailType.Grimoire) {
                 return true;
             }
-            if (isTalisman && cardMstModel.cardMstRecord.cardDetailType == 3) {
+            if (isTalisman && cardMstModel.cardMstRecord.cardDetailType == (int)CardDetailType.Talisman) {
                 return true;
             }
-            if (isStick && cardMstModel.cardMstRecord.cardDetailType == 4) {
+            if (isStick && cardMstModel.cardMstRecord.cardDetailType == (int)CardDetailType.Stick) {
                 return true;
             }
-            if (isSword && cardMstModel.cardMstRecord.cardDetailType == 5) {
+            if (isSword && cardMstModel.cardMstRecord.cardDetailType == (int)CardDetailType.Sword) {
                 return true;
             }
-            if (isHammer && cardMstModel.cardMstRecord.cardDetailType == 6) {
+            if (isHammer && cardMstModel.cardMstRecord.cardDetailType == (int)CardDetailType.Hammer) {
                 return true;
             }
-            if (isGun && cardMstModel.cardMstRecord.cardDetailType == 7) {
+            if (isGun && cardMstModel.cardMstRecord.cardDetailType == (int)CardDetailType.Gun) {
                 return true;
             }
-            if (isSpear && cardMstModel.cardMstRecord.cardDetailType == 8) {
+            if (isSpear && cardMstModel.cardMstRecord.cardDetailType == (int)CardDetailType.Spear) {
                 return true;
             }
             return false;
@@ -217,16 +217,16 @@ namespace Alice.ControllerExtension.Card
             if (!isHead && !isBreast && !isFoot && !isArm) {
                 return true;
             }
-            if (isHead && cardMstModel.cardMstRecord.cardDetailType == 21) {
+            if (isHead && cardMstModel.cardMstRecord.cardDetailType == (int)CardDetailType.ProtectorHead) {
                 return true;
             }
-            if (isBreast && cardMstModel.cardMstRecord.cardDetailType == 22) {
+            if (isBreast && cardMstModel.cardMstRecord.cardDetailType == (int)CardDetailType.ProtectorBreast) {
                 return true;
             }
-            if (isFoot && cardMstModel.cardMstRecord.cardDetailType == 23) {
+            if (isFoot && cardMstModel.cardMstRecord.cardDetailType == (int)CardDetailType.ProtectorFoot) {
                 return true;
             }
-            if (isArm && cardMstModel.cardMstRecord.cardDetailType == 24) {
+            if (isArm && cardMstModel.cardMstRecord.cardDetailType == (int)CardDetailType.ProtectorArm) {
                 return true;
             }
             return false;
@@ -240,22 +240,22 @@ namespace Alice.ControllerExtension.Card
             if (!isC && !isB && !isA && !isS && !isSS && !isL) {
                 return true;
             }
-            if (isC && cardMstModel.cardMstRecord.rarity == 1) {
+            if (isC && cardMstModel.cardMstRecord.rarity == (int)CardRarity.C) {
                 return true;
             }
-            if (isB && cardMstModel.cardMstRecord.rarity == 2) {
+            if (isB && cardMstModel.cardMstRecord.rarity == (int)CardRarity.B) {
                 return true;
             }
-            if (isA && cardMstModel.cardMstRecord.rarity == 3) {
+            if (isA && cardMstModel.cardMstRecord.rarity == (int)CardRarity.A) {
                 return true;
             }
-            if (isS && cardMstModel.cardMstRecord.rarity == 4) {
+            if (isS && cardMstModel.cardMstRecord.rarity == (int)CardRarity.S) {
                 return true;
             }
-            if (isSS && cardMstModel.cardMstRecord.rarity == 5) {
+            if (isSS && cardMstModel.cardMstRecord.rarity == (int)CardRarity.SS) {
                 return true;
             }
-            if (isL && cardMstModel.cardMstRecord.rarity == 6) {
+            if (isL && cardMstModel.cardMstRecord.rarity == (int)CardRarity.L) {
                 return true;
             }
             return false;
