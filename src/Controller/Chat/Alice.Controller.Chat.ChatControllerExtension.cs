@@ -480,7 +480,7 @@ namespace Alice.Controller.Chat {
 
 		public void OnGetRoomListCreateDirectChat(List<ChatRoom> roomList, int directUserId, string directUserName) {
 			this.roomGuild = (from x in roomList
-			where x.roomType == 2
+			where x.roomType == (int)ChatRoomType.Guild
 			select x).FirstOrDefault<ChatRoom>();
 			this.directMemberDic.Clear();
 			ChatApi.GetRoomListToDirectChat(delegate(GetRoomListToDirectChatRes x) {
@@ -602,7 +602,7 @@ namespace Alice.Controller.Chat {
 
 		public void OnGetInitRoomList(List<ChatRoom> roomList) {
 			this.roomGuild = (from x in roomList
-			where x.roomType == 2
+			where x.roomType == (int)ChatRoomType.Guild
 			select x).FirstOrDefault<ChatRoom>();
 			base.StartCoroutine(this.SetInitAsync());
 			if (this.roomGuild == null) {
@@ -631,7 +631,7 @@ namespace Alice.Controller.Chat {
 
 		public void OnGetGuildRoom(List<ChatRoom> roomList) {
 			this.roomGuild = (from x in roomList
-			where x.roomType == 2
+			where x.roomType == (int)ChatRoomType.Guild
 			select x).FirstOrDefault<ChatRoom>();
 			base.StartCoroutine(this.SetGuildRoomAsync());
 			if (this.roomGuild == null) {
@@ -657,7 +657,7 @@ namespace Alice.Controller.Chat {
 
 		public void OnGetGroupRoomList(List<ChatRoom> roomList) {
 			this.roomGroupList = (from x in roomList
-			where x.roomType == 1
+			where x.roomType == (int)ChatRoomType.Group
 			select x into x
 			orderby x.updatedTime descending
 			select x).ToList<ChatRoom>();
@@ -679,7 +679,7 @@ namespace Alice.Controller.Chat {
 
 		public void OnGetGroupRoomListChangeName(List<ChatRoom> roomList, Text groupNameText) {
 			this.roomGroupList = (from x in roomList
-			where x.roomType == 1
+			where x.roomType == (int)ChatRoomType.Group
 			select x into x
 			orderby x.updatedTime descending
 			select x).ToList<ChatRoom>();

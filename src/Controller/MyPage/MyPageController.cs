@@ -625,7 +625,7 @@ namespace Alice.Controller.MyPage
 
             // Cleaning type 4 is treated as an interrupted cleanup, the same case that
             // OnCleaningButtonClicked handles as CleaningType.playing.
-            if (this.myPageDataModel.CleanInfo.cleaningType == 4)
+            if (this.myPageDataModel.CleanInfo.cleaningType == (int)CleaningType.playing)
             {
                 this.ShowPlayingCleaningPopup();
                 SingletonMonoBehaviour<EventMaskCanvas>.Instance.Hide(MaskType.Transition);

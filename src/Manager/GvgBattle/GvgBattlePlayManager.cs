@@ -327,14 +327,14 @@ namespace Alice.Manager.GvgBattle {
 
 			// Ultimate art status 0 hides the ultimate buff marker for everyone. Status 5 means
 			// the ultimate attack is in progress.
-			if (res.gvgSituationHistory.ultimateArt.status == 0) {
+			if (res.gvgSituationHistory.ultimateArt.status == (int)GvgBattleUltimateArtStatusType.DefaultIndex) {
 				this.stageCharacterDataList.ForEach(x => x.characterAction.UltimateBuffVisible(false, res.gvgSituationHistory.ultimateArt.status));
 			}
 
 			//蘇生モードで、神魔の表示は消える
 			if (siegeMode == GvgBattleSiegeMode.Recovery) {
 				this.stageCharacterDataList.ForEach(x => x.characterAction.UltimateBuffVisible(false, res.gvgSituationHistory.ultimateArt.status));
-			}else if (res.gvgSituationHistory.ultimateArt.status == 5){	//神魔攻撃中
+			}else if (res.gvgSituationHistory.ultimateArt.status == (int)GvgBattleUltimateArtStatusType.InTime){	//神魔攻撃中
 				//自分の値表示
 				if( this.ownGuildId == res.gvgSituationHistory.ultimateArt.winGuildDataId){
 					this.stageCharacterDataList.ForEach(x => {
