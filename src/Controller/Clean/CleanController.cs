@@ -448,10 +448,10 @@ namespace Alice.Controller.Clean
 	    /// <summary>
 	    /// お掃除中のポーズのボタンが押された時の処理
 	    /// </summary>
-	    /// <param name="flag">ポーズの設定状態</param>
-	    public void OnPauseSetting(bool flag)
+	    /// <param name="isPaused">ポーズの設定状態</param>
+	    public void OnPauseSetting(bool isPaused)
 	    {
-		    uiManager.PauseSetting(flag);
+		    uiManager.PauseSetting(isPaused);
 	    }
 
 	    /// <summary>
@@ -488,9 +488,9 @@ namespace Alice.Controller.Clean
 	    /// <summary>
 	    /// チュートリアルの再生
 	    /// </summary>
-	    public void OnTutorialPlay(int num, List<Vector2> targetPos)
+	    public void OnTutorialPlay(int tutorialNum, List<Vector2> targetPos)
 	    {
-		    uiManager.TutorialPlay(num, targetPos);
+		    uiManager.TutorialPlay(tutorialNum, targetPos);
 	    }
 
 	    /// <summary>

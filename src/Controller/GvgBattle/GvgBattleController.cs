@@ -184,9 +184,9 @@ namespace Alice.Controller.GvgBattle
             uiManager.ClearPopup();
         }
 
-        public void OnTestSinmaMovie(int num)
+        public void OnTestSinmaMovie(int sinmaNum)
         {
-            uiManager.TestSinmaMovie(num);
+            uiManager.TestSinmaMovie(sinmaNum);
         }
 
         /// <summary>

@@ -15,9 +15,9 @@ namespace Alice.EventHandler.Clean
         void OnSendInstance(CleanUiManager uiManager);
 
         /// <summary>
-        /// flag turns the pause state on or off.
+        /// isPaused turns the pause state on or off.
         /// </summary>
-        void OnPauseSetting(bool flag);
+        void OnPauseSetting(bool isPaused);
 
         /// <summary> UIの更新 </summary>
         void OnUiUpdate(int gainAp, int gainExp, Vector3 targetPos, float typeSize);
@@ -26,7 +26,7 @@ namespace Alice.EventHandler.Clean
         void OnRankUp(int exp, int level);
 
         /// <summary> チュートリアル演出の実行 </summary>
-        void OnTutorialPlay(int num, System.Collections.Generic.List<Vector2> targetPos);
+        void OnTutorialPlay(int tutorialNum, System.Collections.Generic.List<Vector2> targetPos);
         
         /// <summary> チュートリアル準備演出の実行 </summary>
         void OnTutorial01Prepare(System.Collections.Generic.List<Vector2> targetPos);

@@ -16,7 +16,7 @@ namespace Alice.EventHandler.GvgBattle
         /// </summary>
         void OnSendInstance(GvgBattleUiManager uiManager);
         void OnClearPopup();
-        void OnTestSinmaMovie(int num);
+        void OnTestSinmaMovie(int sinmaNum);
         void OnSpRecoveryModeStart(GameObject closeButton);
         void OnSpRecoveryModeEnd();
         void OnSetSpRecoveryButtonCoolTime(float coolTime);

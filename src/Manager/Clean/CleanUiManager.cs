@@ -96,12 +96,12 @@ namespace Alice.Manager.Clean
             characterData = dict;
         }
         /// <summary>
-        /// num picks the tutorial: 1 needs three target points, 3 needs one, 2 needs none and
+        /// tutorialNum picks the tutorial: 1 needs three target points, 3 needs one, 2 needs none and
         /// closes itself after three seconds.
         /// </summary>
-        public void TutorialPlay(int num, List<Vector2> targetPos)
+        public void TutorialPlay(int tutorialNum, List<Vector2> targetPos)
         {
-            switch (num)
+            switch (tutorialNum)
             {
                 case 1:
                     tutorial01.SetActive(true);
@@ -210,10 +210,10 @@ namespace Alice.Manager.Clean
             item.GetComponent<CleanCountDownView>().Number.sprite = countDownNumber[sec - 1];
             SoundManager.Instance.Play(cleanSoundConfig.SeCountDown);
         }
-        public void PauseSetting(bool flag)
+        public void PauseSetting(bool isPaused)
         {
-            pauseCheck = flag;
-            ExecuteEvents.Execute<ICleanPlayEventHandler>(BaseController.Instance.gameObject, null, (controller, edata) => controller.OnBattlePlayable(!flag));
+            pauseCheck = isPaused;
+            ExecuteEvents.Execute<ICleanPlayEventHandler>(BaseController.Instance.gameObject, null, (controller, edata) => controller.OnBattlePlayable(!isPaused));
         }
         /// <summary>
         /// Runs once per second. While paused the tick is skipped, so paused time does not reduce
