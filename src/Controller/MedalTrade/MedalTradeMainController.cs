@@ -460,16 +460,16 @@ namespace Alice.Controller.MedalTrade
         /// </summary>
         /// <param name="mstModel"></param>
         /// <param name="dataModel"></param>
-        /// <param name="num"></param>
+        /// <param name="exchangeCount"></param>
         /// <param name="exchangeItemRes"></param>
-        public void ShowExchangeResultView(MedalTradeMstModel mstModel, MedalTradeDataModel dataModel, int num, ExchangeItemRes exchangeItemRes)
+        public void ShowExchangeResultView(MedalTradeMstModel mstModel, MedalTradeDataModel dataModel, int exchangeCount, ExchangeItemRes exchangeItemRes)
         {
             // The total shown pairs the per-exchange quantity from the master with the exchange
-            // count num.
-            MedalTradeExchangeConfirmPopupView.InitialData initialData = new MedalTradeExchangeConfirmPopupView.InitialData(mstModel.medalTradeMstRecord.name, mstModel.medalTradeMstRecord.num, num, exchangeItemRes);
+            // count exchangeCount.
+            MedalTradeExchangeConfirmPopupView.InitialData initialData = new MedalTradeExchangeConfirmPopupView.InitialData(mstModel.medalTradeMstRecord.name, mstModel.medalTradeMstRecord.num, exchangeCount, exchangeItemRes);
             OnShowPopup(medalTradeExchangeConfirmPopupName, initialData);
 
-            ResultViewCallback(mstModel, dataModel, num);
+            ResultViewCallback(mstModel, dataModel, exchangeCount);
         }
 
         /// <summary>
@@ -477,14 +477,14 @@ namespace Alice.Controller.MedalTrade
         /// </summary>
         /// <param name="mstModel"></param>
         /// <param name="dataModel"></param>
-        /// <param name="num"></param>
-        void ResultViewCallback(MedalTradeMstModel mstModel, MedalTradeDataModel dataModel, int num)
+        /// <param name="exchangeCount"></param>
+        void ResultViewCallback(MedalTradeMstModel mstModel, MedalTradeDataModel dataModel, int exchangeCount)
         {
             medalTradePickupUnderView.MedalTradeListScrollView.RefreshUI(medalItemMstModel, mstModel, AriesSingleton<ItemDataModelRepository>.Instance.IsRecordAvailable(medalItemDataModel) ? medalItemDataModel.itemDataRecord.num : 0, AriesSingleton<MedalTradeDataModelRepository>.Instance.IsRecordAvailable(dataModel) ? dataModel.medalTradeDataRecord.count : 0, medalImageSprite);
 
             // The remaining total shrinks by the number of exchanges just made, so with 5 left,
             // exchanging 5 gives 0 and disables the sort toggles.
-            totalMaxEchangePossible -= num;
+            totalMaxEchangePossible -= exchangeCount;
             // 交換が終了したのでトグルフィルターを変更できないようにする
             medalTradePickupUnderView.MedalTradeListScrollView.BaseSortingButtonView.EnableSort(totalMaxEchangePossible > 0);
         }

@@ -40,7 +40,7 @@ namespace Alice.Controller.MedalTrade
 			medalTradeMstList.Where((elem) => {return elem.medalTradeMstRecord.objectType == presentType;})
                 .ToList().ForEach((elem) => 
 				    {
-				        int num = 0;
+				        int medalCount = 0;
 				        // The held medal count is taken from item master id 3 and defaults to 0
 				        // when that record is absent. The value is the same for every row.
 				        if (itemDataRecordList.Count > 0)
@@ -49,7 +49,7 @@ namespace Alice.Controller.MedalTrade
 				                .FirstOrDefault();
 				            if (medalItemData != null)
 				            {
-				                num = medalItemData.itemDataRecord.num;
+				                medalCount = medalItemData.itemDataRecord.num;
 				            }
 				        }
 
@@ -59,7 +59,7 @@ namespace Alice.Controller.MedalTrade
 
 						Debug.Log(elem.medalTradeMstRecord.name);
 
-						newObj.GetComponent<ItemParts>().SetUI(elem.medalTradeMstRecord.name,elem.medalTradeMstRecord.maxTradeCount.ToString(),num.ToString(),elem.medalTradeMstRecord.medalNum.ToString());
+						newObj.GetComponent<ItemParts>().SetUI(elem.medalTradeMstRecord.name,elem.medalTradeMstRecord.maxTradeCount.ToString(),medalCount.ToString(),elem.medalTradeMstRecord.medalNum.ToString());
 						newObj.GetComponent<ItemParts>().SetItemMstId(elem.medalTradeMstRecord.medalTradeMstId);  
 
 						StartCoroutine(setIconSequence());
