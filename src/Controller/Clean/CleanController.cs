@@ -291,9 +291,9 @@ namespace Alice.Controller.Clean
 	    {
 		    // Level is capped at 130. For example, with level 10 and exp 1000 the divisor is 40 +
 		    // 50 = 90, and ceil(1000/90) gives 12.
-		    int tmp = level >= 130 ? 130 : level;
+		    int cappedLevel = level >= 130 ? 130 : level;
 
-		    int result = Mathf.CeilToInt(exp / (float)(40 + 5 * tmp));
+		    int result = Mathf.CeilToInt(exp / (float)(40 + 5 * cappedLevel));
 
 		    return result;
 	    }

@@ -70,19 +70,19 @@ namespace Alice.Controller.Common
 
 		public void OnNewThread()
 		{
-			bool flag = false;
+			bool isEmpty = false;
 			string title = mainView.GetTitle();
 			// An empty title or body stops the post without any message.
 			if (string.IsNullOrEmpty(title))
 			{
-				flag = true;
+				isEmpty = true;
 			}
 			string description = mainView.GetDescription();
 			if (string.IsNullOrEmpty(description))
 			{
-				flag = true;
+				isEmpty = true;
 			}
-			if (flag)
+			if (isEmpty)
 			{
 				return;
 			}

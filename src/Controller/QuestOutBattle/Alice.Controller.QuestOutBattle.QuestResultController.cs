@@ -511,24 +511,24 @@ namespace Alice.Controller.QuestOutBattle
             // Starts from a fresh config value, and only currentEnergyMode is set here. Editor and
             // Android get Low, while iPhone gets High. On any other platform the mode is left at
             // the default value.
-            var tmp = new EnergyModeConfigValue();
+            var energyModeConfigValue = new EnergyModeConfigValue();
 
             if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor)
             {
-                tmp.currentEnergyMode = EnergyModeConfigValue.EnergyMode.Low;
+                energyModeConfigValue.currentEnergyMode = EnergyModeConfigValue.EnergyMode.Low;
             }
 
             if (Application.platform == RuntimePlatform.Android)
             {
-                tmp.currentEnergyMode = EnergyModeConfigValue.EnergyMode.Low;
+                energyModeConfigValue.currentEnergyMode = EnergyModeConfigValue.EnergyMode.Low;
             }
 
             if (Application.platform == RuntimePlatform.IPhonePlayer)
             {
-                tmp.currentEnergyMode = EnergyModeConfigValue.EnergyMode.High;
+                energyModeConfigValue.currentEnergyMode = EnergyModeConfigValue.EnergyMode.High;
             }
 
-            EnergyModeConfigValue.SetEnergyModeConfigValue(tmp);
+            EnergyModeConfigValue.SetEnergyModeConfigValue(energyModeConfigValue);
 
             // The frame rate and resolution are applied again right after saving, so the new mode
             // takes effect without a restart.

@@ -191,8 +191,8 @@ namespace Alice.Manager.QuestBattle
 					// length adds nothing.
 					if (this.battleResourceManager.BackgroundParticleB.Length >= questStageMstModel.BackgroundParticleTypeB && questStageMstModel.BackgroundParticleTypeB > 0)
 					{
-						var obj = GameObject.Instantiate(this.battleResourceManager.BackgroundParticleB[questStageMstModel.BackgroundParticleTypeB - 1]);
-						obj.transform.SetParent(this.particleGroup.transform);
+						var particleObj = GameObject.Instantiate(this.battleResourceManager.BackgroundParticleB[questStageMstModel.BackgroundParticleTypeB - 1]);
+						particleObj.transform.SetParent(this.particleGroup.transform);
 					}
 				}
 			));
@@ -320,10 +320,10 @@ namespace Alice.Manager.QuestBattle
 				if (BattleConfig.QuestCameraZoom)
 				{
 					this.zoomPlayerActCheck=true;
-					Vector3 tmp=actionUserCharacterAction.AttackerPos.transform.position;
+					Vector3 attackerPos=actionUserCharacterAction.AttackerPos.transform.position;
 					// The camera keeps its original z and moves only in x and y. The zoom comes
 					// from the field of view.
-					Vector3 playerActPos=new Vector3(tmp.x, tmp.y, this.cameraGroupOrignalPos.z);
+					Vector3 playerActPos=new Vector3(attackerPos.x, attackerPos.y, this.cameraGroupOrignalPos.z);
 					this.cameraGroup.DOMove(playerActPos, showBuffDuration)
 						.SetEase(Ease.OutSine)
 						.OnComplete(() =>
@@ -362,10 +362,10 @@ namespace Alice.Manager.QuestBattle
 							controller.OnSkillNameView(false, 0, skillModel.Name);
 						});
 				}
-				Vector3 tmp=actionUserCharacterAction.AttackerPos.transform.position;
+				Vector3 attackerPos=actionUserCharacterAction.AttackerPos.transform.position;
 				// Moves only halfway toward the boss. An attacker at (4, 2) gives a camera at (2,
 				// 1).
-				Vector3 oPos=new Vector3(tmp.x*0.5f, tmp.y*0.5f, this.cameraGroupOrignalPos.z);
+				Vector3 oPos=new Vector3(attackerPos.x*0.5f, attackerPos.y*0.5f, this.cameraGroupOrignalPos.z);
 				this.cameraGroup.DOMove(oPos, showBuffDuration)
 					.SetEase(Ease.OutSine)
 					.OnComplete(() =>
@@ -569,9 +569,9 @@ namespace Alice.Manager.QuestBattle
 
 			var stageCharacterData = this.stageCharacterDataList.Find(x => x.userId == ownModel.UserId);
 			//プレイヤー
-			Vector3 tmp=stageCharacterData.characterAction.transform.position;
+			Vector3 characterPos=stageCharacterData.characterAction.transform.position;
 			// Uses the centre height, not the feet, for the intro close-up.
-			Vector3 playerPos=new Vector3(tmp.x, stageCharacterData.characterAction.centerPos.position.y, this.cameraGroupOrignalPos.z);
+			Vector3 playerPos=new Vector3(characterPos.x, stageCharacterData.characterAction.centerPos.position.y, this.cameraGroupOrignalPos.z);
 			this.cameraGroup.transform.position=playerPos;
 			foreach (Transform child in this.cameraGroup.transform)
 			{
@@ -838,8 +838,8 @@ namespace Alice.Manager.QuestBattle
 			yield return new WaitUntil(() => this.enemyAppearCheck == true);
 
 			var stageCharacterData = this.stageCharacterDataList.Find(x => x.userId == targetID);
-			Vector3 tmp=stageCharacterData.characterAction.transform.position;
-			Vector3 zoomUpPos=new Vector3(tmp.x, stageCharacterData.characterAction.centerPos.position.y, this.cameraGroupOrignalPos.z);
+			Vector3 characterPos=stageCharacterData.characterAction.transform.position;
+			Vector3 zoomUpPos=new Vector3(characterPos.x, stageCharacterData.characterAction.centerPos.position.y, this.cameraGroupOrignalPos.z);
 			this.cameraGroup.DOMove(zoomUpPos, 0.5f).SetEase(Ease.OutSine).OnComplete(() =>
 			{
 				this.BossUnitAppear(stageCharacterData, 0.5f);
@@ -1447,28 +1447,28 @@ namespace Alice.Manager.QuestBattle
 		/// <param name="isOwns">If set to <c>true</c> is owns.</param>
 		public void ViewCharacterActionValue(QuestCharacterActionView characterActionView, int damage, ActionFlag actionflag, int property, float typeSize, bool isOwns)
 		{
-			GameObject obj = null;
+			GameObject targetObj = null;
 			switch (actionflag)
 			{
 				case ActionFlag.Damage:
-				case ActionFlag.Recovery: obj = characterActionView.damagePos; break;
+				case ActionFlag.Recovery: targetObj = characterActionView.damagePos; break;
 
 				default:
 					if (this.buffType)
 					{
 						this.buffType = false;
-						obj = characterActionView.buffPos;
+						targetObj = characterActionView.buffPos;
 					}
 					else
 					{
 						this.buffType = true;
-						obj = characterActionView.buffPos2;
+						targetObj = characterActionView.buffPos2;
 					}
 					break;
 			}
 			ExecuteEvents.Execute<IQuestBattlePlayEventHandler>(BaseController.Instance.gameObject, null, (controller, edata) =>
 				{
-					controller.OnViewCharacterActionValue(damage, actionflag, property, typeSize, obj, isOwns);
+					controller.OnViewCharacterActionValue(damage, actionflag, property, typeSize, targetObj, isOwns);
 				});
 		}
 
