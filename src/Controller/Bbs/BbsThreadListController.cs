@@ -72,14 +72,14 @@ namespace Alice.Controller.Bbs
         /// </summary>
         public override void Initialize(BaseInitialData data)
         {
-            InitialData data2 = data as InitialData;
+            InitialData initialData = data as InitialData;
             // When data is missing or of another type, category and focusTab keep their defaults,
             // and Start treats an Undefined tab as Recruitment.
-            if(data2 == null) {
+            if(initialData == null) {
                 return;
             }
-            category = data2.category;
-            focusTab = data2.focusTab;
+            category = initialData.category;
+            focusTab = initialData.focusTab;
         }
 
         private int lastPage = -1;

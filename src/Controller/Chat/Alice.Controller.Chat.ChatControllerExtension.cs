@@ -883,8 +883,8 @@ namespace Alice.Controller.Chat {
 			// The guild room is entered again only when it is known; guildRoomId stays -1 until a
 			// guild room is found.
 			if (roomType == ChatRoomType.Guild && this.guildRoomId > 0) {
-				this.chat.EnterRoom(this.guildRoomId, delegate(ChatRoom r2) {
-					this.OnEnterRoom(r2, delegate {
+				this.chat.EnterRoom(this.guildRoomId, delegate(ChatRoom guildRoom) {
+					this.OnEnterRoom(guildRoom, delegate {
 						actExitRoom();
 					});
 				}, new Action<int, List<Message>>(this.OnGetMessageList));
@@ -996,8 +996,8 @@ namespace Alice.Controller.Chat {
 					return;
 				}
 				if (this.roomGroupList.Where((ChatRoom x) => x.masterUserId == this.userModel.UserId).Count<ChatRoom>() >= LoadedConfig.MaxChatCreateRoomNum) {
-					GeneralPopupView.InitData data2 = new GeneralPopupView.InitData(string.Format("自己為聊天室主人的聊天室群組，{0}最多僅能建立5個。", Environment.NewLine), null, null);
-					this.controller.OnShowPopup<GeneralPopupView.InitData>("CommonOKPopup", data2, null);
+					GeneralPopupView.InitData createLimitPopupData = new GeneralPopupView.InitData(string.Format("自己為聊天室主人的聊天室群組，{0}最多僅能建立5個。", Environment.NewLine), null, null);
+					this.controller.OnShowPopup<GeneralPopupView.InitData>("CommonOKPopup", createLimitPopupData, null);
 					return;
 				}
 				this.ShowGroupChatSetting(-1, null);
@@ -1007,12 +1007,12 @@ namespace Alice.Controller.Chat {
 				this.chat.GetRoomMemberList(this.chat.EnteredRoomId, new Action<int, List<ChatUserInfo>>(this.OnGetGroupMemberList), null);
 				return;
 			} else if (pagePopupName == "GroupNameInputPopup") {
-				GroupNameInputData data3 = new GroupNameInputData {
+				GroupNameInputData groupNameInputData = new GroupNameInputData {
 					roomName = roomName,
 					description = "請輸入變更後的群組名稱。",
 					groupNameText = roomNameText
 				};
-				this.controller.OnShowPopup<GroupNameInputData>(pagePopupName, data3, null);
+				this.controller.OnShowPopup<GroupNameInputData>(pagePopupName, groupNameInputData, null);
 				return;
 			} else {
 				this.controller.OnShowPopup(pagePopupName, null);

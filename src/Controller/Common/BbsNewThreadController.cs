@@ -94,8 +94,8 @@ namespace Alice.Controller.Common
 				// as the scene it came from.
 				BbsApi.NewThread((int)category, mainView.GetIconId(), title, description, delegate(int newId)
 				{
-					BbsReplyListController.InitialData initParam2 = new BbsReplyListController.InitialData(category, focusTab, newId, AppDefine.SceneType.BbsNewThread);
-					OnTransitionSceneStart<BbsReplyListController>(AppDefine.SceneType.BbsReplyList.ToString(), initParam2, null, TransitionTime);
+					BbsReplyListController.InitialData replyListData = new BbsReplyListController.InitialData(category, focusTab, newId, AppDefine.SceneType.BbsNewThread);
+					OnTransitionSceneStart<BbsReplyListController>(AppDefine.SceneType.BbsReplyList.ToString(), replyListData, null, TransitionTime);
 				}, OnShowErrorPopup);
 			};
 			Action onSuccessTitle = delegate

@@ -308,8 +308,8 @@ namespace Alice.Controller.MyPage
 
                             case SceneType.BbsThreadList:
                                 {
-                                    BbsThreadListController.InitialData data2 = new BbsThreadListController.InitialData(BbsThreadCategoryType.Reserved, BbsTabViewType.Reserved);
-                                    base.OnTransitionSceneStart<BbsThreadListController>(SceneType.BbsThreadList.ToString(), data2, null, TransitionTime);
+                                    BbsThreadListController.InitialData threadListData = new BbsThreadListController.InitialData(BbsThreadCategoryType.Reserved, BbsTabViewType.Reserved);
+                                    base.OnTransitionSceneStart<BbsThreadListController>(SceneType.BbsThreadList.ToString(), threadListData, null, TransitionTime);
                                     return;
                                 }
                             case SceneType.FriendTop:
@@ -643,9 +643,9 @@ namespace Alice.Controller.MyPage
                 base.OnShowPopup<MiniTutorialPopupParts.InitData>("MiniTutorialPopupParts", bgmMiniTutorialData, null);
                 // Index 1 is saved to the BGM setting before PlayCommon, so the tutorial plays the
                 // newly selected track.
-                BgmCommonConfigValue value2 = new BgmCommonConfigValue();
-                value2.bgmCommonIndex = 1;
-                BgmCommonConfigValue.SetBgmCommonConfigValue(value2);
+                BgmCommonConfigValue bgmCommonConfigValue = new BgmCommonConfigValue();
+                bgmCommonConfigValue.bgmCommonIndex = 1;
+                BgmCommonConfigValue.SetBgmCommonConfigValue(bgmCommonConfigValue);
                 BgmManager.PlayCommon();
             }
             else

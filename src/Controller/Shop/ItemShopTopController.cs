@@ -192,11 +192,11 @@ namespace Alice.Controller.Shop
 			}
 			else if (type == ItemShopTopButtonType.ExtensionBuy)
 			{
-				ItemShopExpandController.InitialData initialData2 = new ItemShopExpandController.InitialData();
-				initialData2.expandMaxCardInfo = expandMaxCardInfo;
-				initialData2.userModel = userModel;
-				initialData2.cardModelList = cardModelList;
-				OnTransitionSceneStart<ItemShopExpandController>(AppDefine.SceneType.ItemShopExpand.ToString(), initialData2, null, TransitionTime);
+				ItemShopExpandController.InitialData expandInitialData = new ItemShopExpandController.InitialData();
+				expandInitialData.expandMaxCardInfo = expandMaxCardInfo;
+				expandInitialData.userModel = userModel;
+				expandInitialData.cardModelList = cardModelList;
+				OnTransitionSceneStart<ItemShopExpandController>(AppDefine.SceneType.ItemShopExpand.ToString(), expandInitialData, null, TransitionTime);
 			}
 			else
 			{
