@@ -1514,7 +1514,7 @@ namespace Alice.Manager.GvgBattle {
 			}
 
 			Vector3 pos;
-			Transform pos2;//攻撃時ヒットポジション用
+			Transform hitPos;//攻撃時ヒットポジション用
 
 			// Position tables are indexed by MemberRank - 1, so ranks are 1-based. When the own
 			// player is in the back party, their own character takes the last slot of the
@@ -1523,13 +1523,13 @@ namespace Alice.Manager.GvgBattle {
 				pos = this.battleResourceManager.SpineCharacterPositionMap[CharacterPositionMap.NormalFront][memberModel.MemberRank - 1].position;
 				// The first child of the slot transform is used as the hit position for attacks
 				// aimed at this character.
-				pos2 = this.battleResourceManager.SpineCharacterPositionMap[CharacterPositionMap.NormalFront][memberModel.MemberRank - 1].GetChild(0);
+				hitPos = this.battleResourceManager.SpineCharacterPositionMap[CharacterPositionMap.NormalFront][memberModel.MemberRank - 1].GetChild(0);
 			}else if(memberModel.IsOwn()){
 				pos = this.battleResourceManager.SpineCharacterPositionMap[CharacterPositionMap.NormalBack].Last().position;
-				pos2 = this.battleResourceManager.SpineCharacterPositionMap[CharacterPositionMap.NormalBack].Last().GetChild(0);
+				hitPos = this.battleResourceManager.SpineCharacterPositionMap[CharacterPositionMap.NormalBack].Last().GetChild(0);
 			}else{
 				pos = this.battleResourceManager.SpineCharacterPositionMap[CharacterPositionMap.NormalBack][memberModel.MemberRank - 1].position;
-				pos2 = this.battleResourceManager.SpineCharacterPositionMap[CharacterPositionMap.NormalBack][memberModel.MemberRank - 1].GetChild(0);
+				hitPos = this.battleResourceManager.SpineCharacterPositionMap[CharacterPositionMap.NormalBack][memberModel.MemberRank - 1].GetChild(0);
 			}
 
 			GameObject slot;
@@ -1613,7 +1613,7 @@ namespace Alice.Manager.GvgBattle {
 			});
 			characterAction.characterStatus = characterStatus;
 			characterAction.OwnSpineUnitContainer = characterAction.characterPos.transform;//Containerは親子にしちゃだめ(座標の計算が合わない)
-			characterAction.Init (this, this.battleResourceManager, this.effectManager, character, memberModel.characterMstId, pos2);
+			characterAction.Init (this, this.battleResourceManager, this.effectManager, character, memberModel.characterMstId, hitPos);
 			// Only the logged-in user's character gets the magic object and is bound to the SP
 			// recovery view.
 			if( memberModel.IsOwn() ) {

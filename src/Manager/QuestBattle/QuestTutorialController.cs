@@ -521,13 +521,13 @@ namespace Alice.Manager.QuestBattle
                         if (normalConnectAttackTargetList.Count() > 1)
                         {
                             questCharacterActionView.connectedSelectedMark.SetActive(true);
-                            // aimage3 is the index of the previous target, so the line runs from
+                            // previousTargetIndex is the index of the previous target, so the line runs from
                             // the previous mark to the new one. Example: with three targets, index
                             // 1's connectedLine is drawn from index 1 to index 2.
-                            int aimage3 = normalConnectAttackTargetList.Count() - 2;
+                            int previousTargetIndex = normalConnectAttackTargetList.Count() - 2;
                             var characterAction1 = normalConnectAttackTargetList[0];
 
-                            var characterAction2 = normalConnectAttackTargetList[aimage3];
+                            var characterAction2 = normalConnectAttackTargetList[previousTargetIndex];
 
                             // The first target's mark turns on only once a second target joins, so
                             // a single tap shows no chain mark.

@@ -338,9 +338,9 @@ namespace Alice.Manager.Scenario
                         item.gameObj.GetComponent<Animator>().Play("ScenarioTextAnimation", 0,
                             scenarioTextAnimationLastFrame);
 
-                        foreach (var item2 in playTargetList)
+                        foreach (var otherItem in playTargetList)
                         {
-                            var anim = item2.gameObj.GetComponent<Animator>();
+                            var anim = otherItem.gameObj.GetComponent<Animator>();
                             var animInfos = anim.GetCurrentAnimatorClipInfo(0);
 
                             if ((anim.GetCurrentAnimatorStateInfo(0).shortNameHash !=
