@@ -1016,9 +1016,9 @@ namespace Alice.Controller.Common
 			yield return new WaitForSeconds(time);
 			asyncOp.allowSceneActivation = true;
 			yield return asyncOp;
-			var s = gameObject.scene;
+			var currentScene = gameObject.scene;
 			// The battle controller scene owns two extra scenes that have to be unloaded with it.
-			if (s.name == AppDefine.SceneType.QuestBattleController.ToString())
+			if (currentScene.name == AppDefine.SceneType.QuestBattleController.ToString())
 			{
 				SceneManager.UnloadScene(AppDefine.SceneType.QuestBattlePlay.ToString());
 				SceneManager.UnloadScene(AppDefine.SceneType.QuestBattleUI.ToString());

@@ -596,9 +596,9 @@ namespace Alice.Controller.Common
                     // since every pick's rarity is at least the last one's.
                     if (cardModel.Rarity < lastRarity)
                     {
-                        var l = tmpCardModelList.ToList();
-                        l[tmpCardModelList.Count() - 1] = cardModel;
-                        tmpCardModelList = l.AsEnumerable();
+                        var cardList = tmpCardModelList.ToList();
+                        cardList[tmpCardModelList.Count() - 1] = cardModel;
+                        tmpCardModelList = cardList.AsEnumerable();
                         break;
                     }
                 }
@@ -789,9 +789,9 @@ namespace Alice.Controller.Common
 
                 case PageType.LimitBreakWeapon:
                 case PageType.LimitBreakArt:
-                    var ret = selectedCardModelList.Sum(cardModel => cardModel.BaseLimitBreakCost);
+                    var limitBreakCost = selectedCardModelList.Sum(cardModel => cardModel.BaseLimitBreakCost);
                     // 限界突破の素材が一つも選択されてない場合は必要コストが0
-                    return selectedCardModelList.Count() == 0 ? 0 : ret;
+                    return selectedCardModelList.Count() == 0 ? 0 : limitBreakCost;
                 default:
                     return 0;
             }

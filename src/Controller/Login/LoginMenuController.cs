@@ -1219,10 +1219,10 @@ namespace Alice.Controller.Login
 
             try
             {
-                var ari = new System.IO.DirectoryInfo(AriesSingleton<ResourceFileManager>.Instance.LocalPathBase);
+                var resourceDirectory = new System.IO.DirectoryInfo(AriesSingleton<ResourceFileManager>.Instance.LocalPathBase);
                 // A missing resource directory throws here. It is logged and ignored, so clearing
                 // goes on.
-                ari.Delete(true);
+                resourceDirectory.Delete(true);
             }
             catch (Exception e) {
                 Debug.LogWarning(e.StackTrace);

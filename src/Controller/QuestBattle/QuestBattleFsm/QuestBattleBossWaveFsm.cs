@@ -466,10 +466,10 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
 			{
 				Debug.LogWarning("Skill use, But No Target");
 				var randListA = AriesSingleton<QuestBattleMemberModelRepository>.Instance.FindBySideIsAlive(SideType.Rhs);
-				var cc= randListA.Select(m => m.MemberRank).Random();
-				if (cc > 0)
+				var targetRank= randListA.Select(m => m.MemberRank).Random();
+				if (targetRank > 0)
 				{
-					this.NoTargetRandomAttack(cc);
+					this.NoTargetRandomAttack(targetRank);
 					
 					StartCoroutine(TargetRankReset(0.5f));
 				}
