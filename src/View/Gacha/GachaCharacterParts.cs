@@ -65,7 +65,7 @@ namespace Alice.View.Gacha
         /// </summary>
         public void SetGachaCharacterView(CardModel cardModel, CharacterModel characterModel)
         {
-            var avatarObject = Instantiate(uiAvatarSpine, Vector3.zero, Quaternion.identity) as GameObject;
+            var avatarObject = Instantiate(uiAvatarSpine, Vector3.zero, Quaternion.identity);
             avatarObject.name = "CharacterAvatar";
             avatarObject.transform.SetParent(characterInitPos);
             avatarObject.transform.localScale = Vector3.one;

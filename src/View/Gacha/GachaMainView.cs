@@ -128,7 +128,7 @@ namespace Alice.View.Gacha
 			CardModel cardModel = AriesSingleton<CardModelRepository>.Instance.GetCardModel(cardMstModel.CardMstId);
 			string pickupSkillName = cardModel.GetPickupSkillName(gachaPickupMstModel.gachaPickupMstRecord.pickupSkillType);
 			Sprite pickupSkillImage = cardModel.GetPickupSkillImage(gachaPickupMstModel.gachaPickupMstRecord.pickupSkillType);
-			Vector2 charaViewPosition = new Vector2((float)gachaPickupMstModel.gachaPickupMstRecord.positionX, (float)gachaPickupMstModel.gachaPickupMstRecord.positionY);
+			Vector2 charaViewPosition = new Vector2(gachaPickupMstModel.gachaPickupMstRecord.positionX, gachaPickupMstModel.gachaPickupMstRecord.positionY);
 			this.currentCardMstId = cardMstModel.CardMstId;
 			// The job id is non-zero only for special weapons; the SpecialWeapon case uses it to
 			// look up the character.

@@ -53,7 +53,7 @@ namespace Alice.View.Gacha
             // Enemy cards carry no attribute, so the attribute icon is hidden instead of given a
             // sprite; nothing here re-enables it, so a reused view keeps it hidden for later
             // cards.
-            if ((int)cardMstModel.cardMstRecord.cardType == (int)CardType.Enemy)
+            if (cardMstModel.cardMstRecord.cardType == (int)CardType.Enemy)
             {
                 this.cardAttributeImage.enabled = false;
             }

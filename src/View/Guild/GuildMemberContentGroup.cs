@@ -28,7 +28,7 @@ namespace  Alice.View.Guild
 		public void SetrecommendedGuildSelect (int recommendedGuildListValue)
 		{
 			for (int i = 0; i < recommendedGuildListValue; i++) {
-				GameObject guildMemberPartsListInstance = (GameObject)Instantiate (guildMemberParts);
+				GameObject guildMemberPartsListInstance = Instantiate (guildMemberParts);
 				guildMemberPartsListInstance.transform.SetParent (setGuildMemberInstance.transform, false);
 				guildMemberPartsList.Add (guildMemberPartsListInstance);
 			}

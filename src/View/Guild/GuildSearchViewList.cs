@@ -69,7 +69,7 @@ namespace Alice.View.Guild
         private void AddListItem(GuildSearchViewType guildSearchViewType, GuildModel guildModel)
         {
             GameObject instance =
-                Instantiate(notAffiliationGuildInformationPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+                Instantiate(notAffiliationGuildInformationPrefab, Vector3.zero, Quaternion.identity);
             // Passing false keeps the prefab's local layout values instead of keeping its world
             // position, as UI layout requires.
             instance.transform.SetParent(transform, false);

@@ -39,7 +39,7 @@ namespace Alice.View.Guild
             invitationMemberList.Clear();
         }
         void AddListItem(GuildInvitationMemberModel guildInvitationMemberModel) {
-            GameObject obj = Instantiate(invitationMemberListPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(invitationMemberListPrefab, Vector3.zero, Quaternion.identity);
             obj.transform.SetParent(invitationMemberViewList.transform, false);
             invitationMemberList.Add(obj);
             GuildInvitationMemberDataModel guildInvitationMemberDataModel =  guildInvitationMemberModel.GuildInvitationMemberDataModel;

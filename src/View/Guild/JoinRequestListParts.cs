@@ -44,7 +44,7 @@ namespace Alice.View.Guild
         /// リスト追加
         /// </summary>
         void AddListItem(GuildJoinRequestModel guildJoinRequestModel) {
-            GameObject obj = Instantiate(joinRequestListPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(joinRequestListPrefab, Vector3.zero, Quaternion.identity);
             obj.transform.SetParent(joinRequestViewList.transform, false);
             joinRequestList.Add(obj);
             GuildJoinRequestDataModel guildJoinRequestDataModel =  guildJoinRequestModel.GuildJoinRequestDataModel;

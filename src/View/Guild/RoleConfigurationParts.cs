@@ -71,7 +71,7 @@ namespace Alice.View.Guild
 
 		void SetRoleItemView(GuildUserModel ownGuildUserModel, GuildRoleMstModel guildRoleMstModel, int retentionCount, int joinMember)
 		{
-			var guildRole = Instantiate(guildRoleListPrefab, Vector3.zero, Quaternion.identity) as GameObject;//役職リストオブジェクトを生成
+			var guildRole = Instantiate(guildRoleListPrefab, Vector3.zero, Quaternion.identity);//役職リストオブジェクトを生成
 			// Passing false keeps the prefab's local layout instead of keeping its world position
 			// under the new parent.
 			guildRole.transform.SetParent(guildRoleViewList.transform, false);//生成オブジェクトの親を指定
@@ -96,7 +96,7 @@ namespace Alice.View.Guild
 		
 		void SetUserItemView(GuildUserModel guildUserModel, GuildUserModel ownGuildUserModel)
 		{
-			var guildRoleMember = Instantiate(guildRoleMemberListPrefab, Vector3.zero, Quaternion.identity) as GameObject;//ユーザー情報リストオブジェクトを生成
+			var guildRoleMember = Instantiate(guildRoleMemberListPrefab, Vector3.zero, Quaternion.identity);//ユーザー情報リストオブジェクトを生成
 			guildRoleMember.transform.SetParent(guildRoleMemberViewList.transform, false);//生成オブジェクトの親を指定
 			guildRoleMemberList.Add(guildRoleMember);//生成したプレハブをリストに格納
 			guildRoleMember.GetComponent<GuildRoleMemberList>().Initialize(guildUserModel, ownGuildUserModel);

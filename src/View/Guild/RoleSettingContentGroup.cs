@@ -26,7 +26,7 @@ namespace  Alice.View.Guild
 		public void SetGuildRoleSelect (int guildRoleListValue)
 		{
 			for (int i = 0; i < guildRoleListValue; i++) {
-				GameObject guildRoleListInstance = (GameObject)Instantiate (guildRoleParts);
+				GameObject guildRoleListInstance = Instantiate (guildRoleParts);
 				// Passing false keeps the prefab's local layout values instead of its world
 				// position, so the layout group can place it.
 				guildRoleListInstance.transform.SetParent (setGuildRoleInstance.transform, false);
@@ -41,7 +41,7 @@ namespace  Alice.View.Guild
 		public void SetGuildMemberSelect (int guildMemberListValue)
 		{
 			for (int i = 0; i < guildMemberListValue; i++) {
-				GameObject guildMemberListInstance = (GameObject)Instantiate (guildMemberParts);
+				GameObject guildMemberListInstance = Instantiate (guildMemberParts);
 				guildMemberListInstance.transform.SetParent (setGuildRoleInstance.transform, false);
 				guildMemberList.Add (guildMemberListInstance);
 			}

@@ -52,7 +52,7 @@ namespace Alice.View.GuildRanking
 
         private void AddListItem(GuildRankingGuildModel guildRankingGuildModel, int ranking)
         {
-            var prefabInstance = Instantiate(guildRankingListPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            var prefabInstance = Instantiate(guildRankingListPrefab, Vector3.zero, Quaternion.identity);
             prefabInstance.transform.SetParent(guildRankingViewList.transform,false);
 
             guildRankingList.Add(prefabInstance);
