@@ -78,7 +78,7 @@ namespace Alice.View.GvgBattle
                 var model = GvgBattleUserArtModelRepository.Instance.FindAll();
                 model.ForEach(x =>
                                   {
-                                      GameObject buttonObj = Instantiate(artButtonPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+                                      GameObject buttonObj = Instantiate(artButtonPrefab, Vector3.zero, Quaternion.identity);
                                       buttonObj.transform.SetParent(artButtonGroup, false);
                                       GvgBattleShowConfirmArtButton artButton = buttonObj.GetComponent<GvgBattleShowConfirmArtButton>();
                                       artButton.Init(x.artMstId, uiManager.GetDeckArtAsset(x.cardMstId),x.useSp.ToString());

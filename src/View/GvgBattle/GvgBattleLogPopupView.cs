@@ -57,7 +57,7 @@ namespace Alice.View.GvgBattle
 			{
 				// A null entry stops the first page here, and the pager text is not updated.
 				if(h == null)return;
-				var o = Instantiate(logDataWindow, Vector3.zero, Quaternion.identity) as GameObject;
+				var o = Instantiate(logDataWindow, Vector3.zero, Quaternion.identity);
 				o.transform.SetParent(content,false);
 				o.GetComponent<GvgBattleLogDataWindow>().Init(h);
 
@@ -146,7 +146,7 @@ namespace Alice.View.GvgBattle
 			
 			for(var i = resMinDataCount; i < resMaxDataCount; i++)
 			{
-				var o = Instantiate(logDataWindow, Vector3.zero, Quaternion.identity) as GameObject;
+				var o = Instantiate(logDataWindow, Vector3.zero, Quaternion.identity);
 				o.transform.SetParent(content,false);
 				o.GetComponent<GvgBattleLogDataWindow>().Init(battleHistoryRes.history[i]);
 			}

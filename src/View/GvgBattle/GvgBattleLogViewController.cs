@@ -120,7 +120,7 @@ namespace Alice.View.GvgBattle
 			foreach(var h in res.history)
 			{
 				if(h == null)return;
-				var o = Instantiate(logDataWindow, Vector3.zero, Quaternion.identity) as GameObject;
+				var o = Instantiate(logDataWindow, Vector3.zero, Quaternion.identity);
 				o.transform.SetParent(content,false);
 				o.GetComponent<GvgBattleLogAllDataArticle>().Init(h);
 			}

@@ -111,7 +111,7 @@ namespace Alice.View.GvgBattle {
 					break;
 				}
 
-				RectTransform obj = Instantiate(prefab) as RectTransform;
+				RectTransform obj = Instantiate(prefab);
 				
 				if(m.IsFront())
 				{

@@ -94,7 +94,7 @@ namespace Alice.View.GvgBattle
             var myMemberModel = AriesSingleton<GvgBattleGuildMemberModelRepository>.Instance.FindOwn();
             foreach (var data in memberList.changeMember)
             {
-                var menberInfo = Instantiate(this.memberInfoWindow, Vector3.zero, Quaternion.identity) as GameObject;
+                var menberInfo = Instantiate(this.memberInfoWindow, Vector3.zero, Quaternion.identity);
                 
                 // Passing false keeps the prefab's local layout.
                 menberInfo.transform.SetParent(this.memberInfoContent,false);

@@ -162,7 +162,7 @@ namespace Alice.View.GvgBattle
         {
             // The spawned object punches, rises 60 units over 0.5 s, and is destroyed when the
             // fade ends, about 1 s after the call.
-            var damageObjectInstantce = Instantiate(damageObject, Vector3.zero, Quaternion.identity) as GameObject;
+            var damageObjectInstantce = Instantiate(damageObject, Vector3.zero, Quaternion.identity);
             var text = damageObjectInstantce.GetComponentInChildren<Text>();
             text.text = damage.ToString();
             damageObjectInstantce.transform.SetParent(this.transform, false);

@@ -20,12 +20,12 @@ namespace Alice.View.GvgBattle{
 			GameObject spriteObj; 
             if (isOwn)
             {
-                spriteObj = Instantiate(ownCutinSprite, Vector3.zero, Quaternion.identity) as GameObject;
+                spriteObj = Instantiate(ownCutinSprite, Vector3.zero, Quaternion.identity);
                 spriteObj.transform.SetParent(this.transform, false);
             }
             else
             {
-                spriteObj = Instantiate(enemyCutinSprite, Vector3.zero, Quaternion.identity) as GameObject;
+                spriteObj = Instantiate(enemyCutinSprite, Vector3.zero, Quaternion.identity);
                 spriteObj.transform.SetParent(this.transform, false);
             }            
         }

@@ -283,7 +283,7 @@ namespace Alice.View.GvgBattle
 			characterSlot.standPositionNumber = gvgBattleGuildMember.MemberRank;
 			characterSlot.UserId = gvgBattleGuildMember.UserId;
 
-			var spineChar = Instantiate(characterSpine, characterSlot.transform.position, Quaternion.identity) as GameObject;
+			var spineChar = Instantiate(characterSpine, characterSlot.transform.position, Quaternion.identity);
 
 			spineChar.name = "SpineCharacter";
 
@@ -811,7 +811,7 @@ namespace Alice.View.GvgBattle
 		{
 			gaugeBall.For((elem, index) =>
 			{
-				var GaugeBall = Instantiate(gaugeBallPrefab, elem.position, Quaternion.identity) as GameObject;
+				var GaugeBall = Instantiate(gaugeBallPrefab, elem.position, Quaternion.identity);
 				gaugeBallViewList.Add(GaugeBall.GetComponent<GvgBattleRecoverySPGaugeBallView>());
 				GaugeBall.name = "GaugeBall";
 				GaugeBall.transform.SetParent(elem.transform);
@@ -908,7 +908,7 @@ namespace Alice.View.GvgBattle
 				var spot = enemyInfo[realPosNum];
 				spot.SphereColliderInfo.enabled = true;
 
-				var Enemy = Instantiate(enemySpine, spot.transform.position, Quaternion.identity) as GameObject;
+				var Enemy = Instantiate(enemySpine, spot.transform.position, Quaternion.identity);
 
 				Enemy.name = "Enemy" + realPosNum;
 
@@ -939,7 +939,7 @@ namespace Alice.View.GvgBattle
 					var spot = enemyInfo[realPosNum];
 					spot.SphereColliderInfo.enabled = true;
 	
-					var Enemy = Instantiate(enemySpine, spot.transform.position, Quaternion.identity) as GameObject;
+					var Enemy = Instantiate(enemySpine, spot.transform.position, Quaternion.identity);
 	
 					Enemy.name = "Enemy" + realPosNum;
 	
@@ -1013,7 +1013,7 @@ namespace Alice.View.GvgBattle
 
 		public void CreateMoveTamasi()
 		{
-			var Tamasi = Instantiate(playerTamasi, characterSlot.Tamasi.transform.position, Quaternion.identity) as GameObject;
+			var Tamasi = Instantiate(playerTamasi, characterSlot.Tamasi.transform.position, Quaternion.identity);
 			
 			ExecuteEvents.Execute<IGvgBattlePlayEventHandler>(BaseController.Instance.gameObject, null, (controller, edata) => controller.OnSetEffect(Tamasi));
 			
@@ -1044,7 +1044,7 @@ namespace Alice.View.GvgBattle
 
 		private void TamasiDestroy()
 		{
-			var effect = Instantiate(battleResourceManager.WeaponChangeEffect, Vector3.zero, Quaternion.identity) as GameObject;
+			var effect = Instantiate(battleResourceManager.WeaponChangeEffect, Vector3.zero, Quaternion.identity);
 			
 			ExecuteEvents.Execute<IGvgBattlePlayEventHandler>(BaseController.Instance.gameObject, null, (controller, edata) => controller.OnSetEffect(effect));
 			

@@ -49,7 +49,7 @@ namespace Alice.View.GvgEvent
 
 		private void AddListItem( GuildGvgEventRankingGuildModel guildGvgEventRankingGuildModel )
 		{
-			var guildRankingGvgEventObj = Instantiate( guildRankingListPrefab, Vector3.zero, Quaternion.identity ) as GameObject;
+			var guildRankingGvgEventObj = Instantiate( guildRankingListPrefab, Vector3.zero, Quaternion.identity );
 			// false keeps the prefab's local layout under the list parent.
 			guildRankingGvgEventObj.transform.SetParent( guildRankingViewList.transform, false );
 			guildRankingList.Add( guildRankingGvgEventObj );

@@ -71,7 +71,7 @@ namespace Alice.View.GvgResult
                     // Each entry gets its own copy of the prefab. The prefab must carry a
                     // GvgRewardParts component, or GetComponent returns null and the SetUI call
                     // throws.
-                    GameObject instance = GameObject.Instantiate(this.gvgRewardParts) as GameObject;
+                    GameObject instance = GameObject.Instantiate(this.gvgRewardParts);
                     // Passing false keeps the prefab's local layout values, so it fits under a UI
                     // parent.
                     instance.transform.SetParent(this.winBonusPartsParent, false);
@@ -87,7 +87,7 @@ namespace Alice.View.GvgResult
                 }
                 foreach (var gvgRewardModel in defeatConsolationList)
                 {
-                    GameObject instance = GameObject.Instantiate(this.gvgRewardParts) as GameObject;
+                    GameObject instance = GameObject.Instantiate(this.gvgRewardParts);
                     instance.transform.SetParent(this.loseBonusPartsParent, false);
                     instance.GetComponent<GvgRewardParts>().SetUI(gvgRewardModel);
                 }
@@ -101,7 +101,7 @@ namespace Alice.View.GvgResult
                 }
                 foreach (var gvgRewardModel in destructionBonusList)
                 {
-                    GameObject instance = GameObject.Instantiate(this.gvgRewardParts) as GameObject;
+                    GameObject instance = GameObject.Instantiate(this.gvgRewardParts);
                     instance.transform.SetParent(this.destructionBonusPartsParent, false);
                     instance.GetComponent<GvgRewardParts>().SetUI(gvgRewardModel);
                 }
@@ -115,7 +115,7 @@ namespace Alice.View.GvgResult
                 }
                 foreach (var gvgRewardModel in participateBonusList)
                 {
-                    GameObject instance = GameObject.Instantiate(this.gvgRewardParts) as GameObject;
+                    GameObject instance = GameObject.Instantiate(this.gvgRewardParts);
                     instance.transform.SetParent(this.participateBonusPartsParent, false);
                     instance.GetComponent<GvgRewardParts>().SetUI(gvgRewardModel);
                 }
