@@ -28,12 +28,12 @@ namespace Alice.View.Gacha
         /// </summary>
         public void SetUI(GachaMstModel gachaMstModel)
         {
-			string str1;
-            string str2;
+			string startTimeText;
+            string endTimeText;
             DateTime st = gachaMstModel.gachaMstRecord.startTime;
-			str1 = st.ToString(timeFormat);
-            str2 = gachaMstModel.gachaMstRecord.endTime.ToString(timeFormat);
-           	timeText.text = string.Format(gachaPeriodStr, str1,str2);
+			startTimeText = st.ToString(timeFormat);
+            endTimeText = gachaMstModel.gachaMstRecord.endTime.ToString(timeFormat);
+           	timeText.text = string.Format(gachaPeriodStr, startTimeText,endTimeText);
         }
     }
 }

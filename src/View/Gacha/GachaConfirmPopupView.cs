@@ -68,18 +68,18 @@ namespace Alice.View.Gacha
 			this.initData = (data as GachaConfirmPopupView.InitialData);
 			// A remainingCount of -1 marks an unlimited draw; zero or more means a limited draw
 			// and turns on the remaining-count line.
-			bool flag = this.initData.remainingCount > -1;
+			bool isLimitedDraw = this.initData.remainingCount > -1;
 			string text = "要消費";
 			text = text + string.Format("<color=#{0}>", "B42F00") + string.Format("{0}個魔晶石", this.initData.gachaMstModel.gachaMstRecord.price) + "</color>";
-			// Both format strings are identical, so flag does not change this text; {0} breaks the
+			// Both format strings are identical, so isLimitedDraw does not change this text; {0} breaks the
 			// line before the repeat count.
-			text += string.Format((!flag) ? "進行{0}{1}次轉蛋嗎？" : "進行{0}{1}次轉蛋嗎？", Environment.NewLine, this.initData.gachaMstModel.gachaMstRecord.repeatCount);
+			text += string.Format((!isLimitedDraw) ? "進行{0}{1}次轉蛋嗎？" : "進行{0}{1}次轉蛋嗎？", Environment.NewLine, this.initData.gachaMstModel.gachaMstRecord.repeatCount);
 			this.confirmText.text = text;
 			// Balance after the draw, which may go negative: 500 crystals at a price of 1,500
 			// gives -1000, shown as "-1,000" with the button disabled.
-			int num = this.initData.crystalAmount - this.initData.gachaMstModel.gachaMstRecord.price;
+			int crystalAmountAfterDraw = this.initData.crystalAmount - this.initData.gachaMstModel.gachaMstRecord.price;
 			// An exact balance (result zero) still enables the button.
-			if (num >= 0)
+			if (crystalAmountAfterDraw >= 0)
 			{
 				this.okButton.SetEnable();
 			}
@@ -87,9 +87,9 @@ namespace Alice.View.Gacha
 			{
 				this.okButton.SetDisable();
 			}
-			this.SetRemaingText(flag);
+			this.SetRemaingText(isLimitedDraw);
 			this.crystalAmountBefore.text = this.initData.crystalAmount.ToString("#,0");
-			this.crystalAmountAfter.text = num.ToString("#,0");
+			this.crystalAmountAfter.text = crystalAmountAfterDraw.ToString("#,0");
 			// The medal info row is hidden through its parent when medalInfoStr is null or empty.
 			this.medalInfoText.transform.parent.gameObject.SetActive(!string.IsNullOrEmpty(this.initData.medalInfoStr));
 			this.medalInfoText.text = this.initData.medalInfoStr;
@@ -109,15 +109,14 @@ namespace Alice.View.Gacha
 			if (isSSGacha)
 			{
 				string text = "剩下次數：";
-				string text2 = text;
-				text = text2 + string.Format("<color=#{0}>", "B42F00") + this.initData.remainingCount + "</color>";
+				text += string.Format("<color=#{0}>", "B42F00") + this.initData.remainingCount + "</color>";
 				text += "次";
 				this.remainingText.text = text;
-				localPosition.y = -255f;
+				localPosition.y = medalInfoPartsSSGachaYPos;
 			}
 			else
 			{
-				localPosition.y = -85f;
+				localPosition.y = medalInfoPartsYPos;
 			}
 			this.medalInfoText.transform.parent.transform.localPosition = localPosition;
 		}

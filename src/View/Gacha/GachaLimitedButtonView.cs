@@ -69,12 +69,12 @@ namespace Alice.View.Gacha
 		{
 			// Example: limitedCount 10 and drawTotalCount 3 gives 7. Values outside
 			// 0..limitedCount are logged but still returned.
-			int num = limitedGachaMstModel.gachaMstRecord.limitedCount - limitedGachaDataModel.gachaDataRecord.drawTotalCount;
-			if (num < 0 || num > limitedGachaMstModel.gachaMstRecord.limitedCount)
+			int remaining = limitedGachaMstModel.gachaMstRecord.limitedCount - limitedGachaDataModel.gachaDataRecord.drawTotalCount;
+			if (remaining < 0 || remaining > limitedGachaMstModel.gachaMstRecord.limitedCount)
 			{
 				Debug.LogWarning("残り回数エラー：limitedCount " + limitedGachaMstModel.gachaMstRecord.limitedCount + "  drawTotalCount " + limitedGachaDataModel.gachaDataRecord.drawTotalCount);
 			}
-			return num;
+			return remaining;
 		}
 
 		private void SetEnable(bool isEnable)

@@ -67,9 +67,9 @@ namespace Alice.View.Gacha
 			}
 			else
 			{
-				string str = oneGachaMstModel.gachaMstRecord.startTime.ToString(this.timeFormat);
-				string str2 = oneGachaMstModel.gachaMstRecord.endTime.ToString(this.timeFormat);
-				this.gachaPeriodText.text = string.Format("期間：{0} ~ {1}", str, str2);
+				string startTimeText = oneGachaMstModel.gachaMstRecord.startTime.ToString(this.timeFormat);
+				string endTimeText = oneGachaMstModel.gachaMstRecord.endTime.ToString(this.timeFormat);
+				this.gachaPeriodText.text = string.Format("期間：{0} ~ {1}", startTimeText, endTimeText);
 				this.gachaPeriodParts.SetActive(true);
 			}
 		}
@@ -84,9 +84,9 @@ namespace Alice.View.Gacha
 			}
 			// Whether an announce URL exists chooses between the two layouts: -125 with the detail
 			// button, -155 without, with the period text moved left in the second case.
-			bool flag = !string.IsNullOrEmpty(gachaSeriesModel.gachaSeriesMstModel.AnnonceUrl());
-			this.gachaDetailParts.SetActive(flag);
-			if (flag)
+			bool hasAnnounceUrl = !string.IsNullOrEmpty(gachaSeriesModel.gachaSeriesMstModel.AnnonceUrl());
+			this.gachaDetailParts.SetActive(hasAnnounceUrl);
+			if (hasAnnounceUrl)
 			{
 				this.gachaPeriodText.rectTransform.localPosition = Vector2.zero;
 				base.transform.localPosition = this.detailButtonCasePeriodRateViewGroupVector;

@@ -16,21 +16,21 @@ namespace Alice.View.GvgEvent
 		public void SetUI( GvgEventTopModel gvgEventTopModel )
 		{
 			// 対戦一覧の更新が既読かどうか
-			bool flag;
+			bool isRead;
 			// On first use the key is created as 0, meaning unread.
 			if( !PlayerPrefs.HasKey( gvgEventBattleListUpdate ) ) {
 				PlayerPrefs.SetInt( gvgEventBattleListUpdate, 0 );
-				flag = false;
+				isRead = false;
 			} else {
 				if( PlayerPrefs.GetInt( gvgEventBattleListUpdate ) == 0 ) {
-					flag = false;
+					isRead = false;
 				} else {
-					flag = true;
+					isRead = true;
 				}
 			}
 
 			//大競技場最終戦前(終了)＆計算が終わった
-			if( gvgEventTopModel.SelectionScheduleModel.IsEndBattle && gvgEventTopModel.IsCalculateFinished && !flag ) {
+			if( gvgEventTopModel.SelectionScheduleModel.IsEndBattle && gvgEventTopModel.IsCalculateFinished && !isRead ) {
 				//未読
 				bellIconImage.enabled = true;
 			} else {
