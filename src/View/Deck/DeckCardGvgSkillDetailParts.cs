@@ -192,20 +192,20 @@ namespace Alice.View.Deck
             gvgSkillLeadTimeSecondsValueText.text = timeSpan.Seconds.ToString();
 
             // Same split as the lead time. For example, 90 gives 1 minute and 30 seconds.
-            TimeSpan timeSpan2 = TimeSpan.FromSeconds(skillDurationTimeValueNum);
+            TimeSpan durationTimeSpan = TimeSpan.FromSeconds(skillDurationTimeValueNum);
             // コロシアムスキル持続時間(分)
-            if (0 < timeSpan2.Minutes)
+            if (0 < durationTimeSpan.Minutes)
             {
                 // Same rule as the lead time: with zero minutes the old minutes text stays in
                 // place, hidden by the lines below.
-                gvgSkillDurationTimeMinutesValueText.text = timeSpan2.Minutes.ToString();
+                gvgSkillDurationTimeMinutesValueText.text = durationTimeSpan.Minutes.ToString();
             }
             // The heading and the value toggle together on the same minutes check, so no minutes
             // label is ever shown without its number.
-            gvgSkillDurationTimeMinutesHeadingText.gameObject.SetActive(0 < timeSpan2.Minutes);
-            gvgSkillDurationTimeMinutesValueText.gameObject.SetActive(0 < timeSpan2.Minutes);
+            gvgSkillDurationTimeMinutesHeadingText.gameObject.SetActive(0 < durationTimeSpan.Minutes);
+            gvgSkillDurationTimeMinutesValueText.gameObject.SetActive(0 < durationTimeSpan.Minutes);
             // コロシアムスキル持続時間(秒)
-            gvgSkillDurationTimeSecondsValueText.text = timeSpan2.Seconds.ToString();
+            gvgSkillDurationTimeSecondsValueText.text = durationTimeSpan.Seconds.ToString();
 
             // コロシアムスキル詳細詳細
             gvgSkillDetailValueText.text = skillDetailValueString;

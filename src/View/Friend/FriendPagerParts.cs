@@ -52,9 +52,9 @@ namespace Alice.View.Friend
         /// <summary>
         /// True shows the pager and false hides it.
         /// </summary>
-        public void TurnOffPager(bool flag)
+        public void TurnOffPager(bool isShown)
         {
-            this.gameObject.SetActive(flag);
+            this.gameObject.SetActive(isShown);
         }
     }
 }

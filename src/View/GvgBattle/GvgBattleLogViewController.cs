@@ -55,15 +55,15 @@ namespace Alice.View.GvgBattle
 			}
 		}
 			
-		public void TabSelected(int num)
+		public void TabSelected(int historyType)
 		{
-			nowHistoryType = num;
+			nowHistoryType = historyType;
 
 			for (int i = 0; i < tapButton.Count(); ++i)
 			{
 				tapButton[i].GetComponent<GvgBattleLogTabButtonView>().SetButtonSelected(false);
 			}
-			// num must be a valid index into tapButton, or this throws.
+			// historyType must be a valid index into tapButton, or this throws.
 			tapButton[nowHistoryType].GetComponent<GvgBattleLogTabButtonView>().SetButtonSelected(true);
 		}
 

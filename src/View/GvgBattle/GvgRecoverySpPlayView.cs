@@ -968,11 +968,11 @@ namespace Alice.View.GvgBattle
 			StartCoroutineFromController(MenuClickPossible(0.01f, true));
 		}
 		
-		private IEnumerator MenuClickPossible(float waitTime, bool val)
+		private IEnumerator MenuClickPossible(float waitTime, bool isClickPossible)
 		{
 			yield return new WaitForSeconds(waitTime);
-			ExecuteEvents.Execute<IGvgBattlePlayEventHandler>(BaseController.Instance.gameObject, null, (controller, data) => controller.OnSetSpRecoveryButton(val));	
-			huntingCheck = val;
+			ExecuteEvents.Execute<IGvgBattlePlayEventHandler>(BaseController.Instance.gameObject, null, (controller, data) => controller.OnSetSpRecoveryButton(isClickPossible));	
+			huntingCheck = isClickPossible;
 			spModeCheck = true;
 		}
 
