@@ -15,10 +15,10 @@ namespace Alice.View.Deck
            {
                // One card per model, in list order. An empty list adds nothing, and earlier cards
                // are never removed.
-               GameObject obj = Instantiate(jobPartsPrefab);
-               obj.GetComponent<JobParts>().InitializeForGridLayout(model);
+               GameObject jobParts = Instantiate(jobPartsPrefab);
+               jobParts.GetComponent<JobParts>().InitializeForGridLayout(model);
                // Passing false keeps the prefab's local layout so the grid can place it.
-               obj.transform.SetParent(this.transform, false);
+               jobParts.transform.SetParent(this.transform, false);
            });
         }
     }

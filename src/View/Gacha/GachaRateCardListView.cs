@@ -32,26 +32,26 @@ namespace Alice.View.Gacha
 
             foreach (var record in objectRateList)
             {
-                GachaRateCardView go = null;
+                GachaRateCardView cardView = null;
                 // A nonzero character id means the large prefab with a character icon is used;
                 // otherwise the small one is used.
                 if (record.characterMstId != 0)
                 {
-                    go = Instantiate(gachaRateLCardViewPrefab);
-                    go.SetJobUI(record.characterMstId, gachaMstContainer);
+                    cardView = Instantiate(gachaRateLCardViewPrefab);
+                    cardView.SetJobUI(record.characterMstId, gachaMstContainer);
                 }
                 else
                 {
-                    go = Instantiate(gachaRateSCardViewPrefab);
+                    cardView = Instantiate(gachaRateSCardViewPrefab);
 
                 }
                 // Each entry is kept inactive while it is parented and filled, so it is not drawn
                 // or laid out half-built.
-                go.gameObject.SetActive(false);
-                go.transform.SetParent(gameObject.transform, false);
+                cardView.gameObject.SetActive(false);
+                cardView.transform.SetParent(gameObject.transform, false);
                 // isWeapon is inverted here because the card view flags art, not weapons.
-                go.SetUI(record, gachaMstContainer, !isWeapon);
-                go.gameObject.SetActive(true);
+                cardView.SetUI(record, gachaMstContainer, !isWeapon);
+                cardView.gameObject.SetActive(true);
             }
         }
 

@@ -23,8 +23,7 @@ namespace Alice.View.Gacha
         string GetDate(DateTime dateTime)
         {
             // For example, date(weekday) time, using the date and time formats from DateUtil.
-            var str = string.Format(fullFormat, dateTime.ToString(DateUtil.DateFormat), DateUtil.GetJapaneseLanguageDay(dateTime), dateTime.ToString(DateUtil.TimeFormat));
-            return str;
+            return string.Format(fullFormat, dateTime.ToString(DateUtil.DateFormat), DateUtil.GetJapaneseLanguageDay(dateTime), dateTime.ToString(DateUtil.TimeFormat));
         }
     }
 }

@@ -29,10 +29,10 @@ namespace Alice.View.Gacha
 
         private void GenerateSeparator()
         {
-            var go = GameObject.Instantiate(endSeparatorObject);
-            go.gameObject.SetActive(false);
-            go.transform.SetParent(parentObject, false);
-            go.gameObject.SetActive(true);
+            var separator = GameObject.Instantiate(endSeparatorObject);
+            separator.gameObject.SetActive(false);
+            separator.transform.SetParent(parentObject, false);
+            separator.gameObject.SetActive(true);
         }
     }
 }

@@ -16,11 +16,11 @@ namespace Alice.View.Gacha
         {
             foreach (var record in rarityRate)
             {
-                var go = Instantiate(gachaRateProbabilityElementViewPrefab);
-                go.gameObject.SetActive(false);
-                go.transform.SetParent(gameObject.transform, false);
-                go.SetUI(record);
-                go.gameObject.SetActive(true);
+                var elementView = Instantiate(gachaRateProbabilityElementViewPrefab);
+                elementView.gameObject.SetActive(false);
+                elementView.transform.SetParent(gameObject.transform, false);
+                elementView.SetUI(record);
+                elementView.gameObject.SetActive(true);
             }
         }
     }

@@ -47,10 +47,10 @@ namespace Alice.View.Guild
             // so calling it twice doubles the rows; zero or a negative count adds none.
             for (int i = 0; i < guildJoinRequestUserListValue; i++)
             {
-                var set = Instantiate(guildJoinRequestUserParts);
+                var joinRequestUser = Instantiate(guildJoinRequestUserParts);
                 // worldPositionStays false keeps the prefab's local layout under the new parent.
-                set.transform.SetParent(setGuildJoinRequestUserInstance.transform, false);
-                guildJoinRequestUserList.Add(set);
+                joinRequestUser.transform.SetParent(setGuildJoinRequestUserInstance.transform, false);
+                guildJoinRequestUserList.Add(joinRequestUser);
             }
         }
     }

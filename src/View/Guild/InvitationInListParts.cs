@@ -39,15 +39,15 @@ namespace Alice.View.Guild
             invitationMemberList.Clear();
         }
         void AddListItem(GuildInvitationMemberModel guildInvitationMemberModel) {
-            GameObject obj = Instantiate(invitationMemberListPrefab, Vector3.zero, Quaternion.identity);
-            obj.transform.SetParent(invitationMemberViewList.transform, false);
-            invitationMemberList.Add(obj);
+            GameObject listItem = Instantiate(invitationMemberListPrefab, Vector3.zero, Quaternion.identity);
+            listItem.transform.SetParent(invitationMemberViewList.transform, false);
+            invitationMemberList.Add(listItem);
             GuildInvitationMemberDataModel guildInvitationMemberDataModel =  guildInvitationMemberModel.GuildInvitationMemberDataModel;
-            obj.GetComponent<InvitationMemberList>().Initialize(guildInvitationMemberModel);
+            listItem.GetComponent<InvitationMemberList>().Initialize(guildInvitationMemberModel);
             // Every row here is an existing invitation, so only its cancel button shows.
-            obj.GetComponent<InvitationMemberList>().SetInvitationButtonView(true);
-            obj.GetComponent<InvitationMemberList>().SetUserNameView(guildInvitationMemberDataModel.Name,guildInvitationMemberDataModel.Level,guildInvitationMemberDataModel.GvgTotalCount);
-            obj.GetComponent<InvitationMemberList>().SetSubScriptionConfigurationView(guildInvitationMemberDataModel.GuildName,guildInvitationMemberModel.GetActionTypeTextList(),guildInvitationMemberDataModel.TotalPower,guildInvitationMemberModel.JoinTypeText);
+            listItem.GetComponent<InvitationMemberList>().SetInvitationButtonView(true);
+            listItem.GetComponent<InvitationMemberList>().SetUserNameView(guildInvitationMemberDataModel.Name,guildInvitationMemberDataModel.Level,guildInvitationMemberDataModel.GvgTotalCount);
+            listItem.GetComponent<InvitationMemberList>().SetSubScriptionConfigurationView(guildInvitationMemberDataModel.GuildName,guildInvitationMemberModel.GetActionTypeTextList(),guildInvitationMemberDataModel.TotalPower,guildInvitationMemberModel.JoinTypeText);
         }
         /// <summary>
         /// ギルドの招待した人数を表示。

@@ -42,15 +42,15 @@ namespace Alice.View.Guild
             invitationMemberList.Clear();
         }
         void AddListItem(GuildInvitationMemberModel guildInvitationMemberModel) {
-            GameObject obj = Instantiate(invitationMemberListPrefab, Vector3.zero, Quaternion.identity);
-            obj.transform.SetParent(invitationMemberViewList.transform, false);
-            invitationMemberList.Add(obj);
+            GameObject listItem = Instantiate(invitationMemberListPrefab, Vector3.zero, Quaternion.identity);
+            listItem.transform.SetParent(invitationMemberViewList.transform, false);
+            invitationMemberList.Add(listItem);
             GuildInvitationMemberDataModel guildInvitationMemberDataModel =  guildInvitationMemberModel.GuildInvitationMemberDataModel;
-            obj.GetComponent<InvitationMemberList>().Initialize(guildInvitationMemberModel);
+            listItem.GetComponent<InvitationMemberList>().Initialize(guildInvitationMemberModel);
             // Search results are not yet invited, so only the invite button shows.
-            obj.GetComponent<InvitationMemberList>().SetInvitationButtonView(false);
-            obj.GetComponent<InvitationMemberList>().SetUserNameView(guildInvitationMemberDataModel.Name,guildInvitationMemberDataModel.Level,guildInvitationMemberDataModel.GvgTotalCount);
-            obj.GetComponent<InvitationMemberList>().SetSubScriptionConfigurationView(guildInvitationMemberDataModel.GuildName,guildInvitationMemberModel.GetActionTypeTextList(),guildInvitationMemberDataModel.TotalPower,guildInvitationMemberModel.JoinTypeText);
+            listItem.GetComponent<InvitationMemberList>().SetInvitationButtonView(false);
+            listItem.GetComponent<InvitationMemberList>().SetUserNameView(guildInvitationMemberDataModel.Name,guildInvitationMemberDataModel.Level,guildInvitationMemberDataModel.GvgTotalCount);
+            listItem.GetComponent<InvitationMemberList>().SetSubScriptionConfigurationView(guildInvitationMemberDataModel.GuildName,guildInvitationMemberModel.GetActionTypeTextList(),guildInvitationMemberDataModel.TotalPower,guildInvitationMemberModel.JoinTypeText);
         }
         /// <summary>
         /// ギルドのメンバーリスト人数を表示。

@@ -44,14 +44,14 @@ namespace Alice.View.Guild
         /// リスト追加
         /// </summary>
         void AddListItem(GuildJoinRequestModel guildJoinRequestModel) {
-            GameObject obj = Instantiate(joinRequestListPrefab, Vector3.zero, Quaternion.identity);
-            obj.transform.SetParent(joinRequestViewList.transform, false);
-            joinRequestList.Add(obj);
+            GameObject listItem = Instantiate(joinRequestListPrefab, Vector3.zero, Quaternion.identity);
+            listItem.transform.SetParent(joinRequestViewList.transform, false);
+            joinRequestList.Add(listItem);
             GuildJoinRequestDataModel guildJoinRequestDataModel =  guildJoinRequestModel.GuildJoinRequestDataModel;
             // The text fields are filled through a GuildUserInformation on the row prefab, so the
             // prefab needs both it and JoinRequestList.
-            obj.GetComponent<GuildUserInformation>().SetGuildUserInformationView(guildJoinRequestDataModel.Name,guildJoinRequestDataModel.Level, guildJoinRequestDataModel.TotalPower,guildJoinRequestDataModel.RecentLoginTime);
-            obj.GetComponent<JoinRequestList>().Initialize(guildJoinRequestModel);
+            listItem.GetComponent<GuildUserInformation>().SetGuildUserInformationView(guildJoinRequestDataModel.Name,guildJoinRequestDataModel.Level, guildJoinRequestDataModel.TotalPower,guildJoinRequestDataModel.RecentLoginTime);
+            listItem.GetComponent<JoinRequestList>().Initialize(guildJoinRequestModel);
         }
         /// <summary>
         /// 参加申請管理の申請数を表示。
