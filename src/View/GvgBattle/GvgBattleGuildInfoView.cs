@@ -90,12 +90,12 @@ namespace Alice.View.GvgBattle
                         // lastComboUserId must be a member in the repository, since model.Name is
                         // read without a null check.
                         var model = GvgBattleGuildMemberModelRepository.Instance.FindByUserId(lastComboUserId);
-                        GameObject obj = Instantiate(lastComboUserName);
-                        obj.transform.SetParent(lastComboUserNamePos, false);
-                        obj.transform.localPosition = Vector3.zero;
-                        obj.transform.localScale = Vector3.one;
+                        GameObject comboUserNameObject = Instantiate(lastComboUserName);
+                        comboUserNameObject.transform.SetParent(lastComboUserNamePos, false);
+                        comboUserNameObject.transform.localPosition = Vector3.zero;
+                        comboUserNameObject.transform.localScale = Vector3.one;
                         // The prefab needs an EffectDel whose target has a Text.
-                        obj.GetComponent<Alice.View.Common.EffectDel>().target.gameObject.GetComponent<Text>().text = model.Name +"進行攻擊！";
+                        comboUserNameObject.GetComponent<Alice.View.Common.EffectDel>().target.gameObject.GetComponent<Text>().text = model.Name +"進行攻擊！";
                     }
 
 				}

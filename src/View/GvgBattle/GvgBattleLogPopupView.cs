@@ -53,13 +53,13 @@ namespace Alice.View.GvgBattle
 			if(res.history.Count() == 0)return;
 
 			//記録の数だけオブジェの作成
-			foreach(var h in res.history)
+			foreach(var historyEntry in res.history)
 			{
 				// A null entry stops the first page here, and the pager text is not updated.
-				if(h == null)return;
-				var o = Instantiate(logDataWindow, Vector3.zero, Quaternion.identity);
-				o.transform.SetParent(content,false);
-				o.GetComponent<GvgBattleLogDataWindow>().Init(h);
+				if(historyEntry == null)return;
+				var logWindow = Instantiate(logDataWindow, Vector3.zero, Quaternion.identity);
+				logWindow.transform.SetParent(content,false);
+				logWindow.GetComponent<GvgBattleLogDataWindow>().Init(historyEntry);
 
 				countNum++;
 
@@ -146,9 +146,9 @@ namespace Alice.View.GvgBattle
 			
 			for(var i = resMinDataCount; i < resMaxDataCount; i++)
 			{
-				var o = Instantiate(logDataWindow, Vector3.zero, Quaternion.identity);
-				o.transform.SetParent(content,false);
-				o.GetComponent<GvgBattleLogDataWindow>().Init(battleHistoryRes.history[i]);
+				var logWindow = Instantiate(logDataWindow, Vector3.zero, Quaternion.identity);
+				logWindow.transform.SetParent(content,false);
+				logWindow.GetComponent<GvgBattleLogDataWindow>().Init(battleHistoryRes.history[i]);
 			}
 
 			// PagerPageCountUpdate runs after this in every caller and overwrites this text with

@@ -117,12 +117,12 @@ namespace Alice.View.GvgBattle
 			loadingTextObj.SetActive(false);
 			
 			//記録の数だけオブジェの作成
-			foreach(var h in res.history)
+			foreach(var historyEntry in res.history)
 			{
-				if(h == null)return;
-				var o = Instantiate(logDataWindow, Vector3.zero, Quaternion.identity);
-				o.transform.SetParent(content,false);
-				o.GetComponent<GvgBattleLogAllDataArticle>().Init(h);
+				if(historyEntry == null)return;
+				var logWindow = Instantiate(logDataWindow, Vector3.zero, Quaternion.identity);
+				logWindow.transform.SetParent(content,false);
+				logWindow.GetComponent<GvgBattleLogAllDataArticle>().Init(historyEntry);
 			}
 			
 			PagerPageCountUpdate(nowPageCount);

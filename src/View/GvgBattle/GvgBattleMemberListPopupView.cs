@@ -102,30 +102,30 @@ namespace Alice.View.GvgBattle {
 			// Shows the full member count, even when more members exist than rows are drawn.
 			guildMemberCount.text = "成員："+members.Count()+"/"+viewMemberCount;
 
-			foreach(var m in members)
+			foreach(var guildMember in members)
 			{
 				// Stops at the first member ranked above 15, which relies on members being sorted
 				// by MemberRank.
-				if(m.MemberRank > viewMemberCount)
+				if(guildMember.MemberRank > viewMemberCount)
 				{
 					break;
 				}
 
-				RectTransform obj = Instantiate(prefab);
+				RectTransform article = Instantiate(prefab);
 				
-				if(m.IsFront())
+				if(guildMember.IsFront())
 				{
-					obj.SetParent(contentGroupFront,false);
+					article.SetParent(contentGroupFront,false);
 				}else{
-					obj.SetParent(contentGroupBack,false);
+					article.SetParent(contentGroupBack,false);
 				}
-				obj.GetComponent<GvgBattleMemberListArticle>().Init(guildModel, m);
+				article.GetComponent<GvgBattleMemberListArticle>().Init(guildModel, guildMember);
 
 				// The enemy HP gauge sprite is used whenever the viewed guild is not the player's
 				// own.
 				if(memberModel.GuildDataId != viewGuildId)
 				{
-					obj.GetComponent<GvgBattleMemberListArticle>().SetHpGaugeSprite(enemyHpGauge);
+					article.GetComponent<GvgBattleMemberListArticle>().SetHpGaugeSprite(enemyHpGauge);
 				}
 			}
 

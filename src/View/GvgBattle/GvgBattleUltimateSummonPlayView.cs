@@ -27,25 +27,25 @@ namespace Alice.View.GvgBattle
 
 			if (godType == 0) { return; }
 
-			GameObject go = Instantiate(ultimateArtEffectPrefabs[godType - 1]);
-            go.transform.SetParent(effectRoot, false);
-            go.transform.localPosition = Vector3.zero;
-			go.layer = LayerMask.NameToLayer("FrontSprite");
+			GameObject artEffect = Instantiate(ultimateArtEffectPrefabs[godType - 1]);
+            artEffect.transform.SetParent(effectRoot, false);
+            artEffect.transform.localPosition = Vector3.zero;
+			artEffect.layer = LayerMask.NameToLayer("FrontSprite");
             if (isOwn)
             {
-                go.transform.localScale = new Vector3(1, 1, 1);
+                artEffect.transform.localScale = new Vector3(1, 1, 1);
             }
             else
             {
-                go.transform.localScale = new Vector3(-1, 1, 1);
+                artEffect.transform.localScale = new Vector3(-1, 1, 1);
             }
 
             // EffectDel removes the effect after its 3-second limit.
-            EffectDel effectDel = go.AddComponent<EffectDel>();
+            EffectDel effectDel = artEffect.AddComponent<EffectDel>();
             effectDel.selfcheck = true;
             effectDel.timerForDelLim = 3;
 
-            go.SetActive(true);
+            artEffect.SetActive(true);
 		}
     }
 }

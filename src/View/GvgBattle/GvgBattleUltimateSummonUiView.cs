@@ -224,24 +224,24 @@ namespace Alice.View.GvgBattle
                 if (res != null)
 				{
                     SeManager.PlayUltimateSe("se_gvg", godType, true);
-                    GameObject go = Instantiate(res);
-                    go.transform.SetParent(ultimateArtMovieContainner.transform, false);
-					go.transform.localPosition = Vector3.zero;
-					go.transform.localScale = Vector3.one * 25;
-					go.layer = LayerMask.NameToLayer("MainUI");
+                    GameObject artEffect = Instantiate(res);
+                    artEffect.transform.SetParent(ultimateArtMovieContainner.transform, false);
+					artEffect.transform.localPosition = Vector3.zero;
+					artEffect.transform.localScale = Vector3.one * 25;
+					artEffect.layer = LayerMask.NameToLayer("MainUI");
 
 					if (isOwn)
 					{
 					    // Own attacks are rotated 180 degrees on Y, which reverses the effect's
 					    // direction.
-					    go.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
+					    artEffect.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
 					}
 					else
 					{
-					    go.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+					    artEffect.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
 					}
 
-					EffectDel effectDel = go.AddComponent<EffectDel>();
+					EffectDel effectDel = artEffect.AddComponent<EffectDel>();
 					effectDel.selfcheck = true;
 					effectDel.timerForDelLim = 3;
 				}

@@ -27,9 +27,9 @@ namespace Alice.View.GvgBattle
                 value.ClickTerm();
                 // The next state is read from the Animator's "View" bool, and SetIsOpen mirrors
                 // it.
-                bool set = !menuAnimater.GetBool("View");
-                value.SetIsOpen(set);
-                menuAnimater.SetBool("View", set);
+                bool isOpen = !menuAnimater.GetBool("View");
+                value.SetIsOpen(isOpen);
+                menuAnimater.SetBool("View", isOpen);
             }
         }
        

@@ -69,15 +69,15 @@ namespace Alice.View.GvgEvent
             // children can ever show, and extra records are dropped.
             foreach (Transform child in parent)
             {
-                var num = child.GetSiblingIndex();
+                var siblingIndex = child.GetSiblingIndex();
                 // The sibling index is the record index. Children past the end of the list are
                 // hidden instead of destroyed.
-                if (num <= gvgEventBattleList.Count - 1)
+                if (siblingIndex <= gvgEventBattleList.Count - 1)
                 {
                     // Every child under parent must carry GvgEventBattleListParts, or this call
                     // throws.
                     var component = child.GetComponent<GvgEventBattleListParts>();
-                    component.SetView(isMainBattleFinished, gvgEventBattleList[num]);
+                    component.SetView(isMainBattleFinished, gvgEventBattleList[siblingIndex]);
                     child.gameObject.SetActive(true);
                     continue;
                 }

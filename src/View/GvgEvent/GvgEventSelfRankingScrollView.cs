@@ -69,15 +69,15 @@ namespace Alice.View.GvgEvent
         {
             foreach (Transform child in parent)
             {
-                var num = child.GetSiblingIndex();
+                var siblingIndex = child.GetSiblingIndex();
                 // Reused children are matched by sibling index. Surplus children are hidden, and
                 // records beyond the child count are not shown.
-                if (num <= gvgEventRankingDataList.Count - 1)
+                if (siblingIndex <= gvgEventRankingDataList.Count - 1)
                 {
                     // Every child must have GvgEventRankingList. The listParts prefab is not
                     // instantiated here.
                     var component = child.GetComponent<GvgEventRankingList>();
-                    component.SetView(gvgEventRankingDataList[num], isRankingInBattleTerm);
+                    component.SetView(gvgEventRankingDataList[siblingIndex], isRankingInBattleTerm);
                     child.gameObject.SetActive(true);
                     continue;
                 }

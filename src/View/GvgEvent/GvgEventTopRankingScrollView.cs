@@ -68,12 +68,12 @@ namespace Alice.View.GvgEvent
         {
             foreach (Transform child in parent)
             {
-                var num = child.GetSiblingIndex();
+                var siblingIndex = child.GetSiblingIndex();
                 // The sibling index picks the record. Children without a record are hidden.
-                if (num <= gvgEventRankingDataList.Count - 1)
+                if (siblingIndex <= gvgEventRankingDataList.Count - 1)
                 {
                     var component = child.GetComponent<GvgEventRankingList>();
-                    component.SetView(gvgEventRankingDataList[num], isRankingInBattleTerm);
+                    component.SetView(gvgEventRankingDataList[siblingIndex], isRankingInBattleTerm);
                     child.gameObject.SetActive(true);
                     continue;
                 }

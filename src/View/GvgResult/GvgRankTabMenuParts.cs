@@ -15,9 +15,9 @@ namespace Alice.View.GvgResult
         /// </summary>
         public void SwitchRankTab(int selfGuildRank)
         {
-            for (var num = 0; num < this.gvgRankMenuOffButtonList.Length; num++)
+            for (var i = 0; i < this.gvgRankMenuOffButtonList.Length; i++)
             {
-                this.gvgRankMenuOffButtonList[num].SetActive(num != selfGuildRank);
+                this.gvgRankMenuOffButtonList[i].SetActive(i != selfGuildRank);
             }
         }
     }

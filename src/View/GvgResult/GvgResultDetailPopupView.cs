@@ -120,9 +120,9 @@ namespace Alice.View.GvgResult
             {
                 // Each clone is parented under its page container with its local layout kept. It
                 // is also kept in the list, so the list grows by the count on every call.
-                GameObject obj = GameObject.Instantiate(topRankingYellParts);
-                obj.transform.SetParent(rankingYellInstance.transform, false);
-                topRankingYellList.Add(obj);
+                GameObject rankingParts = GameObject.Instantiate(topRankingYellParts);
+                rankingParts.transform.SetParent(rankingYellInstance.transform, false);
+                topRankingYellList.Add(rankingParts);
             }
 
         }
@@ -131,9 +131,9 @@ namespace Alice.View.GvgResult
         {
             for (var i = 0; i < reviveRankingListValue; i++)
             {
-                GameObject obj = GameObject.Instantiate(topRankingReviveParts);
-                obj.transform.SetParent(rankingReviveInstance.transform, false);
-                topRankingReviveList.Add(obj);
+                GameObject rankingParts = GameObject.Instantiate(topRankingReviveParts);
+                rankingParts.transform.SetParent(rankingReviveInstance.transform, false);
+                topRankingReviveList.Add(rankingParts);
             }
         }
 
@@ -141,9 +141,9 @@ namespace Alice.View.GvgResult
         {
             for (var i = 0; i < supportRankingListValue; i++)
             {
-                GameObject obj = GameObject.Instantiate(topRankingSupportParts);
-                obj.transform.SetParent(rankingSupportInstance.transform, false);
-                topRankingSupportList.Add(obj);
+                GameObject rankingParts = GameObject.Instantiate(topRankingSupportParts);
+                rankingParts.transform.SetParent(rankingSupportInstance.transform, false);
+                topRankingSupportList.Add(rankingParts);
             }
         }
 
@@ -151,9 +151,9 @@ namespace Alice.View.GvgResult
         {
             for (var i = 0; i < comboRankingListValue; i++)
             {
-                GameObject obj = GameObject.Instantiate(topRankingComboParts);
-                obj.transform.SetParent(rankingComboInstance.transform, false);
-                topRankingComboList.Add(obj);
+                GameObject rankingParts = GameObject.Instantiate(topRankingComboParts);
+                rankingParts.transform.SetParent(rankingComboInstance.transform, false);
+                topRankingComboList.Add(rankingParts);
             }
         }
 
