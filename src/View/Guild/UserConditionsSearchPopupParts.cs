@@ -164,21 +164,21 @@ namespace Alice.View.Guild
         {
             foreach (ActionViewType type in Enum.GetValues(typeof(ActionViewType)))
             {
-                var flag = actionTypeList.Contains((int) type);
+                var isSelected = actionTypeList.Contains((int) type);
 
                 switch (type)
                 {
                     case ActionViewType.Attack:
-                        OnSetAttackTypeButton(flag);
+                        OnSetAttackTypeButton(isSelected);
                         break;
                     case ActionViewType.Recovery:
-                        OnSetRecoveryTypeButton(flag);
+                        OnSetRecoveryTypeButton(isSelected);
                         break;
                     case ActionViewType.Support:
-                        OnSetSupportTypeButton(flag);
+                        OnSetSupportTypeButton(isSelected);
                         break;
                     case ActionViewType.Disturbance:
-                        OnSetDisturbanceTypeButton(flag);
+                        OnSetDisturbanceTypeButton(isSelected);
                         break;
                 }
             }

@@ -100,9 +100,7 @@ namespace Alice.View.GvgBattle
         /// </summary>
         private IEnumerable<CardMstModel> GetCardMst()
         {
-            var list = Aries.Common.AriesSingleton<CardMstModelRepository>.Instance.GetAll();
-
-            return list;
+            return Aries.Common.AriesSingleton<CardMstModelRepository>.Instance.GetAll();
         }
 
         private string GetNightmareCardNameByArtMstId(int artMstId)

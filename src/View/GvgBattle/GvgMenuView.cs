@@ -20,15 +20,15 @@ namespace Alice.View.GvgBattle
             // object.
             if (!GetComponent<Button>().interactable) { return; }
 
-            var value = menuAnimater.transform.GetComponent<GvgMenuViewAnimatorControll>();
-            if (!value.MenuClickCheck)
+            var animatorControl = menuAnimater.transform.GetComponent<GvgMenuViewAnimatorControll>();
+            if (!animatorControl.MenuClickCheck)
             {
                 //クリック後一定時間はクリックできない処理
-                value.ClickTerm();
+                animatorControl.ClickTerm();
                 // The next state is read from the Animator's "View" bool, and SetIsOpen mirrors
                 // it.
                 bool isOpen = !menuAnimater.GetBool("View");
-                value.SetIsOpen(isOpen);
+                animatorControl.SetIsOpen(isOpen);
                 menuAnimater.SetBool("View", isOpen);
             }
         }
