@@ -166,17 +166,17 @@ namespace Alice.View.GvgBattle
 
             // A value above 10000 carries the god type directly as value minus 10000. For example,
             // 10003 becomes god type 3.
-            int tempNum = 0;
+            int movieGodType = 0;
             if(godType > 10000)
             {
-                tempNum = godType - 10000;
+                movieGodType = godType - 10000;
             }
             else
             {
-                tempNum = godType;
+                movieGodType = godType;
             }
             GameObject ultimateArtMovieObject;
-            ultimateArtMovieObject = Instantiate(ultimateArtPrefabs[(tempNum)-1]);
+            ultimateArtMovieObject = Instantiate(ultimateArtPrefabs[(movieGodType)-1]);
             if (ultimateArtMovieObject != null)
             {
                 ultimateArtMovieObject.transform.SetParent(ultimateArtMovieContainner.transform);
@@ -184,14 +184,14 @@ namespace Alice.View.GvgBattle
                 var partView = ultimateArtMovieObject.GetComponent<GvgBattleUltimateArtMoviePartsView>();
  
                 bool isFinished = false;
-                StartCoroutineFromController(partView.InitUltimateArtMovie(tempNum, () =>
+                StartCoroutineFromController(partView.InitUltimateArtMovie(movieGodType, () =>
                 {
                     isFinished = true;
                 }));
                 yield return new WaitUntil(() => isFinished);
                 // The untranslated godType is passed as artId, so SelfDestroy reports that raw
                 // value.
-                partView.PlayUltimateArtMovie(isOwn, godType, tempNum);
+                partView.PlayUltimateArtMovie(isOwn, godType, movieGodType);
             }
 
         }
