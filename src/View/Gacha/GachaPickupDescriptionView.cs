@@ -27,7 +27,7 @@ namespace Alice.View.Gacha
 			}
 			this.descriptionText.text = cardStoryMstModel.Story;
 			// Stories over 42 characters are cut to 41 plus "...", giving 44 characters in all.
-			if (this.descriptionText.text.Length > 42)
+			if (this.descriptionText.text.Length > maxLenght)
 			{
 				this.descriptionText.text = this.descriptionText.text.Substring(0, 41) + "...";
 			}

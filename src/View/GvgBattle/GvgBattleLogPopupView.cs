@@ -140,7 +140,7 @@ namespace Alice.View.GvgBattle
 			// Page 2 covers indices 20 to 29; with 23 records the upper bound is clamped to 23,
 			// giving indices 20 to 22.
 			int resMaxDataCount = (pageCount+1)*pageMaxDataCount;
-			int resMinDataCount = resMaxDataCount - 10; 
+			int resMinDataCount = resMaxDataCount - pageMaxDataCount; 
 			
 			if(resMaxDataCount > battleHistoryRes.history.Count())resMaxDataCount = battleHistoryRes.history.Count();
 			
