@@ -118,19 +118,19 @@ public class SROptions
 	{
 		// Loads cv_01, cv_02 and so on, and logs each sheet's cue names. The loop ends once the
 		// counter passes 20 or a loaded sheet returns no cue list.
-		int num = 1;
+		int sheetNumber = 1;
 		while (true)
 		{
-			string text = "cv_" + num++.ToString("00");
-			SingletonMonoBehaviour<SoundManager>.Instance.LoadCueSheet(text, true, false);
-			CriAtomCueSheet cueSheet = CriAtom.GetCueSheet(text);
-			if (num > 20)
+			string sheetName = "cv_" + sheetNumber++.ToString("00");
+			SingletonMonoBehaviour<SoundManager>.Instance.LoadCueSheet(sheetName, true, false);
+			CriAtomCueSheet cueSheet = CriAtom.GetCueSheet(sheetName);
+			if (sheetNumber > 20)
 			{
 				break;
 			}
 			if (cueSheet == null || cueSheet.acb == null)
 			{
-				Debug.Log(text + " is nothing.".WithColor("red"));
+				Debug.Log(sheetName + " is nothing.".WithColor("red"));
 			}
 			else
 			{
@@ -139,12 +139,12 @@ public class SROptions
 				{
 					break;
 				}
-				string text2 = string.Empty;
+				string cueNames = string.Empty;
 				for (int i = 0; i < cueInfoList.Length; i++)
 				{
-					text2 += cueInfoList[i].name + "\n";
+					cueNames += cueInfoList[i].name + "\n";
 				}
-				Debug.Log(text2);
+				Debug.Log(cueNames);
 			}
 		}
 	}
@@ -289,9 +289,9 @@ public class SROptions
 	/// </summary>
 	private void SetResolution(int customMaxSize)
 	{
-		int num = Screen.width;
-		int num2 = Screen.height;
-		int num3 = Math.Max(num, num2);
+		int width = Screen.width;
+		int height = Screen.height;
+		int longerSide = Math.Max(width, height);
 		RuntimePlatform platform = Application.platform;
 		switch (platform)
 		{
@@ -302,14 +302,14 @@ public class SROptions
 		case RuntimePlatform.LinuxPlayer:
 			break;
 		default:
-			if (customMaxSize < num3)
+			if (customMaxSize < longerSide)
 			{
 				// Multiplies before dividing so integer division keeps precision, e.g. 1920x1080
 				// at 1280 gives 1280x720.
-				num = num * customMaxSize / num3;
-				num2 = num2 * customMaxSize / num3;
+				width = width * customMaxSize / longerSide;
+				height = height * customMaxSize / longerSide;
 			}
-			Screen.SetResolution(num, num2, true);
+			Screen.SetResolution(width, height, true);
 			break;
 		}
 	}

@@ -81,7 +81,7 @@ namespace Alice.Config
 		/// The only colour given an alpha argument other than byte.MaxValue: 204, which matches the
 		/// "CC" at the end of its hex.
 		/// </summary>
-		public static readonly Color gachaRateBackgroundDisableColor = ColorUtil.HexToColor("2F2F2FCC", (byte)204);
+		public static readonly Color gachaRateBackgroundDisableColor = ColorUtil.HexToColor("2F2F2FCC", 204);
 
 		public static readonly Color gachaRateDisableColor = ColorUtil.HexToColor("2F2F2FFF", byte.MaxValue);
 
@@ -93,10 +93,10 @@ namespace Alice.Config
 		/// </summary>
 		public static string ColorText(string text, string hexColor)
 		{
-			string text2 = string.Format("<color=#{0}>", hexColor);
-			text2 += text;
+			string coloredText = string.Format("<color=#{0}>", hexColor);
+			coloredText += text;
 			// The closing format string has no placeholder, so hexColor is ignored here.
-			return text2 + string.Format("</color>", hexColor);
+			return coloredText + string.Format("</color>", hexColor);
 		}
 	}
 }
