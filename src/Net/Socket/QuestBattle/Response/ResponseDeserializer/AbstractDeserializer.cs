@@ -153,10 +153,10 @@ public abstract class AbstractDeserializer<T> : Deserializer<T> where T : class
 			return null;
 		}
 		float? value = reader.Type == TypePrefixes.Float ? ( float )reader.ValueFloat :
-			reader.IsSigned() ? ( float )reader.ValueSigned :
-			reader.IsSigned64() ? ( float )reader.ValueSigned64 :
-			reader.IsUnsigned() ? ( float )reader.ValueUnsigned :
-			reader.IsUnsigned64() ? ( float )reader.ValueUnsigned64 : ( float )reader.ValueDouble;
+			reader.IsSigned() ? reader.ValueSigned :
+			reader.IsSigned64() ? reader.ValueSigned64 :
+			reader.IsUnsigned() ? reader.ValueUnsigned :
+			reader.IsUnsigned64() ? reader.ValueUnsigned64 : ( float )reader.ValueDouble;
 		return value;
 	}
 	/// <summary>
@@ -185,7 +185,7 @@ public abstract class AbstractDeserializer<T> : Deserializer<T> where T : class
 			return null;
 		}
 		// Casts to int are unchecked, so values outside the int range wrap silently.
-		return reader.IsSigned() ? ( int )reader.ValueSigned :
+		return reader.IsSigned() ? reader.ValueSigned :
 			reader.IsSigned64() ? ( int )reader.ValueSigned64 :
 			reader.IsUnsigned() ? ( int )reader.ValueUnsigned : ( int )reader.ValueUnsigned64;
 	}

@@ -27,7 +27,7 @@ namespace Alice.Net.Socket.QuestBattle.Response.ResponseDeserializer {
 			QuestBattleArtRecord ret = new QuestBattleArtRecord();
               ret.artMstId = (int)this.readInt(reader);
               ret.guildDataId = (int)this.readInt(reader);
-              ret.name = (string)this.readString(reader);
+              ret.name = this.readString(reader);
 ret.startTime = (System.DateTime)this.readTimeString(reader);
 ret.endTime = (System.DateTime)this.readTimeString(reader);
 			return ret;

@@ -27,7 +27,7 @@ namespace Alice.Net.Socket.QuestBattle.Response.ResponseDeserializer {
 			QuestBattleModeChangeMemberData ret = new QuestBattleModeChangeMemberData();
               // Here the name sits between userId and guildDataId.
               ret.userId = (int)this.readInt(reader);
-ret.name = (string)this.readString(reader);
+ret.name = this.readString(reader);
               ret.guildDataId = (int)this.readInt(reader);
               ret.roleType = (int)this.readInt(reader);
               ret.memberRank = (int)this.readInt(reader);

@@ -26,7 +26,7 @@ namespace Alice.Net.Socket.QuestBattle.Response.ResponseDeserializer {
 			QuestBattleSituationArtData ret = new QuestBattleSituationArtData();
               ret.artMstId = (int)this.readInt(reader);
               ret.guildDataId = (int)this.readInt(reader);
-              ret.name = (string)this.readString(reader);
+              ret.name = this.readString(reader);
 ret.startTime = (System.DateTime)this.readTimeString(reader);
 ret.endTime = (System.DateTime)this.readTimeString(reader);
               // initiator is the last value and must stay after endTime.
