@@ -16,7 +16,7 @@ public class FullVisionUtility  {
     /// </summary>
     public static int curScreenHeight = Screen.height;
     public static int curScreenWidth = Screen.width;
-    public static float ScreenRate = (float)Screen.height / (float)Screen.width;
+    public static float ScreenRate = (float)Screen.height / Screen.width;
 
     /// <summary>
     /// Fraction of the screen height the design area fills when scaled to the screen width.

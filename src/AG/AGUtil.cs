@@ -363,7 +363,7 @@ using Aries.Common;
 				}
 
 				var bootPrefab = Resources.Load("AGRoot") as GameObject;
-				var rootObj = UnityEngine.Object.Instantiate(bootPrefab) as GameObject;
+				var rootObj = UnityEngine.Object.Instantiate(bootPrefab);
 
 				rootObj.transform.SetParent(null, false);
 				rootObj.name = "AGRoot";

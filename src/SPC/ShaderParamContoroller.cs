@@ -180,7 +180,7 @@ namespace SPC
                                 {
                                     nowIndex = (int)Mathf.Floor(atlusAnimation.Evaluate(totalTime + atlusRandomTime));
 
-                                    mat.SetTextureOffset("_MainTex", new Vector2((1 + nowIndex % xTile - 1) * xAdd, (yTile - 1 - Mathf.Floor((float)(nowIndex / xTile))) * yAdd));
+                                    mat.SetTextureOffset("_MainTex", new Vector2((1 + nowIndex % xTile - 1) * xAdd, (yTile - 1 - Mathf.Floor(nowIndex / xTile)) * yAdd));
                                 }
 
                                 break;

@@ -111,7 +111,7 @@ namespace Alice.Util
                 return DateTime.MinValue;
             }
             // The multiplication happens in int before conversion to double.
-            double recoveringValue = ( double )( restStamina * staminaRecoverSecondInterval / staminaRecoverAmount );
+            double recoveringValue = restStamina * staminaRecoverSecondInterval / staminaRecoverAmount;
             return userModel.StaminaUpdatedTime.AddSeconds ( recoveringValue );
         }
 

@@ -153,7 +153,7 @@ namespace AG.Controller
         /// <param name="product">Product.</param>
         AGShopCrystalPartView instantiateProductPrefab (AGShopItemInfo product)
         {
-            AGShopCrystalPartView prefab = Instantiate (itemPrefab) as AGShopCrystalPartView;
+            AGShopCrystalPartView prefab = Instantiate (itemPrefab);
             // Passing false for worldPositionStays keeps the prefab's local layout values under
             // the list parent, not its world position.
             prefab.gameObject.transform.SetParent (productListParent, false);

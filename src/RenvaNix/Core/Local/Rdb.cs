@@ -372,7 +372,7 @@ namespace RenvaNix.Core.Local
 		/// </summary>
 		private Dictionary<string, object> GetColumnInfo(Expression<Func<object>> expr)
 		{
-			var unaryExpr = (UnaryExpression)((LambdaExpression)expr).Body;
+			var unaryExpr = (UnaryExpression)expr.Body;
 			var memExpr = (MemberExpression)unaryExpr.Operand;
 			var prop = memExpr.Member.Name;
 			var val = Expression.Lambda(memExpr, new ParameterExpression[0]).Compile().DynamicInvoke();

@@ -80,7 +80,7 @@ namespace RenvaNix.Manager.ResourceFile
 			foreach ( var source in sources ) {
 				IAsyncResult result = func.BeginInvoke (source, delegate {
 					++completedCount;
-					float progress = (float)completedCount / (float)sources.Count();
+					float progress = (float)completedCount / sources.Count();
 					Debug.Log(progress);
 					onProgress(Mathf.FloorToInt(progress * 100f));
 				}, null);
