@@ -127,11 +127,9 @@ namespace Alice.Net.Http.Common
 
 		private static void onSuccess<Res>(TelvonexResContainer<Res> res, Action<Res> callback)
 		{
-			TelvonexResContainer<Res> telvonexResContainer = new TelvonexResContainer<Res>();
-			telvonexResContainer = res;
 			if (callback != null)
 			{
-				callback(telvonexResContainer.payload);
+				callback(res.payload);
 			}
 		}
 
