@@ -72,30 +72,30 @@ public class DeviceCheck : MonoBehaviour
 		/// </summary>
 		public void CannotRunOnThisDevice (string reason)
 		{
-				int i = 0;
+				int reasonCode = 0;
 				try {
-						i = int.Parse (reason);
+						reasonCode = int.Parse (reason);
 				} catch (Exception e) {
 						Debug.LogError (e.Message);
 				} finally {
-						if (i != (int)ErrorReason.None) {
-								string str = null;
-								switch ((ErrorReason)i) {
+						if (reasonCode != (int)ErrorReason.None) {
+								string message = null;
+								switch ((ErrorReason)reasonCode) {
 								case ErrorReason.Emulator:
-										str = "無法在模擬器環境下運行";
+										message = "無法在模擬器環境下運行";
 										break;
 								case ErrorReason.Root:
-										str = "無法在Root環境下運行";
+										message = "無法在Root環境下運行";
 										break;
 								case ErrorReason.PrisonBreak:
-										str = "無法在越獄環境下運行";
+										message = "無法在越獄環境下運行";
 										break;
 								default:
 										// Unknown numbers are shown with their raw value.
-										str = "Error (" + ((ErrorReason)i).ToString () + ")";
+										message = "Error (" + ((ErrorReason)reasonCode).ToString () + ")";
 										break;
 								}
-								Alice.Controller.Common.BaseController.Instance.OnShowPopup<GeneralPopupView.InitData> ("CommonOKPopup", new GeneralPopupView.InitData (str, () => {
+								Alice.Controller.Common.BaseController.Instance.OnShowPopup<GeneralPopupView.InitData> ("CommonOKPopup", new GeneralPopupView.InitData (message, () => {
 										Application.Quit ();
 								}, null), null);
 

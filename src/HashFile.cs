@@ -25,9 +25,9 @@ public class HashFile
 		existIn = (string)data[KeyExistIn];
 		hash = (string)data[KeyHash];
 		if (data.ContainsKey(KeySize)) {
-			string _tmp = (string)data[KeySize];
+			string sizeText = (string)data[KeySize];
 			// long.Parse throws on a non-numeric size, aborting the whole manifest load.
-			bytes = long.Parse(_tmp);
+			bytes = long.Parse(sizeText);
 		} else {
 			bytes = 0;
 		}

@@ -77,8 +77,8 @@ public class HashList
 		// Each value must be an object with the HashFile keys; the outer key is not read, the
 		// inner fileName becomes the key.
 		foreach (var filePair in info) {
-			Dictionary<string, object> re = filePair.Value as Dictionary<string, object>;
-			HashFile hashFile = new HashFile(re);
+			Dictionary<string, object> fileData = filePair.Value as Dictionary<string, object>;
+			HashFile hashFile = new HashFile(fileData);
 			hashList.Add(hashFile);
 		}
 		return hashList;
@@ -91,10 +91,10 @@ public class HashList
 	/// <param name="deleteList">Delete list.</param>
 	public void Compare(HashList newList, List<HashFile> deleteList)
 	{
-		foreach (var pair in mFileList.Values) {
-			HashFile file = newList.GetHashFile(pair.fileName);
+		foreach (var ownFile in mFileList.Values) {
+			HashFile file = newList.GetHashFile(ownFile.fileName);
 			if (file == null) {
-				deleteList.Add(pair);
+				deleteList.Add(ownFile);
 			}
 		}
 	}

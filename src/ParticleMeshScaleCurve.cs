@@ -57,11 +57,11 @@ public class ParticleMeshScaleCurve : MonoBehaviour
     {
         // This is the time since start as a fraction of the start lifetime. For example, a
         // lifetime of 2 seconds and 1 second elapsed gives 0.5.
-        float colorScale = (Time.time - startTime) / ParticleSystemCP.startLifetime;
+        float lifetimeRate = (Time.time - startTime) / ParticleSystemCP.startLifetime;
 
-        scale.x = scaleX.Evaluate(colorScale);
-        scale.y = scaleY.Evaluate(colorScale);
-        scale.z = scaleZ.Evaluate(colorScale);
+        scale.x = scaleX.Evaluate(lifetimeRate);
+        scale.y = scaleY.Evaluate(lifetimeRate);
+        scale.z = scaleZ.Evaluate(lifetimeRate);
 
         // Rewriting the mesh is skipped when the curves give the same scale as last frame.
         if (scale == preScale)

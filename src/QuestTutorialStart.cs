@@ -67,13 +67,13 @@ public class QuestTutorialStart : QuestTutorialFsmBase
         // the entry.
         StartCoroutine(controller.SynchronizeStatusAnimationCoroutine(3.5f));
         
-        var deckArtView = false;
-        StartCoroutine(controller.LoadArtSprite(() => deckArtView = true));
-        yield return new WaitUntil(() => deckArtView);
+        var isArtSpriteLoaded = false;
+        StartCoroutine(controller.LoadArtSprite(() => isArtSpriteLoaded = true));
+        yield return new WaitUntil(() => isArtSpriteLoaded);
     
-        var deckCardView = false;
-        StartCoroutine(controller.LoadCardSprite(() => deckCardView = true));
-        yield return new WaitUntil(() => deckCardView);
+        var isCardSpriteLoaded = false;
+        StartCoroutine(controller.LoadCardSprite(() => isCardSpriteLoaded = true));
+        yield return new WaitUntil(() => isCardSpriteLoaded);
         
         controller.BlackViewSet(0,0.5f,1f,false);
         // The slot container starts 10 units left and slides to 0 over one second after a 0.5
