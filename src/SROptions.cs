@@ -77,8 +77,8 @@ public class SROptions
 		PlayerPrefs.DeleteAll();
 		AriesSingleton<Rdb>.Instance.DeleteAllLocalDBFile();
 		Caching.CleanCache();
-		string value = Guid.NewGuid().ToString();
-		PlayerPrefs.SetString("debug_uuid", value);
+		string uuid = Guid.NewGuid().ToString();
+		PlayerPrefs.SetString("debug_uuid", uuid);
 		// Flushes to disk so the new UUID persists even if the app is killed before a normal save.
 		PlayerPrefs.Save();
 	}

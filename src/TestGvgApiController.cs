@@ -75,8 +75,8 @@ public class TestGvgApiController : MonoBehaviour
 			case "GetInfo" :
 			GvgBattleApi.GetInfo(res => {
 				// Shows the repository's current model, not the raw response.
-				var m = GvgBattleModelRepository.Instance.FindCurrent();
-				mainView.SetResultText(m.Dump());
+				var gvgBattleModel = GvgBattleModelRepository.Instance.FindCurrent();
+				mainView.SetResultText(gvgBattleModel.Dump());
 			});
 				break;
 			case "GetPartySequenceChangeMemberList" :
@@ -125,19 +125,19 @@ public class TestGvgApiController : MonoBehaviour
 		yield return new WaitForSeconds(0.1f);
 
 		var dataList = Aries.Common.AriesSingleton<Rdb>.Instance.GetDataSync<SkillMstRecord>();
-		var str = string.Empty;
+		var dumpText = string.Empty;
 		var count = 0;
 		
 		foreach (var record in dataList)
 		{
-			str += record.Dump();
+			dumpText += record.Dump();
 			if (++count > 40)
 			{
 				break;
 			}
 		}
 
-		mainView.SetResultText(str);
+		mainView.SetResultText(dumpText);
 	}
 
 	/// <summary>
@@ -158,18 +158,18 @@ public class TestGvgApiController : MonoBehaviour
 		yield return new WaitForSeconds(0.1f);
 
 		var dataList = Aries.Common.AriesSingleton<Rdb>.Instance.GetDataSync<ArtMstRecord>();
-		var str = string.Empty;
+		var dumpText = string.Empty;
 		var count = 0;
 		
 		foreach (var record in dataList)
 		{
-			str += record.Dump();
+			dumpText += record.Dump();
 			if (++count > 10)
 			{
 				break;
 			}
 		}
 
-		mainView.SetResultText(str);
+		mainView.SetResultText(dumpText);
 	}
 }

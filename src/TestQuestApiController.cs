@@ -37,8 +37,8 @@ public class TestQuestApiController : MonoBehaviour
                 // This relies on the repository already holding data when the reply arrives.
                 QuestBattleApi.GetInfo(res =>
                 {
-                    var temp = AriesSingleton<QuestBattleMemberModelRepository>.Instance.FindBySide(Alice.Config.Battle.SideType.Lhs);
-                    foreach (var elem in temp)
+                    var lhsMembers = AriesSingleton<QuestBattleMemberModelRepository>.Instance.FindBySide(Alice.Config.Battle.SideType.Lhs);
+                    foreach (var elem in lhsMembers)
                     {
                         Debug.Log(elem.Dump());
                     }
