@@ -154,7 +154,7 @@ namespace Alice.Config
             switch (api.FirstResError.code)
             {
                 // 2000 opens the ForceUpdateUrl from the store config, then returns to Login.
-                case 2000:
+                case AppConfig.ForceUpdateCode:
                     BaseController.Instance.OnShowPopup<MaintenancePopupView.InitData>("MaintenancePopup", new MaintenancePopupView.InitData(api.FirstResError.code, string.Empty, () =>
                     {
                         var storeUrlConfig = AriesSingleton<ConfigRepository>.Instance.GetStoreUrlConfigModel();
@@ -162,19 +162,19 @@ namespace Alice.Config
                         BaseController.Instance.OnTransitionSceneStart(AppDefine.SceneType.Login, true);
                     }, String.Empty));
                     break;
-                case 2001:
+                case AppConfig.UrgentMaintenanceCode:
                     BaseController.Instance.OnShowPopup<MaintenancePopupView.InitData>("MaintenancePopup", new MaintenancePopupView.InitData(api.FirstResError.code, string.Empty, () =>
                     {
                         BaseController.Instance.OnTransitionSceneStart(AppDefine.SceneType.Login, true);
                     }, String.Empty));
                     break;
-                case 2002:
+                case AppConfig.NormalMaintenanceCode:
                     BaseController.Instance.OnShowPopup<MaintenancePopupView.InitData>("MaintenancePopup", new MaintenancePopupView.InitData(api.FirstResError.code, api.FirstResError.reason, () =>
                     {
                         BaseController.Instance.OnTransitionSceneStart(AppDefine.SceneType.Login, true);
                     }, api.FirstResError.field));
                     break;
-                case 2003:
+                case AppConfig.ForceUpdateMst:
                     // 2003 sets the flag itself and removes the X-RESOURCE-MST-VERSION header, so
                     // requests made after this are sent without it.
                     errorPopupSingleton = true;
@@ -187,19 +187,19 @@ namespace Alice.Config
                         BaseController.Instance.OnTransitionSceneStart(AppDefine.SceneType.Login, false);
                     }));
                     break;
-                case 2004:
+                case AppConfig.OtherMaintenancecode:
                     BaseController.Instance.OnShowPopup<MaintenancePopupView.InitData>("MaintenancePopup", new MaintenancePopupView.InitData(api.FirstResError.code, api.FirstResError.reason, () =>
                     {
                         BaseController.Instance.OnTransitionSceneStart(AppDefine.SceneType.Login, true);
                     }, String.Empty));
                     break;
                 // The 1004 popup has no close action, so the player stays on the current screen.
-                case 1004:
+                case AppConfig.NotRoomMemberCode:
                     message = "由於連線狀況不穩定\n現在無法使用聊天功能。";
                     BaseController.Instance.OnShowPopup<GeneralPopupView.InitData>("CommonOKPopup", new GeneralPopupView.InitData(message));
                     break;
                 // Whether the ban is permanent comes from the X-BanExpire response header.
-                case 41001:
+                case AppConfig.BanCode:
                     BaseController.Instance.OnShowPopup<BanPopupView.InitData>("BanPopup", new BanPopupView.InitData(IsPermanentBan(api), () =>
                     {
                         BaseController.Instance.OnTransitionSceneStart(AppDefine.SceneType.Login, true);
