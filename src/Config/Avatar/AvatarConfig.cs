@@ -104,15 +104,15 @@ namespace Alice.Config.Avatar
                 // mesh kind causes an InvalidCastException.
                 if (linkedMesh.mesh is Spine.MeshAttachment)
                 {
-                    var m = ((Spine.MeshAttachment)linkedMesh.mesh);
-                    m.ParentMesh = (Spine.MeshAttachment)parent;
-                    m.UpdateUVs();
+                    var mesh = ((Spine.MeshAttachment)linkedMesh.mesh);
+                    mesh.ParentMesh = (Spine.MeshAttachment)parent;
+                    mesh.UpdateUVs();
                 }
                 else
                 {
-                    var m = ((Spine.WeightedMeshAttachment)linkedMesh.mesh);
-                    m.ParentMesh = (Spine.WeightedMeshAttachment)parent;
-                    m.UpdateUVs();
+                    var mesh = ((Spine.WeightedMeshAttachment)linkedMesh.mesh);
+                    mesh.ParentMesh = (Spine.WeightedMeshAttachment)parent;
+                    mesh.UpdateUVs();
                 }
             }
             // Clearing stops this call's meshes from being linked again in the next copy.
@@ -305,8 +305,7 @@ namespace Alice.Config.Avatar
             List<float> scaledVertices = new List<float>(vertices.Length);
             foreach (float vertice in vertices)
             {
-                float item = vertice;
-                scaledVertices.Add(item * scaleRatio);
+                scaledVertices.Add(vertice * scaleRatio);
             }
             return scaledVertices.ToArray();
         }
