@@ -59,17 +59,17 @@ namespace Alice.Config
 		{
 			get
 			{
-				var paymentConfigKeys = new Dictionary<string, string>();
-				paymentConfigKeys["storeType"] = string.Empty;
+				var moderationConfigKeys = new Dictionary<string, string>();
+				moderationConfigKeys["storeType"] = string.Empty;
 				if (AppDefine.IsBeta)
 				{
-					paymentConfigKeys["isTestUser"] = "true";
+					moderationConfigKeys["isTestUser"] = "true";
 				}
 				else
 				{
-					paymentConfigKeys["isTestUser"] = "false";
+					moderationConfigKeys["isTestUser"] = "false";
 				}
-				return paymentConfigKeys;
+				return moderationConfigKeys;
 			}
 		}
     }

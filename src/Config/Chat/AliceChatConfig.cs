@@ -29,14 +29,14 @@ namespace Alice.Config.Chat
     public static class AliceChatAutowordConfig
     {
         /// <returns>オートワードのタイトル</returns>
-        public static string GetAutowordTitle(int autowordTitleText)
+        public static string GetAutowordTitle(int autowordTitleIndex)
         {
             string[] autowordTitles =
             {
                 "開始任務時", "參加任務時（參與並肩作戰）", "擊敗敵人時", "隊伍爆發槽全滿時", "HP 未滿30%時", "HP 0%時","我方接受回復時", "我方接受附加buff時", "任務通關時"
             };
 
-            return autowordTitles[autowordTitleText];
+            return autowordTitles[autowordTitleIndex];
         }
     }
 
