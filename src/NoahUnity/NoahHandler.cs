@@ -55,11 +55,11 @@ namespace NoahUnity
         }
 
 	    /// <summary>Actions every time the app is resumed</summary>
-	    public void OnApplicationPause(bool flag)
+	    public void OnApplicationPause(bool paused)
 	    {
-	        // flag is true when the app goes to the background: the banner is closed before
+	        // paused is true when the app goes to the background: the banner is closed before
 	        // suspending, so it is not left on screen on return.
-	        if (flag)
+	        if (paused)
 	        {
 	            Noah.Instance.CloseBanner();
 	            Noah.Instance.Suspend();

@@ -65,8 +65,8 @@ namespace Aries.Akamai
 				// Clearing the token first keeps an expired token from ending the wait below at
 				// once. The wait ends only after the callback stores a fresh token.
 				this.Token = null;
-				STTokenAPI.CreateToken (delegate(string t) {
-					this.Token = STToken.Parse(t);
+				STTokenAPI.CreateToken (delegate(string token) {
+					this.Token = STToken.Parse(token);
 				});
 				// wait until Token is not null
 				yield return new WaitUntil(() => this.Token != null);

@@ -73,9 +73,9 @@ namespace Aries.NativeInterfaces
             _setClipBoard(text);
         }
 
-        public static void SetSleepModeDisabled(bool flag)
+        public static void SetSleepModeDisabled(bool disabled)
         {
-            _setSleepModeDisabled(flag);
+            _setSleepModeDisabled(disabled);
         }
 
         public static bool IsNetworkConnected()
@@ -211,10 +211,10 @@ namespace Aries.NativeInterfaces
             jc.CallStatic("setClipBoard", text);
         }
 
-        private static void _setSleepModeDisabled(bool flag)
+        private static void _setSleepModeDisabled(bool disabled)
         {
             AndroidJavaClass jc = new AndroidJavaClass(androidPackageName);
-            jc.CallStatic("setSleepModeDisabled", flag);
+            jc.CallStatic("setSleepModeDisabled", disabled);
         }
 
         private static bool _isNetworkConnected()

@@ -31,9 +31,9 @@ namespace Aries.NoahPass
             Noah.Instance.Connect(noahConfig.consumerKey, noahConfig.secretKey, noahConfig.actionId, ConnectCallBack, null);
         }
 
-        public void OnApplicationPause(bool flag)
+        public void OnApplicationPause(bool paused)
         {
-            if (flag)
+            if (paused)
             {
                 Noah.Instance.CloseBanner();
                 // The banner is closed before the SDK is suspended. Because isShowedBanner stays
