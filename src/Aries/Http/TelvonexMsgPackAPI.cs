@@ -87,9 +87,8 @@ namespace Aries.Http
 			var bytes = www.bytes; // Alloc new array
 			try
 			{
-				var be = bytes;
 				MsgPack.ObjectPacker packer = new ObjectPacker();
-				var container = packer.Unpack<TelvonexResContainer<resT>>(be);
+				var container = packer.Unpack<TelvonexResContainer<resT>>(bytes);
 				if (!string.IsNullOrEmpty(container.downloadUrl))
 				{
 					StoreUrlConfigModel.downloadUrl = container.downloadUrl;

@@ -30,20 +30,20 @@ namespace Aries.Http
 
 		public override string ToString()
 		{
-			var b = new StringBuilder();
+			var sb = new StringBuilder();
 			if (!string.IsNullOrEmpty(ctag))
 			{
-				b.AppendFormat("ctag = \"{0}\"", ctag);
+				sb.AppendFormat("ctag = \"{0}\"", ctag);
 			}
 			if (HasError())
 			{
 				foreach (var err in errors)
 				{
-					if (0 < b.Length) b.Append("\n");
-					b.AppendFormat("[error] {0}", err);
+					if (0 < sb.Length) sb.Append("\n");
+					sb.AppendFormat("[error] {0}", err);
 				}
 			}
-			return b.ToString();
+			return sb.ToString();
 		}
 	}
 }

@@ -22,8 +22,8 @@ namespace Aries.Http.Util
                 {
                     return DateTime.Now;
                 }
-                var th = Time.realtimeSinceStartup - receivedTime;
-                var tsinceResponded = TimeSpan.FromMilliseconds(th * 1000.0);
+                var elapsedSeconds = Time.realtimeSinceStartup - receivedTime;
+                var tsinceResponded = TimeSpan.FromMilliseconds(elapsedSeconds * 1000.0);
                 return serverTime + tsinceResponded;
             }
             set
