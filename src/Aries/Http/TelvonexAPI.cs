@@ -304,10 +304,10 @@ namespace Aries.Http
 				ActionTime.Update();
 			}
 
-			string aValue;
-			if (ResponseHeader.TryGetValue("X-ACTION-TOKEN", out aValue))
+			string actionToken;
+			if (ResponseHeader.TryGetValue("X-ACTION-TOKEN", out actionToken))
 			{
-				TelvonexUserInfo.ActionToken = aValue;
+				TelvonexUserInfo.ActionToken = actionToken;
 			}
 			decodeResponse(www, onDecodedResponse);
 		}
