@@ -1497,137 +1497,137 @@ namespace Alice.Net.Http.Mst
         /// </summary>
         public static string getMstPath(int id)
 		{
-			switch(id)
+			switch((MstTable)id)
 			{
-				case 1:
+				case MstTable.ItemMst:
 					return ItemUrl;
-				case 4:
+				case MstTable.JobMst:
 					return JobUrl;
-				case 5:
+				case MstTable.ArtMst:
 					return ArtUrl;
-				case 6:
+				case MstTable.MedalTradeGroupMst:
 					return MedalTradeGroupUrl;
-				case 7:
+				case MstTable.MedalTradeSeriesMst:
 					return MedalTradeSeriesUrl;
-				case 28:
+				case MstTable.MedalTradePickupMst:
 					return MedalTradePickupUrl;
-				case 8:
+				case MstTable.MedalTradeMst:
 					return MedalTradeUrl;
-				case 9:
+				case MstTable.CardMst:
 					return CardUrl;
-				case 11:
+				case MstTable.CostumeMst:
 					return CostumeUrl;
-				case 14:
+				case MstTable.SkillMst:
 					return SkillUrl;
-				case 15:
+				case MstTable.HelpMst:
 					return HelpUrl;
-				case 16:
+				case MstTable.LoginBonusMst:
 					return LoginBonusUrl;
-				case 17:
+				case MstTable.LoginBonusRewardMst:
 					return LoginBonusRewardUrl;
-				case 23:
+				case MstTable.MissionMst:
 					return MissionUrl;
-				case 37:
+				case MstTable.MissionTitleMst:
 					return MissionTitleUrl;
-				case 20:
+				case MstTable.GachaMst:
 					return GachaUrl;
-				case 21:
+				case MstTable.GachaPickupMst:
 					return GachaPickupUrl;
-				case 22:
+				case MstTable.GachaSeriesMst:
 					return GachaSeriesUrl;
-				case 27:
+				case MstTable.CharacterMst:
 					return CharacterUrl;
-				case 42:
+				case MstTable.CharacterAbilityMst:
 					return CharacterAbilityUrl;
-				case 25:
+				case MstTable.CardStoryMst:
 					return CardStoryUrl;
-				case 26:
+				case MstTable.CharacterStoryMst:
 					return CharacterStoryUrl;
-				case 43:
+				case MstTable.GachaSpecialRewardMst:
 					return GachaSpecialRewardUrl;
-				case 44:
+				case MstTable.CharacterLevelUpExpMst:
 					return CharacterLevelUpExpUrl;
-				case 18:
+				case MstTable.ItemShopMst:
 					return ItemShopUrl;
-				case 19:
+				case MstTable.ItemShopDetailMst:
 					return ItemShopDetailUrl;
-				case 34:
+				case MstTable.ResourceFileMst:
 					return ResourceFileUrl;
-				case 30:
+				case MstTable.SetEffectSeriesMst:
 					return SetEffectSeriesUrl;
-				case 29:
+				case MstTable.UltimateArtMethodMst:
 					return UltimateArtMethodUrl;
-				case 35:
+				case MstTable.ChatStampMst:
 					return ChatStampUrl;
-				case 31:
+				case MstTable.ProtectorSkillMst:
 					return ProtectorSkillUrl;
-				case 32:
+				case MstTable.GuildRoleMst:
 					return GuildRoleUrl;
-				case 36:
+				case MstTable.UserLevelupMst:
 					return UserLevelupUrl;
-				case 38:
+				case MstTable.BannerMst:
 					return BannerUrl;
-				case 39:
+				case MstTable.AliceQuestScenarioMst:
 					return AliceQuestScenarioUrl;
-				case 40:
+				case MstTable.AliceQuestStoryMst:
 					return AliceQuestStoryUrl;
-				case 49:
+				case MstTable.GachaSerifMst:
 					return GachaSerifUrl;
-				case 41:
+				case MstTable.QuestBossStoryMst:
 					return QuestBossStoryUrl;
-				case 45:
+				case MstTable.AliceQuestMapMst:
 					return QuestAliceQuestMapUrl;
-				case 46:
+				case MstTable.AliceQuestAreaMst:
 					return QuestAliceQuestAreaUrl;
-				case 47:
+				case MstTable.QuestStageMst:
 					return QuestStageUrl;
-				case 48:
+				case MstTable.AliceQuestAreaGroupMst:
 					return QuestAliceQuestAreaGroupUrl;
-				case 50:
+				case MstTable.QuestMissionMst:
 					return QuestMissionUrl;
-				case 51:
+				case MstTable.QuestMissionRewardMst:
 					return QuestMissionRewardUrl;
-				case 54:
+				case MstTable.QuestStageRewardMst:
 					return QuestStageRewardUrl;
-				case 55:
+				case MstTable.SetEffectSeriesGroupNameMst:
 					return SetEffectSeriesGroupNameUrl;
-				case 57:
+				case MstTable.EffectResourceNameMst:
 					return EffectResourceNameUrl;
-				case 56:
+				case MstTable.GvgRewardMst:
 					return GetGvgRewardMstListUrl;
-				case 58:
+				case MstTable.GachaBonusMst:
 					return GachaBonusMstListUrl;
-				case 59:
+				case MstTable.CleaningStoryMst:
 					return CleaningStoryMstUrl;
-				case 60:
+				case MstTable.TipsMst:
 					return TipsUrl;
-				case 61:
+				case MstTable.CardEvolutionMst:
 					return CardEvolutionUrl;
-				case 62:
+				case MstTable.QuestEnemyMst:
 					return QuestEnemyUrl;
-				case 63:
+				case MstTable.QuestScheduleMst:
 					return QuestScheduleUrl;
-				case 64:
+				case MstTable.QuestCampaignMst:
 					return QuestCampaignUrl;
-				case 65:
+				case MstTable.TutorialStoryMst:
 					return TutorialStoryMstUrl;
-				case 66:
+				case MstTable.BattleEffectMst:
 					return BattleEffectMstUrl;
-				case 67:
+				case MstTable.NavigatorTalkMst:
 					return NavigatorTalkMstUrl;
-				case 68:
+				case MstTable.NavigatorTalkStoryMst:
 					return NavigatorTalkStoryMstUrl;
-				case 69:
+				case MstTable.MovieResourceMst:
 					return MovieResourceMstUrl;
-				case 70:
+				case MstTable.UserTitleMst:
 					return UserTitleMstUrl;
-                case 71:
+                case MstTable.GuildTitleMst:
                     return GuildTitleMstUrl;
-                case 72:
+                case MstTable.AssetBundleReplaceMst:
 					return AssetBundleReplaceMstUrl;
 				// This path must stay identical to the inline path used in GetMstList and
 				// GetMstWWWLocal.
-				case 10001:
+				case MstTable.GameButtonDataList:
 					return "/api/mst/get_game_button_data_list";
 				default:
 					return string.Empty;
