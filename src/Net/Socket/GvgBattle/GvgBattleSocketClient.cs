@@ -100,8 +100,8 @@ namespace Alice.Net.Socket.GvgBattle
             // An art missing from the response loads null.
             foreach (var art in AriesSingleton<GvgBattleDataManager>.Instance.gvgBattleArt)
             {
-                int artId = art.guildDataId;
-                var artRef = res.gvgSituationHistory.art.FirstOrDefault(a => a.guildDataId == artId);
+                int guildDataId = art.guildDataId;
+                var artRef = res.gvgSituationHistory.art.FirstOrDefault(a => a.guildDataId == guildDataId);
                 art.Load(artRef);
             }
 			AriesSingleton<GvgBattleDataManager>.Instance.gvgBattleCounterFlag = res.gvgSituationHistory.counterFlag;
