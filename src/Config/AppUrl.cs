@@ -53,8 +53,7 @@ namespace Alice.Config
         /// </summary>
         static string selectGameServerDomain()
         {
-            var result = EnvironmentDefine.GetGameServerDomain();
-            return result;
+            return EnvironmentDefine.GetGameServerDomain();
         }
 
         public static string GetGameServerDomain()

@@ -449,8 +449,7 @@ namespace RenvaNix.Manager.Sound
             var cueSheet = CriAtom.GetCueSheet(cueSheetName);
             if (cueSheet == null || cueSheet.acb == null) return false;
             CriAtomEx.CueInfo cueInfo;
-            var ret = cueSheet.acb.GetCueInfo(cueName, out cueInfo);
-            return ret;
+            return cueSheet.acb.GetCueInfo(cueName, out cueInfo);
         }
 
         #endregion
