@@ -184,10 +184,10 @@ namespace AG.Controller
 						(ReferenceEquals(itemShopCountDataModel, null) ? 
 						0 : 
 						itemShopCountDataModel.itemShopCountDataRecord.purchaseCount);
-			string str = itemShopMstModel.IsDailyCountLimit() ? 
+			string limitFormat = itemShopMstModel.IsDailyCountLimit() ? 
 				itemShopDailyCountLimitStr : itemShopPeriodCountLimitStr;
 
-			itemShopNumberLimitText.text = string.Format(str, limitValue);
+			itemShopNumberLimitText.text = string.Format(limitFormat, limitValue);
 			itemShopNumberLimitText.transform.parent.gameObject.SetActive(true);
 			return limitValue;
 		}
@@ -206,7 +206,7 @@ namespace AG.Controller
 			int hours = minutes / 60;
 			int days = hours / 24;
 
-			string str = itemShopDayLimitBeginStr;
+			string endTimeText = itemShopDayLimitBeginStr;
 			
 			// Only the largest whole unit is shown: under an hour in minutes, under a day in
 			// hours, otherwise days.
@@ -215,21 +215,21 @@ namespace AG.Controller
 				// The clamp keeps an already-passed end time from showing a negative number of
 				// minutes.
 				minutes = Mathf.Clamp(minutes, 0 , 59);
-				str += string.Format("<color=#{0}>", "B42F00") + minutes.ToString()  + "</color>";
-                str += itemShopMinuteLimitEndStr;
+				endTimeText += string.Format("<color=#{0}>", "B42F00") + minutes.ToString()  + "</color>";
+                endTimeText += itemShopMinuteLimitEndStr;
 			}
 			else if (hours < 24)
 			{
-				str += string.Format("<color=#{0}>", "B42F00") + hours.ToString()  + "</color>";
-				str += itemShopHourLimitEndStr;
+				endTimeText += string.Format("<color=#{0}>", "B42F00") + hours.ToString()  + "</color>";
+				endTimeText += itemShopHourLimitEndStr;
 			}
 			else  
 			{
-				str += string.Format("<color=#{0}>", "B42F00") + days.ToString()  + "</color>";
-				str += itemShopDayLimitEndStr;
+				endTimeText += string.Format("<color=#{0}>", "B42F00") + days.ToString()  + "</color>";
+				endTimeText += itemShopDayLimitEndStr;
 			}
 			
-			itemShopDayLimitText.text = str;
+			itemShopDayLimitText.text = endTimeText;
 			itemShopDayLimitText.gameObject.SetActive(true);
 		}
 		

@@ -275,12 +275,12 @@ namespace AG.Net
 
             bool isItemShopCountDataReceivedFinished = false;
 
-          AGGetIconRes r= null;
+          AGGetIconRes iconRes= null;
 
             Action<AGGetIconRes> onFinish = (AGGetIconRes res) =>
             {
                 isItemShopCountDataReceivedFinished = true;
-                r = res;
+                iconRes = res;
             };
 
             AppMsgPackDataApi.Post(getItemShopIcon, new AGGetIconReq(), onFinish, onError);
@@ -288,7 +288,7 @@ namespace AG.Net
             // Waits one frame at least, then until the response arrives.
             yield return new UnityEngine.WaitWhile(() => {  return !isItemShopCountDataReceivedFinished; });
 
-            callback(r);
+            callback(iconRes);
         }
     }
 }
