@@ -15,10 +15,10 @@ namespace RenvaNix.Util
 		public static bool IsNullOrEmpty(this IEnumerable collection)
 		{
 			if (collection == null) return true;
-			var c = collection as ICollection;
-			if (c != null) return c.Count == 0;
-			var e = collection.GetEnumerator();
-			return !e.MoveNext();
+			var asCollection = collection as ICollection;
+			if (asCollection != null) return asCollection.Count == 0;
+			var enumerator = collection.GetEnumerator();
+			return !enumerator.MoveNext();
 		}
 
 		/// <summary>

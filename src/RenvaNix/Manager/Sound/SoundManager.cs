@@ -395,10 +395,10 @@ namespace RenvaNix.Manager.Sound
         }
 
         public void StopVoiceAll() {
-            var s = GetComponents<CriAtomSource>();
+            var sources = GetComponents<CriAtomSource>();
             // This matches by cvFilePrefix, while IsVoice matches "cv" anywhere in the name, so
             // the two can select different sheets.
-            s.Where(w => w.cueSheet.StartsWith(cvFilePrefix)).ForEach(w => {
+            sources.Where(w => w.cueSheet.StartsWith(cvFilePrefix)).ForEach(w => {
                 w.Stop();
                 workList.Remove(w);
             });
