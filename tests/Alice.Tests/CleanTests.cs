@@ -95,6 +95,8 @@ namespace Alice.Tests
             }
             Assert.True(Game.RunUntil(() => Game.Requests().Contains("api/cleaning/end_wave")));
             Assert.Matches("\"remainTime\":2\\d,\"currentWave\":12,.*\"getEnemyDown\":11", Game.Request("api/cleaning/end_wave").Body);
+            // Eleven enemies' points do not yet fill the special attack gauge.
+            Assert.False(Field<bool>(play, "canSpecialSkill"));
             // The wave the server gave next (2 and 1 rare), left standing until time runs out.
             Assert.True(Game.RunUntil(() => slots.Count(t => t.childCount > 0) == 3));
 

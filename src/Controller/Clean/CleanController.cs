@@ -182,9 +182,8 @@ namespace Alice.Controller.Clean
 		    CleanGeneralValue cleanGeneralValue = new CleanGeneralValue();
 		    cleanGeneralValue.timeLimit = 30f;
 
-		    // The special attack maximum is set to the cleaning type number returned by
-		    // CleanCheck.
-		    cleanGeneralValue.specialAttackMaxValue = cleaningType;
+		    // The special attack gauge is full at 100 points.
+		    cleanGeneralValue.specialAttackMaxValue = 100;
 
 		    cleanGeneralValue.specialAttackAdditionValue = 5;
 
