@@ -45,6 +45,10 @@ namespace Alice.View.Common
 
         public void Setup(int enemyKind, int enemyKindDetail, int attributeType, int modeType, CardRefineRarity rarity = CardRefineRarity.All, bool deletion = false, bool dispShadow = true, EnemySpineShader shaderType = EnemySpineShader.Skeleton, Action<EnemySpineManager> callback = null, bool mustDestroyOnDisable = true)
         {
+            // Stored before the load starts, so OnDestroy follows the caller's choice even while
+            // the load is still running.
+            this.mustDestroyOnDisable = mustDestroyOnDisable;
+
             SingletonMonoBehaviour<EnemySpineObjectFactory>.Instance.CreateEnemy(enemyKind, enemyKindDetail, (BattleConfig.AttributeType)attributeType, modeType, deletion, dispShadow, shaderType, (EnemySpineManager res) =>
             {
                 enemySpineManager = res;
@@ -60,10 +64,6 @@ namespace Alice.View.Common
                 }
 
                 enemySpineObj.transform.SetParent(transform, false);
-
-                // Stored only after a load succeeds; if this object is destroyed earlier, the
-                // default of true is used.
-                this.mustDestroyOnDisable = mustDestroyOnDisable;
 
                 if(!object.ReferenceEquals(callback, null))
                 {
