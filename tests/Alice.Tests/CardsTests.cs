@@ -316,6 +316,21 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void DeckJobSelectWhoseCharacterListTheServerRefusesListsTheStoredJobs()
+        {
+            Prepare("deck-job-select", MstApi.MstTable.CharacterMst);
+            bool stored = false;
+            Alice.Net.Http.Character.CharacterApi.GetCharacterDataList(_ => stored = true);
+            Assert.True(Settle(() => stored));
+            Game.Server.DataFolder = Game.Data("deck-job-select-refused");
+
+            var select = Load<DeckJobSelectController>("DeckJobSelect");
+            select.Initialize(new DeckJobSelectController.InitialData(1, 1));
+            Assert.True(Settle(() => select.GetComponentsInChildren<Alice.View.Deck.JobParts>(true).Length == 2));
+            Assert.Contains("character list unavailable", Game.Texts());
+        }
+
+        [Fact]
         public void DeckSetConfirmShowsTheSetAndEmptiesItOnTheServer()
         {
             // Reached from another deck screen (deck top here), which hands over the deck id.

@@ -100,7 +100,8 @@ namespace Alice.Controller.Common
                 {
                     isGetCharacterModel = true;
                     characterModelList = res;
-                }));
+                },
+                OnShowErrorPopup));
 
             // With no character id given, the base character comes from the deck's own character.
             // With both ids at 0, the base stays null and role changes never ask for a reset.
@@ -114,8 +115,7 @@ namespace Alice.Controller.Common
                         isFinishGetDeck = true;
                         deckModel = res;
                     }));
-                // The flags are set only in the success callbacks. If a request fails, this wait
-                // never ends and the mask stays up.
+                // A refused character list ends its wait with the stored list and the error popup.
                 yield return new WaitUntil(() => isFinishGetUser && isFinishGetDeck && isGetCharacterModel);
                 baseCharacterModel = characterModelList.FirstOrDefault(model => model.CharacterDataId == deckModel.CharacterDataId);
             }

@@ -25,7 +25,7 @@ namespace Alice.Model.Character {
 
 
 		//キャラクターリストをサーバーから取得する（戻り値なしで取得。キャラクターリストごとキャッシュし直す）
-		public IEnumerator GetCharacterModelList(Action<List<CharacterModel>> callback)
+		public IEnumerator GetCharacterModelList(Action<List<CharacterModel>> callback, Action<IEnumerable<Aries.Http.TelvonexResError>> onError = null)
 		{
 			// Set by the API callback; the coroutine waits on it rather than on a return value.
 			var getCharacterModel = false;
@@ -39,6 +39,12 @@ namespace Alice.Model.Character {
 
 				// The result is still lazy here; it is read from the cache only when ToList runs
 				// after the wait.
+				characterModelItr = GetAll();
+			}, (errors) =>
+			{
+				// A failed request hands on the list stored before it.
+				if (onError != null) onError(errors);
+				getCharacterModel = true;
 				characterModelItr = GetAll();
 			});
 
