@@ -115,7 +115,8 @@ namespace Alice.Controller.Common
                         isFinishGetDeck = true;
                         deckModel = res;
                     }));
-                // A refused character list ends its wait with the stored list and the error popup.
+                // The user and deck flags are set only on success; a refused character list
+                // ends its wait with the stored list and the error popup.
                 yield return new WaitUntil(() => isFinishGetUser && isFinishGetDeck && isGetCharacterModel);
                 baseCharacterModel = characterModelList.FirstOrDefault(model => model.CharacterDataId == deckModel.CharacterDataId);
             }

@@ -111,8 +111,9 @@ namespace Alice.Controller.Deck
                     characterModelList = res;
                 }));
 
-            // Waits for all five loads. Three of them have no error callback, and a failure there
-            // would block this screen forever.
+            // Waits for all five loads. Three of them have no error callback; a failed deck or
+            // deck detail load would block this screen forever, a failed character list hands on
+            // the stored list.
             yield return new WaitUntil(() => isFinishGetDeck && isFinishGetDeckDetail && isFinishGetCard && isFinishGetUser && isGetCharacterModel);
             
             // The transition-in starts before the views are filled in, so the contents appear
