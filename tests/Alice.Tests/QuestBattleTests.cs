@@ -197,8 +197,13 @@ namespace Alice.Tests
 
             // From here the server answers the card's act, ticks the wave's end, then the boss wave.
             Game.Server.DataFolder = Game.Data("quest-battle-won");
+            // The one-enemy stand, where the boss wave's boss stands, away from the origin.
+            Game.Find<QuestBattlePlayManager>().GetComponentInChildren<BattleResourceManager>().enemyCharacterPositionMap[1].positions[0].position = new Vector3(3, 1, 0);
             Game.Find<QuestBattleController>().OnClickUseSkillAttack(41);
 
+            Assert.True(Run(() => passed.Contains("BossPopDrama"), 6000), string.Join(" ", passed));
+            // The boss's entrance effect plays where the boss stands.
+            Assert.Equal(new Vector3(3, 1, 0), GameObject.Find("QuestBossAppear01VA(Clone)").transform.position);
             Assert.True(Run(() => Game.Texts().Contains("Forest edge Wolves"), 6000), string.Join(" ", passed) + "\n" + string.Join("\n", Game.Requests()));
             Assert.Equal(new[] { "InitialStage", "JoinMeDrama", "StartStageCountDownDrama", "NormalWave", "WaveWinDrama", "WaveTransitionDrama", "BossWarningDrama",
                 "BossPopDrama", "PreBossMemberDrama", "BossWaveStartTextDrama", "BossWave", "StageClearDrama", "FinishStage" }, passed);

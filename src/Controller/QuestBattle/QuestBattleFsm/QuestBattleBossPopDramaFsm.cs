@@ -8,6 +8,7 @@ using Aries.Common;
 
 using Alice.Config;
 using Alice.Config.Battle;
+using Alice.Manager.BattleCommon;
 using Alice.Manager.QuestBattle;
 using Alice.Model.QuestBattle;
 
@@ -49,11 +50,14 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
 
         IEnumerable<Vector3> GetBossPopPosition()
         {
-            // The query is deferred and only evaluated when the foreach above enumerates it.
+            // The query is deferred and only evaluated when the foreach above enumerates it. Each
+            // boss's stand is the one its enemy is placed at: the layout for the enemy count, the
+            // position for its rank.
+            var enemies = AriesSingleton<QuestBattleMemberModelRepository>.Instance.FindBySide(SideType.Rhs);
             IEnumerable<Vector3> positions =
-                from member in AriesSingleton<QuestBattleMemberModelRepository>.Instance.FindBySide(SideType.Rhs)
+                from member in enemies
                 where member.IsBoss
-                select Vector3.zero;
+                select FindObjectOfType<BattleResourceManager>().enemyCharacterPositionMap[enemies.Count()].positions[member.MemberRank - 1].position;
 
             return positions;
         }
