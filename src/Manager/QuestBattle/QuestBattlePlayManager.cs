@@ -788,11 +788,10 @@ namespace Alice.Manager.QuestBattle
 			}
 			else
 			{
-				// For the last entry, endAct is invoked here and an empty continuation is
-				// returned.
-				endAct();
+				// For the last entry, the continuation invokes endAct once its load completes.
 				return () =>
 					{
+						endAct();
 					};
 			}
 		}
