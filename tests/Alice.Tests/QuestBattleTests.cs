@@ -81,13 +81,13 @@ namespace Alice.Tests
                 }
         }
 
-        /// <summary>The play scene's stand positions (one ally, one enemy) and its effect arrays, as the scene holds them.</summary>
+        /// <summary>The play scene's stand positions (one ally; one, two or three enemies) and its effect arrays, as the scene holds them.</summary>
         static void PlaySceneParts()
         {
             var resources = Game.Find<QuestBattlePlayManager>().GetComponentInChildren<BattleResourceManager>();
-            Transform[] At() => new[] { new GameObject("position").transform };
+            Transform[] At(int n = 1) => Enumerable.Range(0, n).Select(_ => new GameObject("position").transform).ToArray();
             Game.Set(resources, "spineCharacterPositionMap", new[] { new PositionMap { map = Alice.Manager.GvgBattle.CharacterPositionMap.NormalFront, positions = At() } });
-            resources.enemyCharacterPositionMap = new[] { null, new PositionArray { positions = At() } };
+            resources.enemyCharacterPositionMap = new[] { null, new PositionArray { positions = At() }, new PositionArray { positions = At(2) }, new PositionArray { positions = At(3) } };
             Parts(resources, 3);
         }
 
@@ -150,12 +150,13 @@ namespace Alice.Tests
 
         /// <summary>
         /// The quest stand-by after the login (its server lines, session, masters, the unit changed on
-        /// the friend select), its start button pressed, run to the battle's first normal wave. The
-        /// battle's scenes get what their assets hold as they load.
+        /// the friend select), its start button pressed, run to the battle's first normal wave; or,
+        /// given a join's initial data, opened to join that battle. The battle's scenes get what
+        /// their assets hold as they load.
         /// </summary>
-        void StartBattle()
+        void StartBattle(string data = "quest-battle", QuestUnitStandByController.InitialData join = null)
         {
-            Game.Boot("Login", "quest-battle");
+            Game.Boot("Login", data);
             Assert.True(Game.RunUntil(() => NetHelper.Instance != null && NetHelper.Instance.LoadedNetConfig));
             Aries.Http.TelvonexUserInfo.SessionId = "session-1";
             Aries.Http.TelvonexUserInfo.UUID = "uuid-1";
@@ -170,7 +171,8 @@ namespace Alice.Tests
             stored.SetQuestAreaMstId(21);
             stored.SetQuestStageMstId(211);
             stored.SetJoinFriendSettingStatusType(Alice.Model.QuestOutBattle.QuestUserStoredDataModel.JoinFriendSettingStatusType.Modify);
-            Game.Boot("QuestUnitStandBy", "quest-battle");
+            Game.Boot("QuestUnitStandBy", data);
+            if (join != null) Game.Find<QuestUnitStandByController>().Initialize(join);
             // The game's dummy enemy (Resources).
             SkeletonData(Resources.Load<GameObject>("SpineData/DummyEnemy/Character_02_Plant"));
             SceneManager.sceneLoaded += (scene, mode) =>
@@ -186,7 +188,7 @@ namespace Alice.Tests
             StandInPlayer.RunFrames(60);
 
             Game.Find<QuestUnitStandByController>().OnClickStartButton();
-            Assert.True(Run(() => passed.Contains("NormalWave") && Game.Request("api/quest_battle/wave_start") != null), string.Join("\n", Game.Requests()));
+            if (join == null) Assert.True(Run(() => passed.Contains("NormalWave") && Game.Request("api/quest_battle/wave_start") != null), string.Join("\n", Game.Requests()));
         }
 
         [Fact]
@@ -213,6 +215,27 @@ namespace Alice.Tests
             Assert.Equal(seen, Game.Requests().Where(seen.Contains));
             Assert.Contains("cardDataId=41", Game.Request("socket.io/server").Body);
             Assert.Matches("\"questDataId\":77", Game.Request("api/quest/get_result").Body);
+        }
+
+        /// <summary>Counts the times its object is shown.</summary>
+        class Shown : MonoBehaviour
+        {
+            public int count;
+            void OnEnable() => count++;
+        }
+
+        [Fact]
+        public void JoiningABattleInItsBossWavePlaysEachBossesAppearanceInTurn()
+        {
+            // The joined battle is in its boss wave, with three bosses.
+            StartBattle("quest-battle-join", new QuestUnitStandByController.InitialData(211, 1, 77));
+            // The boss appearance's direction, as the UI scene's parts hold it.
+            Shown warning = null;
+            Game.WhenLoaded("QuestBattleUI", () => warning = ((GameObject)Get(Game.Find<QuestBattleDirectionContainerView>(), "WarningObject")).AddComponent<Shown>());
+
+            Assert.True(Run(() => passed.Contains("BossWave") && warning?.count > 0), string.Join(" ", passed) + "\n" + string.Join("\n", Game.Requests()));
+            Run(() => false, 60);
+            Assert.Equal(3, warning.count);
         }
 
         [Fact]

@@ -458,6 +458,7 @@ namespace Alice.Manager.QuestBattle
                     }
                     // Plays each boss's appearance in turn, waiting for its direction to finish
                     // before the next one.
+                    isFinishDirection = false;
                     ExecuteEvents.Execute<IQuestBattlePlayEventHandler>(BaseController.Instance.gameObject, null, (a, b) => a.OnBossAppearZoomUpStart(member.UserId));
                     directionContainerView.PlayBossAppear(bossName: null, action: () => isFinishDirection = true);
                     // 演出を開始
