@@ -51,8 +51,8 @@ namespace Alice.Data.QuestBattle
         public int killed;
 
         /// <summary>
-        /// Fills attribute, roleType and rarity from master data. Needs both master tables loaded;
-        /// if either id has no record, Find returns null and the field reads throw.
+        /// Fills attribute, roleType and rarity from master data. A field whose id has no record
+        /// (an action made without a card or a skill) keeps its value.
         /// </summary>
         public void SetupOptional ()
         {
@@ -66,12 +66,12 @@ namespace Alice.Data.QuestBattle
             
             UnityEngine.Debug.LogWarning(this.cardMstId);
             UnityEngine.Debug.LogWarning(cardRecord);
-            UnityEngine.Debug.LogWarning(cardRecord.attribute);
+            UnityEngine.Debug.LogWarning(cardRecord?.attribute);
             
             // attribute and rarity come from the card record, roleType from the skill record.
-            this.attribute = cardRecord.attribute;
-            this.roleType = skillRecord.roleType;
-            this.rarity = cardRecord.rarity;
+            if (cardRecord != null) this.attribute = cardRecord.attribute;
+            if (skillRecord != null) this.roleType = skillRecord.roleType;
+            if (cardRecord != null) this.rarity = cardRecord.rarity;
         }
     }
 }
