@@ -139,6 +139,7 @@ namespace Alice.Model.QuestOutBattle
 
 		public void SetRelationship (string relationship)
 		{
+			friendData.relationship = relationship;
 			RelationshipType = ConvertStringToType (relationship);
 
 		}
