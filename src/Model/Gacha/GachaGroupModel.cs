@@ -36,7 +36,7 @@ namespace Alice.Model.Gacha
 				if (this.gachaGroupRecord.gachaGroupId == gachaSeriesDataRecord.gachaGroupId)
 				{
 					//シリーズモデル作成
-					var gachaSeriesModel = new GachaSeriesModel(null, null, null);
+					var gachaSeriesModel = new GachaSeriesModel(GachaSeriesMstModelRepository.Instance.GetByMstId(gachaSeriesDataRecord.gachaSeriesMstId), null, null);
 					//シリーズ単位のGachaDataを取得
 					var gachaDataModelList = new List<GachaDataModel>();
 					foreach (var gachaDataRecord in initialLoadData.gachaList)

@@ -22,8 +22,9 @@ namespace Alice.Model.Gacha
 			this.gachaDataModelList = gachaDataModelList;
 			this.gachaPickupMstModelList = gachaPickupMstModelList;
 			// First throws on an empty gachaDataModelList, so a series needs at least one draw;
-			// later draws' itemNum are not read.
-			itemNum = gachaDataModelList.First().gachaDataRecord.itemNum;
+			// later draws' itemNum are not read. A null list (GachaGroupModel sets the lists and
+			// itemNum after) leaves itemNum to the caller.
+			if (gachaDataModelList != null) itemNum = gachaDataModelList.First().gachaDataRecord.itemNum;
 		}
 	}
 }
