@@ -31,6 +31,8 @@ namespace Alice.Tests
             battle.OnUseNormalAttackSiege();
             Assert.True(Run(() => Reached("GvgBattleFieldFsm")), Log());
             var ui = Game.Find<Alice.Manager.GvgBattle.GvgBattleUiManager>();
+            // The enemy's combo of 2 broke on the attack's tick and is 2 again on the siege attack's: its count is shown again.
+            Assert.Equal("2combo", Field<UnityEngine.UI.Text>(Field<Alice.View.GvgBattle.GvgBattleGuildInfoView>(ui, "enemyGuildInfo"), "guildComboPoint").text);
             var result = Field<GameObject>(ui, "resultBackgroundMask");
             result.AddComponent<Venus.View.GvgBattle.GvgBattleResultButton>();
             // The battle clock runs out: the room is left and the result is shown.

@@ -102,8 +102,9 @@ namespace Alice.View.GvgBattle
 			}
 			else
 			{
-				// When the combo is 0 the saved count is kept, so going back to the same count
-				// later does not show the name again.
+				// When the combo is 0 the saved count is reset, so a new combo rewrites the count
+				// and shows the name again.
+				this.guildComboPointSave = 0;
 				guildComboPoint.text = string.Empty;
 				guildComboPointBG.SetActive(false);
 			}
