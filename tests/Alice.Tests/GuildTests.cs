@@ -259,6 +259,18 @@ namespace Alice.Tests
             Assert.Equal(9, Payload("api/gvg_out_battle/get_result").GetProperty("gvgDataId").GetInt32());
             Assert.Contains("Wonderland", AllTexts());
             Assert.Null(Game.Find<Alice.Controller.Tutorial.TutorialMovieController>());
+
+            // The MVP ranking popup under the scene's canvas scaled to the screen: its ranking part keeps the prefab's scale.
+            var result = Game.Find<Alice.Controller.GvgOutBattle.GvgResultController>();
+            var popup = Game.AddPagePopup<Alice.View.GvgResult.GuildPointRankingPopUpParts>(result, "GuildPointRankingPopUpParts");
+            var parts = Field<GameObject>(popup, "guildPointRankingParts").GetComponent<Alice.View.GvgOutBattle.GuildPointRankingParts>();
+            foreach (var n in new[] { "ownMemberPartsList", "ownNoMemberList", "enemyMemberPartsList", "enemyNoMemberList" }) Game.Set(parts, n, new[] { new GameObject(n) });
+            foreach (var n in new[] { "ownMemberNameTextList", "ownMemberPointTextList", "enemyMemberNameTextList", "enemyMemberPointTextList" }) Game.Set(parts, n, new[] { new GameObject(n).AddComponent<Text>() });
+            result.transform.root.localScale = Vector3.one * 0.5f;
+            result.OnGvgRankingListButtonClicked();
+            Assert.True(Run(() => AllTexts().Contains("Knave")), string.Join(" | ", AllTexts()));
+            var shown = Field<Transform>(UnityEngine.Object.FindObjectsOfType<Alice.View.GvgResult.GuildPointRankingPopUpParts>().Single(), "parent").GetChild(0);
+            Assert.Equal(Vector3.one, shown.transform.localScale);
         }
 
         [Fact]

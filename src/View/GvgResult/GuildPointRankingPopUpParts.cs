@@ -56,9 +56,8 @@ namespace Alice.View.GvgResult
             foreach (var gvgMvpRankAliceRecord in gvgOutBattleResultModel.GvgMvpRank)
             {
                 var instance = Instantiate(guildPointRankingParts);
-                // SetParent without worldPositionStays false keeps world coordinates, so layout
-                // may shift from the prefab.
-                instance.transform.SetParent(parent);
+                // worldPositionStays false keeps the prefab's local layout under the parent.
+                instance.transform.SetParent(parent, false);
 
                 instance.GetComponent<GuildPointRankingParts>().SetData(
                     gvgMvpRankAliceRecord,
