@@ -112,6 +112,8 @@ namespace Alice.View.GuildBoxGacha
                 // removed, so calling this again adds duplicates.
                 var gachaCountRewardListPartsInstance = Instantiate(gachaCountRewardListParts);
                 gachaCountRewardListPartsInstance.transform.SetParent(gachaRewardContent, false);
+                gachaCountRewardListPartsInstance.GetComponent<GachaCountRewardListPartsView>().SetUI(drawCountList[i], rewardSpriteList.ToArray(),
+                    rewardCountList.ToArray(), (drawCountList[i] <= gachaRewardDataRes.drawCount));
             }
         }
 
