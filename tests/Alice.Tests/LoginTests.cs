@@ -215,6 +215,25 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void AKeywordListThatCannotBeDownloadedIsAskedForAgainAtTheNextLogin()
+        {
+            var title = BootLogin("login-keywords-unreachable");
+            // The player logged in before: the resource hash list of the server's version is kept, so only the keyword list is fetched from the unreachable line.
+            PlayerPrefs.SetString("HASHLIST_VERSION", "1");
+            System.IO.File.WriteAllText(AG.Protocol.AGABResList.GetSavePath(), "{}");
+            LogIn(title);
+            Assert.True(Game.RunUntil(() => Game.Find<GeneralPopupView>() != null, 600));
+            var ok = (Alice.View.Common.HidePagePopupButton)typeof(GeneralPopupView).GetField("okBtn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Game.Find<GeneralPopupView>());
+            ok.OnPointerClick(null);
+            Assert.True(Game.RunUntil(() => Game.Find<LoginMenuController>() != title, 300));
+
+            // The next login gets as far as the keyword list again, and its failure is shown again.
+            LogIn(Game.Find<LoginMenuController>());
+            Assert.True(Game.RunUntil(() => Game.Find<GeneralPopupView>() != null, 600));
+            Assert.Contains(Game.Find<GeneralPopupView>().GetComponentsInChildren<Text>(true), t => t.text.StartsWith("連接伺服器失敗"));
+        }
+
+        [Fact]
         public void AMaintenanceCheckTheServerRefusesShowsTheErrorCodeAndLeavesTheLoginButtonOff()
         {
             var login = BootLogin("maintenance-refused");

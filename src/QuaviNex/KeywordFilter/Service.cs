@@ -146,9 +146,12 @@ namespace QuaviNex.KeywordFilter
                 // NGWordファイルのバージョンが異なる場合は
                 var api = DefaultContainer.Resolve<AGABResListAPIFactory>().AGCreate(KeywordFilterFilePath(SrvVERSION));
                 api.OnSuccess = res => content = res.ResponseContainer.payload.data;
+                api.OnError += (sender, ex) => onFailed((int)ex.StatusCode, ex.Message);
                 api.Start();
 
-                // Waits until the success handler sets content; no other handler ends this wait.
+                // Waits until the success handler sets content. A failure is told through onFailed
+                // after the default error handler, whose popup returns to the title; a request it
+                // retries can still succeed and end this wait.
                 yield return new WaitUntil(() =>
                                            {
                                                return null != content;
