@@ -141,6 +141,14 @@ namespace MsgPack
 					}
 				}
 			}
+			else if (o is string) // 文字列の場合
+			{
+				writer.Write((string)o);
+			}
+			else
+			{
+				throw new NotSupportedException();
+			}
 		}
 
 		/// <summary>
