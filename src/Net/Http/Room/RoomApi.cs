@@ -429,10 +429,9 @@ namespace Alice.Net.Http.Room {
 		/// <summary>
 		/// <para>コインでストレージを拡張する</para>
 		/// </summary>
-		public static void ExpandRoomStorageCoint(Action<SetRoomDataRes> callback, Action<IEnumerable<TelvonexResError>> onError) {
-			// SetRoomDataRes has only result and message, so the cleared expansion and user
-			// records are not refilled by this call.
-			Action<SetRoomDataRes> _Callback = (res) => {
+		public static void ExpandRoomStorageCoint(Action<ExpandRoomStorageRes> callback, Action<IEnumerable<TelvonexResError>> onError) {
+			// The cleared expansion and room user records are refilled from the response.
+			Action<ExpandRoomStorageRes> _Callback = (res) => {
 				Rdb.Instance.DeleteAll<ExpandStorageRecord>();
 				Rdb.Instance.DeleteAll<RoomUserDataRecord>();
 				Rdb.Instance.RegistrationDataAtLocalDB(res);
