@@ -77,5 +77,10 @@ namespace AG
 		{
 			mRequest = null;
 		}
+
+		public override bool MoveNext()
+		{
+			return !isDone;
+		}
 	}
 }
