@@ -74,6 +74,21 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void BbsThreadListOpenedOnTheReservedTabListsTheServersReservedThreads()
+        {
+            // The home screen's board button opens the list on the reserved tab; the scene holds the row prefab.
+            Open("BbsThreadList", "bbs-reserved", null, () =>
+            {
+                Game.Find<Alice.Controller.Bbs.BbsThreadListController>().Initialize(new Alice.Controller.Bbs.BbsThreadListController.InitialData(Alice.Model.Bbs.BbsThreadCategoryType.Reserved, Alice.View.Bbs.ThreadList.BbsTabViewType.Reserved));
+                Game.Set(Game.Find<Alice.View.Bbs.ThreadList.BbsThreadListMainViewFacade>(), "threadListItemPrefab", Resources.Load<GameObject>("BbsThreadListItemView").GetComponent<Alice.View.Bbs.Common.BbsThreadListItemView>());
+            });
+
+            Assert.True(Game.RunUntil(() => Game.Texts().Contains("Weekly raid")), StandInPlayer.DumpTree());
+            Assert.Contains("1 / 1", Game.Texts());
+            Assert.Contains("\"category\":1", Game.Request("api/bbs/thread_list").Body);
+        }
+
+        [Fact]
         public void BbsNewThreadPostsOnlyWithTitleAndTextThenOpensItsReplies()
         {
             Open("BbsNewThread", "social");

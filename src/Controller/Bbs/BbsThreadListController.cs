@@ -294,8 +294,9 @@ namespace Alice.Controller.Bbs
         private int GetCount()
         {
             switch(focusTab) {
-                // The three category tabs count stored threads in their own category. Any other
+                // The four category tabs count stored threads in their own category. Any other
                 // tab, including Undefined, counts 0.
+                case BbsTabViewType.Reserved: return AriesSingleton<BbsThreadRepository>.Instance.CountByCategory((int)focusTab.ToCategoryType());
                 case BbsTabViewType.Strategy: return AriesSingleton<BbsThreadRepository>.Instance.CountByCategory((int)focusTab.ToCategoryType());
                 case BbsTabViewType.Recruitment: return AriesSingleton<BbsThreadRepository>.Instance.CountByCategory((int)focusTab.ToCategoryType());
                 case BbsTabViewType.Etc: return AriesSingleton<BbsThreadRepository>.Instance.CountByCategory((int)focusTab.ToCategoryType());

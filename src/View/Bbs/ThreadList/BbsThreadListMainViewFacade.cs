@@ -86,6 +86,13 @@ namespace Alice.View.Bbs.ThreadList
 		{
 			switch(this.type)
 			{
+				case BbsTabViewType.Reserved:
+				this.models = AriesSingleton<BbsThreadRepository>.Instance
+					.FindByCategory((int)BbsThreadCategoryType.Reserved)
+					.OrderByDescending(record => record.UpdatedTime)
+				.ToList();
+				break;
+
 				case BbsTabViewType.Recruitment:
 				this.models = AriesSingleton<BbsThreadRepository>.Instance
 					.FindByCategory(BbsThreadCategory.Recruitment)
