@@ -727,6 +727,32 @@ namespace Alice.Tests
         }
 
         [Fact]
+        public void MuseumCharacterListInitializedAgainOnTheSelectedCharacterScrollsToItAsTheFirstTime()
+        {
+            Game.BootAfterLogin("museum");
+            var view = new GameObject("characterListScrollView");
+            var content = new GameObject("content").AddComponent<RectTransform>();
+            view.AddComponent<ScrollRect>().content = content;
+            // The row of three character buttons, each 100 wide.
+            var buttons = Enumerable.Range(0, 3).Select(i =>
+            {
+                var button = Resources.Load<GameObject>("MuseumCharaterButton" + i).GetComponent<Alice.View.Museum.MuseumCharaterButton>();
+                button.transform.SetParent(content, false);
+                button.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
+                Game.Set(button, "characterUniqueId", i + 1);
+                return button;
+            }).ToArray();
+            var list = view.AddComponent<Alice.View.Museum.MuseumCharacterListScrollView>();
+            Game.Set(list, "museumCharaterButton", buttons);
+            StandInPlayer.RunFrames(1);
+
+            list.Initialize(3);
+            list.Initialize(3);
+
+            Assert.Equal(-200f, content.localPosition.x);
+        }
+
+        [Fact]
         public void BbsSearchListsTheThreadsFoundButRefusesABlankWord()
         {
             Open("BbsSearchThread", "bbs-search");

@@ -10,11 +10,14 @@ namespace Alice.View.Museum
 
 		private float museumCharaterButtonWidth;
 
+		private float contentPositionX;
+
 		private void Start()
 		{
 			// The scroll step is taken once from the first button's sizeDelta.x, so the array must
-			// hold at least one button by Start.
+			// hold at least one button by Start. The content's x at Start is where the row begins.
 			museumCharaterButtonWidth = museumCharaterButton[0].GetComponent<RectTransform>().sizeDelta.x;
+			contentPositionX = GetComponent<ScrollRect>().content.localPosition.x;
 		}
 
 		public void Initialize(int selectedCharacterUniqueId)
@@ -52,10 +55,10 @@ namespace Alice.View.Museum
 		private void SetFocusCharaIcon(int siblingIndex)
 		{
 			var pos = GetComponent<ScrollRect>().content.localPosition;
-			// Moves the content left by step times index, relative to its current x. With a step
-			// of 100 and index 3, x drops by 300. Repeated calls add up.
+			// Moves the content left by step times index from where the row begins. With a step
+			// of 100 and index 3, x is 300 below its x at Start, however often it is called.
 			GetComponent<ScrollRect>().content.localPosition =
-				new Vector3(pos.x - museumCharaterButtonWidth * siblingIndex, pos.y, pos.z);
+				new Vector3(contentPositionX - museumCharaterButtonWidth * siblingIndex, pos.y, pos.z);
 		}
 	}
 }
