@@ -50,14 +50,14 @@ namespace Alice.Controller.QuestBattle.QuestBattleFsm
 
         IEnumerable<Vector3> GetBossPopPosition()
         {
-            // The query is deferred and only evaluated when the foreach above enumerates it. Each
-            // boss's stand is the one its enemy is placed at: the layout for the enemy count, the
-            // position for its rank.
-            var enemies = AriesSingleton<QuestBattleMemberModelRepository>.Instance.FindBySide(SideType.Rhs);
+            // The enemies are read once; the query over them is deferred and only evaluated when the
+            // foreach above enumerates it. Each boss's stand is the one its enemy is placed at: the
+            // layout for the enemy count, the position for its rank.
+            var enemies = AriesSingleton<QuestBattleMemberModelRepository>.Instance.FindBySide(SideType.Rhs).ToList();
             IEnumerable<Vector3> positions =
                 from member in enemies
                 where member.IsBoss
-                select FindObjectOfType<BattleResourceManager>().enemyCharacterPositionMap[enemies.Count()].positions[member.MemberRank - 1].position;
+                select FindObjectOfType<BattleResourceManager>().enemyCharacterPositionMap[enemies.Count].positions[member.MemberRank - 1].position;
 
             return positions;
         }
