@@ -247,5 +247,23 @@ namespace Alice.Tests
             Game.RunUntil(() => false, 30);
             Assert.DoesNotContain("api/alice_login", Game.Requests());
         }
+
+        [Fact]
+        public void AMaintenanceCheckThatFailsShowsTheReasonAndChecksAgainOnOk()
+        {
+            var login = BootLogin("maintenance-failed");
+            StandInPlayer.EnterState<Alice.Controller.Common.ControllerFsm>(login, "CompanyLogoEnd");
+            Assert.True(Game.RunUntil(() => Game.Find<GeneralPopupView>() != null, 300));
+            Game.RunUntil(() => false, 30);
+            Assert.Contains(Game.Find<GeneralPopupView>().GetComponentsInChildren<Text>(true), t => t.text == "the maintenance check failed");
+            Assert.False(LoginMenuController.checkedMaintenance);
+
+            // The server answers the next check, which OK asks for.
+            Game.Server.DataFolder = Game.Data("login");
+            var ok = (Alice.View.Common.HidePagePopupButton)typeof(GeneralPopupView).GetField("okBtn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Game.Find<GeneralPopupView>());
+            ok.OnPointerClick(null);
+            Assert.True(Game.RunUntil(() => LoginMenuController.checkedMaintenance, 300));
+            Assert.Equal(2, Game.Requests().Count(r => r == "api/maintenance/get_maintenance"));
+        }
     }
 }

@@ -527,6 +527,8 @@ namespace Alice.Controller.Login
             {
                 //登录报错
                 Debug.LogError("****检查 服务器维护失败***");
+                // The server's reason is shown, and OK asks for the maintenance check again.
+                OnShowErrorPopup(error, tryLogin);
             });
 
         }
