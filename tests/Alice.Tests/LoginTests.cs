@@ -30,6 +30,13 @@ namespace Alice.Tests
             title.OnClickLoginBth();
         }
 
+        /// <summary>Presses the OK button of the general popup on screen, as the player does.</summary>
+        static void PressOk()
+        {
+            var ok = (Alice.View.Common.HidePagePopupButton)typeof(GeneralPopupView).GetField("okBtn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Game.Find<GeneralPopupView>());
+            ok.OnPointerClick(null);
+        }
+
         static string Field(string path, string name)
         {
             return System.Text.Json.JsonDocument.Parse(Game.Request(path).Body).RootElement.GetProperty(name).GetString();
@@ -223,8 +230,7 @@ namespace Alice.Tests
             System.IO.File.WriteAllText(AG.Protocol.AGABResList.GetSavePath(), "{}");
             LogIn(title);
             Assert.True(Game.RunUntil(() => Game.Find<GeneralPopupView>() != null, 600));
-            var ok = (Alice.View.Common.HidePagePopupButton)typeof(GeneralPopupView).GetField("okBtn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Game.Find<GeneralPopupView>());
-            ok.OnPointerClick(null);
+            PressOk();
             Assert.True(Game.RunUntil(() => Game.Find<LoginMenuController>() != title, 300));
 
             // The next login gets as far as the keyword list again, and its failure is shown again.
@@ -260,8 +266,7 @@ namespace Alice.Tests
 
             // The server answers the next check, which OK asks for.
             Game.Server.DataFolder = Game.Data("login");
-            var ok = (Alice.View.Common.HidePagePopupButton)typeof(GeneralPopupView).GetField("okBtn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Game.Find<GeneralPopupView>());
-            ok.OnPointerClick(null);
+            PressOk();
             Assert.True(Game.RunUntil(() => LoginMenuController.checkedMaintenance, 300));
             Assert.Equal(2, Game.Requests().Count(r => r == "api/maintenance/get_maintenance"));
         }
